@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members.
+/// </summary>
+public class ACG_Controller 
+{
+
+	
+}

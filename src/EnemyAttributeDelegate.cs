@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Factory returning an EnemyAttribute.
+/// </summary>
+public delegate EnemyAttribute EnemyAttributeDelegate();

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Factory returning an EnemyTrait.
+/// </summary>
+public delegate EnemyTrait EnemyTraitDelegate();

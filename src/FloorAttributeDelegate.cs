@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Builds a FloorAttribute from a single integer argument.
+/// </summary>
+public delegate FloorAttribute FloorAttributeDelegate(int arg);

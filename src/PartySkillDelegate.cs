@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Factory returning a PartySkill.
+/// </summary>
+public delegate PartySkill PartySkillDelegate();	

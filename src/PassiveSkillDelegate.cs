@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Returns PassiveSkill2 despite the delegate's name.
+/// </summary>
+public delegate PassiveSkill2 PassiveSkillDelegate();	
