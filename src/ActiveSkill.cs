@@ -811,7 +811,7 @@ public abstract class ActiveSkill : SkillInstance
 		new ActiveSkillDelegate(() => new AddXBaseOnEnemyKillPlayerStatusAS(1f, 1f, 0.5f, null, 35, 1, 342, IconIndex.ICON028)),
 		new ActiveSkillDelegate(() => new AddXBaseOnEnemyKillPlayerStatusAS(1f, 1f, 1f, new SO_ForceFullAttack(), 9, 1, 343, IconIndex.ICON020)),
 		new ActiveSkillDelegate(() => new ChargeLeaderSkill(2, false)),
-		new ActiveSkillDelegate(() => new ChargeLeaderSkill(2, isNumCombo: true)),
+		new ActiveSkillDelegate(() => new ChargeLeaderSkill(2, self: true)),
 		new ActiveSkillDelegate(() => new MultipleDamageSkill(1, 20)),
 		new ActiveSkillDelegate(() => new MultipleDamageSkill(2, 20)),
 		new ActiveSkillDelegate(() => new MultipleDamageSkill(3, 20)),
@@ -1602,7 +1602,7 @@ public abstract class ActiveSkill : SkillInstance
 			new SC_NumComboRangeAte(4, 99999, true, false)
 		}, new SkillOutcome[2]
 		{
-			new SO_ReduceEnemeyDefence(0f, isAbsolute: true),
+			new SO_ReduceEnemeyDefence(0f, checkValidAfterMoveGem: true),
 			new SO_IncreaseAbility(PlayerMonsterGetType.WHOLE_TEAM, null, 2f, 1f, 1f)
 		}, 1, 650, null)),
 		new ActiveSkillDelegate(() => new GenericPlayerStatusAS(79, IconIndex.ICON026, new SkillCondition[2]
@@ -1611,11 +1611,11 @@ public abstract class ActiveSkill : SkillInstance
 			new SC_NumComboRangeAte(5, 99999, true, false)
 		}, new SkillOutcome[2]
 		{
-			new SO_ReduceEnemeyDefence(0f, isAbsolute: true),
+			new SO_ReduceEnemeyDefence(0f, checkValidAfterMoveGem: true),
 			new SO_IncreaseAbility(PlayerMonsterGetType.WHOLE_TEAM, null, 2f, 1f, 1f)
 		}, 1, 651, null)),
-		new ActiveSkillDelegate(() => new GodFinger(20f, false, new SO_IncreaseAttackByGem(0.03f, hasAbility: true), null)),
-		new ActiveSkillDelegate(() => new GodFinger(20f, false, new SO_IncreaseAttackByGem(0.04f, hasAbility: true), null)),
+		new ActiveSkillDelegate(() => new GodFinger(20f, false, new SO_IncreaseAttackByGem(0.03f, onlyCountFirstDetect: true), null)),
+		new ActiveSkillDelegate(() => new GodFinger(20f, false, new SO_IncreaseAttackByGem(0.04f, onlyCountFirstDetect: true), null)),
 		new ActiveSkillDelegate(() => new GenericPlayerStatusAS(80, IconIndex.ICON027, null, new SkillOutcome[1]
 		{
 			new SO_IncreaseAbility(PlayerMonsterGetType.BASE_ON_RACE, new int[2]

@@ -40,6 +40,11 @@ public class BombGemEA: BombGemParent
 		SkillInstance.fingerDownEvent += FingerDownFunc;
 	}
 	
+	public void DeActivate()
+	{
+		DeActivate(null);
+	}
+	
 	public void DeActivate(EnemyInstance enemyInstance = null)
 	{
 		// Dont deactivate if has evolution items.

@@ -812,6 +812,11 @@ public class BombGemV2EA : BombGemParent
 		}
 	}
 	
+	public void DeActivateWhenExitGame()
+	{
+		DeActivateWhenExitGame(null);
+	}
+	
 	public void DeActivateWhenExitGame( EnemyInstance enemyInstance = null )
 	{
 		SkillInstance.movingGemEvent -= MovingGemFunc;

@@ -7,7 +7,11 @@ public class Enemy : Monster
 		AllDamage1ExceptRecover,
 		CanDamageWithOppositeElementOnly,
 		CannotDamageIfHasChild,
-		MustKillTogether
+		MustKillTogether,
+		Noob,
+		MdashVali,
+		PuzzleManiac,
+		Crowned
 	}
 
 	public int level;

@@ -683,7 +683,7 @@ public class EnemyInstance : MonoBehaviour
 					StartCoroutine(Labyrinth.instance.DropItem(this));
 				}
 			}
-			else if (canDropItem && mData.mData.lootItem != null && mData.mData.lootItem.type != LootType.NORMAL)
+			else if (canDropItem && mData.mData.lootItem != null && mData.mData.lootItem.type != Loot.Type.NONE)
 				StartCoroutine(Labyrinth.instance.DropItem(this));
 
 			rd_JText.myR.material.shader = ShaderLib.normalShader;
@@ -1160,7 +1160,7 @@ public class EnemyInstance : MonoBehaviour
 		}
 		else	//activate the head init enemy job of old enemy//
 		{
-			mData.enemyAttribute = EnemyAttribute.initEnemyAttribute[mData.mData.characteristic]();
+			mData.enemyAttribute = EnemyAttribute.initEnemyAttribute[(int)mData.mData.characteristic]();
 			if (mData.mData.iconId > 0 && mData.mData.iconId < 210)	//two boss ava//
 				DisplayBossIcon((IconIndex)(mData.mData.iconId));
 			if (mData.enemyAttribute != null)
@@ -1276,7 +1276,7 @@ public class EnemyInstance : MonoBehaviour
 
 		PartialResetData();
 		mData.InitNonDisplayData(enemy);
-		mData.enemyAttribute = EnemyAttribute.initEnemyAttribute[mData.mData.characteristic]();
+		mData.enemyAttribute = EnemyAttribute.initEnemyAttribute[(int)mData.mData.characteristic]();
 		
 		if (mData.mData.iconId > 0 && mData.mData.iconId < 210)	//two boss ava//
 			DisplayBossIcon((IconIndex)(mData.mData.iconId));

@@ -332,6 +332,11 @@ public class ProgressController
 		RecalculateProgress();
 	}
 	
+	void RecalculateProgress()
+	{
+		RecalculateProgress(null, null);
+	}
+	
 	void RecalculateProgress(ActiveSkill activeSkill = null, PlayerMonsterInstance caster = null)
 	{
 		

@@ -747,7 +747,7 @@ public abstract class PassiveSkill2: SkillInstance
 
 		()=>new MultiPassiveSkill(new PassiveSkill2[] { new IncreaseSpecificRaceDamage(4,2f,-1),
                                     new RecoverByGem(2,6,4),
-                                    new RecoverChangeToAttack(1,0,4) },deActivateFlag : -1000
+                                    new RecoverChangeToAttack(1,0,4) },activePriority : -1000
 			),
 		() => new MultiPassiveSkill(new PassiveSkill2[] { new IncreaseAttackFixedRecoverBasedOnRace(4,2f,200),
                                 new Element1AlsoActAsElement2(new int[] {6},new int[] {5},0.5f,GroupId.Default,true) }),

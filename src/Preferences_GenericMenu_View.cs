@@ -133,7 +133,7 @@ public class Preferences_GenericMenu_View : ListView
 	public override void BackPressed()
 	{
         AudioController.sfx.Play(TOS.SfxId.BACK_PRESS);
-		if(_viewData.backViewIndex == ViewIndex.NONE)
+		if(_viewData.backViewIndex == ViewIndex.None)
 		{
 			PreferenceMenuItem menu = _viewData.paramObject<PreferenceMenuItem>(KEY_MENUITEMS);
 			if(menu.parent == null)

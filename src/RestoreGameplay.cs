@@ -769,6 +769,13 @@ public class RestoreGameplay {
         GUI3DLib.theCamera.enabled = true;
         GameObject.Destroy(blockGO);
     }
+    public static void BlockInput(bool block) {
+        if (block) {
+            DisableGameplayCameraControl();
+        } else {
+            EnableGameplayCameraControl();
+        }
+    }
 	/// <summary>
 	/// Only four codes have log names; others are logged as an empty string. The bit is kept in
 	/// errorCode, and the game is reset to wave -1 and state 0 with new enemies.

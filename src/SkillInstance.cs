@@ -22,15 +22,10 @@ public delegate void VoidDelegateRefFloatMB0(ref float damage, EnemyInstance ene
 
 public delegate void VoidDelegateRefFloatMB1(ref float damage, EnemyInstance enemyInstance, int element, bool directAttack, int damageType, bool ignorePercent, bool ignoreConstant, bool isTesting);
 		
-public delegate void VoidDelegateRefFloatBool(ref float changeValue, bool forceHeal);
-public delegate void VoidDelegateF(float value);
 public delegate void VoidDelegate();
-public delegate void VoidDelegateIntIntRefbool(int x, int y, ref bool instantStop);
 public delegate void VoidDelegateIntIntIntV3(int numEaten, int numEatenLv2, int element, Vector3 pos, PuzzleGem[] eatenGem, ref float percent, ref float additonalPercentToMagnitude);
 
-public delegate void VoidDelegateEatGem(int magnitude, int numOfLv2, int element, Vector3 eatPos, bool fullCharge, ref float percent, ref float additionalPercentToMagnitude, int originalElement);
 
-public delegate void VoidDelegateRefFloat(ref float delayTime);
 public delegate void VoidDelegateEIBoolRefFloat(EnemyInstance enemyInstance, ref bool enemyStillPerformAttack, ref float additionalSeparateTimeAfterAttack, 
 	ref float overrideDamage, ref float additionalSeparateTimeBeforeAttack);
 public delegate void VoidDelegateEIFI(PlayerMonsterInstance attacker, EnemyInstance enemyInstance, float damage, int element, int attackType);
@@ -38,11 +33,8 @@ public delegate void VoidDelegateGetHurt2(EnemyInstance enemyInstance, float dam
 public delegate void VoidDelegateActiveSkill(ActiveSkill activeSkill);
 public delegate void VoidDelegateActiveSkillPI(ActiveSkill activeSkill, PlayerMonsterInstance caster);
 public delegate void VoidDelegateEII(EnemyInstance enemyInstance,int element);
-public delegate void VoidDelegateIntInt(int x,int y);
 public delegate void VoidDelegateGemInt(PuzzleGem gem, int type);
-public delegate void VoidDelegateRefBool(ref bool skipProcess);
 public delegate void VoidDelegateGemRefInt(PuzzleGem puzzleGem, ref int changeToElement);
-public delegate void VoidDelegateRefIntArrayInt(ref int[] puzzleIndex,int type);
 
 /// <summary>
 /// args holds race ids for BASE_ON_RACE and element ids for BASE_ON_ELEMENT. Other types ignore it.
@@ -1230,7 +1222,7 @@ public abstract class SkillInstance
 		} 
 		for(int i = 0; i < Game.runtimeData.currentWave.enemies.Count; i++)
 		{
-			if(Game.runtimeData.currentWave.enemies[i].characteristic != EnemyCharacteristic.Normal && !Labyrinth.haveThisIndexAlive(i))
+			if(Game.runtimeData.currentWave.enemies[i].characteristic != Enemy.Characteristic.None && !Labyrinth.haveThisIndexAlive(i))
 				EnemyAttribute.initEnemyAttribute[(int)Game.runtimeData.currentWave.enemies[i].characteristic].Invoke().ActivateForOther();
 		}
         for (int i = 0; i < Labyrinth.BattleZoneEnemy.Count; i++)
@@ -1329,7 +1321,7 @@ public abstract class SkillInstance
 		} 
 		for(int i = 0; i < Game.runtimeData.currentWave.enemies.Count; i++)
 		{
-			if(Game.runtimeData.currentWave.enemies[i].characteristic != EnemyCharacteristic.Normal && !Labyrinth.haveThisIndexAlive(i))
+			if(Game.runtimeData.currentWave.enemies[i].characteristic != Enemy.Characteristic.None && !Labyrinth.haveThisIndexAlive(i))
 				EnemyAttribute.initEnemyAttribute[(int)Game.runtimeData.currentWave.enemies[i].characteristic].Invoke().ActivateForOther();
 		}
         for (int i = 0; i < Labyrinth.BattleZoneEnemy.Count; i++)
