@@ -199,53 +199,50 @@ public class AniLib
     public static global::Ani RotateOnce_ConstVelocity(global::UnityEngine.Transform p0, global::UnityEngine.Vector3 p1) { throw null; }
     public static void RotateX_AniCurve(global::UnityEngine.Transform p0, global::UnityEngine.Keyframe p1, global::UnityEngine.Keyframe p2, global::UnityEngine.Keyframe p3, global::UnityEngine.Keyframe p4) { throw null; }
 }
-public class Animate_Alpha
+public class Animate_Alpha : global::UnityEngine.MonoBehaviour
 {
     public Animate_Alpha() { }
     public void init(float[] p0, float p1, dynamic p2, float p3, dynamic p4, object p5) { throw null; }
 }
-public class Animate_AlphaVertex
+public class Animate_AlphaVertex : global::UnityEngine.MonoBehaviour
 {
     public Animate_AlphaVertex() { }
     public void FadeIn(float p0) { throw null; }
     public void FadeOut(float p0) { throw null; }
     public void SetAlpha(int p0) { throw null; }
 }
-public class Animate_Color
+public class Animate_Color : global::UnityEngine.MonoBehaviour
 {
     public Animate_Color() { }
-    public bool enabled;
     public global::Animate_Color init(global::UnityEngine.Color[] p0, float p1, dynamic p2, float p3, dynamic p4, object p5, int animateId) { throw null; }
     public void init(global::UnityEngine.Color[] p0, int p1, dynamic p2, int p3, dynamic p4) { throw null; }
     public void reInit(float p0, float p1, dynamic p2, object p3) { throw null; }
 }
-public class Animate_Transform
+public class Animate_Transform : global::UnityEngine.MonoBehaviour
 {
     public Animate_Transform() { }
     public void Init(global::UnityEngine.Vector3[] p0, float p1, dynamic p2, int p3, dynamic p4, object p5) { throw null; }
 }
-public class Animate_TransformTarget
+public class Animate_TransformTarget : global::UnityEngine.MonoBehaviour
 {
     public Animate_TransformTarget() { }
     public void Init(global::UnityEngine.Vector3 p0, global::UnityEngine.Vector3 p1, int p2, dynamic p3, object p4) { throw null; }
 }
-public class Animate_Vibrate
+public class Animate_Vibrate : global::UnityEngine.MonoBehaviour
 {
     public Animate_Vibrate() { }
     public float distanceScale;
-    public bool enabled;
     public float timeScale;
     public void init(float p0, int p1, float p2, float p3, dynamic p4) { throw null; }
     public global::Animate_Vibrate init(float p0, int p1, float p2, float p3, dynamic p4, object p5) { throw null; }
     public void reInit() { throw null; }
-    public void StopAllCoroutines() { throw null; }
 }
 public class AnimateEnemyDamage
 {
     public AnimateEnemyDamage() { }
     public void ReInit(float p0, float p1) { throw null; }
 }
-public class AnimateOnce_Alpha
+public class AnimateOnce_Alpha : global::UnityEngine.MonoBehaviour
 {
     public AnimateOnce_Alpha() { }
     public void init(float p0, float p1, dynamic p2, global::System.Action<global::UnityEngine.Transform> p3) { throw null; }
@@ -285,11 +282,10 @@ public class ArraySetLib
     public ArraySetLib() { }
     public static int[] Intersection(dynamic p0, dynamic p1) { throw null; }
 }
-public class Arrow
+public class Arrow : global::UnityEngine.MonoBehaviour
 {
     public Arrow() { }
     public static global::Arrow instance;
-    public global::UnityEngine.Transform transform;
     public static global::Arrow Create(global::UnityEngine.Vector3 p0, global::Arrow.direction p1, int p2, bool p3) { throw null; }
     public static global::Arrow Create(global::UnityEngine.Vector3 p0, global::Arrow.direction p1) { throw null; }
     public void Kill() { throw null; }
@@ -436,10 +432,9 @@ public class BossTutorial
     public void Set(int p0, int p1, string[] p2) { throw null; }
     public global::System.Collections.IEnumerator showTutorial(int p0) { throw null; }
 }
-public class BreakRecordAnimation
+public class BreakRecordAnimation : global::UnityEngine.MonoBehaviour
 {
     public BreakRecordAnimation() { }
-    public global::UnityEngine.Transform transform;
     public void PlayStep1(global::System.Action p0) { throw null; }
 }
 public class BriviriaParticleBank
@@ -492,16 +487,11 @@ public class Button : global::iMonoBehaviour
     public global::UnityEngine.Collider collider;
     public bool enableHover;
     public bool enableLongTap;
-    public global::UnityEngine.GameObject gameObject;
     public global::System.Action onLongTap;
     public global::System.Action onTap;
-    public global::UnityEngine.Transform transform;
     public void CleanEvents() { throw null; }
     public void CleanLongTap() { throw null; }
-    public static dynamic Instantiate(dynamic p0) { throw null; }
-    public static dynamic Instantiate(global::UnityEngine.GameObject p0, global::UnityEngine.Vector3 p1, global::UnityEngine.Transform p2) { throw null; }
     public void SetActive(bool p0) { throw null; }
-    public void StartCoroutine(global::System.Collections.IEnumerator p0) { throw null; }
 }
 public class CameraMove
 {
@@ -771,11 +761,9 @@ public class ConsecutiveDropASStatus : global::Status
     public ConsecutiveDropASStatus(int[] p0, ref int p1) { }
     public ConsecutiveDropASStatus() { }
 }
-public class ContainerObject
+public class ContainerObject : global::UnityEngine.MonoBehaviour
 {
     public ContainerObject() { }
-    public global::UnityEngine.GameObject gameObject;
-    public global::UnityEngine.Transform transform;
     public void ForceOut() { throw null; }
     public void OnEnter(int p0, int p1) { throw null; }
     public void OnEnter() { throw null; }
@@ -785,11 +773,10 @@ public class ContainerObject
     public float OnExit(float p0, float p1, float p2, float p3) { throw null; }
     public void SetActive(bool p0) { throw null; }
 }
-public class CoroutineControl
+public class CoroutineControl : global::UnityEngine.MonoBehaviour
 {
     public CoroutineControl() { }
     public static global::CoroutineControl instance;
-    public void StartCoroutine(global::System.Collections.IEnumerator p0) { throw null; }
     public static global::System.Collections.IEnumerator TimeScale(float p0, float p1) { throw null; }
 }
 public class CountAteElementIncreaseAttackAS : global::ActiveSkill
@@ -933,7 +920,7 @@ public class DecreaseTimeAddAttackV2 : global::PassiveSkill2
     public DecreaseTimeAddAttackV2(float p0, float p1, float p2) { }
     public DecreaseTimeAddAttackV2() { }
 }
-public class DestroyMeshOnDisable
+public class DestroyMeshOnDisable : global::UnityEngine.MonoBehaviour
 {
     public DestroyMeshOnDisable() { }
 }
@@ -1117,11 +1104,9 @@ public class EmptyPassiveSkill : global::PassiveSkill2
     public EmptyPassiveSkill() { }
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
 }
-public class EmptyScript
+public class EmptyScript : global::UnityEngine.MonoBehaviour
 {
     public EmptyScript() { }
-    public global::UnityEngine.GameObject gameObject;
-    public void StartCoroutine(global::System.Collections.IEnumerator p0) { throw null; }
 }
 public class EnemyAttackEffect
 {
@@ -1283,10 +1268,9 @@ public class ExtraInfoHandler
     public void DisplayText(string p0) { throw null; }
     public void UnDisplayText() { throw null; }
 }
-public class FingerGestures
+public class FingerGestures : global::UnityEngine.MonoBehaviour
 {
     public FingerGestures() { }
-    public global::UnityEngine.GameObject gameObject;
     public static global::FingerGestures instance;
 }
 public class FixedComboSimple : global::EnemyAttribute
@@ -1644,7 +1628,7 @@ public class Game
 public class GameCenter
 {
     public GameCenter() { }
-    public static void GameCenter_Auth(dynamic p0, bool p1) { throw null; }
+    public static void GameCenter_Auth(global::System.Action p0, bool p1) { throw null; }
 }
 public class GamePlay
 {
@@ -1653,10 +1637,9 @@ public class GamePlay
     public global::SkillEffect skillEffect;
     public static global::GamePlay getInstance() { throw null; }
 }
-public class GamePlayBar
+public class GamePlayBar : global::UnityEngine.MonoBehaviour
 {
     public GamePlayBar() { }
-    public global::UnityEngine.GameObject gameObject;
     public dynamic hp_9Sprtie;
     public global::UnityEngine.Transform myT;
     public void AlphaChange(float p0) { throw null; }
@@ -1769,7 +1752,6 @@ public class GridViewDataCardIcon : global::iMonoBehaviour
     public dynamic addOn;
     public bool canSelect;
     public bool enable;
-    public global::UnityEngine.Transform transform;
     public void Dim(bool p0) { throw null; }
     public void Init(global::DataCardIcon p0) { throw null; }
     public void Reset() { throw null; }
@@ -1983,13 +1965,11 @@ public class iBuildSetting
         PRODUCTION,
     }
 }
-public class Icon
+public class Icon : global::UnityEngine.MonoBehaviour
 {
     public Icon() { }
-    public global::UnityEngine.GameObject gameObject;
     public global::IconIndex iconIndex;
     public global::UnityEngine.Renderer iconRenderer;
-    public global::UnityEngine.Transform transform;
     public static dynamic Create(global::UnityEngine.Transform p0, global::IconIndex p1, global::IconAnchor p2) { throw null; }
     public void SetIcon(global::IconIndex p0) { throw null; }
     public void SetPosition(int p0, int p1, float p2) { throw null; }
@@ -2081,23 +2061,15 @@ public class IgnorePassiveSkillEA : global::EnemyAttribute
     public IgnorePassiveSkillEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class iMonoBehaviour
+public class iMonoBehaviour : global::UnityEngine.MonoBehaviour
 {
     public iMonoBehaviour() { }
-    public global::UnityEngine.GameObject gameObject;
-    public global::UnityEngine.Transform transform;
-    public void CancelInvoke(string p0) { throw null; }
-    public void Destroy(global::UnityEngine.GameObject p0) { throw null; }
     public global::UnityEngine.Vector3 GetLocalPositionOf(global::UnityEngine.Transform p0) { throw null; }
-    public dynamic Instantiate(global::UnityEngine.GameObject p0) { throw null; }
-    public void Invoke(string p0, int p1) { throw null; }
     public void SetActive(bool p0) { throw null; }
-    public void StartCoroutine(global::System.Collections.IEnumerator p0) { throw null; }
 }
-public class IMPlatformIcon_Prefab
+public class IMPlatformIcon_Prefab : global::UnityEngine.MonoBehaviour
 {
     public IMPlatformIcon_Prefab() { }
-    public global::UnityEngine.Transform transform;
     public void Setup(global::UnityEngine.Transform p0) { throw null; }
 }
 public class InactivatePuzzle
@@ -2274,7 +2246,7 @@ public class Int3
 {
     public Int3() { }
 }
-public class Inventory_Selection_View
+public class Inventory_Selection_View : global::UnityEngine.MonoBehaviour
 {
     public Inventory_Selection_View() { }
     public string _rightBtnName;
@@ -2292,7 +2264,6 @@ public class Inventory_Selection_View
     protected virtual void _SingleSelected(global::DataCardIcon data, global::GridViewDataCardIcon prefab) { throw null; }
     public virtual void BackPressed() { throw null; }
     public virtual float GetStoredPosition() { throw null; }
-    public dynamic Instantiate(dynamic p0) { throw null; }
     public virtual void OnItemInit(global::DataCardIcon data, global::GridViewDataCardIcon prefab) { throw null; }
     public virtual void RightPressed() { throw null; }
     public virtual void SetStoredPosition(float i) { throw null; }
@@ -2355,11 +2326,10 @@ public class JO
     public static global::UnityEngine.GameObject tmpGO;
     public static global::UnityEngine.Transform tmpT;
 }
-public class JText
+public class JText : global::UnityEngine.MonoBehaviour
 {
     public JText() { }
     public int fixedColor;
-    public global::UnityEngine.GameObject gameObject;
     public global::UnityEngine.Renderer myR;
     public global::UnityEngine.Transform myT;
     public string text;
@@ -2487,16 +2457,14 @@ public class LessBloodMoreAttackStatus : global::Status
     public LessBloodMoreAttackStatus(int[] p0, ref int p1) { }
     public LessBloodMoreAttackStatus() { }
 }
-public class LessHpCanUseControl
+public class LessHpCanUseControl : global::UnityEngine.MonoBehaviour
 {
     public LessHpCanUseControl() { }
-    public global::UnityEngine.Transform transform;
     public void RemoveEffect() { throw null; }
 }
-public class LevelupAnimation
+public class LevelupAnimation : global::UnityEngine.MonoBehaviour
 {
     public LevelupAnimation() { }
-    public global::UnityEngine.Transform transform;
     public void PlayStep1(global::System.Action p0, string p1, string p2) { throw null; }
 }
 public class Lib
@@ -2533,14 +2501,11 @@ public class ListView : global::View
 {
     public ListView() { }
     public string _titleName;
-    public global::UnityEngine.GameObject gameObject;
     public global::ListPrefab listPrefab;
     public global::System.Action onSwitchingView;
     public global::MenuTitleBar titleBar;
-    public global::UnityEngine.Transform transform;
     public global::ViewIndex viewIdentifier;
     public virtual void BackPressed() { throw null; }
-    public dynamic Instantiate(global::UnityEngine.GameObject p0) { throw null; }
     public virtual float OnEnter() { throw null; }
     public virtual void OnEnterDidFinish() { throw null; }
     public virtual void OnItemTapped(object data, global::ScrollMenuOption listOption) { throw null; }
@@ -2650,18 +2615,15 @@ public class MaxAttackForRacePlayerStatus : global::Status
     public MaxAttackForRacePlayerStatus(int[] p0, ref int p1) { }
     public MaxAttackForRacePlayerStatus() { }
 }
-public class MenuButton_Prefab
+public class MenuButton_Prefab : global::UnityEngine.MonoBehaviour
 {
     public MenuButton_Prefab() { }
-    public global::UnityEngine.GameObject gameObject;
 }
-public class MenuIcon
+public class MenuIcon : global::UnityEngine.MonoBehaviour
 {
     public MenuIcon() { }
-    public global::UnityEngine.GameObject gameObject;
     public bool isNew;
     public dynamic texture_Sprite;
-    public global::UnityEngine.Transform transform;
     public static global::MenuIcon Create(global::MenuIcon.IconType p0) { throw null; }
     public static global::MenuIcon Create(global::MenuIcon.IconType p0, object p1, bool p2) { throw null; }
     public void playSparkAnimation(global::System.Action p0) { throw null; }
@@ -2719,13 +2681,11 @@ public class MenuLayer
     public static float WalkInHeader() { throw null; }
     public static void WalkOutUI(global::System.Action p0) { throw null; }
 }
-public class MenuTitleBar
+public class MenuTitleBar : global::UnityEngine.MonoBehaviour
 {
     public MenuTitleBar() { }
-    public global::UnityEngine.GameObject gameObject;
     public void SetGoTopAction(object p0) { throw null; }
     public void Setup(string p0) { throw null; }
-    public global::UnityEngine.Transform transform;
     public void OnEnter() { throw null; }
     public void SetButtonTitle(string p0) { throw null; }
     public void EnableButton(string p0, global::MenuTitleBar.ButtonType p1, global::System.Action p2) { throw null; }
@@ -2734,10 +2694,9 @@ public class MenuTitleBar
         LIST,
     }
 }
-public class MenuTitleBarBackButton
+public class MenuTitleBarBackButton : global::UnityEngine.MonoBehaviour
 {
     public MenuTitleBarBackButton() { }
-    public global::UnityEngine.GameObject gameObject;
     public void Setup() { throw null; }
 }
 public class MenuTitleBarSize
@@ -2897,22 +2856,16 @@ public class MxByte4Check
     public void Set(global::OBDEZA.MxByte4[] p0) { throw null; }
     public void StartCheck(ref int p0) { throw null; }
 }
-public class MyTerrain
+public class MyTerrain : global::UnityEngine.MonoBehaviour
 {
     public MyTerrain() { }
-    public global::UnityEngine.GameObject gameObject;
     public static dynamic instance;
     public static float moveSpeed;
     public static global::UnityEngine.Transform myT;
     public static float oMoveSpeed;
     public static float timePerMove;
-    public global::UnityEngine.Transform transform;
     public virtual void Create() { throw null; }
-    public void Destroy(global::UnityEngine.GameObject p0) { throw null; }
-    public dynamic Instantiate(global::UnityEngine.Transform p0, global::UnityEngine.Vector3 p1, global::UnityEngine.Transform p2) { throw null; }
-    public global::UnityEngine.Transform Instantiate(global::UnityEngine.Transform p0) { throw null; }
     public virtual void MoveToNextPoint() { throw null; }
-    public void StartCoroutine(global::System.Collections.IEnumerator p0) { throw null; }
 }
 public class NativePlugins
 {
@@ -2941,13 +2894,12 @@ public class NewEnemyAttribute : global::EnemyAttribute
     public virtual void Load(int[] saveArray) { throw null; }
     public virtual void Save(int[] saveArray, ref int saveArrayCounter) { throw null; }
 }
-public class NewTutorial
+public class NewTutorial : global::UnityEngine.MonoBehaviour
 {
     public NewTutorial() { }
     public global::VoidDelegate _ShowTutorialNextBattle;
     public global::UnityEngine.Transform arrowT;
     public int[] canOnlyMoveThisGem;
-    public bool enabled;
     public global::UnityEngine.Transform fakeFingerT;
     public bool fakingInput;
     public string[] helpStrings;
@@ -2959,11 +2911,9 @@ public class NewTutorial
     public int tutorNum;
     public void AddAnimationFinger(int p0) { throw null; }
     public void CreateArrow(int p0, global::Arrow.direction p1, int p2) { throw null; }
-    public void Destroy(global::UnityEngine.GameObject p0) { throw null; }
     public void DestroyObjects() { throw null; }
     public void DrawNewPuzzleMaskConvex(int p0, int p1, int p2, int p3, int p4) { throw null; }
     public void Flash3(global::UnityEngine.Renderer[] p0, bool p1, float p2) { throw null; }
-    public global::UnityEngine.GameObject Instantiate(global::UnityEngine.GameObject p0, global::UnityEngine.Vector3 p1, global::UnityEngine.Transform p2) { throw null; }
     public void MyAwake() { throw null; }
     public global::System.Collections.IEnumerator NextStep(float p0) { throw null; }
     public void NextStep() { throw null; }
@@ -3088,8 +3038,9 @@ public class PlayerHP1WhenBossDead : global::EnemyAttribute
     public PlayerHP1WhenBossDead(bool p0, bool p1) { }
     public PlayerHP1WhenBossDead() { }
 }
-public class PlayerMonsterInstance
+public class PlayerMonsterInstance : global::UnityEngine.MonoBehaviour
 {
+    public void Destroy() { throw null; }
     public PlayerMonsterInstance() { }
     public int _team;
     public global::ActiveSkill activeSkill;
@@ -3105,7 +3056,6 @@ public class PlayerMonsterInstance
     public dynamic overrideNormalSkills;
     public dynamic playerCanUseSkill;
     public global::UnityEngine.Renderer playerMonsterR;
-    public void Destroy() { throw null; }
     public void DisableOverrideSkillEffect() { throw null; }
     public void EnableOverrideSkillEffect() { throw null; }
     public void GainPower(float p0) { throw null; }
@@ -3247,10 +3197,9 @@ public class PresetDialog
         public static void Action_Fail(global::ViewIndex p0) { throw null; }
     }
 }
-public class ProgressBar
+public class ProgressBar : global::UnityEngine.MonoBehaviour
 {
     public ProgressBar() { }
-    public global::UnityEngine.Transform transform;
     public void AlphaChange(int p0) { throw null; }
     public void ChangeTo(float p0, bool retain, float finalLength) { throw null; }
     public void Setup(global::UnityEngine.Transform p0, global::UnityEngine.Rect p1, global::UnityEngine.Vector2 p2) { throw null; }
@@ -3715,22 +3664,18 @@ public class SC_TeamOnlyHaveRaceElement : global::SkillCondition
     public SC_TeamOnlyHaveRaceElement(int[] p0) { }
     public SC_TeamOnlyHaveRaceElement() { }
 }
-public class ScrollBar
+public class ScrollBar : global::UnityEngine.MonoBehaviour
 {
     public ScrollBar() { }
-    public global::UnityEngine.GameObject gameObject;
     public static void FadeOut() { throw null; }
 }
-public class ScrollMenuOption
+public class ScrollMenuOption : global::UnityEngine.MonoBehaviour
 {
     public ScrollMenuOption() { }
-    public global::UnityEngine.GameObject gameObject;
 }
-public class ScrollMenuOptionAccountInfo
+public class ScrollMenuOptionAccountInfo : global::UnityEngine.MonoBehaviour
 {
     public ScrollMenuOptionAccountInfo() { }
-    public global::UnityEngine.GameObject gameObject;
-    public global::UnityEngine.Transform transform;
     public void Init(global::ScrollMenuOptionAccountInfo.Content p0) { throw null; }
     public class Content
     {
@@ -3748,10 +3693,9 @@ public class ScrollMenuOptionBasic
         public Content() { }
     }
 }
-public class ScrollMenuOptionHelper
+public class ScrollMenuOptionHelper : global::UnityEngine.MonoBehaviour
 {
     public ScrollMenuOptionHelper() { }
-    public global::UnityEngine.GameObject gameObject;
     public void Init(global::ScrollMenuOptionHelper.Content p0) { throw null; }
     public class Content
     {
@@ -3764,11 +3708,10 @@ public class ScrollMenuOptionHelper
         }
     }
 }
-public class ScrollMenuOptionWithIcon
+public class ScrollMenuOptionWithIcon : global::UnityEngine.MonoBehaviour
 {
     public ScrollMenuOptionWithIcon() { }
     public global::System.Action onTap;
-    public global::UnityEngine.Transform transform;
     public void Init(global::ScrollMenuOptionWithIcon.Content p0) { throw null; }
     public class Content
     {
@@ -3776,7 +3719,7 @@ public class ScrollMenuOptionWithIcon
         public Content() { }
     }
 }
-public class ScrollMessage
+public class ScrollMessage : global::UnityEngine.MonoBehaviour
 {
     public ScrollMessage() { }
     public dynamic container;
@@ -3784,10 +3727,8 @@ public class ScrollMessage
     public global::ScrollBar scrollBar;
     public dynamic scrollCamera;
     public dynamic sprite;
-    public global::UnityEngine.Transform transform;
     public static global::ScrollMessage Create() { throw null; }
     public static global::ScrollMessage CreateBig() { throw null; }
-    public dynamic GetComponent<T>() { throw null; }
     public void OnEnter(float p0) { throw null; }
     public void OnExit(float p0) { throw null; }
     public void Setup(dynamic p0, bool isShowTip, bool isShowEndMsg, bool isStopScroll) { throw null; }
@@ -3820,10 +3761,9 @@ public class ShaderLib
     public global::UnityEngine.Shader Tex2WithAlphaMapWithLerpShape;
     public dynamic vertexTex2Side;
 }
-public class ShareWithTA
+public class ShareWithTA : global::UnityEngine.MonoBehaviour
 {
     public ShareWithTA() { }
-    public global::UnityEngine.Transform transform;
     public void Setup(global::System.Action p0, global::System.Action p1) { throw null; }
 }
 public class PopUpDialog
@@ -3917,10 +3857,9 @@ public class SkillEffect
     public static global::SkillEffect instance;
     public void UnLoad() { throw null; }
 }
-public class SkillLvUpAnimation
+public class SkillLvUpAnimation : global::UnityEngine.MonoBehaviour
 {
     public SkillLvUpAnimation() { }
-    public global::UnityEngine.Transform transform;
     public void PlayStep1(global::System.Action p0, global::Card p1, string p2, string p3) { throw null; }
 }
 public class SkillOutcome
@@ -4130,10 +4069,9 @@ public class Stage
         NORMAL,
     }
 }
-public class StageClearAnimation
+public class StageClearAnimation : global::UnityEngine.MonoBehaviour
 {
     public StageClearAnimation() { }
-    public global::UnityEngine.Transform transform;
     public void PlayStep1(global::System.Action p0, string p1, string p2) { throw null; }
 }
 public enum StatusConstant
@@ -4184,16 +4122,14 @@ public class SuckBloodEachTurnEnemyStatus : global::Status
     public SuckBloodEachTurnEnemyStatus(int[] p0, ref int p1) { }
     public SuckBloodEachTurnEnemyStatus() { }
 }
-public class SuggestTeam_Prefab
+public class SuggestTeam_Prefab : global::UnityEngine.MonoBehaviour
 {
     public SuggestTeam_Prefab() { }
-    public global::UnityEngine.GameObject gameObject;
     public void Setup(string p0, string p1, global::System.Collections.Generic.List<int> p2) { throw null; }
 }
-public class SuggestTeamDesc_Prefab
+public class SuggestTeamDesc_Prefab : global::UnityEngine.MonoBehaviour
 {
     public SuggestTeamDesc_Prefab() { }
-    public global::UnityEngine.GameObject gameObject;
     public void Setup(string p0) { throw null; }
 }
 public class SV_NumMoveGem : global::SkillValue
@@ -4232,16 +4168,13 @@ public class TencentPurchase
     public TencentPurchase(string p0) { }
     public TencentPurchase() { }
 }
-public class TextContent
+public class TextContent : global::UnityEngine.MonoBehaviour
 {
     public TextContent() { }
     public bool autoLineBreak;
-    public global::UnityEngine.GameObject gameObject;
     public float lineLength;
-    public global::UnityEngine.Renderer renderer;
     public string Text;
     public global::UnityEngine.TextMesh textmesh;
-    public global::UnityEngine.Transform transform;
     public void Commit() { throw null; }
     public void SetColorText(string p0, global::UnityEngine.Color p1) { throw null; }
     public void SetColorText(string p0, int p1, int p2, int p3, int p4) { throw null; }
@@ -4256,26 +4189,21 @@ public class tk2dBaseSprite
     public tk2dBaseSprite() { }
     public global::UnityEngine.Renderer renderer;
 }
-public class tk2dSlicedSprite
+public class tk2dSlicedSprite : global::UnityEngine.MonoBehaviour
 {
     public tk2dSlicedSprite() { }
     public global::UnityEngine.Color color;
     public global::UnityEngine.Vector2 dimensions;
-    public global::UnityEngine.Transform transform;
 }
-public class tk2dSprite
+public class tk2dSprite : global::UnityEngine.MonoBehaviour
 {
     public tk2dSprite() { }
     public dynamic color;
     public bool FlipX;
     public bool FlipY;
-    public global::UnityEngine.GameObject gameObject;
-    public global::UnityEngine.Renderer renderer;
     public global::UnityEngine.Vector3 scale;
     public int spriteId;
-    public global::UnityEngine.Transform transform;
     public static global::UnityEngine.GameObject CreateFromTexture(global::UnityEngine.Texture2D p0, dynamic p1, global::UnityEngine.Rect p2, global::UnityEngine.Vector2 p3) { throw null; }
-    public dynamic GetComponent<T>() { throw null; }
     public int GetSpriteIdByName(string p0) { throw null; }
     public void SetSprite(global::tk2dSpriteCollectionData p0, object p1) { throw null; }
     public void SetSprite(string p0) { throw null; }
@@ -4289,12 +4217,10 @@ public class tk2dSpriteCollectionSize
     public tk2dSpriteCollectionSize() { }
     public static dynamic ForResolution(float p0, float p1, float p2) { throw null; }
 }
-public class tk2dTextMesh
+public class tk2dTextMesh : global::UnityEngine.MonoBehaviour
 {
     public tk2dTextMesh() { }
     public global::UnityEngine.Color color;
-    public global::UnityEngine.GameObject gameObject;
-    public global::UnityEngine.Renderer renderer;
     public string text;
     public void Commit() { throw null; }
 }
@@ -4466,7 +4392,7 @@ public class User
     public int uid;
     public void ResetTeam() { throw null; }
 }
-public class View
+public class View : global::UnityEngine.MonoBehaviour
 {
     public View() { }
     public string _leftBtnName;
@@ -4474,18 +4400,14 @@ public class View
     public string _titleName;
     public dynamic backBtn;
     public dynamic blockFooter;
-    public global::UnityEngine.GameObject gameObject;
     public bool isRequireUI;
     public dynamic menuBtn_L;
     public dynamic menuBtn_R;
     public global::UnityEngine.Texture2D[] texturesUnloadWhenDestory;
     public global::MenuTitleBar titleBar;
-    public global::UnityEngine.Transform transform;
     public global::ViewIndex viewIdentifier;
     public global::ViewIndex viewIndex;
     public virtual void BackPressed() { throw null; }
-    public void Destroy(global::UnityEngine.GameObject p0) { throw null; }
-    public global::UnityEngine.GameObject Instantiate(dynamic p0) { throw null; }
     public virtual void LeftPressed() { throw null; }
     public virtual float OnEnter() { throw null; }
     public virtual void OnEnterDidFinish() { throw null; }
@@ -4496,7 +4418,6 @@ public class View
     public virtual void SetupTutorial() { throw null; }
     public virtual bool ShouldEnterScene() { throw null; }
     public bool ShouldExitScene() { throw null; }
-    public void StartCoroutine(global::System.Collections.IEnumerator p0) { throw null; }
     public void SwitchingView() { throw null; }
     public void WillEnter() { throw null; }
     public void WillExit() { throw null; }
@@ -4560,10 +4481,9 @@ public class WorldMap_Cloud_Controller
     public void Run() { throw null; }
     public void Setup() { throw null; }
 }
-public class WorldMap_CurrentProgress
+public class WorldMap_CurrentProgress : global::UnityEngine.MonoBehaviour
 {
     public WorldMap_CurrentProgress() { }
-    public global::UnityEngine.GameObject gameObject;
     public void OnExit() { throw null; }
     public void SetCurrentProgressName() { throw null; }
 }
@@ -4576,27 +4496,24 @@ public class WorldMap_FixedTime_Reward
     public void SetActive(bool p0) { throw null; }
     public void Setup() { throw null; }
 }
-public class WorldMap_GamePlayResult_BetterResult
+public class WorldMap_GamePlayResult_BetterResult : global::UnityEngine.MonoBehaviour
 {
     public WorldMap_GamePlayResult_BetterResult() { }
-    public global::UnityEngine.GameObject gameObject;
     public void OnDestroy() { throw null; }
     public void Setup(global::GameJSON.RankingUser p0, global::GameJSON.RankingUser p1, int p2, int p3, global::System.Action p4) { throw null; }
 }
-public class WorldMap_GamePlayResult_Panel_Loot
+public class WorldMap_GamePlayResult_Panel_Loot : global::UnityEngine.MonoBehaviour
 {
     public WorldMap_GamePlayResult_Panel_Loot() { }
-    public global::UnityEngine.GameObject gameObject;
     public float OnEnter(int p0, int p1, int p2, int p3, object p4) { throw null; }
     public void SetMaskedCard(global::System.Collections.Generic.List<global::Loot> p0, global::System.Collections.Generic.List<int> p1) { throw null; }
     public void Setup() { throw null; }
     public void ShowMaskedCard(global::System.Action p0, global::System.Collections.Generic.List<int> p1) { throw null; }
 }
-public class WorldMap_GamePlayResult_Panel_Result
+public class WorldMap_GamePlayResult_Panel_Result : global::UnityEngine.MonoBehaviour
 {
     public WorldMap_GamePlayResult_Panel_Result() { }
     public int expGain;
-    public global::UnityEngine.GameObject gameObject;
     public void isSpecial() { throw null; }
     public float OnEnter(int p0, int p1, int p2, int p3, object p4) { throw null; }
     public void SetExp(dynamic p0, int p1) { throw null; }
@@ -4976,446 +4893,6 @@ namespace TOS
         public Common() { }
         public static T CreateObject<T>(string p0) { throw null; }
         public static dynamic GetMainThemeBgmId() { throw null; }
-    }
-}
-namespace UnityEngine
-{
-    public class AndroidJavaClass
-    {
-        public void CallStatic(string p0) { throw null; }
-        public void CallStatic(string p0, object[] p1) { throw null; }
-        public T CallStatic<T>(string p0) { throw null; }
-        public T CallStatic<T>(string p0, object[] p1) { throw null; }
-        public AndroidJavaClass(string p0) { }
-        public AndroidJavaClass() { }
-    }
-    public class Animation : global::UnityEngine.Object
-    {
-        public Animation() { }
-        public void Play() { throw null; }
-        public void Play(string p0) { throw null; }
-        public dynamic this[string p0] { get { throw null; } set { } }
-    }
-    public class AnimationCurve
-    {
-        public AnimationCurve() { }
-    }
-    public class Application
-    {
-        public Application() { }
-        public static dynamic persistentDataPath;
-        public static dynamic temporaryCachePath;
-        public static void LoadLevel(string p0) { throw null; }
-        public static void LoadLevelAdditiveAsync(string p0) { throw null; }
-        public static void OpenURL(string p0) { throw null; }
-    }
-    public class AudioClip : global::UnityEngine.Object
-    {
-        public AudioClip() { }
-    }
-    public class BoxCollider : global::UnityEngine.Collider
-    {
-        public BoxCollider() { }
-        public global::UnityEngine.Vector3 center;
-        public global::UnityEngine.Vector3 size;
-    }
-    public class Camera : global::UnityEngine.Object
-    {
-        public Camera() { }
-        public static global::UnityEngine.Camera mainCamera;
-        public float orthographicSize;
-    }
-    public class Collider : global::UnityEngine.Object
-    {
-        public Collider() { }
-        public bool enabled;
-    }
-    public struct Color
-    {
-        public float a { get { throw null; } set { } }
-        public float b { get { throw null; } set { } }
-        public static global::UnityEngine.Color black;
-        public float g { get { throw null; } set { } }
-        public float r { get { throw null; } set { } }
-        public static global::UnityEngine.Color red;
-        public static global::UnityEngine.Color white;
-        public static dynamic Lerp(dynamic p0, global::UnityEngine.Color p1, float p2) { throw null; }
-        public Color(float p0, float p1, float p2, float p3) { }
-        public Color(float p0, float p1, float p2) { }
-        public static global::UnityEngine.Color operator -(global::UnityEngine.Color a, global::UnityEngine.Color b) { throw null; }
-        public static global::UnityEngine.Color operator +(global::UnityEngine.Color a, global::UnityEngine.Color b) { throw null; }
-    }
-    public class Debug
-    {
-        public Debug() { }
-        public static void Log(object p0) { throw null; }
-        public static void LogError(object p0) { throw null; }
-        public static void LogWarning(string p0) { throw null; }
-    }
-    public class GameObject : global::UnityEngine.Object
-    {
-        public bool active;
-        public bool activeSelf;
-        public global::UnityEngine.Animation animation;
-        public global::UnityEngine.GameObject gameObject;
-        public int layer;
-        public global::UnityEngine.ParticleSystem particleSystem;
-        public global::UnityEngine.Renderer renderer;
-        public global::UnityEngine.Transform transform;
-        public T AddComponent<T>() { throw null; }
-        public dynamic AddComponent(string p0) { throw null; }
-        public static global::UnityEngine.GameObject Find(string p0) { throw null; }
-        public T GetComponent<T>() { throw null; }
-        public T GetComponentInChildren<T>() { throw null; }
-        public dynamic GetComponentsInChildren<T>() { throw null; }
-        public void SetActive(bool p0) { throw null; }
-        public GameObject(string p0) { }
-        public GameObject() { }
-    }
-    public enum HideFlags
-    {
-        HideInHierarchy,
-        HideInInspector,
-        NotEditable,
-    }
-    public class HideInInspectorAttribute : global::System.Attribute
-    {
-        public HideInInspectorAttribute() { }
-    }
-    public class Input
-    {
-        public Input() { }
-        public static int touchCount;
-        public static dynamic touches;
-        public static bool GetKeyDown(global::UnityEngine.KeyCode p0) { throw null; }
-    }
-    public enum KeyCode
-    {
-        Menu,
-        Escape,
-    }
-    public struct Keyframe
-    {
-        public Keyframe(float p0, float p1) { }
-        public Keyframe(float p0, float p1, int p2, int p3) { }
-    }
-    public class Material : global::UnityEngine.Object
-    {
-        public dynamic color;
-        public global::UnityEngine.Texture mainTexture;
-        public global::UnityEngine.Vector2 mainTextureOffset;
-        public global::UnityEngine.Shader shader;
-        public dynamic GetColor(string p0) { throw null; }
-        public global::UnityEngine.Texture GetTexture(string p0) { throw null; }
-        public void SetColor(string p0, global::UnityEngine.Color p1) { throw null; }
-        public void SetFloat(string p0, float p1) { throw null; }
-        public void SetMatrix(string p0, dynamic p1) { throw null; }
-        public void SetTexture(string p0, global::UnityEngine.Texture p1) { throw null; }
-        public void SetTextureOffset(string p0, global::UnityEngine.Vector2 p1) { throw null; }
-        public Material(object p0) { }
-        public Material() { }
-    }
-    public struct Mathf
-    {
-        public static dynamic Deg2Rad;
-        public static dynamic Infinity;
-        public static float Abs(float p0) { throw null; }
-        public static bool Approximately(float p0, float p1) { throw null; }
-        public static float Atan(float p0) { throw null; }
-        public static int Ceil(float p0) { throw null; }
-        public static int CeilToInt(float p0) { throw null; }
-        public static dynamic Cos(float p0) { throw null; }
-        public static int FloorToInt(float p0) { throw null; }
-        public static int Max(int p0, int p1) { throw null; }
-        public static int Min(int p0, int p1) { throw null; }
-        public static float Pow(float p0, float p1) { throw null; }
-        public static float Sin(float p0) { throw null; }
-        public static dynamic SmoothStep(int p0, float p1, float p2) { throw null; }
-        public static float Sqrt(float p0) { throw null; }
-    }
-    public class Mesh : global::UnityEngine.Object
-    {
-        public Mesh() { }
-        public global::UnityEngine.Color[] colors;
-        public dynamic triangles;
-        public dynamic uv;
-        public global::UnityEngine.Vector3[] vertices;
-    }
-    public class MeshFilter : global::UnityEngine.Object
-    {
-        public MeshFilter() { }
-        public global::UnityEngine.Mesh mesh;
-        public global::UnityEngine.Mesh sharedMesh;
-    }
-    public class MonoBehaviour : global::UnityEngine.Object
-    {
-        public MonoBehaviour() { }
-        public global::UnityEngine.Camera camera;
-        public bool enabled;
-        public global::UnityEngine.GameObject gameObject;
-        public global::UnityEngine.Renderer renderer;
-        public global::UnityEngine.Transform transform;
-        public void CancelInvoke(string p0) { throw null; }
-        public void DestroyObject(global::UnityEngine.GameObject p0) { throw null; }
-        public T GetComponent<T>() { throw null; }
-        public global::UnityEngine.ParticleSystem[] GetComponentsInChildren<T>() { throw null; }
-        public void Invoke(string p0, float p1) { throw null; }
-        public void InvokeRepeating(string p0, float p1, float p2) { throw null; }
-        public void StartCoroutine(object p0) { throw null; }
-        public void StopAllCoroutines() { throw null; }
-        public void StopCoroutine(string p0) { throw null; }
-    }
-    public class Object
-    {
-        public Object() { }
-        public global::UnityEngine.HideFlags hideFlags;
-        public string name;
-        public static void Destroy(object p0) { throw null; }
-        public static void Destroy(global::UnityEngine.GameObject p0, float p1) { throw null; }
-        public static void DestroyImmediate(global::UnityEngine.GameObject p0) { throw null; }
-        public static dynamic Instantiate(global::UnityEngine.Object p0) { throw null; }
-        public static dynamic Instantiate(global::UnityEngine.Object p0, global::UnityEngine.Vector3 p1, global::UnityEngine.Transform p2) { throw null; }
-        public static implicit operator bool(global::UnityEngine.Object v) { throw null; }
-    }
-    public struct Particle
-    {
-        public global::UnityEngine.Vector3 velocity { get { throw null; } set { } }
-    }
-    public class ParticleEmitter : global::UnityEngine.Object
-    {
-        public ParticleEmitter() { }
-        public global::UnityEngine.Particle[] particles;
-    }
-    public class ParticleSystem : global::UnityEngine.Object
-    {
-        public ParticleSystem() { }
-        public global::UnityEngine.GameObject gameObject;
-        public bool playOnAwake;
-        public global::UnityEngine.Color startColor;
-        public float startDelay;
-        public float startSize;
-        public void Clear() { throw null; }
-        public void Play() { throw null; }
-        public void Stop() { throw null; }
-    }
-    public class Physics
-    {
-        public Physics() { }
-        public static bool Raycast(global::UnityEngine.Ray p0, out global::UnityEngine.RaycastHit p1, dynamic p2, int p3) { throw null; }
-    }
-    public class PlayerPrefs
-    {
-        public PlayerPrefs() { }
-        public static void DeleteKey(string p0) { throw null; }
-    }
-    public struct Quaternion
-    {
-        public static global::UnityEngine.Transform identity;
-        public static global::UnityEngine.Transform Euler(global::UnityEngine.Vector3 p0) { throw null; }
-        public static global::UnityEngine.Transform Euler(float p0, float p1, float p2) { throw null; }
-    }
-    public class Random
-    {
-        public Random() { }
-        public static int seed;
-        public static int Range(float p0, float p1) { throw null; }
-    }
-    public struct Ray
-    {
-    }
-    public struct RaycastHit
-    {
-        public global::UnityEngine.Transform transform { get { throw null; } set { } }
-    }
-    public struct Rect
-    {
-        public float height { get { throw null; } set { } }
-        public float width { get { throw null; } set { } }
-        public float x { get { throw null; } set { } }
-        public float y { get { throw null; } set { } }
-        public Rect(float p0, float p1, float p2, float p3) { }
-        public Rect(dynamic p0) { }
-    }
-    public class Renderer : global::UnityEngine.Object
-    {
-        public Renderer() { }
-        public dynamic bounds;
-        public bool enabled;
-        public global::UnityEngine.GameObject gameObject;
-        public global::UnityEngine.Material material;
-        public global::UnityEngine.Material sharedMaterial;
-        public global::UnityEngine.Transform transform;
-    }
-    public class RenderSettings
-    {
-        public RenderSettings() { }
-        public static bool fog;
-        public static global::UnityEngine.Color fogColor;
-        public static int fogEndDistance;
-        public static int fogStartDistance;
-    }
-    public class Resources
-    {
-        public Resources() { }
-        public static global::UnityEngine.Object Load(string p0) { throw null; }
-        public static dynamic Load(string p0, global::System.Type p1) { throw null; }
-        public static void UnloadAsset(global::UnityEngine.Texture p0) { throw null; }
-        public static void UnloadUnusedAssets() { throw null; }
-    }
-    public class Screen
-    {
-        public Screen() { }
-        public static dynamic height;
-        public static dynamic width;
-    }
-    public class SerializeFieldAttribute : global::System.Attribute
-    {
-        public SerializeFieldAttribute() { }
-    }
-    public class Shader : global::UnityEngine.Object
-    {
-        public Shader() { }
-        public static global::UnityEngine.Shader Find(string p0) { throw null; }
-    }
-    public class Social
-    {
-        public Social() { }
-        public static dynamic ShowAchievementsUI;
-        public static dynamic ShowLeaderboardUI;
-    }
-    public enum TextAlignment
-    {
-        Left,
-    }
-    public enum TextAnchor
-    {
-        MiddleCenter,
-        UpperLeft,
-        MiddleLeft,
-        LowerLeft,
-    }
-    public class TextAsset : global::UnityEngine.Object
-    {
-        public TextAsset() { }
-        public string text;
-    }
-    public class TextMesh : global::UnityEngine.Object
-    {
-        public TextMesh() { }
-        public global::UnityEngine.TextAlignment alignment;
-        public global::UnityEngine.TextAnchor anchor;
-        public float characterSize;
-        public global::UnityEngine.GameObject gameObject;
-        public string text;
-        public global::TextContent GetComponent<T>() { throw null; }
-    }
-    public class Texture : global::UnityEngine.Object
-    {
-        public Texture() { }
-        public float height;
-        public float width;
-    }
-    public class Texture2D : global::UnityEngine.Texture
-    {
-        public float height;
-        public float width;
-        public void Apply() { throw null; }
-        public byte[] EncodeToPNG() { throw null; }
-        public global::UnityEngine.Rect[] PackTextures(global::UnityEngine.Texture2D[] p0, int p1) { throw null; }
-        public void ReadPixels(global::UnityEngine.Rect p0, int p1, int p2) { throw null; }
-        public void SetPixel(int p0, int p1, global::UnityEngine.Color p2) { throw null; }
-        public Texture2D(int p0, int p1) { }
-        public Texture2D(dynamic p0, dynamic p1, global::UnityEngine.TextureFormat p2, bool p3) { }
-        public Texture2D() { }
-    }
-    public enum TextureFormat
-    {
-        RGB24,
-    }
-    public class Time
-    {
-        public Time() { }
-        public static float deltaTime;
-        public static float time;
-        public static float timeScale;
-    }
-    public enum TouchPhase
-    {
-        Ended,
-        Canceled,
-    }
-    public class TrailRenderer : global::UnityEngine.Renderer
-    {
-        public TrailRenderer() { }
-    }
-    public class Transform : global::UnityEngine.Object
-    {
-        public Transform() { }
-        public global::UnityEngine.Animation animation;
-        public dynamic childCount;
-        public bool enabled;
-        public global::UnityEngine.Vector3 eulerAngles;
-        public global::UnityEngine.GameObject gameObject;
-        public global::UnityEngine.Vector3 localEulerAngles;
-        public global::UnityEngine.Vector3 localPosition;
-        public global::UnityEngine.Vector3 localScale;
-        public dynamic lossyScale;
-        public global::UnityEngine.Mesh mesh;
-        public global::UnityEngine.Transform parent;
-        public global::UnityEngine.ParticleSystem particleSystem;
-        public global::UnityEngine.Vector3 position;
-        public global::UnityEngine.Renderer renderer;
-        public global::UnityEngine.Transform rotation;
-        public global::UnityEngine.Transform transform;
-        public dynamic GetChild(int p0) { throw null; }
-        public T GetComponent<T>() { throw null; }
-        public T GetComponentInChildren<T>() { throw null; }
-        public global::UnityEngine.Transform[] GetComponentsInChildren<T>() { throw null; }
-        public void LookAt(dynamic p0) { throw null; }
-        public void Play() { throw null; }
-        public void Rotate(float p0, float p1, int p2) { throw null; }
-        public void Stop() { throw null; }
-        public void Translate(float p0, float p1, int p2) { throw null; }
-        public void Translate(dynamic p0) { throw null; }
-    }
-    public struct Vector2
-    {
-        public float x { get { throw null; } set { } }
-        public float y { get { throw null; } set { } }
-        public Vector2(float p0, float p1) { }
-    }
-    public struct Vector3
-    {
-        public static dynamic forward;
-        public static dynamic left;
-        public static global::UnityEngine.Vector3 one;
-        public static dynamic right;
-        public float x { get { throw null; } set { } }
-        public float y { get { throw null; } set { } }
-        public float z { get { throw null; } set { } }
-        public static global::UnityEngine.Vector3 zero;
-        public static global::UnityEngine.Vector3 Lerp(global::UnityEngine.Vector3 p0, global::UnityEngine.Vector3 p1, float p2) { throw null; }
-        public Vector3(float p0, float p1, float p2) { }
-        public Vector3(float p0, float p1) { }
-        public static global::UnityEngine.Vector3 operator +(global::UnityEngine.Vector3 a, global::UnityEngine.Vector3 b) { throw null; }
-        public static global::UnityEngine.Vector3 operator *(global::UnityEngine.Vector3 a, float b) { throw null; }
-        public static global::UnityEngine.Vector3 operator /(global::UnityEngine.Vector3 a, float b) { throw null; }
-        public static global::UnityEngine.Vector3 operator -(global::UnityEngine.Vector3 a, global::UnityEngine.Vector3 b) { throw null; }
-    }
-    public class WaitForEndOfFrame
-    {
-        public WaitForEndOfFrame() { }
-    }
-    public class WaitForSeconds
-    {
-        public WaitForSeconds(float p0) { }
-        public WaitForSeconds() { }
-    }
-    public class WWW
-    {
-        public WWW() { }
-        public static dynamic EscapeURL(string p0) { throw null; }
-        public static string UnEscapeURL(string p0) { throw null; }
     }
 }
 namespace XMaterial
