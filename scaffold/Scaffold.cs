@@ -4576,12 +4576,6 @@ public class Zone
         NORMAL,
     }
 }
-namespace DarkTonic
-{
-}
-namespace DarkTonic.MasterAudio
-{
-}
 namespace GameJSON
 {
     public class Card
@@ -4769,9 +4763,6 @@ namespace GameJSON
         public string title;
     }
 }
-namespace Miscellaneous
-{
-}
 namespace Native
 {
     public class AdsManager
@@ -4814,12 +4805,6 @@ namespace OBDEZA
     {
         public MxByte4() { }
     }
-}
-namespace P31
-{
-}
-namespace P31.ResourceLoader
-{
 }
 namespace ResourcesManager
 {
@@ -4894,7 +4879,4 @@ namespace TOS
         public static T CreateObject<T>(string p0) { throw null; }
         public static dynamic GetMainThemeBgmId() { throw null; }
     }
-}
-namespace XMaterial
-{
 }

@@ -6,11 +6,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Miscellaneous;
 
 using OBDEZA;
 
-using P31;
 
 /// <summary>
 /// Lives in the core scene. Static helpers reach the single instance through _instance, which Awake

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 
 public class Element1AlsoActAsElement2_OnOff : OnOffActiveSkill
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using P31.ResourceLoader;
 
 
 public class SO_Active377 : SkillOutcome

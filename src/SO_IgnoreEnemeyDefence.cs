@@ -1,4 +1,3 @@
-using P31.ResourceLoader;
 
 public class SO_IgnoreEnemeyDefence : SkillOutcome
 {

@@ -1,4 +1,3 @@
-using P31.ResourceLoader;
 
 /// <summary>
 /// Empty outcome with no effect; it only fills the activation lifecycle.
