@@ -195,6 +195,7 @@ namespace UnityEngine
 				object y = top.Current;
 				if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
 				co.waiting = y;
+				co.frame = Time.frameCount;
 				if (y is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
 				break;
 			}
@@ -203,6 +204,7 @@ namespace UnityEngine
 
 		static bool Ready(Coroutine co, bool endOfFrame)
 		{
+			if (!endOfFrame && co.frame == Time.frameCount) return false;
 			switch (co.waiting)
 			{
 				case WaitForEndOfFrame _: return endOfFrame;
@@ -253,6 +255,7 @@ namespace UnityEngine
 					else inv.at += Mathf.Max(inv.repeat, 0.0001f);
 					if (!mb.destroyed) Guard(mb, () => Call(mb, inv.method));
 				}
+			WWW.AwaitPending(50);
 			RunCoroutines(false);
 			foreach (var mb in Behaviours().Where(b => b.started && b.isActiveAndEnabled)) if (!mb.destroyed) Message(mb, "LateUpdate");
 			RunCoroutines(true);

@@ -312,6 +312,7 @@ namespace UnityEngine
 		internal string methodName;
 		internal object waiting;
 		internal float resumeAt;
+		internal int frame;
 		internal bool done;
 	}
 

@@ -321,10 +321,20 @@ namespace UnityEngine
 		public WWW(string url) : this(url, (byte[])null, null) { }
 		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
 		public WWW(string url, byte[] postData) : this(url, postData, null) { }
+		static readonly List<Task> pending = new List<Task>();
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			this.url = url;
-			Task.Run(() => Fetch(postData, headers));
+			var task = Task.Run(() => Fetch(postData, headers));
+			lock (pending) pending.Add(task);
+		}
+
+		// A frame waits a little for answers in flight, so that runs do not depend on the machine's speed.
+		internal static void AwaitPending(int milliseconds)
+		{
+			Task[] tasks;
+			lock (pending) { pending.RemoveAll(t => t.IsCompleted); tasks = pending.ToArray(); }
+			if (tasks.Length > 0) Task.WaitAll(tasks, milliseconds);
 		}
 
 		async Task Fetch(byte[] postData, Dictionary<string, string> headers)
