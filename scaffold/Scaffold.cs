@@ -15,13 +15,6 @@ public class AccumulateAttackToNextRoundASStatus : global::Status
     public AccumulateAttackToNextRoundASStatus(int[] p0, ref int p1) { }
     public AccumulateAttackToNextRoundASStatus() { }
 }
-public class ACManager
-{
-    public ACManager() { }
-    public global::DummyData GetACData() { throw null; }
-    public static global::ACManager GetInstance() { throw null; }
-    public static void ReleaseInstance() { throw null; }
-}
 public class ActiveSkillInfoBox
 {
     public ActiveSkillInfoBox() { }
@@ -268,23 +261,6 @@ public class AreaDamageSkill : global::ActiveSkill
     public AreaDamageSkill(float p0, bool p1) { }
     public AreaDamageSkill() { }
 }
-public class ArrayLib
-{
-    public ArrayLib() { }
-    public static int[] Add(int[] p0, int p1) { throw null; }
-    public static int[] Extract(int[] p0, int p1, int p2) { throw null; }
-    public static void Remove(global::PuzzleGem[] p0, global::PuzzleGem p1, ref int p2) { throw null; }
-    public static int[] RemoveAll(int[] p0, int p1) { throw null; }
-    public static global::GamePlayBar[] RemoveAt(object p0, int p1) { throw null; }
-    public static global::Card[] RemoveNull(global::Card[] p0) { throw null; }
-    public static dynamic RemoveRange(int[] p0, int p1) { throw null; }
-    public static int[][] RemoveRange(object p0, int p1, int p2) { throw null; }
-}
-public class ArraySetLib
-{
-    public ArraySetLib() { }
-    public static int[] Intersection(dynamic p0, dynamic p1) { throw null; }
-}
 public class Arrow
 {
     public Arrow() { }
@@ -332,18 +308,6 @@ public class AttackAllPlayerStatus : global::Status
 {
     public AttackAllPlayerStatus(int[] p0, ref int p1) { }
     public AttackAllPlayerStatus() { }
-}
-public class AttackEffectType
-{
-    public AttackEffectType() { }
-    public static dynamic None;
-}
-public class AttackType
-{
-    public AttackType() { }
-    public static bool IsActiveSkillDamage(int p0) { throw null; }
-    public static bool IsAttackType(int p0, int p1) { throw null; }
-    public static bool IsPassiveSkillDamage(int p0) { throw null; }
 }
 public class AudioController
 {
@@ -1064,42 +1028,6 @@ public class EffectManager
         Enemy_WeightedElementAndChangeDownGem,
     }
 }
-public class Element
-{
-    public Element() { }
-    public static dynamic DRAGON_RACE;
-    public static global::UnityEngine.Color[] ELEMENTCOLOR;
-    public static int HEART;
-    public static int NUM_ELEMENT;
-    public static float CountElementEffectDamage(float p0, int p1, int p2) { throw null; }
-    public static int GetBetterElement(int p0) { throw null; }
-    public static bool IsBetterThan(int p0, int p1) { throw null; }
-    public static bool IsWorseThan(int p0, int p1) { throw null; }
-    public const int BOMB = 1003;
-    public const int DARK = 1004;
-    public const int FIRE = 1001;
-    public const int LIGHT = 1000;
-    public const int WOOD = 1002;
-    public class ELEMENTS
-    {
-        public ELEMENTS() { }
-        public static implicit operator int(global::Element.ELEMENTS v) { throw null; }
-        public const int DARK = 1001;
-        public const int FIRE = 1002;
-        public const int LIGHT = 1000;
-        public const int WATER = 1003;
-        public const int WIND = 1004;
-    }
-    public enum ID
-    {
-        NONE,
-        FIRE,
-        WATER,
-        GRASS,
-        LIGHT,
-        DARK,
-    }
-}
 public class ElementAlsoActAsHeart : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -1132,21 +1060,6 @@ public class EnemyAttackEffectManager
     public EnemyAttackEffectManager() { }
     public global::EnemyAttackEffect GetEnemyAttackEffect(int p0) { throw null; }
     public static global::EnemyAttackEffectManager GetInstance() { throw null; }
-}
-public enum EnemyAttributeType
-{
-    continuousBombGem,
-    lockActiveSkill,
-    multipleAttack,
-    poison,
-    retribute,
-    selfExplosion,
-    comboShield,
-}
-public class EnemyCharacteristic
-{
-    public EnemyCharacteristic() { }
-    public static global::Enemy.Characteristic Normal;
 }
 public class EnemyDefenceZeroStatus : global::Status
 {
@@ -1188,10 +1101,6 @@ public class EnemyTrait
     public static dynamic initEnemyTrait;
     public void Load(int[] p0, global::EnemyInstance p1) { throw null; }
     public void Save(int[] p0, ref int p1) { throw null; }
-}
-public enum EnumManagedAttributeOrder
-{
-    FIRST,
 }
 public class EraseGemAndDamage : global::ActiveSkill
 {
@@ -1305,11 +1214,6 @@ public class FlexibleBorder
 {
     public FlexibleBorder() { }
     public void Scale(int p0, int p1) { throw null; }
-}
-public class Float4
-{
-    public Float4(float p0, float p1, float p2, float p3) { }
-    public Float4() { }
 }
 public class FloatBaseOnRace : global::FloatInterface
 {
@@ -1685,15 +1589,6 @@ public class GameStateManager
 {
     public GameStateManager() { }
     public static void Flush(bool p0) { throw null; }
-}
-public enum GemColor
-{
-    Blue,
-    Heart,
-    Light,
-    Dark,
-    Wood,
-    Fire,
 }
 public class GenericEA : global::EnemyAttribute
 {
@@ -2270,10 +2165,6 @@ public class InstantKill : global::ActiveSkill
     public InstantKill(float p0) { }
     public InstantKill() { }
 }
-public class Int3
-{
-    public Int3() { }
-}
 public class Inventory_Selection_View
 {
     public Inventory_Selection_View() { }
@@ -2348,12 +2239,6 @@ public class iTween
     {
         pingPong,
     }
-}
-public class JO
-{
-    public JO() { }
-    public static global::UnityEngine.GameObject tmpGO;
-    public static global::UnityEngine.Transform tmpT;
 }
 public class JText
 {
@@ -2465,11 +2350,6 @@ public class LabyrinthCamera
     public static dynamic thisCamera;
     public static void ResetPos() { throw null; }
 }
-public class LabyrinthConstants
-{
-    public LabyrinthConstants() { }
-    public static int NUM_PUZZLE;
-}
 public class Landing_TouchScreenToStartView
 {
     public Landing_TouchScreenToStartView() { }
@@ -2498,12 +2378,6 @@ public class LevelupAnimation
     public LevelupAnimation() { }
     public global::UnityEngine.Transform transform;
     public void PlayStep1(global::System.Action p0, string p1, string p2) { throw null; }
-}
-public class Lib
-{
-    public Lib() { }
-    public static int[] ToIntArray(string p0, int p1, ref int p2) { throw null; }
-    public static string ToString(int[] p0, int p1, ref int p2) { throw null; }
 }
 public class LightDarkAttribute : global::EnemyAttribute
 {
@@ -2598,24 +2472,6 @@ public class MainController
         public Flag() { }
     }
 }
-public class ManagedActivation
-{
-    public ManagedActivation() { }
-    public void Activate(global::System.Action p0, global::System.Action p1, int p2, object p3) { throw null; }
-    public void DeActivate(object p0) { throw null; }
-    public void Reset() { throw null; }
-}
-public class ManagedFloat
-{
-    public float Value;
-    public void Add(float p0, object p1) { throw null; }
-    public void Multiply(float p0, object p1) { throw null; }
-    public void ReInit(int p0) { throw null; }
-    public void Remove(object p0) { throw null; }
-    public void SetAbs(float p0, int p1, global::ZeroPlayerRecover_EA p2) { throw null; }
-    public ManagedFloat(int p0) { }
-    public ManagedFloat() { }
-}
 public class MaterialLib
 {
     public MaterialLib() { }
@@ -2630,14 +2486,6 @@ public class MaterialLib
     public static dynamic shadowWidth;
     public static dynamic shadowWidthGamePlay;
     public static void Reset() { throw null; }
-}
-public class MathLib
-{
-    public MathLib() { }
-    public static int GCD(int p0, int p1) { throw null; }
-    public static dynamic GetSTMatrix(global::UnityEngine.Vector3 p0, global::UnityEngine.Vector3 p1) { throw null; }
-    public static float GetValue(float p0, float p1, float p2, int p3, float p4) { throw null; }
-    public static dynamic RotateUV(dynamic p0, float p1) { throw null; }
 }
 public class MaxAttackForRaceAS : global::ActiveSkill
 {
@@ -2763,12 +2611,6 @@ public class MingParticleBank
     public MingParticleBank() { }
     public static global::MingParticleBank instance;
 }
-public static class MissingExtensions
-{
-    public static T[] Extract<T>(this T[] p0, int p1, int p2) { throw null; }
-    public static T[] RemoveAt<T>(this T[] p0, int p1) { throw null; }
-    public static T[] RemoveRange<T>(this T[] p0, int p1, int p2) { throw null; }
-}
 public class MNotificationController
 {
     public MNotificationController() { }
@@ -2889,13 +2731,6 @@ public class MustKillTogetherV2 : global::EnemyAttribute
 {
     public MustKillTogetherV2() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class MxByte4Check
-{
-    public MxByte4Check() { }
-    public void EndCheck(ref int p0, ref bool p1) { throw null; }
-    public void Set(global::OBDEZA.MxByte4[] p0) { throw null; }
-    public void StartCheck(ref int p0) { throw null; }
 }
 public class MyTerrain
 {
@@ -3030,13 +2865,6 @@ public class OverrideBossElement_EA : global::EnemyAttribute
 {
     public OverrideBossElement_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class OverrideMonsterData
-{
-    public OverrideMonsterData() { }
-    public static void Add(int p0, object p1, int[] p2) { throw null; }
-    public static void Add(int p0) { throw null; }
-    public static void Clear() { throw null; }
 }
 public class Owl
 {
@@ -3263,25 +3091,6 @@ public class ProgressBarController
     public static void CreateSingleton(global::SingleMultiPlayerInstance[] p0) { throw null; }
     public void UpdateProgress() { throw null; }
 }
-public class protectedBoolArray
-{
-    public void EndCheck(ref int p0, ref bool p1) { throw null; }
-    public void StartCheck(ref int p0) { throw null; }
-    public protectedBoolArray(int p0) { }
-    public protectedBoolArray() { }
-    public bool this[int p0] { get { throw null; } set { } }
-}
-public class protectedIntArray
-{
-    public int Length;
-    public void EndCheck(ref int p0, ref bool p1) { throw null; }
-    public int[] GetArray() { throw null; }
-    public void Set(int[] p0) { throw null; }
-    public void StartCheck(ref int p0) { throw null; }
-    public protectedIntArray(int p0) { }
-    public protectedIntArray() { }
-    public int this[int p0] { get { throw null; } set { } }
-}
 public class Puzzle
 {
     public Puzzle() { }
@@ -3385,27 +3194,11 @@ public class RaceAttackBasedOnOtherRace : global::PassiveSkill2
     public RaceAttackBasedOnOtherRace(int p0, int p1, float p2, float p3, float p4) { }
     public RaceAttackBasedOnOtherRace() { }
 }
-public enum RaceType
-{
-    Dragon,
-    God,
-    Devil,
-}
 public class RandaomChangePuzzleElement : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public RandaomChangePuzzleElement(int[] p0, int p1, int p2, bool p3) { }
     public RandaomChangePuzzleElement() { }
-}
-public class RandLib
-{
-    public RandLib() { }
-    public static int Rand(int[] p0) { throw null; }
-    public static int Range(float p0, float p1, int p2) { throw null; }
-    public static int Range(int p0, int p1) { throw null; }
-    public static int RangeWithOverrideSeed(int p0, int p1, int p2) { throw null; }
-    public static void SetSeedForAll(int p0) { throw null; }
-    public static int[] Shuffle(int[] p0, int p1, int p2, int p3) { throw null; }
 }
 public class RandomElement : global::ActiveSkill
 {
@@ -3906,11 +3699,6 @@ public class SkillCondition : global::SC_NumTurnPassed_M
     public void Save(int[] p0, ref int p1) { throw null; }
     public static implicit operator global::SkillCondition(global::SkillCondition[] v) { throw null; }
 }
-public class SkillConditionConstant
-{
-    public SkillConditionConstant() { }
-    public static dynamic NUM_TURN_PASSED;
-}
 public class SkillEffect
 {
     public SkillEffect() { }
@@ -3938,11 +3726,6 @@ public class SkillOutcome
     public void DeActivate() { throw null; }
     public void Load(int[] p0, ref int p1) { throw null; }
     public void Save(int[] p0, ref int p1) { throw null; }
-}
-public class SkillType
-{
-    public SkillType() { }
-    public static int ActiveOnOff;
 }
 public class SkillValue
 {
@@ -4135,21 +3918,6 @@ public class StageClearAnimation
     public StageClearAnimation() { }
     public global::UnityEngine.Transform transform;
     public void PlayStep1(global::System.Action p0, string p1, string p2) { throw null; }
-}
-public enum StatusConstant
-{
-    ChangeAttackDefence_ASStatus,
-    CombineDragonDamage_ASStatus,
-    heartEmblemV2ASStatus,
-}
-public class StatusGroup
-{
-    public StatusGroup() { }
-    public static int PreventOn;
-}
-public enum StatusGrouping
-{
-    HEART1,
 }
 public class StepAction
 {
@@ -4877,25 +4645,6 @@ namespace Native
         public static dynamic PlatformVersion;
         public static dynamic SummaryJSON;
         public static void OnApplicationStart() { throw null; }
-    }
-}
-namespace OBDEZA
-{
-    public class MFloatParam
-    {
-        public float Value;
-        public MFloatParam(float p0) { }
-        public MFloatParam() { }
-    }
-    public class MIntParam
-    {
-        public int Value;
-        public MIntParam(int p0) { }
-        public MIntParam() { }
-    }
-    public class MxByte4
-    {
-        public MxByte4() { }
     }
 }
 namespace P31

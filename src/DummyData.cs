@@ -3,7 +3,7 @@
 /// left to subclasses.
 /// </summary>
 public abstract class DummyData{	//dummyData provides the default set (you can think of it like a template or something)
-	protected OBDEZA.MxByte4[] mxByte4 = new OBDEZA.MxByte4[60];
+	protected OBDEZA.MByte4[] mxByte4 = new OBDEZA.MByte4[60];
 
     public protectedIntArray mustDropNum1stPriority = new protectedIntArray(7);
     public protectedIntArray[] mustDropNum2ndPriority = new protectedIntArray[6];
@@ -22,7 +22,7 @@ public abstract class DummyData{	//dummyData provides the default set (you can t
 	/// </summary>
 	public DummyData(){
 		for(int i = 0; i < mxByte4.Length; i++)
-			mxByte4[i] = new OBDEZA.MxByte4();
+			mxByte4[i] = new OBDEZA.MByte4();
 
 		for(int i = 0; i < mustDropNum2ndPriority.Length; i++)
 			mustDropNum2ndPriority[i] = new protectedIntArray(7);

@@ -1,0 +1,4 @@
+public class Int3
+{
+	public int x, y, z;
+}
