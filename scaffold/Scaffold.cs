@@ -3910,18 +3910,6 @@ public class Team
 {
     public Team() { }
 }
-public class TencentLoginData
-{
-    public TencentLoginData() { }
-    public string channelId;
-    public string openId;
-    public string openKey;
-    public string payToken;
-    public string pf;
-    public string pfKey;
-    public string sessionId;
-    public string sessionType;
-}
 public class TencentMailGiftType
 {
     public TencentMailGiftType() { }
@@ -3930,11 +3918,6 @@ public enum TencentMailType
 {
     REQUEST_EVENT_MAIL,
     REQUEST_SYSTEM_MAIL,
-}
-public class TencentPurchase
-{
-    public TencentPurchase(string p0) { }
-    public TencentPurchase() { }
 }
 public class TextContent : global::UnityEngine.MonoBehaviour
 {
