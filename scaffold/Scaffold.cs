@@ -1268,11 +1268,6 @@ public class ExtraInfoHandler
     public void DisplayText(string p0) { throw null; }
     public void UnDisplayText() { throw null; }
 }
-public class FingerGestures : global::UnityEngine.MonoBehaviour
-{
-    public FingerGestures() { }
-    public static global::FingerGestures instance;
-}
 public class FixedComboSimple : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1734,17 +1729,6 @@ public class GoodLuckDropASStatus : global::Status
 {
     public GoodLuckDropASStatus(int[] p0, ref int p1) { }
     public GoodLuckDropASStatus() { }
-}
-public class Google
-{
-    public Google() { }
-    public class Analytics
-    {
-        public Analytics() { }
-        public static string domain;
-        public static string trackingCode;
-        public static void logPageView(string p0) { throw null; }
-    }
 }
 public class GridViewDataCardIcon : global::iMonoBehaviour
 {
@@ -2288,37 +2272,6 @@ public class iTouch
     public static global::System.Action<global::UnityEngine.Vector2> onGlobalFingerDown;
     public static global::System.Action onGlobalFingerUp;
     public static bool IsInputAvailable() { throw null; }
-}
-public class iTween
-{
-    public iTween() { }
-    public static dynamic Hash(string p0, object p1, string p2, float p3, string p4, object p5, string p6, object p7, string p8, object p9) { throw null; }
-    public static dynamic Hash(string p0, float p1, string p2, float p3, string p4, float p5, string p6, global::iTween.EaseType p7, string p8, global::System.Action<object> p9, string p10, global::System.Action<object> p11) { throw null; }
-    public static dynamic Hash(string p0, object p1, string p2, object p3, string p4, object p5, string p6, object p7) { throw null; }
-    public static dynamic Hash(string p0, float p1, string p2, float p3) { throw null; }
-    public static dynamic Hash(string p0, float p1, string p2, object p3, string p4, float p5) { throw null; }
-    public static void MoveTo(global::UnityEngine.GameObject p0, dynamic p1) { throw null; }
-    public static void Pause(global::UnityEngine.GameObject p0) { throw null; }
-    public static void Resume(global::UnityEngine.GameObject p0) { throw null; }
-    public static void RotateBy(global::UnityEngine.GameObject p0, dynamic p1) { throw null; }
-    public static void ScaleTo(global::UnityEngine.GameObject p0, dynamic p1) { throw null; }
-    public static void ScaleTo(global::UnityEngine.GameObject p0, global::UnityEngine.Vector3 p1, float p2) { throw null; }
-    public static void Stop(global::UnityEngine.GameObject p0) { throw null; }
-    public static void ValueTo(global::UnityEngine.GameObject p0, dynamic p1) { throw null; }
-    public enum EaseType
-    {
-        easeInSine,
-        easeInOutBack,
-        linear,
-        easeOutExpo,
-        easeInExpo,
-        easeOutBack,
-        easeOutCirc,
-    }
-    public enum LoopType
-    {
-        pingPong,
-    }
 }
 public class JO
 {
@@ -4183,46 +4136,6 @@ public class ThreeElementsAttribute : global::EnemyAttribute
 {
     public ThreeElementsAttribute() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class tk2dBaseSprite
-{
-    public tk2dBaseSprite() { }
-    public global::UnityEngine.Renderer renderer;
-}
-public class tk2dSlicedSprite : global::UnityEngine.MonoBehaviour
-{
-    public tk2dSlicedSprite() { }
-    public global::UnityEngine.Color color;
-    public global::UnityEngine.Vector2 dimensions;
-}
-public class tk2dSprite : global::UnityEngine.MonoBehaviour
-{
-    public tk2dSprite() { }
-    public dynamic color;
-    public bool FlipX;
-    public bool FlipY;
-    public global::UnityEngine.Vector3 scale;
-    public int spriteId;
-    public static global::UnityEngine.GameObject CreateFromTexture(global::UnityEngine.Texture2D p0, dynamic p1, global::UnityEngine.Rect p2, global::UnityEngine.Vector2 p3) { throw null; }
-    public int GetSpriteIdByName(string p0) { throw null; }
-    public void SetSprite(global::tk2dSpriteCollectionData p0, object p1) { throw null; }
-    public void SetSprite(string p0) { throw null; }
-}
-public class tk2dSpriteCollectionData
-{
-    public tk2dSpriteCollectionData() { }
-}
-public class tk2dSpriteCollectionSize
-{
-    public tk2dSpriteCollectionSize() { }
-    public static dynamic ForResolution(float p0, float p1, float p2) { throw null; }
-}
-public class tk2dTextMesh : global::UnityEngine.MonoBehaviour
-{
-    public tk2dTextMesh() { }
-    public global::UnityEngine.Color color;
-    public string text;
-    public void Commit() { throw null; }
 }
 public class TopDialogBuilder
 {
