@@ -578,13 +578,6 @@ public class ChangeEnemyElementStatus : global::Status
     public ChangeEnemyElementStatus(int[] p0, ref int p1) { }
     public ChangeEnemyElementStatus() { }
 }
-public class ChangeGemElementActiveSkillParent : global::ActiveSkill
-{
-    public ChangeGemElementActiveSkillParent() { }
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public virtual bool CheckCanUse() { throw null; }
-    public dynamic GetPuzzleGemIndex() { throw null; }
-}
 public class ChangeMostElementGemSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1057,35 +1050,10 @@ public class EnemyDefenceZeroStatus_AS : global::ActiveSkill
     public EnemyDefenceZeroStatus_AS(int p0, int p1) { }
     public EnemyDefenceZeroStatus_AS() { }
 }
-public class EnemyStatus : global::Status
-{
-    public EnemyStatus() { }
-    public int alreadyCombinedNum;
-    public int grouping;
-    public global::IconIndex iconIndex;
-    public int id;
-    public int lv;
-    public int maxCanCombineNum;
-    public string turnLeftDisplay;
-    public void Activate(global::EnemyInstance p0) { throw null; }
-    public void Activate2(global::EnemyInstance p0) { throw null; }
-    public void Combine(global::EnemyStatus p0) { throw null; }
-    public void DeActivate() { throw null; }
-    public bool FunctionCalledEachEndRound(global::EnemyInstance p0) { throw null; }
-    public static bool operator ==(global::EnemyStatus a, global::Status b) { throw null; }
-    public static bool operator !=(global::EnemyStatus a, global::Status b) { throw null; }
-}
 public class EnemyStatusActiveSkill
 {
     public EnemyStatusActiveSkill() { }
     public static int blockedEnemyStatusActiveSkill;
-}
-public class EnemyTrait
-{
-    public EnemyTrait() { }
-    public static dynamic initEnemyTrait;
-    public void Load(int[] p0, global::EnemyInstance p1) { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
 }
 public class EraseGemAndDamage : global::ActiveSkill
 {
@@ -1225,25 +1193,6 @@ public class Floor
     public global::System.Collections.Generic.List<global::Wave> waves;
     public Floor(dynamic p0) { }
     public Floor() { }
-}
-public class FloorAttribute
-{
-    public FloorAttribute() { }
-    public static bool blockForceGameOver;
-    public static bool cannotRetry;
-    public static dynamic currentFloorAttribute;
-    public virtual void Activate() { throw null; }
-    public virtual void ActivateFromRestore(int[] saveArray, ref int saveArrayCounter) { throw null; }
-    public virtual void Save(int[] saveArray, ref int saveArrayCounter) { throw null; }
-}
-public class FloorAttributeController
-{
-    public FloorAttributeController() { }
-    public static void Activate() { throw null; }
-    public static void Init() { throw null; }
-    public static void Reset() { throw null; }
-    public static void RestoreFloorAttribute(int[] p0, ref int p1) { throw null; }
-    public static void SaveFloorAttribute(int[] p0, ref int p1) { throw null; }
 }
 public class FreeMoveGem_Status : global::Status
 {
@@ -1567,25 +1516,6 @@ public class GameStateManager
 {
     public GameStateManager() { }
     public static void Flush(bool p0) { throw null; }
-}
-public class GenericEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public GenericEA(global::IconIndex p0, object p1, object p2) { }
-    public GenericEA() { }
-}
-public class GenericPS : global::PassiveSkill2
-{
-    public global::SkillCondition[] _skillCondition;
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public GenericPS(object p0, object effectGroupID) { }
-    public GenericPS(object p0) { }
-    public GenericPS(object p0, object p1, object p2, object p3) { }
-    public GenericPS(global::SC_NumTurnPassed_M p0, global::SO_IncreaseAbility p1, global::PassiveSkill2.Type type) { }
-    public GenericPS(global::SC_AteGemElemnt p0, global::SO_IncreaseAbility p1) { }
-    public GenericPS(global::SO_ChangeEatGemMinNum p0, global::SO_cannotChangeDropChane p1, global::PassiveSkill2.GroupId effectGroupID) { }
-    public GenericPS(global::SO_IncreaseAttackByNumGem p0, global::PassiveSkill2.Type type) { }
-    public GenericPS() { }
 }
 public class GlobalPrefab : global::GlobalPrefabTOS
 {
@@ -2615,13 +2545,6 @@ public class MultiAttackEA : global::EnemyAttribute
     public MultiAttackEA(int p0) { }
     public MultiAttackEA() { }
 }
-public class MultiEnemyAttributeEA : global::EnemyAttribute
-{
-    public global::EnemyAttribute[] _enemyAttributes;
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public MultiEnemyAttributeEA(object p0, global::IconIndex p1) { }
-    public MultiEnemyAttributeEA() { }
-}
 public class MultipleDamageSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2671,16 +2594,6 @@ public class NearMonsterAttackUpStatus : global::Status
 {
     public NearMonsterAttackUpStatus(int[] p0, ref int p1) { }
     public NearMonsterAttackUpStatus() { }
-}
-public class NewEnemyAttribute : global::EnemyAttribute
-{
-    public NewEnemyAttribute() { }
-    public global::EnemyInstance _enemyInstance;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public virtual void Load(int[] saveArray) { throw null; }
-    public virtual void Save(int[] saveArray, ref int saveArrayCounter) { throw null; }
 }
 public class NewTutorial : global::UnityEngine.MonoBehaviour
 {
@@ -2847,41 +2760,6 @@ public class PlayerMonsterInstance : global::UnityEngine.MonoBehaviour
     public void ReadyTheSkill() { throw null; }
     public void Save(int[] p0, ref int p1) { throw null; }
     public void UsePassiveSkill() { throw null; }
-}
-public class PlayerMonsterSkillOutcome : global::SkillOutcome
-{
-    public dynamic _caster;
-    public dynamic availablePlayerMonsterInstance;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    public void Set(dynamic p0) { throw null; }
-    public PlayerMonsterSkillOutcome(global::PlayerMonsterGetType p0, int[] p1) { }
-    public PlayerMonsterSkillOutcome() { }
-}
-public class PlayerStatus : global::Status
-{
-    public PlayerStatus() { }
-    public global::PlayerMonsterInstance _playerMonsterInstance;
-    public int canCombineNum;
-    public bool forceEndStatus;
-    public int grouping;
-    public global::IconIndex iconIndex;
-    public int id;
-    public int turnLeft;
-    public virtual void Activate() { throw null; }
-    public virtual void DeActivate() { throw null; }
-    public virtual void Save(int[] saveArray, ref int saveArrayCounter) { throw null; }
-}
-public class PlayerStatusActiveSkill : global::ActiveSkill
-{
-    public PlayerStatusActiveSkill() { }
-    public int _canCombineNum;
-    public int _grouping;
-    public int _id;
-    public int _numOfTurn;
-    public int extraSkillIcon;
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public virtual bool CheckCanUse() { throw null; }
 }
 public class PoisonActiveSkill : global::ActiveSkill
 {
@@ -3394,12 +3272,12 @@ public class SC_AteNumColor : global::SkillCondition
     public SC_AteNumColor(int p0, bool p1, bool p2) { }
     public SC_AteNumColor() { }
 }
-public class SC_NumComboAte
+public class SC_NumComboAte : global::SkillCondition
 {
     public SC_NumComboAte(int p0, bool p1, bool p2, bool p3) { }
     public SC_NumComboAte() { }
 }
-public class SC_NumTurnPassed_M
+public class SC_NumTurnPassed_M : global::SkillCondition
 {
     public void Charge(int p0) { throw null; }
     public SC_NumTurnPassed_M(int p0, bool p1, bool p2, int p3) { }
@@ -3574,24 +3452,6 @@ public class SingleMultipleDamageSkill : global::ActiveSkill
     public SingleMultipleDamageSkill(int p0, int p1, float p2) { }
     public SingleMultipleDamageSkill() { }
 }
-public class SkillCondition : global::SC_NumTurnPassed_M
-{
-    public SkillCondition() { }
-    public bool haveConditionUpdatedEvent;
-    public dynamic type;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    protected virtual void _PreActivate() { throw null; }
-    protected virtual void _PreDeActivate() { throw null; }
-    public void Activate(global::PlayerMonsterInstance p0) { throw null; }
-    protected virtual void AddToConditionUpdateEvent(global::VoidDelegate del) { throw null; }
-    public void DeActivate() { throw null; }
-    public virtual bool IsValid() { throw null; }
-    public void Load(int[] p0, ref int p1) { throw null; }
-    protected virtual void RemoveToConditionUpdateEvent(global::VoidDelegate del) { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
-    public static implicit operator global::SkillCondition(global::SkillCondition[] v) { throw null; }
-}
 public class SkillEffect
 {
     public SkillEffect() { }
@@ -3602,22 +3462,6 @@ public class SkillLvUpAnimation : global::UnityEngine.MonoBehaviour
 {
     public SkillLvUpAnimation() { }
     public void PlayStep1(global::System.Action p0, global::Card p1, string p2, string p3) { throw null; }
-}
-public class SkillOutcome
-{
-    public SkillOutcome() { }
-    public global::PlayerMonsterInstance _caster;
-    public dynamic _enemyAttribute;
-    public global::EnemyInstance _enemyInstance;
-    public global::SkillCondition _skillCondition;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    public bool _isValidDelegate() { throw null; }
-    public void Activate(global::SkillCondition p0, object p1) { throw null; }
-    public void Activate(global::SkillCondition p0, object p1, object p2) { throw null; }
-    public void DeActivate() { throw null; }
-    public void Load(int[] p0, ref int p1) { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
 }
 public class SkillValue
 {
@@ -3639,7 +3483,7 @@ public class SO_BossAllDamage1ExceptRecover : global::SkillOutcome
 {
     public SO_BossAllDamage1ExceptRecover() { }
 }
-public class SO_cannotChangeDropChane
+public class SO_cannotChangeDropChane : global::SkillOutcome
 {
     public SO_cannotChangeDropChane() { }
 }
@@ -3678,16 +3522,6 @@ public class SO_ForceFullAttack : global::SkillOutcome
 public class SO_GemCannotBeChangedBombBoss : global::SkillOutcome
 {
     public SO_GemCannotBeChangedBombBoss() { }
-}
-public class SO_HaveErasedBombGemBoss : global::SkillOutcome
-{
-    public SO_HaveErasedBombGemBoss() { }
-    public dynamic bossSkill;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    protected virtual void _FreezeAction() { throw null; }
-    protected virtual void _UnFreezeAction() { throw null; }
-    public void InfectAll() { throw null; }
 }
 public class SO_HealBossBombBoss : global::SkillOutcome
 {
@@ -4119,7 +3953,7 @@ public class WebView
     public static void Close() { throw null; }
     public static bool isShowing() { throw null; }
 }
-public class WillNotDisappearTrait
+public class WillNotDisappearTrait : global::EnemyTrait
 {
     public WillNotDisappearTrait() { }
     public void partialActivate(int[] p0) { throw null; }
