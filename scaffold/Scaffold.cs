@@ -164,87 +164,10 @@ public class AlwaysDamageOne_EA : global::EnemyAttribute
     public AlwaysDamageOne_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class Ani
-{
-    public Ani() { }
-    public void CreateEnd(float p0, global::AniEndAction p1, global::VoidDelegateT p2) { throw null; }
-    public void End() { throw null; }
-}
-public enum AniEndAction
-{
-    destroyGO,
-    destroyScript,
-    disableGO,
-    disableR,
-    disableScript,
-    doNothing,
-}
-public class AniLib
-{
-    public AniLib() { }
-    public static dynamic OneScale;
-    public static void Alpha_AniCurve(object p0, global::UnityEngine.Keyframe p1, global::UnityEngine.Keyframe p2, global::UnityEngine.Keyframe p3, global::UnityEngine.Keyframe p4) { throw null; }
-    public static global::Ani ColorOnce_ConstVelocity(object p0, float p1, float p2) { throw null; }
-    public static global::Ani ColorOnce_ConstVelocity(global::UnityEngine.Transform p0, float p1) { throw null; }
-    public static global::Ani Position_AniCurve(global::UnityEngine.Transform p0, global::UnityEngine.Keyframe[] p1, global::UnityEngine.Keyframe[] p2, global::UnityEngine.Keyframe[] p3) { throw null; }
-    public static global::Ani PositionOnce_Accelerate(global::UnityEngine.Transform p0, global::UnityEngine.Vector3 p1, float p2, global::UnityEngine.Vector3 p3) { throw null; }
-    public static void PositionX_AniCurve(global::UnityEngine.Transform p0, global::UnityEngine.Keyframe p1, global::UnityEngine.Keyframe p2, global::UnityEngine.Keyframe p3, global::UnityEngine.Keyframe p4) { throw null; }
-    public static global::Ani RotateOnce_ConstVelocity(global::UnityEngine.Transform p0, global::UnityEngine.Vector3 p1) { throw null; }
-    public static void RotateX_AniCurve(global::UnityEngine.Transform p0, global::UnityEngine.Keyframe p1, global::UnityEngine.Keyframe p2, global::UnityEngine.Keyframe p3, global::UnityEngine.Keyframe p4) { throw null; }
-}
-public class Animate_Alpha : global::UnityEngine.MonoBehaviour
-{
-    public Animate_Alpha() { }
-    public void init(float[] p0, float p1, dynamic p2, float p3, dynamic p4, object p5) { throw null; }
-}
-public class Animate_AlphaVertex : global::UnityEngine.MonoBehaviour
-{
-    public Animate_AlphaVertex() { }
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void SetAlpha(int p0) { throw null; }
-}
-public class Animate_Color : global::UnityEngine.MonoBehaviour
-{
-    public Animate_Color() { }
-    public global::Animate_Color init(global::UnityEngine.Color[] p0, float p1, dynamic p2, float p3, dynamic p4, object p5, int animateId) { throw null; }
-    public void init(global::UnityEngine.Color[] p0, int p1, dynamic p2, int p3, dynamic p4) { throw null; }
-    public void reInit(float p0, float p1, dynamic p2, object p3) { throw null; }
-}
-public class Animate_Transform : global::UnityEngine.MonoBehaviour
-{
-    public Animate_Transform() { }
-    public void Init(global::UnityEngine.Vector3[] p0, float p1, dynamic p2, int p3, dynamic p4, object p5) { throw null; }
-}
-public class Animate_TransformTarget : global::UnityEngine.MonoBehaviour
-{
-    public Animate_TransformTarget() { }
-    public void Init(global::UnityEngine.Vector3 p0, global::UnityEngine.Vector3 p1, int p2, dynamic p3, object p4) { throw null; }
-}
-public class Animate_Vibrate : global::UnityEngine.MonoBehaviour
-{
-    public Animate_Vibrate() { }
-    public float distanceScale;
-    public float timeScale;
-    public void init(float p0, int p1, float p2, float p3, dynamic p4) { throw null; }
-    public global::Animate_Vibrate init(float p0, int p1, float p2, float p3, dynamic p4, object p5) { throw null; }
-    public void reInit() { throw null; }
-}
 public class AnimateEnemyDamage
 {
     public AnimateEnemyDamage() { }
     public void ReInit(float p0, float p1) { throw null; }
-}
-public class AnimateOnce_Alpha : global::UnityEngine.MonoBehaviour
-{
-    public AnimateOnce_Alpha() { }
-    public void init(float p0, float p1, dynamic p2, global::System.Action<global::UnityEngine.Transform> p3) { throw null; }
-    public dynamic init(int p0, float p1) { throw null; }
-}
-public class AnimateScaleOnce_Spring
-{
-    public AnimateScaleOnce_Spring() { }
-    public global::Ani Init(global::UnityEngine.Transform p0, int p1, int p2, int p3, float p4, dynamic p5, dynamic p6) { throw null; }
 }
 public class AreaDamageAndHealSkill : global::ActiveSkill
 {
@@ -786,12 +709,6 @@ public class CriticalHitByAteElementGem : global::PassiveSkill2
     public CriticalHitByAteElementGem(float p0, float p1, int p2) { }
     public CriticalHitByAteElementGem(float p0, float p1, int p2, int[] p3) { }
     public CriticalHitByAteElementGem() { }
-}
-public class CurveMode
-{
-    public CurveMode() { }
-    public static dynamic linear;
-    public static dynamic pulse;
 }
 public class CutsceneAnimationController
 {

@@ -1,0 +1,12 @@
+/// <summary>
+/// What an Ani does to its object when it ends.
+/// </summary>
+public enum AniEndAction
+{
+	destroyGO,
+	destroyScript,
+	disableGO,
+	disableR,
+	disableScript,
+	doNothing,
+}
