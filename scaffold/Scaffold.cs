@@ -687,15 +687,6 @@ public class CountMenberElementIncreaseAttackStatus : global::Status
     public CountMenberElementIncreaseAttackStatus(int[] p0, ref int p1) { }
     public CountMenberElementIncreaseAttackStatus() { }
 }
-public class CreateRect
-{
-    public CreateRect() { }
-    public static global::UnityEngine.Mesh tmpMesh;
-    public static global::UnityEngine.Renderer tmpR;
-    public static dynamic Create(float p0, float p1, object p2, global::Float4 p3, int p4) { throw null; }
-    public static global::UnityEngine.GameObject Create(object p0, object p1, object p2, object p3) { throw null; }
-    public static global::UnityEngine.GameObject Create(float p0, object p1, object p2) { throw null; }
-}
 public class CriticalHit : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -793,10 +784,6 @@ public class DecreaseTimeAddAttackV2 : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public DecreaseTimeAddAttackV2(float p0, float p1, float p2) { }
     public DecreaseTimeAddAttackV2() { }
-}
-public class DestroyMeshOnDisable : global::UnityEngine.MonoBehaviour
-{
-    public DestroyMeshOnDisable() { }
 }
 public class DetectGUIButton
 {
@@ -941,10 +928,6 @@ public class EmptyPassiveSkill : global::PassiveSkill2
 {
     public EmptyPassiveSkill() { }
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-}
-public class EmptyScript : global::UnityEngine.MonoBehaviour
-{
-    public EmptyScript() { }
 }
 public class EnemyAttackEffect
 {
@@ -1488,17 +1471,6 @@ public class GUI_Button
 {
     public GUI_Button() { }
     public bool IsButtonDownNull() { throw null; }
-}
-public class GUI3DLib
-{
-    public GUI3DLib() { }
-    public static dynamic theCamera;
-    public static void addGO(float p0, float p1, global::UnityEngine.Transform p2) { throw null; }
-    public static global::UnityEngine.Transform addGO(float p0, float p1, float p2, float p3, global::UnityEngine.Transform p4) { throw null; }
-    public static global::UnityEngine.Transform addGOByWidth(float p0, float p1, float p2, float p3, global::UnityEngine.Transform p4) { throw null; }
-    public static void addPic(float p0, float p1, float p2, float p3, global::UnityEngine.Material p4, global::Float4 p5) { throw null; }
-    public static void changeDepth(float p0) { throw null; }
-    public static void ResetCamera() { throw null; }
 }
 public class GUILayerEnum
 {
@@ -2237,21 +2209,6 @@ public class MainController
         public Flag() { }
     }
 }
-public class MaterialLib
-{
-    public MaterialLib() { }
-    public static global::UnityEngine.Material gamePlayMat;
-    public static global::UnityEngine.Material gamePlayMatWithColor;
-    public static dynamic lv1GemUV;
-    public static global::UnityEngine.Material puzzleMat;
-    public static dynamic shadowHeight;
-    public static dynamic shadowHeightGamePlay;
-    public static global::UnityEngine.Material shadowMatWithColor;
-    public static dynamic shadowUV;
-    public static dynamic shadowWidth;
-    public static dynamic shadowWidthGamePlay;
-    public static void Reset() { throw null; }
-}
 public class MaxAttackForRaceAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2376,12 +2333,6 @@ public class MNotificationController
     public static global::MNotificationController Instance() { throw null; }
     public void PostNotification(global::OBDEZA.MNotificationIndex p0, string p1, string p2) { throw null; }
     public void PostNotification(global::OBDEZA.MNotificationIndex p0, global::WorldMap_WorldMap_View p1) { throw null; }
-}
-public class ModifyMesh
-{
-    public ModifyMesh() { }
-    public static void ChangePivotPoint(global::UnityEngine.Mesh p0, object p1) { throw null; }
-    public static dynamic ReverseTriangleFace(dynamic p0) { throw null; }
 }
 public class MonsterData
 {
@@ -3287,20 +3238,6 @@ public class SelfExplosion : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public SelfExplosion(float p0, bool p1, bool p2, bool p3, int p4, bool p5) { }
     public SelfExplosion() { }
-}
-public class ShaderLib
-{
-    public ShaderLib() { }
-    public static global::ShaderLib instance;
-    public static global::UnityEngine.Shader monsterDieShader;
-    public static global::UnityEngine.Shader monsterFlashShader;
-    public static global::UnityEngine.Shader monsterShader;
-    public static global::UnityEngine.Shader normalShader;
-    public static dynamic pureCoverShader;
-    public global::UnityEngine.Shader shapeShader;
-    public global::UnityEngine.Shader tex_A_Shader;
-    public global::UnityEngine.Shader Tex2WithAlphaMapWithLerpShape;
-    public dynamic vertexTex2Side;
 }
 public class ShareWithTA : global::UnityEngine.MonoBehaviour
 {
