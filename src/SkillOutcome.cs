@@ -15,7 +15,7 @@ public abstract class SkillOutcome
 	/// </summary>
 	public BoolDelegate _isValidDelegate = AlwaysValid;
 
-	bool showHint;
+	bool showHint, activated;
 
 	/// <summary>
 	/// target and extra may each be the caster (PlayerMonsterInstance), the enemy
@@ -40,11 +40,18 @@ public abstract class SkillOutcome
 				SkillInstance.endWholeRoundEvent += UpdateHintFunc;
 			}
 		}
+		activated = true;
 		_Activate();
 	}
 
+	/// <summary>
+	/// Does nothing unless the outcome is on.
+	/// </summary>
 	public void DeActivate()
 	{
+		if (!activated)
+			return;
+		activated = false;
 		_DeActivate();
 		if (_skillCondition == null)
 			return;
