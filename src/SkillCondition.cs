@@ -16,10 +16,13 @@ public abstract class SkillCondition
 	public bool haveConditionUpdatedEvent;
 
 	/// <summary>
-	/// The caster is the monster whose skill holds this condition; it may be null.
+	/// The monster whose skill holds this condition; null for an enemy's.
 	/// </summary>
+	public PlayerMonsterInstance _caster;
+
 	public void Activate(PlayerMonsterInstance caster)
 	{
+		_caster = caster;
 		_PreActivate();
 		_Activate();
 	}
