@@ -329,10 +329,6 @@ public class AugmentOppositeElementDamage : global::PassiveSkill2
     public AugmentOppositeElementDamage(int p0, float p1) { }
     public AugmentOppositeElementDamage() { }
 }
-public class BaseJson
-{
-    public BaseJson() { }
-}
 public class BattleText
 {
     public BattleText() { }
@@ -654,11 +650,6 @@ public class ChargePlayerSkill_EA : global::EnemyAttribute
     public ChargePlayerSkill_EA(int p0) { }
     public ChargePlayerSkill_EA() { }
 }
-public class Checksum
-{
-    public Checksum() { }
-    public static string GetHash(string p0, string p1) { throw null; }
-}
 public enum ClaimRewardAllType
 {
     COIN,
@@ -691,28 +682,6 @@ public class CombustionEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public CombustionEA(float p0, bool p1) { }
     public CombustionEA() { }
-}
-public class Common
-{
-    public Common() { }
-    public static void CacheAsPNG(global::UnityEngine.Texture2D p0, string p1, string p2) { throw null; }
-    public static string ColorText(string p0, global::UnityEngine.Color p1) { throw null; }
-    public static void CreateGameMenuMask(global::UnityEngine.Rect p0) { throw null; }
-    public static void CreateGameMenuMask(global::UnityEngine.Rect p0, bool p1) { throw null; }
-    public static dynamic DownloadImageByWWW(string p0, global::UnityEngine.Vector2 p1, string p2, string p3, global::System.Action<global::UnityEngine.Texture2D> p4) { throw null; }
-    public static global::UnityEngine.Texture2D GetCachedImage(string p0, global::UnityEngine.Vector2 p1) { throw null; }
-    public static dynamic getDateTime(dynamic p0) { throw null; }
-    public static dynamic GetIndexOf(dynamic p0, int p1) { throw null; }
-    public static string GetRemainingTimeString(int p0, bool p1) { throw null; }
-    public static dynamic GetSortingTypeName(global::SortType p0) { throw null; }
-    public static long getTimeStamp() { throw null; }
-    public static void iTweenTo(global::UnityEngine.GameObject p0, float p1, global::System.Action<float> p2, global::System.Action p3, global::iTween.EaseType p4) { throw null; }
-    public static void iTweenTo(global::UnityEngine.GameObject p0, float p1, float p2, global::System.Action<dynamic> p3, global::System.Action p4, global::iTween.EaseType p5) { throw null; }
-    public static void iTweenTo(global::UnityEngine.GameObject p0, float p1, global::System.Action<dynamic> p2, global::System.Action p3) { throw null; }
-    public static dynamic number(int p0) { throw null; }
-    public static string Race2SmallSprite(global::Monster.RacialType p0) { throw null; }
-    public static dynamic ReplaceMessage(dynamic p0) { throw null; }
-    public static global::tk2dSpriteCollectionData SetSpriteCollectionData(global::tk2dSpriteCollectionData p0, global::UnityEngine.Texture2D p1, global::UnityEngine.Transform p2) { throw null; }
 }
 public class ConsecutiveDropAS : global::ActiveSkill
 {
@@ -1210,22 +1179,6 @@ public class FloatInterface
     public float Value;
     public static implicit operator global::FloatInterface(float v) { throw null; }
 }
-public class Floor
-{
-    public global::Stage backUpStage;
-    public dynamic bossMusic;
-    public string[] bossScript;
-    public string[] endScript;
-    public int floorId;
-    public bool isNoRetry;
-    public string name;
-    public dynamic nextFloor;
-    public global::Stage stage;
-    public string[] startScript;
-    public global::System.Collections.Generic.List<global::Wave> waves;
-    public Floor(dynamic p0) { }
-    public Floor() { }
-}
 public class FloorAttribute
 {
     public FloorAttribute() { }
@@ -1277,253 +1230,6 @@ public class FullyRecoverEachRoundForAllEA : global::EnemyAttribute
     public FullyRecoverEachRoundForAllEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class Game
-{
-    public Game() { }
-    public static bool DailyUpdateAvailable;
-    public static dynamic database;
-    public static bool floorDataReady;
-    public static bool getSevenDaysMessage;
-    public static bool isNewbieTeamMode;
-    public global::System.Action onSocialAuthFailed;
-    public global::System.Action<string, global::System.Collections.Generic.Dictionary<string, string>> onSocialAuthSuccess;
-    public static bool restoreOnResume;
-    public static global::Game.RuntimeData runtimeData;
-    public static bool tutorialMode;
-    public static string UniqueKey;
-    public static void CheckExists(string p0, global::System.Action onUniqueKeyExists, global::System.Action<dynamic, string> onUniqueKeyNotExists, global::System.Action onFailed, global::System.Action onCanceled) { throw null; }
-    public static void ClaimAllReward(global::ClaimRewardAllType p0, global::QuestType p1, global::TencentLoginData p2, global::System.Action<int> p3) { throw null; }
-    public static void ClaimReward(int p0, global::System.Action<int, bool, int> p1, bool p2, global::TencentLoginData p3) { throw null; }
-    public static void ClearCurrentFloor(global::System.Action p0, bool p1, global::TencentLoginData p2) { throw null; }
-    public static void ClearCurrentFloor(global::System.Action p0) { throw null; }
-    public static void Connect(global::Game.LoginType p0) { throw null; }
-    public static void DailyUpdate(global::System.Action p0) { throw null; }
-    public static void EnterCurrentFloor(global::System.Action p0, global::TencentLoginData p1) { throw null; }
-    public static void ExtendBox(global::System.Action p0, global::System.Action p1, int p2, bool p3, global::TencentLoginData p4) { throw null; }
-    public static void ExtendFriend(global::System.Action p0, global::System.Action p1, bool p2, global::TencentLoginData p3) { throw null; }
-    public static void FailCurrentFloor(string p0) { throw null; }
-    public static dynamic GetFilteredInventory() { throw null; }
-    public static void GetFriendRequests(global::System.Action p0) { throw null; }
-    public static void GetFriends(global::System.Action p0, global::TencentLoginData p1) { throw null; }
-    public static global::Game getInstance() { throw null; }
-    public static void GetRewardList(global::System.Action p0, object p1, global::QuestType p2) { throw null; }
-    public static void GetRewardList(global::System.Action p0) { throw null; }
-    public static global::System.Collections.Generic.List<global::Reward> GetSortedReward(dynamic p0, global::RewardDisplayType p1) { throw null; }
-    public static void InitSocial() { throw null; }
-    public static void InitTapjoy() { throw null; }
-    public static string LoadTextFromFile(string p0) { throw null; }
-    public static void Login(global::System.Action p0, bool p1, global::TencentLoginData p2) { throw null; }
-    public static void LuckyDraw(string p0, int p1, global::System.Action p2, global::System.Action p3, bool p4, global::TencentLoginData p5) { throw null; }
-    public static void MaterialLuckyDraw(string p0, global::System.Action p1, global::System.Action p2, bool p3, global::TencentLoginData p4, string p5, int p6, int p7) { throw null; }
-    public void MoveToNextWave() { throw null; }
-    public static void NetworkCompleted() { throw null; }
-    public static void NetworkCompleted(object p0) { throw null; }
-    public static void NetworkWaiting() { throw null; }
-    public static void Purchase(global::PurchaseOption p0, global::System.Action p1, global::System.Action p2, global::System.Action<int> p3) { throw null; }
-    public static void RecoverStamina(global::RecoverStaminaInfo p0, global::System.Action p1, global::System.Action p2, bool p3, global::TencentLoginData p4) { throw null; }
-    public static void RegisterForRemoteNotifcation() { throw null; }
-    public static void RemoveFriend(global::System.Collections.Generic.List<int> p0, global::System.Action p1) { throw null; }
-    public static void RequestBindingKey(string p0, global::System.Action<string> p1, global::System.Action p2, global::System.Action p3, string p4, string p5, string p6) { throw null; }
-    public static void ResetSorting() { throw null; }
-    public static void RetryCurrentFloor(global::System.Action p0, global::System.Action p1, bool p2, global::TencentLoginData p3) { throw null; }
-    public static void SendFriendRequestInBackground(int p0) { throw null; }
-    public static void SetCurrentWaveIndex(int p0) { throw null; }
-    public static void SetCurrentZone(int p0) { throw null; }
-    public static void SetGamePlayData(string p0, bool p1) { throw null; }
-    public static void SetGamePlayDungeon(global::System.Collections.Generic.List<global::Int3> p0, global::System.Collections.Generic.List<string> p1) { throw null; }
-    public static void SetGamePlayOverrideData(string p0, bool p1) { throw null; }
-    public static void SetHelperList(string[] p0) { throw null; }
-    public static void SetOverrideTeam(global::Card[] p0) { throw null; }
-    public static void SetSevenDaysRewardMessage(bool p0, global::System.Action p1) { throw null; }
-    public static void SetStar() { throw null; }
-    public static void SetViewed() { throw null; }
-    public static void SortInventory(global::SortType p0, global::SortCardsFor p1) { throw null; }
-    public static void TapjoyConnect() { throw null; }
-    public static void TencentClaimMailItem(global::System.Action p0, global::System.Action p1, global::TencentLoginData p2, int p3) { throw null; }
-    public static void TencentRequestMail(global::System.Action p0, global::System.Action p1, string p2) { throw null; }
-    public static void TencentShareCard(global::System.Action p0, global::Card p1, global::UnityEngine.GameObject p2) { throw null; }
-    public static void TencentShareScreenShot(global::System.Action p0, global::TencentManager.ShareType p1, string p2) { throw null; }
-    public static void TencentTellTA(int p0, string p1) { throw null; }
-    public static void TencentTellTA(int p0, string p1, string p2) { throw null; }
-    public static void Logout() { throw null; }
-    public static void TencentTLog(string p0, string p1) { throw null; }
-    public static void UpgradeMonster(global::System.Action p0, string p1) { throw null; }
-    public static void UserInfoUpdated() { throw null; }
-    public class Config
-    {
-        public Config() { }
-        public static string luckydrawAdsURL;
-        public static bool socialFeedOn;
-    }
-    public enum LoginType
-    {
-        Tencent_QQ,
-        Tencent_WeChat,
-        Tencent_GUEST,
-        Device,
-        Facebook,
-        Twitter,
-        Weibo,
-    }
-    public class RuntimeData
-    {
-        public RuntimeData() { }
-        public global::System.Array activeAttackNumMax;
-        public global::ViewIndex afterGameplayView;
-        public global::ViewIndex afterLuckyDrawView;
-        public dynamic appleBanned;
-        public bool askForNotification;
-        public dynamic availableZones;
-        public int bottleClickedCount;
-        public int[] cardCD;
-        public dynamic clearFloorData;
-        public global::Floor currentFloor;
-        public string currentFloorHash;
-        public string currentGamePlayTeamData;
-        public global::User currentSelectedHelper;
-        public dynamic currentSortingType;
-        public global::Stage currentStage;
-        public global::Wave currentWave;
-        public int currentWaveIndex;
-        public global::Zone currentZone;
-        public dynamic dailyMessage;
-        public global::Game.RuntimeData.DataBeforeGamePlay dataBeforeGamePlay;
-        public global::DiamondRequire diamondRequire;
-        public int dieTime;
-        public int eatGemRound;
-        public int[] enemyAttackCountPerWave;
-        public int[] enemyDamageTakenPerWave;
-        public bool enterFromGiftBox;
-        public bool enterGameplayLoadingFlag;
-        public global::System.Array fullAttackCount;
-        public dynamic fullScreenAdsText;
-        public string fullScreenAdsUrl;
-        public string gamePlayData;
-        public string gamePlayDecreaseCD;
-        public int gamePlayError;
-        public global::System.Collections.Generic.List<global::Loot> gamePlayLoot;
-        public string gamePlayOverrideData;
-        public float gameplayTime;
-        public bool gameShare_isWin;
-        public int gameShareWaveNum;
-        public global::ViewIndex gotoRewardFrom;
-        public dynamic helpers;
-        public bool inGamePlay;
-        public int[] InstantSkillDamage;
-        public global::System.Collections.Generic.List<global::UnityEngine.GameObject> inventoryCardsPool;
-        public bool isNewCard;
-        public bool isRewardResult;
-        public bool isUserNameValid;
-        public global::System.Collections.Generic.List<global::Card> lastLuckyDrawCards;
-        public global::Card lastLuckyDrawExtraCard;
-        public global::System.Collections.Generic.List<global::Card> levelUpCards;
-        public dynamic luckyDrawAds;
-        public dynamic luckyDrawMessage;
-        public global::Game.RuntimeData.LuckyDrawType luckyDrawType;
-        public string manual_ContentTitle;
-        public int manual_Sub_Type;
-        public string manual_SubTitle;
-        public dynamic materialMonstersCount;
-        public int maxAttack;
-        public int maxAttackPerRoundDuringBossWave;
-        public int maxCombo;
-        public int maxComboMultiplier;
-        public int[] maxComboPerWave;
-        public int maxDamageFor1Round;
-        public int maxDamageFor1Round_MemberIndex;
-        public int maxDamageTaken;
-        public int[] maxDamageTakenPerWave;
-        public int maxDamageToEnemy;
-        public int maxHP;
-        public global::System.Array maxNormalDamageDealByPlayer;
-        public int maxNormalDamageDealByPlayerInt;
-        public int[] maxPlayerAttackPerWave;
-        public int maxRecoverHP;
-        public int maxWholeTeamDamageFor1Round;
-        public int minDamageTaken;
-        public int minDamageToEnemy;
-        public int minHP;
-        public int minNormalDamageDealByPlayer;
-        public float[] minPlayerHPPerWave;
-        public int minRecoverHP;
-        public int monsterAttackTime;
-        public global::Monster monsterEvolveTarget;
-        public int monsterNum;
-        public global::Card monsterUpgradeTarget;
-        public int numOfEqualPointMoveGem;
-        public int numOfStraightLineMoveGem;
-        public int numOfTotalCombo;
-        public int numOfwave;
-        public int[] playerAttackTimes;
-        public int playerDamageTakenCount;
-        public int playerHPWhenExitGameplay;
-        public global::System.Collections.Generic.Dictionary<int, global::PurchaseOption> purchaseOptions;
-        public global::QuestType questType;
-        public global::System.Collections.Generic.List<global::RecoverStaminaInfo> recoverStaminaInfos;
-        public string registrationSocialName;
-        public string registrationSocialSecret;
-        public string registrationSocialToken;
-        public string registrationSocialUID;
-        public string registrationType;
-        public int restoreCount;
-        public dynamic resultLastStageId;
-        public int retryTime;
-        public global::RewardDisplayType rewardDisplayType;
-        public dynamic rewards;
-        public string scrollText;
-        public global::SelectionGridView selectionGridView;
-        public bool shouldShare;
-        public bool showFullScreenAdsAgain;
-        public bool showMaxComboAtk;
-        public bool showMessage;
-        public string SkillUsedTime;
-        public dynamic stageMessage;
-        public string stageMessageCustom;
-        public global::System.Collections.Generic.List<int> storedCollectedMonstersId;
-        public dynamic teamCardIds;
-        public global::System.Collections.Generic.List<global::UnityEngine.GameObject> teamCardsPool;
-        public bool teamChanged;
-        public int totalDamageCountToEnemy;
-        public int totalDamageTaken;
-        public int totalDamageToEnemy;
-        public int totalEnemyInitHP;
-        public int totalEnemyNum;
-        public global::System.Array totalNormalDamageDealByPlayer;
-        public int totalRecoverCount;
-        public int totalRecoverHP;
-        public global::System.Array totalSkillDamageDealByPlayer;
-        public global::User user;
-        public global::System.Collections.Generic.List<int> userBookmarkCards;
-        public dynamic userJson;
-        public global::VipInformation userVipInformation;
-        public global::System.Collections.Generic.List<int> viewedCardId;
-        public int waveMovedTime;
-        public bool IsGuestMode() { throw null; }
-        public enum AplleBannedType
-        {
-            NewCardShare,
-            AllTenDrawShare,
-            FloorCompleteShare,
-        }
-        public class DataBeforeGamePlay
-        {
-            public DataBeforeGamePlay() { }
-            public dynamic collectedMonstersId;
-            public global::Floor floor;
-            public global::Helper helper;
-            public bool showMaxComboAtk;
-            public global::Stage stage;
-            public global::User user;
-        }
-        public enum LuckyDrawType
-        {
-            DIAMOND,
-            FRIEND,
-            MATERIAL,
-            NONE,
-        }
-    }
-}
 public class GameCenter
 {
     public GameCenter() { }
@@ -1562,11 +1268,6 @@ public class GameResult_Prefab
     public void Setup(global::GameJSON.FloorClear p0, global::System.Action p1) { throw null; }
     public void Show(global::System.Action p0) { throw null; }
     public void Hide() { throw null; }
-}
-public class GameStateManager
-{
-    public GameStateManager() { }
-    public static void Flush(bool p0) { throw null; }
 }
 public class GenericEA : global::EnemyAttribute
 {
@@ -1747,12 +1448,6 @@ public class heartEmblemASStatus : global::Status
 {
     public heartEmblemASStatus(int[] p0, ref int p1) { }
     public heartEmblemASStatus() { }
-}
-public class Helper
-{
-    public Helper() { }
-    public int anonymous;
-    public int uid;
 }
 public class HideAllGemWhenEndMoveGem : global::EnemyAttribute
 {
@@ -2349,21 +2044,6 @@ public class ListViewAdapter
     public void Add(global::Reward p0) { throw null; }
     public void Add(global::PurchaseOption p0, global::System.Action p1) { throw null; }
 }
-public class Locale
-{
-    public Locale() { }
-    public static dynamic Get(string p0) { throw null; }
-    public static string plural(long p0, string p1, string p2) { throw null; }
-    public static string plural(long p0, string p1) { throw null; }
-    public static string t(string p0) { throw null; }
-    public static string t(string p0, string p1, object p2, string p3, int p4) { throw null; }
-    public static string t(string p0, string p1, int p2) { throw null; }
-    public static string t(string p0, object[] p1) { throw null; }
-}
-public class Login
-{
-    public Login() { }
-}
 public class LootType
 {
     public LootType() { }
@@ -2505,15 +2185,6 @@ public class MenuTitleBarSize
     public MenuTitleBarSize() { }
     public void Setup(string p0, string p1) { throw null; }
 }
-public class MessageManager
-{
-    public MessageManager() { }
-    public string mailPrivateMessage;
-    public dynamic noticeInterval;
-    public dynamic playInterval;
-    public global::System.Collections.Generic.List<global::MessageObject> rollingMessageList;
-    public static global::MessageManager GetInstance() { throw null; }
-}
 public class MessageObject
 {
     public MessageObject() { }
@@ -2596,12 +2267,6 @@ public class MovingGemBossSkill : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public MovingGemBossSkill(float p0, bool p1, int p2) { }
     public MovingGemBossSkill() { }
-}
-public class MParser
-{
-    public MParser() { }
-    public static int ParseToInt(ref dynamic p0, int p1) { throw null; }
-    public static int ParseToInt(ref string p0) { throw null; }
 }
 public class MultiActiveSkill : global::ActiveSkill
 {
@@ -2731,11 +2396,6 @@ public class NotDropElementASStatus : global::Status
 {
     public NotDropElementASStatus(int[] p0, ref int p1) { }
     public NotDropElementASStatus() { }
-}
-public class Notification
-{
-    public Notification() { }
-    public static void Listen() { throw null; }
 }
 public class OneMonsterAttackUpAS : global::ActiveSkill
 {
@@ -3147,11 +2807,6 @@ public class RecoverHpByDamageRace : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public RecoverHpByDamageRace(int p0, float p1, float p2, bool p3, bool p4) { }
     public RecoverHpByDamageRace() { }
-}
-public class RecoverStaminaInfo
-{
-    public RecoverStaminaInfo() { }
-    public int type;
 }
 public class RecoverWhenAttack : global::ActiveSkill
 {
@@ -3787,24 +3442,6 @@ public class SpecificElementMonstersEatenSpecificGem : global::PassiveSkill2
     public SpecificElementMonstersEatenSpecificGem(int[] p0, float p1) { }
     public SpecificElementMonstersEatenSpecificGem() { }
 }
-public class Stage
-{
-    public string name;
-    public global::Stage.Scene scene;
-    public dynamic stageId;
-    public global::Stage.Type type;
-    public Stage(dynamic p0) { }
-    public Stage() { }
-    public enum Scene
-    {
-        DUNGEON,
-    }
-    public enum Type
-    {
-        UNLIMITED,
-        NORMAL,
-    }
-}
 public class StageClearAnimation : global::UnityEngine.MonoBehaviour
 {
     public StageClearAnimation() { }
@@ -3859,10 +3496,6 @@ public class SV_NumMoveGem : global::SkillValue
 }
 public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0(ref int[] p0, int p1);
 public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1(ref int[] p0, int p1);
-public class Team
-{
-    public Team() { }
-}
 public class TencentMailGiftType
 {
     public TencentMailGiftType() { }
@@ -3991,17 +3624,6 @@ public class UpdateTextAni
 {
     public UpdateTextAni() { }
 }
-public class URLBuilder
-{
-    public URLBuilder() { }
-    public static string BuildQuery(global::System.Collections.Generic.Dictionary<string, object> p0, bool p1) { throw null; }
-}
-public class URLRequest
-{
-    public dynamic WithParam(global::System.Collections.Generic.Dictionary<string, object> p0, global::System.Collections.Generic.Dictionary<string, object> p1) { throw null; }
-    public URLRequest(string p0) { }
-    public URLRequest() { }
-}
 public class UseActiveSkillByHp : global::ActiveSkill
 {
     public global::GenericPlayerStatusAS[] activeSkillArray;
@@ -4026,35 +3648,6 @@ public class UseHPToDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public UseHPToDamageSkill(float p0, float p1, int p2, bool p3, bool p4) { }
     public UseHPToDamageSkill() { }
-}
-public class User
-{
-    public User() { }
-    public dynamic accumulativeLevelExp;
-    public dynamic coin;
-    public dynamic collectedMonsterIds;
-    public dynamic currentLevelExp;
-    public int currentLevelMaxExp;
-    public int currentStamina;
-    public dynamic currentTeam;
-    public int diamond;
-    public int friendPoint;
-    public dynamic friends;
-    public global::Card helperCard;
-    public int helperCardId;
-    public dynamic inventory;
-    public bool isFriendsFull;
-    public bool isVIPUpgraded;
-    public int level;
-    public int maxStamina;
-    public string name;
-    public int newFriendRequest;
-    public int newReward;
-    public dynamic teamRoom;
-    public int teamSize;
-    public dynamic totalFriends;
-    public int uid;
-    public void ResetTeam() { throw null; }
 }
 public class View : global::UnityEngine.MonoBehaviour
 {
@@ -4097,21 +3690,6 @@ public delegate void VoidDelegateEI(global::EnemyInstance p0);
 public class VoidDelegateRefFloatPI
 {
     public VoidDelegateRefFloatPI() { }
-}
-public class Watchdog
-{
-    public Watchdog() { }
-    public static dynamic GetTimeStamp() { throw null; }
-    public static void Log(string p0) { throw null; }
-    public static void LogError(string p0) { throw null; }
-    public static void LogWarning(string p0) { throw null; }
-    public static void ReadTimer(string p0) { throw null; }
-    public static void SetTimer(string p0) { throw null; }
-}
-public class Wave
-{
-    public Wave() { }
-    public global::System.Collections.Generic.List<global::Enemy> enemies;
 }
 public class WebView
 {
@@ -4223,210 +3801,6 @@ public class WorldMapZoneButton
     public void CleanEvents() { throw null; }
     public void CleanFingerUp() { throw null; }
 }
-public class Zone
-{
-    public bool isAvailable;
-    public bool isStoryZone;
-    public string name;
-    public global::Zone.Type type;
-    public int zoneId;
-    public Zone(int p0) { }
-    public Zone() { }
-    public enum Type
-    {
-        NONE,
-        SPECIAL,
-        STORY,
-        NORMAL,
-    }
-}
-namespace GameJSON
-{
-    public class Card
-    {
-        public Card() { }
-        public int cardId;
-        public int created;
-        public int exp;
-        public int level;
-        public int monsterId;
-        public int skillLevel;
-    }
-    public class Enemy
-    {
-        public Enemy() { }
-        public global::Enemy.Characteristic characteristic;
-        public global::GameJSON.Enemy child;
-        public dynamic extras;
-        public int level;
-        public global::GameJSON.LootItem lootItem;
-        public int monsterId;
-    }
-    public class FloorClear
-    {
-        public FloorClear() { }
-        public global::GameJSON.FloorClear.Data data;
-        public class Data
-        {
-            public bool breakRecord;
-            public int coinGain;
-            public int diamonds;
-            public int expGain;
-            public int friendpoint;
-            public bool isPassThrough;
-            public bool isQQVip;
-            public global::GameJSON.LootItem[] loots;
-            public global::GameJSON.RankingUser passThroughUser;
-            public global::GameJSON.RankingUser[] passThroughUserList;
-            public int qqVipCoinGain;
-            public global::GameJSON.RankingUser selfUser;
-            public bool stageClear;
-            public int previousRanking;
-        }
-    }
-    public class Guild
-    {
-        public Guild() { }
-    }
-    public class LootItem
-    {
-        public LootItem() { }
-        public int amount;
-        public global::GameJSON.Card card;
-        public int itemId;
-        public string type;
-    }
-    public class MenuItem
-    {
-        public MenuItem() { }
-        public string name;
-        public global::GameJSON.MenuItem[] subMenu;
-        public string url;
-        public bool useWebview;
-    }
-    public class Monster
-    {
-        public Monster() { }
-        public string appearFloor;
-        public int attackDuration;
-        public int attribute;
-        public int baseKillCoin;
-        public int baseMergeExp;
-        public int baseSellCoin;
-        public string displayLabel;
-        public int evolveCoin;
-        public int evolveMonsterId;
-        public int expType;
-        public global::Monster.Flag flags;
-        public string footerDescription;
-        public int groupId;
-        public float height;
-        public int incEnemyAttack;
-        public int incEnemyDefense;
-        public int incEnemyHP;
-        public int incKillCoin;
-        public int incMergeExp;
-        public int incSellCoin;
-        public bool isUltimateEvolvable;
-        public int leaderSkill;
-        public int levelType;
-        public int maxCardAttack;
-        public int maxCardHP;
-        public int maxCardRecover;
-        public int maxLevel;
-        public int minCardAttack;
-        public int minCardHP;
-        public int minCardRecover;
-        public int minEnemyAttack;
-        public int minEnemyDefense;
-        public int minEnemyHP;
-        public int monsterId;
-        public int monsterId1;
-        public int monsterId2;
-        public int monsterId3;
-        public int monsterId4;
-        public int monsterId5;
-        public global::GameJSON.NormalSkill normalSkill;
-        public global::PLATFORM_ONLY_TYPE platformOnlyType;
-        public global::Monster.RareType rare;
-        public int seriesId;
-        public int shadowOffsetX;
-        public int shadowOffsetY;
-        public int shadowType;
-        public int size;
-        public int star;
-        public string suggestTeam;
-        public global::Monster.RacialType type;
-        public float width;
-    }
-    public class NormalSkill
-    {
-        public NormalSkill() { }
-        public int maxCoolDown;
-        public int maxLevel;
-        public int minCoolDown;
-        public int normalSkillId;
-    }
-    public class PurchaseOption
-    {
-        public PurchaseOption() { }
-        public int bonus;
-        public string bonusTitle;
-        public string currencySymbol;
-        public int diamonds;
-        public int itemId;
-        public dynamic price;
-        public string productIdentifier;
-        public string title;
-    }
-    public class RankingUser
-    {
-        public int uid;
-        public RankingUser(global::GameJSON.RankingUser p0) { }
-        public RankingUser() { }
-    }
-    public class Reward
-    {
-        public Reward() { }
-        public string category;
-        public int claimed;
-        public int displayOrder;
-        public dynamic endTimestamp;
-        public dynamic extraValue;
-        public bool isLocked;
-        public int lockedCurrent;
-        public int lockedTarget;
-        public int rewardId;
-        public global::Reward.Type rewardType;
-        public dynamic rewardValue;
-        public int startTimestamp;
-        public string title;
-    }
-    public class SevenDaysListData
-    {
-        public SevenDaysListData() { }
-        public global::GameJSON.SevenDaysListData.Data data;
-        public class Data
-        {
-            public string heading;
-            public int currentDay;
-            public global::GameJSON.SevenDaysRewards[] rewards;
-        }
-    }
-    public class SevenDaysRewards
-    {
-        public SevenDaysRewards() { }
-        public int extraValue;
-        public string rewardHeading;
-        public dynamic rewardMonsterExpire;
-        public dynamic rewardMonsterId;
-        public dynamic rewardMonsterLv;
-        public dynamic rewardMonsterSLv;
-        public global::Reward.Type rewardType;
-        public int rewardValue;
-        public string title;
-    }
-}
 namespace Native
 {
     public class AdsManager
@@ -4438,17 +3812,6 @@ namespace Native
     {
         public Input() { }
         public static global::System.Action onBackPressed;
-    }
-    public class SystemInformation
-    {
-        public SystemInformation() { }
-        public static dynamic DeviceModel;
-        public static bool IsLowEndDevice;
-        public static dynamic LocalKey;
-        public static dynamic Platform;
-        public static dynamic PlatformVersion;
-        public static dynamic SummaryJSON;
-        public static void OnApplicationStart() { throw null; }
     }
 }
 namespace ResourcesManager
@@ -4514,14 +3877,5 @@ namespace ResourcesManager
         public TextureLoader() { }
         public static global::UnityEngine.Texture2D Load(global::Card p0) { throw null; }
         public static void Reset() { throw null; }
-    }
-}
-namespace TOS
-{
-    public class Common
-    {
-        public Common() { }
-        public static T CreateObject<T>(string p0) { throw null; }
-        public static dynamic GetMainThemeBgmId() { throw null; }
     }
 }

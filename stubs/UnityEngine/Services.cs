@@ -447,4 +447,13 @@ namespace UnityEngine
 		}
 		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, Mathf.Infinity, -1);
 	}
+
+	/// <summary>The device's description; here, the machine's.</summary>
+	public static class SystemInfo
+	{
+		public static string deviceModel => Environment.MachineName;
+		public static string operatingSystem => Environment.OSVersion.VersionString;
+		public static int systemMemorySize => (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes >> 20);
+		public static string deviceUniqueIdentifier => Convert.ToHexString(System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + Environment.UserName))).ToLowerInvariant();
+	}
 }
