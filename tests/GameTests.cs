@@ -5,10 +5,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The card, enemy and reply models, read from the game's data files (Resources/Data) and GameJSON.
-public class DataTests
+// The card, enemy and reply models read from the game's data files (Resources/Data) and GameJSON, and the
+// server calls through Game against the server stand-in.
+public class GameTests
 {
-	static DataTests()
+	static GameTests()
 	{
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
 	}
@@ -93,5 +94,55 @@ public class DataTests
 		Assert.Equal((2, SevenDaysListItem.STATE.TODAY, SevenDaysListItem.STATE.PAST), (calendar.currentDayIndex, calendar.itemDay3.state, calendar.itemDay1.state));
 		Assert.Equal((9, 20), (calendar.itemDay5.card.monsterId, calendar.itemDay5.card.level));
 		Assert.True(calendar.itemDay7.isLastDay);
+	}
+
+	[Fact]
+	public void ServerRoundTrips()
+	{
+		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		using (Program.Start(port))
+		{
+			Engine.Reset();
+			Core.Config.API_Base_URL = "http://127.0.0.1:" + port + "/";
+			Game.UniqueKey = string.Empty;
+			Game.runtimeData = new Game.RuntimeData { registrationType = "device", registrationSocialUID = "device-" + port, registrationSocialName = "Tester" };
+			bool done = false;
+			Action finish = () => done = true;
+			Action<Action> call = start => { done = false; start(); Assert.True(Engine.RunUntil(() => done, 10f)); };
+
+			call(() => Game.Login(finish, false, null));
+			User registered = Game.runtimeData.user;
+			Assert.Equal(("Tester", 6, 3), (registered.name, registered.inventory.cards.Count, Game.runtimeData.purchaseOptions.Count));
+			Assert.NotEmpty(Game.UniqueKey);
+			call(() => Game.Login(finish, false, null));
+			Assert.Equal(registered.uid, Game.runtimeData.user.uid);
+			Assert.Equal(1, Game.runtimeData.user.currentTeam.cards[0].monsterId);
+
+			// Floor 101: 200 coins and 60 exp, kill coins 20 + 20 + 24 + 12 + 72, 50 dropped coins, and two dropped cards.
+			Game.runtimeData.currentFloor = Game.database.floors[101];
+			call(() => Game.EnterCurrentFloor(finish, null));
+			Assert.Equal(registered.maxStamina - 3, Game.runtimeData.user.currentStamina);
+			call(() => Game.ClearCurrentFloor(finish));
+			User cleared = Game.runtimeData.user;
+			Assert.Equal((398, 60), (Game.runtimeData.clearFloorData.data.coinGain, Game.runtimeData.clearFloorData.data.expGain));
+			Assert.Equal((registered.coin + 398, 60, 2, 8), (cleared.coin, cleared.accumulativeLevelExp, cleared.level, cleared.inventory.cards.Count));
+			Assert.Equal(new[] { 16, 1 }, Game.runtimeData.clearFloorData.cards.Select(c => c.monsterId));
+
+			call(() => Game.GetRewardList(finish));
+			Reward coins = Game.runtimeData.rewards.First(r => r.rewardType == Reward.Type.COIN);
+			call(() => Game.ClaimReward(coins.rewardId, (compensated, pending, amount) => done = amount == 3000, true, null));
+			Assert.Equal(cleared.coin + 3000, Game.runtimeData.user.coin);
+			string error = null;
+			call(() => Game.ClaimReward(coins.rewardId, (compensated, pending, amount) => { }, true, null, e => { error = e; done = true; }));
+			Assert.Equal("This reward has already been claimed.", error);
+
+			call(() => Game.LuckyDraw("diamond", 1, finish, null, false, null));
+			Card drawn = Assert.Single(Game.runtimeData.lastLuckyDrawCards);
+			Assert.Equal((registered.diamond - 5, drawn.cardId), (Game.runtimeData.user.diamond, Game.runtimeData.user.inventory.cards.Last().cardId));
+			Assert.Empty(Engine.errors);
+		}
 	}
 }
