@@ -60,7 +60,7 @@ public class Common
 	public static string ReplaceMessage(string message)
 	{
 		User user = Game.runtimeData.user;
-		return user == null ? message : message.Replace("@name", user.name).Replace("@uid", user.uid.ToString());
+		return user == null || message == null ? message : message.Replace("@name", user.name).Replace("@uid", user.uid.ToString());
 	}
 
 	public static int GetIndexOf(int[] values, int value)

@@ -582,7 +582,7 @@ public class Game
 	/// </summary>
 	public static void SetSevenDaysRewardMessage(GameJSON.SevenDaysListData data, Action onDone)
 	{
-		SevenDaysList list = data != null && data.data.rewards.Length > 0 ? new SevenDaysList(data) : null;
+		SevenDaysList list = data != null && data.data != null && data.data.rewards != null && data.data.rewards.Length > 0 ? new SevenDaysList(data) : null;
 		if (list == null || !list.isAvailable)
 		{
 			onDone();
