@@ -208,7 +208,7 @@ public class Animate_Color : global::UnityEngine.MonoBehaviour
 {
     public Animate_Color() { }
     public global::Animate_Color init(global::UnityEngine.Color[] p0, float p1, dynamic p2, float p3, dynamic p4, object p5, int animateId) { throw null; }
-    public void init(global::UnityEngine.Color[] p0, int p1, dynamic p2, int p3, dynamic p4) { throw null; }
+    public void init(global::UnityEngine.Color[] p0, float p1, dynamic p2, float p3, dynamic p4) { throw null; }
     public void reInit(float p0, float p1, dynamic p2, object p3) { throw null; }
 }
 public class Animate_Transform : global::UnityEngine.MonoBehaviour
@@ -258,23 +258,6 @@ public class AreaDamageSkill : global::ActiveSkill
     public AreaDamageSkill(float p0, bool p1) { }
     public AreaDamageSkill() { }
 }
-public class Arrow : global::UnityEngine.MonoBehaviour
-{
-    public Arrow() { }
-    public static global::Arrow instance;
-    public static global::Arrow Create(global::UnityEngine.Vector3 p0, global::Arrow.direction p1, int p2, bool p3) { throw null; }
-    public static global::Arrow Create(global::UnityEngine.Vector3 p0, global::Arrow.direction p1) { throw null; }
-    public void Kill() { throw null; }
-    public void PlayAnimation() { throw null; }
-    public void PlaySmallAnimation() { throw null; }
-    public enum direction
-    {
-        LEFT,
-        RIGHT,
-        DOWN,
-        UP,
-    }
-}
 public class AssetBank
 {
     public AssetBank() { }
@@ -304,12 +287,6 @@ public class AttackAllPlayerStatus : global::Status
 {
     public AttackAllPlayerStatus(int[] p0, ref int p1) { }
     public AttackAllPlayerStatus() { }
-}
-public class AudioController
-{
-    public AudioController() { }
-    public static dynamic bgm;
-    public static dynamic sfx;
 }
 public class AugmentComboEffect : global::PassiveSkill2
 {
@@ -429,11 +406,6 @@ public class BuildData
 {
     public BuildData() { }
 }
-public class BundleManager
-{
-    public BundleManager() { }
-    public static void Init() { throw null; }
-}
 public class Burning : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -444,18 +416,6 @@ public class BurningStatus : global::Status
 {
     public BurningStatus(int[] p0, ref int p1) { }
     public BurningStatus() { }
-}
-public class Button : global::iMonoBehaviour
-{
-    public Button() { }
-    public global::UnityEngine.Collider collider;
-    public bool enableHover;
-    public bool enableLongTap;
-    public global::System.Action onLongTap;
-    public global::System.Action onTap;
-    public void CleanEvents() { throw null; }
-    public void CleanLongTap() { throw null; }
-    public void SetActive(bool p0) { throw null; }
 }
 public class CameraMove
 {
@@ -725,18 +685,6 @@ public class ConsecutiveDropASStatus : global::Status
     public ConsecutiveDropASStatus(int[] p0, ref int p1) { }
     public ConsecutiveDropASStatus() { }
 }
-public class ContainerObject : global::UnityEngine.MonoBehaviour
-{
-    public ContainerObject() { }
-    public void ForceOut() { throw null; }
-    public void OnEnter(int p0, int p1) { throw null; }
-    public void OnEnter() { throw null; }
-    public float OnEnter(float p0, float p1, float p2, float p3) { throw null; }
-    public void OnExit(int p0, int p1) { throw null; }
-    public void OnExit() { throw null; }
-    public float OnExit(float p0, float p1, float p2, float p3) { throw null; }
-    public void SetActive(bool p0) { throw null; }
-}
 public class CoroutineControl : global::UnityEngine.MonoBehaviour
 {
     public CoroutineControl() { }
@@ -800,20 +748,6 @@ public class CurveMode
     public static dynamic linear;
     public static dynamic pulse;
 }
-public class CutsceneAnimationController
-{
-    public CutsceneAnimationController() { }
-    public static void CreateDiamondCompensation(int p0, object p1) { throw null; }
-    public static void CreateDiamondReward(int p0, global::System.Action p1) { throw null; }
-    public static void CreateFriendPoint(int p0, object p1) { throw null; }
-    public static void CreateFriendSlot(object p0) { throw null; }
-    public static void CreateGold(int p0, global::System.Action p1) { throw null; }
-    public static void CreateInventory(object p0) { throw null; }
-    public static void CreateStamina(bool p0, object p1) { throw null; }
-    public static void CreateTCHelper(object p0) { throw null; }
-    public static void CreateVip(int p0) { throw null; }
-    public static void CreateVip(int p0, global::System.Action p1) { throw null; }
-}
 public class DamageSelf_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -842,18 +776,6 @@ public class DarkSpaceEA : global::EnemyAttribute
 {
     public DarkSpaceEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class DataCardIcon
-{
-    public global::Card card;
-    public global::DataCardIcon.Type type;
-    public void SetInitAction(global::System.Action<global::DataCardIcon, global::GridViewDataCardIcon> p0) { throw null; }
-    public DataCardIcon(global::Card p0) { }
-    public DataCardIcon() { }
-    public enum Type
-    {
-        INVENTORY_CARD,
-    }
 }
 public class DecreaseDamageAccordingToHP : global::PassiveSkill2
 {
@@ -905,34 +827,6 @@ public class DialogBoxItem
     public void DeActivate_Alpha() { throw null; }
     public void Destroy_Alpha() { throw null; }
     public void finishCreation(bool p0) { throw null; }
-}
-public class DialogBuilder
-{
-    public DialogBuilder() { }
-    public bool AlignCenter;
-    public float fontScale_title;
-    public float lineSpacing_message;
-    public void AddButton(string p0, global::System.Action p1) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2, bool p3) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2, bool p3, float p4, bool p5, int p6, bool p7, bool p8) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2, bool p3, float p4) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2, bool p3, float p4, bool p5, int p6) { throw null; }
-    public void AddLinearSubView_V(dynamic p0) { throw null; }
-    public void AddOneShotButton(string p0, string p1, global::System.Action p2, bool p3, bool p4) { throw null; }
-    public void AddSubView(global::UnityEngine.GameObject p0) { throw null; }
-    public static void Hide() { throw null; }
-    public void SetMessage(string p0) { throw null; }
-    public void SetScrollText(dynamic p0, bool p1) { throw null; }
-    public void SetTitle(string p0) { throw null; }
-    public void Show() { throw null; }
-    public void Show(bool parsed) { throw null; }
-    public void Show(dynamic type) { throw null; }
-}
-public class DialogType
-{
-    public DialogType() { }
-    public static dynamic STORY;
 }
 public class DisablePassiveSkillEA : global::EnemyAttribute
 {
@@ -1592,27 +1486,6 @@ public class GenericPS : global::PassiveSkill2
     public GenericPS(global::SO_IncreaseAttackByNumGem p0, global::PassiveSkill2.Type type) { }
     public GenericPS() { }
 }
-public class GlobalPrefab : global::GlobalPrefabTOS
-{
-    public GlobalPrefab() { }
-    public dynamic CardIcon;
-    public global::UnityEngine.Object GridViewDataCardIcon;
-    public global::UnityEngine.Object MenuBackButton;
-    public global::UnityEngine.Object menuBtn_Left;
-    public global::UnityEngine.Object menuBtn_Right;
-    public global::UnityEngine.Object MenuTitleBar;
-    public dynamic MenuTitleBarSize;
-    public dynamic ScrollMenuOptionAccountInfo;
-    public global::UnityEngine.GameObject ScrollMenuOptionBuyDiamond;
-    public global::UnityEngine.Object ScrollMenuOptionHelper;
-    public global::UnityEngine.GameObject ScrollMenuOptionReward;
-    public dynamic ScrollMenuOptionWithIcon;
-}
-public class GlobalPrefabTOS
-{
-    public GlobalPrefabTOS() { }
-    public global::UnityEngine.GameObject ScrollMenuOptionBasic;
-}
 public class GodFinger : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1641,18 +1514,6 @@ public class Google
         public static void logPageView(string p0) { throw null; }
     }
 }
-public class GridViewDataCardIcon : global::iMonoBehaviour
-{
-    public GridViewDataCardIcon() { }
-    public dynamic addOn;
-    public bool canSelect;
-    public bool enable;
-    public void Dim(bool p0) { throw null; }
-    public void Init(global::DataCardIcon p0) { throw null; }
-    public void Reset() { throw null; }
-    public void Setup() { throw null; }
-    public void Transparent(bool p0) { throw null; }
-}
 public class GUI_Button
 {
     public GUI_Button() { }
@@ -1673,56 +1534,6 @@ public class GUILayerEnum
 {
     public GUILayerEnum() { }
     public static int BOSSDESCRIPTION;
-}
-public class GUILib
-{
-    public GUILib() { }
-    public static void addButton(float p0, float p1, float p2, float p3, object p4, object p5, object p6, object p7) { throw null; }
-    public static global::UnityEngine.Transform addGO(int p0, float p1, float p2, float p3, global::UnityEngine.Transform p4) { throw null; }
-    public static void addJText(float p0, int p1, float p2, string p3, float p4, global::UnityEngine.TextAnchor p5) { throw null; }
-    public static global::UnityEngine.Transform addJText(float p0, float p1, int p2, string p3, float p4) { throw null; }
-    public static dynamic addPic(float p0, float p1, float p2, float p3, object p4) { throw null; }
-    public static void addPic(float p0, float p1, float p2, float p3, global::UnityEngine.Material p4, object p5) { throw null; }
-    public static global::UnityEngine.Transform addPicRelateToWidth(int p0, int p1, float p2, global::UnityEngine.Material p3, dynamic p4) { throw null; }
-    public static global::UnityEngine.Transform addText(float p0, float p1, float p2, float p3, string p4, float p5) { throw null; }
-    public static global::UnityEngine.Transform addText(float p0, float p1, float p2, float p3, string p4, float p5, global::UnityEngine.TextAnchor p6) { throw null; }
-    public static void beginGroup(float p0, float p1, float p2, float p3) { throw null; }
-    public static global::UnityEngine.Vector3 cameraPosToGUICameraPos(global::UnityEngine.Vector3 p0) { throw null; }
-    public static dynamic DrawMask(int p0, float p1, float p2, float p3, float p4) { throw null; }
-    public static void endGroup() { throw null; }
-    public static void endGUILayer() { throw null; }
-    public static void endUseGUIShader() { throw null; }
-    public static float getLayerZPos(object p0) { throw null; }
-    public static void startGUILayer(int p0) { throw null; }
-    public static void startUsePureColorShader() { throw null; }
-}
-public class GUILibObject
-{
-    public GUILibObject() { }
-    public static int _enableGUIButtonCounter;
-    public static dynamic blockControlMaskC;
-    public static dynamic bottom;
-    public static dynamic cameraPos;
-    public static int currentGUILayer;
-    public static global::UnityEngine.Shader currentGUIShader;
-    public static global::DetectGUIButton detectGUIButton;
-    public static dynamic guiCamera;
-    public static float height;
-    public static dynamic left;
-    public static dynamic leftInPixel;
-    public static dynamic right;
-    public static global::UnityEngine.GameObject tmpGO;
-    public static global::JText tmpJText;
-    public static global::UnityEngine.Renderer tmpR;
-    public static dynamic tmpT;
-    public static global::UnityEngine.TextMesh tmpTextMesh;
-    public static dynamic topInPixel;
-    public static dynamic wholeScreenHeightInPixel;
-    public static float width;
-    public static dynamic widthInPixel;
-    public static dynamic widthToHeight;
-    public static void DisableGUIButton() { throw null; }
-    public static void EnableGUIButton() { throw null; }
 }
 public class HaveEnoughElementAttack_EA : global::EnemyAttribute
 {
@@ -1860,92 +1671,6 @@ public class iBuildSetting
         PRODUCTION,
     }
 }
-public class Icon : global::UnityEngine.MonoBehaviour
-{
-    public Icon() { }
-    public global::IconIndex iconIndex;
-    public global::UnityEngine.Renderer iconRenderer;
-    public static dynamic Create(global::UnityEngine.Transform p0, global::IconIndex p1, global::IconAnchor p2) { throw null; }
-    public void SetIcon(global::IconIndex p0) { throw null; }
-    public void SetPosition(int p0, int p1, float p2) { throw null; }
-}
-public enum IconIndex
-{
-    NONE,
-    ICON081,
-    ICON078,
-    ICON162,
-    ICON201,
-    ICON151,
-    ICON196,
-    ICON205,
-    ICON197,
-    ICON202,
-    ICON161,
-    ICON_VIP_EXCLUSIVE,
-    ICON119,
-    ICON179,
-    ICON172,
-    ICON177,
-    ICON175,
-    ICON170,
-    ICON173,
-    ICON178,
-    ICON171,
-    ICON176,
-    ICON174,
-    ICON169,
-    ICON118,
-    ICON204,
-    ICON121,
-    ICON167,
-    ICON052,
-    ICON001,
-    ICON027,
-    ICON012,
-    ICON028,
-    ICON020,
-    ICON102,
-    ICON026,
-    ICON206,
-    ICON208,
-    ICON056,
-    ICON054,
-    ICON055,
-    ICON057,
-    ICON053,
-    ICON080,
-    ICON034,
-    ICON033,
-    ICON035,
-    ICON032,
-    ICON036,
-    ICON154,
-    ICON086,
-    ICON085,
-    ICON030,
-    ICON064,
-    ICON065,
-    ICON066,
-    ICON067,
-    ICON068,
-    ICON069,
-    ICON163,
-    ICON164,
-    ICON185,
-    ICON183,
-    ICON181,
-    ICON184,
-    ICON182,
-    ICON180,
-    ICON079,
-    ICON153,
-    ICON015,
-    ICON010,
-    ICON011,
-    ICON200,
-    ICON116,
-}
 public class IgnoreAllEnemyDefece_PS : global::PassiveSkill2
 {
     public IgnoreAllEnemyDefece_PS() { }
@@ -1955,12 +1680,6 @@ public class IgnorePassiveSkillEA : global::EnemyAttribute
 {
     public IgnorePassiveSkillEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class iMonoBehaviour : global::UnityEngine.MonoBehaviour
-{
-    public iMonoBehaviour() { }
-    public global::UnityEngine.Vector3 GetLocalPositionOf(global::UnityEngine.Transform p0) { throw null; }
-    public void SetActive(bool p0) { throw null; }
 }
 public class IMPlatformIcon_Prefab : global::UnityEngine.MonoBehaviour
 {
@@ -2137,48 +1856,10 @@ public class InstantKill : global::ActiveSkill
     public InstantKill(float p0) { }
     public InstantKill() { }
 }
-public class Inventory_Selection_View : global::UnityEngine.MonoBehaviour
-{
-    public Inventory_Selection_View() { }
-    public string _rightBtnName;
-    public global::UnityEngine.Rect _scrollAreaRect;
-    public string _titleName;
-    public global::MenuTitleBarSize _titleSize;
-    public dynamic gridPrefab;
-    public global::MenuTitleBar titleBar;
-    protected virtual global::System.Collections.Generic.List<global::DataCardIcon> _CreateDataCardList() { throw null; }
-    protected virtual global::System.Collections.Generic.List<global::SortType> _GetAvailableSortType() { throw null; }
-    protected virtual global::SortType _GetCurrentSortType() { throw null; }
-    protected virtual void _MultiSelected(global::DataCardIcon data, global::GridViewDataCardIcon prefab) { throw null; }
-    protected virtual void _SetAvailableSortType(global::SortType sortType) { throw null; }
-    protected virtual bool _ShowFilter() { throw null; }
-    protected virtual void _SingleSelected(global::DataCardIcon data, global::GridViewDataCardIcon prefab) { throw null; }
-    public virtual void BackPressed() { throw null; }
-    public virtual float GetStoredPosition() { throw null; }
-    public virtual void OnItemInit(global::DataCardIcon data, global::GridViewDataCardIcon prefab) { throw null; }
-    public virtual void RightPressed() { throw null; }
-    public virtual void SetStoredPosition(float i) { throw null; }
-    public virtual void Setup(global::View.ViewData data) { throw null; }
-    public virtual bool ShouldExitScene() { throw null; }
-    public virtual void WillEnter() { throw null; }
-}
-public class InventoryFilter
-{
-    public InventoryFilter() { }
-    public static void Clear(bool p0) { throw null; }
-}
 public class InventoryRequire
 {
     public InventoryRequire(global::System.Action p0) { }
     public InventoryRequire() { }
-}
-public class iTouch
-{
-    public iTouch() { }
-    public static bool enable;
-    public static global::System.Action<global::UnityEngine.Vector2> onGlobalFingerDown;
-    public static global::System.Action onGlobalFingerUp;
-    public static bool IsInputAvailable() { throw null; }
 }
 public class iTween
 {
@@ -2210,14 +1891,6 @@ public class iTween
     {
         pingPong,
     }
-}
-public class JText : global::UnityEngine.MonoBehaviour
-{
-    public JText() { }
-    public int fixedColor;
-    public global::UnityEngine.Renderer myR;
-    public global::UnityEngine.Transform myT;
-    public string text;
 }
 public class KillEnemyByOrderEA : global::EnemyAttribute
 {
@@ -2365,37 +2038,6 @@ public class LimitedMoveGemTime : global::EnemyAttribute
     public LimitedMoveGemTime(float p0) { }
     public LimitedMoveGemTime() { }
 }
-public class ListPrefab
-{
-    public ListPrefab() { }
-    public static global::ListPrefab Create(global::UnityEngine.Transform p0, global::System.Action<float> p1) { throw null; }
-    public void Setup(global::ListViewAdapter p0, global::UnityEngine.GameObject p1, float p2) { throw null; }
-}
-public class ListView : global::View
-{
-    public ListView() { }
-    public string _titleName;
-    public global::ListPrefab listPrefab;
-    public global::System.Action onSwitchingView;
-    public global::MenuTitleBar titleBar;
-    public global::ViewIndex viewIdentifier;
-    public virtual void BackPressed() { throw null; }
-    public virtual float OnEnter() { throw null; }
-    public virtual void OnEnterDidFinish() { throw null; }
-    public virtual void OnItemTapped(object data, global::ScrollMenuOption listOption) { throw null; }
-    public virtual void Setup(global::View.ViewData data) { throw null; }
-    public virtual void SetupTitleBar() { throw null; }
-    public virtual void SetupTutorial() { throw null; }
-    public virtual bool ShouldEnterScene() { throw null; }
-    public virtual void WillEnter() { throw null; }
-}
-public class ListViewAdapter
-{
-    public ListViewAdapter() { }
-    public void Add(global::ScrollMenuOptionBasic.Content p0, global::System.Action p1) { throw null; }
-    public void Add(global::Reward p0) { throw null; }
-    public void Add(global::PurchaseOption p0, global::System.Action p1) { throw null; }
-}
 public class Locale
 {
     public Locale() { }
@@ -2463,95 +2105,6 @@ public class MaxAttackForRacePlayerStatus : global::Status
     public MaxAttackForRacePlayerStatus(int[] p0, ref int p1) { }
     public MaxAttackForRacePlayerStatus() { }
 }
-public class MenuButton_Prefab : global::UnityEngine.MonoBehaviour
-{
-    public MenuButton_Prefab() { }
-}
-public class MenuIcon : global::UnityEngine.MonoBehaviour
-{
-    public MenuIcon() { }
-    public bool isNew;
-    public dynamic texture_Sprite;
-    public static global::MenuIcon Create(global::MenuIcon.IconType p0) { throw null; }
-    public static global::MenuIcon Create(global::MenuIcon.IconType p0, object p1, bool p2) { throw null; }
-    public void playSparkAnimation(global::System.Action p0) { throw null; }
-    public enum IconType
-    {
-        REWARD_CARDS,
-        REWARD2_COIN1,
-        REWARD2_COIN2,
-        REWARD2_COIN3,
-        REWARD2_DIAMOND1,
-        REWARD2_DIAMOND2,
-        REWARD2_DIAMOND3,
-        REWARD2_FRIENDPOINT,
-        REWARD_STAMINA,
-        REWARD_EXTEND_FRIEND_SLOT,
-        REWARD_EXTEND_BOX,
-        NONE,
-        FRIEND_CONFIRM,
-        PRESENT_BOX,
-        BINDING_NORMAL,
-        BINDING_EMAIL,
-        BINDING_FACEBOOK,
-        BINDING_TWITTER,
-        BINDING_SINA,
-        CARD_BRONZE,
-        CARD_SILVER,
-        CARD_GOLD,
-        CARD_PLATINUM,
-        CARD_NORMAL,
-    }
-}
-public class MenuLayer
-{
-    public MenuLayer() { }
-    public static global::UnityEngine.Transform cardViewLayer_T;
-    public static bool dataUpdateBlock;
-    public static global::UnityEngine.Transform dialogLayer_T;
-    public static bool isShownUI;
-    public static void BlockFooter(dynamic p0) { throw null; }
-    public static void DisableMenuBackground() { throw null; }
-    public static void EnableMenuBackground() { throw null; }
-    public static global::UnityEngine.MonoBehaviour GetBaseCamera() { throw null; }
-    public static dynamic getCamera() { throw null; }
-    public static dynamic GetFooter() { throw null; }
-    public static dynamic GetHeader() { throw null; }
-    public static void KillTutorMask() { throw null; }
-    public static void OnEnterUI() { throw null; }
-    public static void OnEnterUI(global::System.Action p0) { throw null; }
-    public static void Overlay(bool p0) { throw null; }
-    public static void OverlayFadeIn(global::System.Action p0) { throw null; }
-    public static void OverlayFadeOut(global::System.Action p0) { throw null; }
-    public static void OverlayFadeOut() { throw null; }
-    public static void SetCamera(bool p0) { throw null; }
-    public void Setup() { throw null; }
-    public static float WalkInHeader() { throw null; }
-    public static void WalkOutUI(global::System.Action p0) { throw null; }
-}
-public class MenuTitleBar : global::UnityEngine.MonoBehaviour
-{
-    public MenuTitleBar() { }
-    public void SetGoTopAction(object p0) { throw null; }
-    public void Setup(string p0) { throw null; }
-    public void OnEnter() { throw null; }
-    public void SetButtonTitle(string p0) { throw null; }
-    public void EnableButton(string p0, global::MenuTitleBar.ButtonType p1, global::System.Action p2) { throw null; }
-    public enum ButtonType
-    {
-        LIST,
-    }
-}
-public class MenuTitleBarBackButton : global::UnityEngine.MonoBehaviour
-{
-    public MenuTitleBarBackButton() { }
-    public void Setup() { throw null; }
-}
-public class MenuTitleBarSize
-{
-    public MenuTitleBarSize() { }
-    public void Setup(string p0, string p1) { throw null; }
-}
 public class MessageManager
 {
     public MessageManager() { }
@@ -2569,13 +2122,6 @@ public class MingParticleBank
 {
     public MingParticleBank() { }
     public static global::MingParticleBank instance;
-}
-public class MNotificationController
-{
-    public MNotificationController() { }
-    public static global::MNotificationController Instance() { throw null; }
-    public void PostNotification(global::OBDEZA.MNotificationIndex p0, string p1, string p2) { throw null; }
-    public void PostNotification(global::OBDEZA.MNotificationIndex p0, global::WorldMap_WorldMap_View p1) { throw null; }
 }
 public class ModifyMesh
 {
@@ -2702,12 +2248,6 @@ public class MyTerrain : global::UnityEngine.MonoBehaviour
     public virtual void Create() { throw null; }
     public virtual void MoveToNextPoint() { throw null; }
 }
-public class NativePlugins
-{
-    public NativePlugins() { }
-    public static void OpenUrl(string p0, global::System.Action p1) { throw null; }
-    public static void OpenUrl(string p0, global::System.Action p1, int p2, int p3) { throw null; }
-}
 public class NearMonsterAttackUpAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2815,15 +2355,6 @@ public class OverrideBossElement_EA : global::EnemyAttribute
 {
     public OverrideBossElement_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class Owl
-{
-    public Owl() { }
-    public static global::Owl instance;
-    public static void Create(bool p0) { throw null; }
-    public static void Create() { throw null; }
-    public static void CreateOnce() { throw null; }
-    public void Kill() { throw null; }
 }
 public class Pair<T>
 {
@@ -2993,44 +2524,6 @@ public class Preferences_ChangeName_View
 {
     public Preferences_ChangeName_View() { }
     public static bool autoPopUpKeyboard;
-}
-public class PresetAnimation
-{
-    public PresetAnimation() { }
-    public static bool enable;
-    public class TextToggle
-    {
-        public TextToggle() { }
-        public static void Start(global::TextContent p0, string p1, string p2) { throw null; }
-    }
-}
-public class PresetDialog
-{
-    public PresetDialog() { }
-    public class Create
-    {
-        public Create() { }
-        public static dynamic BattleResult_AddFriendsFull(global::System.Action p0) { throw null; }
-        public static dynamic Core_Daily_Update(global::System.Action p0) { throw null; }
-        public static void Payment_Not_Available(global::System.Action p0) { throw null; }
-        public static void ShowCustomStageMessage(string p0, global::System.Action p1) { throw null; }
-        public static void Social_Login_Account_Exists(global::System.Action proceedAction) { throw null; }
-        public static void TencentNotAuthorize(global::ViewIndex p0) { throw null; }
-        public static void UserNameInvalid(global::System.Action p0) { throw null; }
-        public static dynamic WorldMap_Quit_App_Confirm(global::System.Action p0) { throw null; }
-    }
-    public class Show
-    {
-        public Show() { }
-        public static void Action_Fail(global::ViewIndex p0) { throw null; }
-    }
-}
-public class ProgressBar : global::UnityEngine.MonoBehaviour
-{
-    public ProgressBar() { }
-    public void AlphaChange(int p0) { throw null; }
-    public void ChangeTo(float p0, bool retain, float finalLength) { throw null; }
-    public void Setup(global::UnityEngine.Transform p0, global::UnityEngine.Rect p1, global::UnityEngine.Vector2 p2) { throw null; }
 }
 public class ProgressBarController
 {
@@ -3457,83 +2950,6 @@ public class SC_TeamOnlyHaveRaceElement : global::SkillCondition
     public SC_TeamOnlyHaveRaceElement(int[] p0) { }
     public SC_TeamOnlyHaveRaceElement() { }
 }
-public class ScrollBar : global::UnityEngine.MonoBehaviour
-{
-    public ScrollBar() { }
-    public static void FadeOut() { throw null; }
-}
-public class ScrollMenuOption : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMenuOption() { }
-}
-public class ScrollMenuOptionAccountInfo : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMenuOptionAccountInfo() { }
-    public void Init(global::ScrollMenuOptionAccountInfo.Content p0) { throw null; }
-    public class Content
-    {
-        public Content(dynamic p0, dynamic p1, dynamic p2, dynamic p3, dynamic p4) { }
-        public Content() { }
-    }
-}
-public class ScrollMenuOptionBasic
-{
-    public ScrollMenuOptionBasic() { }
-    public class Content
-    {
-        public Content(string p0) { }
-        public Content(string p0, bool p1) { }
-        public Content() { }
-    }
-}
-public class ScrollMenuOptionHelper : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMenuOptionHelper() { }
-    public void Init(global::ScrollMenuOptionHelper.Content p0) { throw null; }
-    public class Content
-    {
-        public Content(global::Helper p0, global::SortType p1, global::ScrollMenuOptionHelper.Content.Type p2, bool p3) { }
-        public Content() { }
-        public enum Type
-        {
-            REQUEST,
-            FRIEND,
-        }
-    }
-}
-public class ScrollMenuOptionWithIcon : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMenuOptionWithIcon() { }
-    public global::System.Action onTap;
-    public void Init(global::ScrollMenuOptionWithIcon.Content p0) { throw null; }
-    public class Content
-    {
-        public Content(string p0, global::MenuIcon.IconType p1, bool p2) { }
-        public Content() { }
-    }
-}
-public class ScrollMessage : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMessage() { }
-    public dynamic container;
-    public float lineLenght;
-    public global::ScrollBar scrollBar;
-    public dynamic scrollCamera;
-    public dynamic sprite;
-    public static global::ScrollMessage Create() { throw null; }
-    public static global::ScrollMessage CreateBig() { throw null; }
-    public void OnEnter(float p0) { throw null; }
-    public void OnExit(float p0) { throw null; }
-    public void Setup(dynamic p0, bool isShowTip, bool isShowEndMsg, bool isStopScroll) { throw null; }
-    public void Setup(string p0, bool p1, bool p2, bool p3, object p4, bool p5) { throw null; }
-}
-public class SelectionGridView
-{
-    public bool isSelectedAll;
-    public dynamic selectedIds;
-    public SelectionGridView(bool p0, int p1, bool p2, int[] p3) { }
-    public SelectionGridView() { }
-}
 public class SelfExplosion : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -3558,27 +2974,6 @@ public class ShareWithTA : global::UnityEngine.MonoBehaviour
 {
     public ShareWithTA() { }
     public void Setup(global::System.Action p0, global::System.Action p1) { throw null; }
-}
-public class PopUpDialog
-{
-    public PopUpDialog() { }
-    public static void ModifyButton(int p0, bool p1, string p2) { throw null; }
-}
-public class SimplePopUpDialog
-{
-    public SimplePopUpDialog() { }
-    public void Show(string p0, string p1, global::UnityEngine.Transform p2) { throw null; }
-}
-public class SimplePopUpDialog_WithObject : global::SimplePopUpDialog
-{
-    public SimplePopUpDialog_WithObject() { }
-    public void Show(string p0, string p1, global::System.Collections.Generic.List<global::UnityEngine.GameObject> p2, global::UnityEngine.Transform p3) { throw null; }
-}
-public class SingleButton_Prefab : global::iMonoBehaviour
-{
-    public SingleButton_Prefab() { }
-    public global::System.Action onTap;
-    public dynamic title_TM;
 }
 public class SingleEnemyAbsoluteDamageSkill : global::ActiveSkill
 {
@@ -3786,20 +3181,6 @@ public class SocialPlatformManager
     public static global::SocialPlatformManager GetInstance() { throw null; }
     public dynamic GetUserInfoByUid(int p0) { throw null; }
 }
-public class SortingOptions
-{
-    public SortingOptions() { }
-    public static bool isShown;
-    public static void DestoryList() { throw null; }
-    public static void Prompt(bool p0) { throw null; }
-    public static void Dismiss(global::System.Action p0) { throw null; }
-    public static void Setup(global::System.Collections.Generic.List<global::SortingOptions.Option> p0) { throw null; }
-    public class Option
-    {
-        public Option(string p0, global::System.Action p1, float p2) { }
-        public Option() { }
-    }
-}
 public enum SortType
 {
     RARITY,
@@ -3936,17 +3317,6 @@ public class TencentPurchase
     public TencentPurchase(string p0) { }
     public TencentPurchase() { }
 }
-public class TextContent : global::UnityEngine.MonoBehaviour
-{
-    public TextContent() { }
-    public bool autoLineBreak;
-    public float lineLength;
-    public string Text;
-    public global::UnityEngine.TextMesh textmesh;
-    public void Commit() { throw null; }
-    public void SetColorText(string p0, global::UnityEngine.Color p1) { throw null; }
-    public void SetColorText(string p0, int p1, int p2, int p3, int p4) { throw null; }
-}
 public class ThreeElementsAttribute : global::EnemyAttribute
 {
     public ThreeElementsAttribute() { }
@@ -3992,12 +3362,6 @@ public class tk2dTextMesh : global::UnityEngine.MonoBehaviour
     public string text;
     public void Commit() { throw null; }
 }
-public class TopDialogBuilder
-{
-    public void Show() { throw null; }
-    public TopDialogBuilder(string p0, string p1, string p2) { }
-    public TopDialogBuilder() { }
-}
 public class TurnEnemy : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -4016,82 +3380,13 @@ public class Tutorial
     public static global::BossTutorial instance2;
     public static global::UnityEngine.GameObject maskGO;
 }
-public class TutorialController
-{
-    public TutorialController() { }
-    public static global::TutorialController.Step currentStep;
-    public static dynamic currentStepIndex;
-    public static bool isShownAnnouncement;
-    public static bool isTutorialMode;
-    public static void Continue() { throw null; }
-    public static void StepBack(int p0) { throw null; }
-    public enum Step
-    {
-        PHASE3_INVENTORY_AFTER_ANIM,
-        PHASE4_LUCKYDRAW_MENU_AFTER_ANIM,
-        PHASE1_GAMEPLAY,
-        PHASE1_PLAY_RESULT,
-        PHASE4_LUCKYDRAW_MENU,
-        PHASE2_GAMEPLAY,
-        PHASE5_REWARD,
-        PHASE5_SELECT_WORLDMAP,
-        PHASE_SPECIAL_BOSS1,
-        PHASE_SPECIAL_BOSS38,
-        PHASE_SPECIAL_BOSS2,
-        PHASE_SPECIAL_BOSS3,
-        PHASE_SPECIAL_BOSS4,
-        PHASE_SPECIAL_BOSS5,
-        PHASE_SPECIAL_BOSS6,
-        PHASE_SPECIAL_BOSS7,
-        PHASE_SPECIAL_BOSS8,
-        PHASE_SPECIAL_BOSS9,
-        PHASE_SPECIAL_BOSS10,
-        PHASE_SPECIAL_BOSS11,
-        PHASE_SPECIAL_BOSS12,
-        PHASE_SPECIAL_BOSS13,
-        PHASE_SPECIAL_BOSS14,
-        PHASE_SPECIAL_BOSS15,
-        PHASE_SPECIAL_BOSS16,
-        PHASE_SPECIAL_BOSS17,
-        PHASE_SPECIAL_BOSS18,
-        PHASE_SPECIAL_BOSS19,
-        PHASE_SPECIAL_BOSS20,
-        PHASE_SPECIAL_BOSS21,
-        PHASE_SPECIAL_BOSS22,
-        PHASE_SPECIAL_BOSS23,
-        PHASE_SPECIAL_BOSS24,
-        PHASE_SPECIAL_BOSS25,
-        PHASE_SPECIAL_BOSS26,
-        PHASE_SPECIAL_BOSS27,
-        PHASE_SPECIAL_BOSS28,
-        PHASE_SPECIAL_BOSS29,
-        PHASE_SPECIAL_BOSS30,
-        PHASE_SPECIAL_BOSS31,
-        PHASE_SPECIAL_BOSS32,
-        PHASE_SPECIAL_BOSS33,
-        PHASE_SPECIAL_BOSS34,
-        PHASE_SPECIAL_BOSS35,
-        PHASE_SPECIAL_BOSS36,
-        PHASE_SPECIAL_BOSS37,
-        PHASE4_SELECT_SHOP,
-        PHASE5_SELECT_BOX,
-        PHASE4_1_CHOOSE_HELPER,
-        PHASE1_SELECT_TOWER,
-        PHASE2_STORY,
-        PHASE2_SELECT_TOWER,
-        PHASE3_SELECT_INVENTORY,
-        PHASE3_EVOLVE,
-        PHASE6_SELECT_TOWER,
-        PHASE4_1_SELECT_HELPER,
-    }
-}
 public class UpdateControl
 {
     public UpdateControl() { }
     public static global::VoidDelegate myEvent;
     public static void EmptyEvent() { throw null; }
 }
-public class UpdateTextAni
+public class UpdateTextAni : global::UnityEngine.MonoBehaviour
 {
     public UpdateTextAni() { }
 }
@@ -4160,43 +3455,6 @@ public class User
     public int uid;
     public void ResetTeam() { throw null; }
 }
-public class View : global::UnityEngine.MonoBehaviour
-{
-    public View() { }
-    public string _leftBtnName;
-    public string _rightBtnName;
-    public string _titleName;
-    public dynamic backBtn;
-    public dynamic blockFooter;
-    public bool isRequireUI;
-    public dynamic menuBtn_L;
-    public dynamic menuBtn_R;
-    public global::UnityEngine.Texture2D[] texturesUnloadWhenDestory;
-    public global::MenuTitleBar titleBar;
-    public global::ViewIndex viewIdentifier;
-    public global::ViewIndex viewIndex;
-    public virtual void BackPressed() { throw null; }
-    public virtual void LeftPressed() { throw null; }
-    public virtual float OnEnter() { throw null; }
-    public virtual void OnEnterDidFinish() { throw null; }
-    public virtual float OnExit() { throw null; }
-    public virtual void OnExitDidFinish() { throw null; }
-    public virtual void RightPressed() { throw null; }
-    public virtual void Setup(global::View.ViewData data) { throw null; }
-    public virtual void SetupTutorial() { throw null; }
-    public virtual bool ShouldEnterScene() { throw null; }
-    public bool ShouldExitScene() { throw null; }
-    public void SwitchingView() { throw null; }
-    public void WillEnter() { throw null; }
-    public void WillExit() { throw null; }
-    public class ViewData
-    {
-        public ViewData() { }
-        public global::ViewIndex backViewIndex;
-        public T paramObject<T>(string p0) { throw null; }
-        public void setParamObject(string p0, global::PreferenceMenuItem p1) { throw null; }
-    }
-}
 public delegate void VoidDelegateEI(global::EnemyInstance p0);
 public class VoidDelegateRefFloatPI
 {
@@ -4216,12 +3474,6 @@ public class Wave
 {
     public Wave() { }
     public global::System.Collections.Generic.List<global::Enemy> enemies;
-}
-public class WebView
-{
-    public WebView() { }
-    public static void Close() { throw null; }
-    public static bool isShowing() { throw null; }
 }
 public class WillNotDisappearTrait
 {
@@ -4533,16 +3785,6 @@ namespace GameJSON
 }
 namespace Native
 {
-    public class AdsManager
-    {
-        public AdsManager() { }
-        public static void HideAds() { throw null; }
-    }
-    public class Input
-    {
-        public Input() { }
-        public static global::System.Action onBackPressed;
-    }
     public class SystemInformation
     {
         public SystemInformation() { }
@@ -4553,71 +3795,6 @@ namespace Native
         public static dynamic PlatformVersion;
         public static dynamic SummaryJSON;
         public static void OnApplicationStart() { throw null; }
-    }
-}
-namespace ResourcesManager
-{
-    public class DLCManager
-    {
-        public DLCManager() { }
-        public static void CheckForUpdates() { throw null; }
-    }
-    public class PatchManager
-    {
-        public PatchManager() { }
-        public static global::System.Action onFinish;
-        public static global::ResourcesManager.PatchManager.Status status;
-        public static void Start(global::System.Action p0) { throw null; }
-        public static void SwitchMode(global::ResourcesManager.PatchManager.Mode p0) { throw null; }
-        public enum Mode
-        {
-            NORMAL,
-        }
-        public enum Status
-        {
-            IDLE,
-            FAILED,
-            BEGIN,
-            WAITING,
-            PROGRESSING,
-            DONE,
-        }
-    }
-    public class PrefabLoader
-    {
-        public PrefabLoader() { }
-        public static T Load<T>(global::ResourcesManager.PrefabLoader.ID p0, global::UnityEngine.Transform p1) { throw null; }
-        public static T Load<T>(global::ResourcesManager.PrefabLoader.ID p0) { throw null; }
-        public enum ID
-        {
-            DrawcardAdsDialog_Prefab,
-            SimplePopUpDialog_WithObject_Prefab,
-            SuggestTeam_Prefab,
-            SuggestTeamDesc_Prefab,
-            SimplePopUpDialog_Prefab,
-            CardViewBase_Prefab,
-            CardView_Prefab,
-            CardGetAnimation_Prefab,
-            CardChangedAnimation_Prefab,
-            CardViewRareStar_Prefab,
-            CardNewAnimation_Prefab,
-            EvolutionAnimation_Prefab,
-            AdsBanner_Prefab,
-            IMPlatformIcon_Prefab,
-            LuckyDrawTen_Prefab,
-            GameResult_Prefab,
-            BetterRanking_Prefab,
-            WorldMapReward_Prefab,
-            WorldMapFixedTimeReward_Prefab,
-            WorldMapBottle_Prefab,
-            DialogShareTA_Prefab,
-        }
-    }
-    public class TextureLoader
-    {
-        public TextureLoader() { }
-        public static global::UnityEngine.Texture2D Load(global::Card p0) { throw null; }
-        public static void Reset() { throw null; }
     }
 }
 namespace TOS

@@ -99,6 +99,7 @@ namespace UnityEngine
 		public int cullingMask = -1;
 		public Color backgroundColor;
 		public Rect rect = new Rect(0, 0, 1, 1);
+		public float far { get => farClipPlane; set => farClipPlane = value; }
 		public float aspect => (float)Screen.width / Screen.height;
 		public static Camera main => Engine.AllComponents().OfType<Camera>().FirstOrDefault(c => c.isActiveAndEnabled && c.tag == "MainCamera")
 			?? Engine.AllComponents().OfType<Camera>().FirstOrDefault(c => c.isActiveAndEnabled);
