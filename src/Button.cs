@@ -7,7 +7,16 @@ using UnityEngine;
 /// </summary>
 public class Button : iMonoBehaviour
 {
-	public new Collider collider;
+	Collider _collider;
+	public new Collider collider
+	{
+		get
+		{
+			if (_collider == null) _collider = GetComponent<Collider>();
+			return _collider;
+		}
+		set { _collider = value; }
+	}
 	public bool enableHover;
 	public bool enableLongTap;
 	public Action onTap;
@@ -33,7 +42,6 @@ public class Button : iMonoBehaviour
 
 	bool _Reachable()
 	{
-		Collider c = collider != null ? collider : GetComponent<Collider>();
-		return c == null || c.enabled;
+		return collider == null || collider.enabled;
 	}
 }

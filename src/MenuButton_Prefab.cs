@@ -8,6 +8,7 @@ public class MenuButton_Prefab : Button
 
 	public void Setup(string title)
 	{
+		name = isLeft ? "LeftButton" : "RightButton";
 		title_TM.text = title;
 		if (isLeft) onTap = ViewController.LeftPressed;
 		else onTap = ViewController.RightPressed;

@@ -19,6 +19,7 @@ public class MenuTitleBar : MonoBehaviour
 	/// <summary>Sets the title and hides the list button; the bar shows on OnEnter.</summary>
 	public void Setup(string title)
 	{
+		name = "MenuTitleBar";
 		title_TM.text = title ?? string.Empty;
 		title_Btn.onTap = () => { if (_goTop != null) _goTop(); };
 		list_Btn.gameObject.SetActive(false);

@@ -3,6 +3,7 @@ public class MenuTitleBarBackButton : Button
 {
 	public void Setup()
 	{
+		name = "BackButton";
 		onTap = ViewController.Back;
 		gameObject.SetActive(false);
 	}

@@ -32,7 +32,7 @@ public class PopUpDialog : MonoBehaviour
 		PopUpDialog dialog = ((GameObject)Instantiate(Resources.Load(PREFAB))).GetComponent<PopUpDialog>();
 		dialog.name = top ? "TopDialog" : "PopUpDialog";
 		dialog.transform.parent = MenuLayer.dialogLayer_T;
-		dialog.transform.localPosition = new Vector3(0, type == DialogType.STORY ? -300 : 0, top ? -200 : -100);
+		dialog.transform.localPosition = new Vector3(320, type == DialogType.STORY ? -780 : -480, top ? -200 : -100);
 		dialog._top = top;
 		dialog._Fill(builder, parsed);
 		_shown.Add(dialog);

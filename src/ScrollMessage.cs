@@ -14,7 +14,6 @@ public class ScrollMessage : MonoBehaviour
 	}
 
 	public const string PREFAB = "Global/ScrollMessage";
-	public const string PREFAB_BIG = "Global/ScrollMessageBig";
 	public const float SPEED = 30f;
 
 	public Container container;
@@ -29,12 +28,18 @@ public class ScrollMessage : MonoBehaviour
 	bool _scrolling, _loop;
 	Action _onEnd;
 
-	public static ScrollMessage Create() { return _Create(PREFAB); }
-	public static ScrollMessage CreateBig() { return _Create(PREFAB_BIG); }
-
-	static ScrollMessage _Create(string path)
+	public static ScrollMessage Create()
 	{
-		return ((GameObject)Instantiate(Resources.Load(path))).GetComponent<ScrollMessage>();
+		return ((GameObject)Instantiate(Resources.Load(PREFAB))).GetComponent<ScrollMessage>();
+	}
+
+	/// <summary>A window of nearly the whole screen, for manual pages.</summary>
+	public static ScrollMessage CreateBig()
+	{
+		ScrollMessage message = Create();
+		message.lineLenght = 600f;
+		message.GetComponent<BoxCollider>().size = new Vector3(600, 700, 1);
+		return message;
 	}
 
 	public void Setup(string text, bool isShowTip, bool isShowEndMsg, bool isStopScroll, Action onEnd = null, bool loop = false)
