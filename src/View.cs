@@ -95,9 +95,15 @@ public class View : MonoBehaviour
 
 	public virtual void OnExitDidFinish() { }
 
+	/// <summary>
+	/// The leave step of a switch: ViewController waits until it is released. A view's
+	/// onSwitchingView takes the release over (it must clear ViewController.waiting); without one
+	/// the switch goes on at once.
+	/// </summary>
 	public void SwitchingView()
 	{
 		if (onSwitchingView != null) onSwitchingView();
+		else ViewController.waiting = false;
 	}
 
 	public virtual void SetupTutorial() { }
