@@ -2,9 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The touch layer. `enable` locks taps on the menus and the world (animations switch it off);
-/// while a dialog is open, or a view switch runs, only objects in the dialog layer take taps.
-/// Every delivered tap also reports a global finger down and up.
+/// The touch layer. Objects in the dialog layer always take taps. Elsewhere `enable` locks taps
+/// (animations switch it off) and so does an open dialog; while a view switch runs, only card views
+/// take them besides dialogs. Every delivered tap also reports a global finger down and up.
 /// </summary>
 public static class iTouch
 {
@@ -16,11 +16,15 @@ public static class iTouch
 
 	public static void Tap(Transform target, Action handler)
 	{
-		bool inDialog = MenuLayer.dialogLayer_T != null && target.IsChildOf(MenuLayer.dialogLayer_T);
-		if (!inDialog && (!IsInputAvailable() || ViewController.dialogBlock || ViewController.block)) return;
+		if (!_In(target, MenuLayer.dialogLayer_T)) {
+			if (!IsInputAvailable() || ViewController.dialogBlock) return;
+			if (ViewController.block && !_In(target, MenuLayer.cardViewLayer_T)) return;
+		}
 		Camera cam = Camera.main;
 		if (onGlobalFingerDown != null) onGlobalFingerDown(cam != null ? (Vector2)cam.WorldToScreenPoint(target.position) : Vector2.zero);
 		if (handler != null) handler();
 		if (onGlobalFingerUp != null) onGlobalFingerUp();
 	}
+
+	static bool _In(Transform target, Transform layer) { return layer != null && target.IsChildOf(layer); }
 }
