@@ -34,6 +34,9 @@ namespace UnityEngine
 		public static Type FindType(string name)
 		{
 			if (types.TryGetValue(name, out var t)) return t;
+			// The program's assemblies load lazily: load those beside it before looking.
+			foreach (string dll in System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+				try { Assembly.Load(AssemblyName.GetAssemblyName(dll)); } catch (Exception) { }
 			t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(x => x != null)
 				?? AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null); } })
 					.FirstOrDefault(x => x.Name == name || x.FullName == name);
