@@ -279,11 +279,6 @@ public class BlockSomeActiveSkillEA : global::EnemyAttribute
     public BlockSomeActiveSkillEA(int p0, int p1) { }
     public BlockSomeActiveSkillEA() { }
 }
-public class BootLoader
-{
-    public BootLoader() { }
-    public static bool missionCompleted;
-}
 public class BossTutorial
 {
     public BossTutorial() { }
@@ -1459,12 +1454,6 @@ public class LabyrinthCamera
     public static global::UnityEngine.Transform parent;
     public static dynamic thisCamera;
     public static void ResetPos() { throw null; }
-}
-public class Landing_TouchScreenToStartView
-{
-    public Landing_TouchScreenToStartView() { }
-    public static global::System.Action onStandBy;
-    public static void StartWithRegister(global::System.Action p0) { throw null; }
 }
 public class LessBloodMoreAttack : global::ActiveSkill
 {
