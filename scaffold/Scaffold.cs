@@ -2459,13 +2459,6 @@ public class SO_ReduceCDEachRound : global::SkillOutcome
     public SO_ReduceCDEachRound(int p0, global::PlayerMonsterGetType p1, int[] p2) { }
     public SO_ReduceCDEachRound() { }
 }
-public class SocialPlatformManager
-{
-    public SocialPlatformManager() { }
-    public static string ImageCachePath;
-    public static global::SocialPlatformManager GetInstance() { throw null; }
-    public dynamic GetUserInfoByUid(int p0) { throw null; }
-}
 public enum SortType
 {
     RARITY,
