@@ -20,12 +20,6 @@ public class ActiveSkillInfoBox
     public ActiveSkillInfoBox() { }
     public static void UnDisplay() { throw null; }
 }
-public class AddAttack_moveGemTime : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddAttack_moveGemTime(float p0, float p1) { }
-    public AddAttack_moveGemTime() { }
-}
 public class AddBlood : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -54,12 +48,6 @@ public class AddEatGemAttackStatus : global::Status
 {
     public AddEatGemAttackStatus(int[] p0, ref int p1) { }
     public AddEatGemAttackStatus() { }
-}
-public class AddElementAttackIfContinueEatGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddElementAttackIfContinueEatGem(int p0, float p1, int p2, int p3) { }
-    public AddElementAttackIfContinueEatGem() { }
 }
 public class AddEnemyCD : global::ActiveSkill
 {
@@ -95,30 +83,11 @@ public class AddEnemyCDStatus : global::Status
     public AddEnemyCDStatus(int[] p0, ref int p1) { }
     public AddEnemyCDStatus() { }
 }
-public class AddExtraFullAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddExtraFullAttack(float p0, bool p1, bool p2) { }
-    public AddExtraFullAttack() { }
-}
-public class AddGodAttackAndAllDefence : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddGodAttackAndAllDefence(int p0, float p1, float p2) { }
-    public AddGodAttackAndAllDefence() { }
-}
 public class AddMoveGemTimeEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public AddMoveGemTimeEA(float p0) { }
     public AddMoveGemTimeEA() { }
-}
-public class AddSpecificElementDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddSpecificElementDamage(int p0, float p1, int p2) { }
-    public AddSpecificElementDamage(int p0, float p1, int p2, float p3) { }
-    public AddSpecificElementDamage() { }
 }
 public class AddSpecificElementDamage_AS : global::ActiveSkill
 {
@@ -311,24 +280,6 @@ public class AudioController
     public static dynamic bgm;
     public static dynamic sfx;
 }
-public class AugmentComboEffect : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AugmentComboEffect(float p0) { }
-    public AugmentComboEffect() { }
-}
-public class AugmentDamageWhenSingleEnemy : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AugmentDamageWhenSingleEnemy(float p0) { }
-    public AugmentDamageWhenSingleEnemy() { }
-}
-public class AugmentOppositeElementDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AugmentOppositeElementDamage(int p0, float p1) { }
-    public AugmentOppositeElementDamage() { }
-}
 public class BaseJson
 {
     public BaseJson() { }
@@ -338,12 +289,6 @@ public class BattleText
     public BattleText() { }
     public static global::BattleText instance;
     public void MyStart() { throw null; }
-}
-public class BetterElementAttackUPPS : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public BetterElementAttackUPPS(int p0, float p1, float p2) { }
-    public BetterElementAttackUPPS() { }
 }
 public class Block5GemWillDropLv2_EA : global::EnemyAttribute
 {
@@ -509,12 +454,6 @@ public class CanOnlyDamageIfBelowHP : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public CanOnlyDamageIfBelowHP(float p0) { }
     public CanOnlyDamageIfBelowHP() { }
-}
-public class CanSurviveWhenHPOver : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public CanSurviveWhenHPOver(float p0) { }
-    public CanSurviveWhenHPOver() { }
 }
 public class CanSurviveWhenHPOverEA : global::EnemyAttribute
 {
@@ -780,20 +719,6 @@ public class CreateRect
     public static global::UnityEngine.GameObject Create(object p0, object p1, object p2, object p3) { throw null; }
     public static global::UnityEngine.GameObject Create(float p0, object p1, object p2) { throw null; }
 }
-public class CriticalHit : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public CriticalHit(float p0, float p1) { }
-    public CriticalHit(float p0, float p1, bool p2) { }
-    public CriticalHit() { }
-}
-public class CriticalHitByAteElementGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public CriticalHitByAteElementGem(float p0, float p1, int p2) { }
-    public CriticalHitByAteElementGem(float p0, float p1, int p2, int[] p3) { }
-    public CriticalHitByAteElementGem() { }
-}
 public class CurveMode
 {
     public CurveMode() { }
@@ -819,12 +744,6 @@ public class DamageSelf_EA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public DamageSelf_EA(int p0, bool p1) { }
     public DamageSelf_EA() { }
-}
-public class DamageUpByRaceHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DamageUpByRaceHP(int p0, float p1, float p2) { }
-    public DamageUpByRaceHP() { }
 }
 public class DamageWithFixedComboA : global::EnemyAttribute
 {
@@ -855,34 +774,10 @@ public class DataCardIcon
         INVENTORY_CARD,
     }
 }
-public class DecreaseDamageAccordingToHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseDamageAccordingToHP(float p0) { }
-    public DecreaseDamageAccordingToHP() { }
-}
-public class DecreaseDamageAccordingToHPV2 : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseDamageAccordingToHPV2(float p0) { }
-    public DecreaseDamageAccordingToHPV2() { }
-}
 public class DecreaseEnemyDefenceWhenPlayerLowHP : global::EnemyAttribute
 {
     public DecreaseEnemyDefenceWhenPlayerLowHP() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class DecreaseTimeAddAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseTimeAddAttack(float p0, float p1, float p2) { }
-    public DecreaseTimeAddAttack() { }
-}
-public class DecreaseTimeAddAttackV2 : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseTimeAddAttackV2(float p0, float p1, float p2) { }
-    public DecreaseTimeAddAttackV2() { }
 }
 public class DestroyMeshOnDisable : global::UnityEngine.MonoBehaviour
 {
@@ -1015,22 +910,11 @@ public class EffectManager
         Enemy_WeightedElementAndChangeDownGem,
     }
 }
-public class ElementAlsoActAsHeart : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ElementAlsoActAsHeart(int p0) { }
-    public ElementAlsoActAsHeart() { }
-}
 public class EmptyActiveSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public EmptyActiveSkill(bool p0) { }
     public EmptyActiveSkill() { }
-}
-public class EmptyPassiveSkill : global::PassiveSkill2
-{
-    public EmptyPassiveSkill() { }
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
 }
 public class EmptyScript : global::UnityEngine.MonoBehaviour
 {
@@ -1157,12 +1041,6 @@ public class ExtraFullAttack : global::ActiveSkill
     public ExtraFullAttack(int p0, int p1, float p2) { }
     public ExtraFullAttack() { }
 }
-public class ExtraFullAttackBasedOnEnemyHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ExtraFullAttackBasedOnEnemyHP(float p0, float p1) { }
-    public ExtraFullAttackBasedOnEnemyHP() { }
-}
 public class ExtraFullAttackStatus : global::Status
 {
     public ExtraFullAttackStatus(int[] p0, ref int p1) { }
@@ -1198,22 +1076,6 @@ public class FlexibleBorder
 {
     public FlexibleBorder() { }
     public void Scale(int p0, int p1) { throw null; }
-}
-public class FloatBaseOnRace : global::FloatInterface
-{
-    public FloatBaseOnRace(float p0, int p1, float p2) { }
-    public FloatBaseOnRace() { }
-}
-public class FloatConst : global::FloatInterface
-{
-    public FloatConst(float p0) { }
-    public FloatConst() { }
-}
-public class FloatInterface
-{
-    public FloatInterface() { }
-    public float Value;
-    public static implicit operator global::FloatInterface(float v) { throw null; }
 }
 public class Floor
 {
@@ -1741,12 +1603,6 @@ public class HealEachTurnStatus : global::Status
     public HealEachTurnStatus(int[] p0, ref int p1) { }
     public HealEachTurnStatus() { }
 }
-public class HealEveryTurn : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public HealEveryTurn(float p0) { }
-    public HealEveryTurn() { }
-}
 public class HealPlayerHP_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1814,12 +1670,6 @@ public class HPPercentAttackEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public HPPercentAttackEA(float p0, int p1, bool p2) { }
     public HPPercentAttackEA() { }
-}
-public class HuetPlayer : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public HuetPlayer(float p0) { }
-    public HuetPlayer() { }
 }
 public class HurtPlayerAS : global::ActiveSkill
 {
@@ -1946,11 +1796,6 @@ public enum IconIndex
     ICON200,
     ICON116,
 }
-public class IgnoreAllEnemyDefece_PS : global::PassiveSkill2
-{
-    public IgnoreAllEnemyDefece_PS() { }
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-}
 public class IgnorePassiveSkillEA : global::EnemyAttribute
 {
     public IgnorePassiveSkillEA() { }
@@ -1972,24 +1817,6 @@ public class InactivatePuzzle
     public InactivatePuzzle() { }
     public static void StartLighten() { throw null; }
 }
-public class IncreaseAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttack(float p0) { }
-    public IncreaseAttack() { }
-}
-public class IncreaseAttackAccordingToHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackAccordingToHP(float p0, float p1) { }
-    public IncreaseAttackAccordingToHP() { }
-}
-public class IncreaseAttackAccordingToRaceNum : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackAccordingToRaceNum(float p0, int p1, int p2) { }
-    public IncreaseAttackAccordingToRaceNum() { }
-}
 public class IncreaseAttackBaseOnPlayerElementEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -2001,12 +1828,6 @@ public class IncreaseAttackBaseOnPlayerRaceEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public IncreaseAttackBaseOnPlayerRaceEA(int p0, float p1, float p2, float p3) { }
     public IncreaseAttackBaseOnPlayerRaceEA() { }
-}
-public class IncreaseAttackFixedRecoverBasedOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackFixedRecoverBasedOnRace(int p0, float p1, int p2) { }
-    public IncreaseAttackFixedRecoverBasedOnRace() { }
 }
 public class IncreaseAttackIfContinueCombo : global::ActiveSkill
 {
@@ -2030,12 +1851,6 @@ public class IncreaseAttackIfContinueDamageWithSameElementStatus : global::Statu
     public IncreaseAttackIfContinueDamageWithSameElementStatus(int[] p0, ref int p1) { }
     public IncreaseAttackIfContinueDamageWithSameElementStatus() { }
 }
-public class IncreaseAttackIfHighGemNum : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackIfHighGemNum(int p0, float p1, bool p2, bool p3, int p4, bool p5, float p6) { }
-    public IncreaseAttackIfHighGemNum() { }
-}
 public class IncreaseAttackWhenLowHP_StraightCurve_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -2054,54 +1869,6 @@ public class IncreaseAttackWhenLowHPEA_V3 : global::EnemyAttribute
     public IncreaseAttackWhenLowHPEA_V3(float[] p0, float[] p1, float p2, bool p3) { }
     public IncreaseAttackWhenLowHPEA_V3() { }
 }
-public class IncreaseDamageBasedOnHPAndElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseDamageBasedOnHPAndElement(float p0, float p1) { }
-    public IncreaseDamageBasedOnHPAndElement() { }
-}
-public class IncreaseHPBasedOnElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseHPBasedOnElement(int p0, float p1) { }
-    public IncreaseHPBasedOnElement() { }
-}
-public class IncreaseHPBasedOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseHPBasedOnRace(int p0, float p1) { }
-    public IncreaseHPBasedOnRace() { }
-}
-public class IncreaseRaceAttackBasedOnNumElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRaceAttackBasedOnNumElement(int[] p0, float p1, float p2, int p3) { }
-    public IncreaseRaceAttackBasedOnNumElement() { }
-}
-public class IncreaseRecoverAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverAttack(float p0) { }
-    public IncreaseRecoverAttack() { }
-}
-public class IncreaseRecoverAttackBaseOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverAttackBaseOnRace(int p0, float p1) { }
-    public IncreaseRecoverAttackBaseOnRace() { }
-}
-public class IncreaseRecoverBasedOnElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverBasedOnElement(int p0, float p1) { }
-    public IncreaseRecoverBasedOnElement() { }
-}
-public class IncreaseRecoverBasedOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverBasedOnRace(int p0, float p1) { }
-    public IncreaseRecoverBasedOnRace() { }
-}
 public class IncreaseSelfDamageAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2112,12 +1879,6 @@ public class IncreaseSelfDamageASStatus : global::Status
 {
     public IncreaseSelfDamageASStatus(int[] p0, ref int p1) { }
     public IncreaseSelfDamageASStatus() { }
-}
-public class IncreaseSpecificRaceDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseSpecificRaceDamage(int p0, float p1, float p2) { }
-    public IncreaseSpecificRaceDamage() { }
 }
 public class IncreaseType3PassiveSkillMaxAttackV2Status : global::Status
 {
@@ -2622,21 +2383,9 @@ public class MoreMoveGemTimeMoreEnemyAttack : global::EnemyAttribute
     public MoreMoveGemTimeMoreEnemyAttack(float p0, float p1) { }
     public MoreMoveGemTimeMoreEnemyAttack() { }
 }
-public class MoreTimeMoreAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public MoreTimeMoreAttack(float[] p0) { }
-    public MoreTimeMoreAttack() { }
-}
 public class MotionBlur
 {
     public MotionBlur() { }
-}
-public class MoveGemManyTimes : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public MoveGemManyTimes(int p0) { }
-    public MoveGemManyTimes() { }
 }
 public class MovingGemBossSkill : global::EnemyAttribute
 {
@@ -2674,12 +2423,6 @@ public class MultipleDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public MultipleDamageSkill(int p0, int p1) { }
     public MultipleDamageSkill() { }
-}
-public class MustDropLv2GemV2 : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public MustDropLv2GemV2(int p0, int p1, bool p2) { }
-    public MustDropLv2GemV2() { }
 }
 public class MustKillTogether : global::EnemyAttribute
 {
@@ -2762,12 +2505,6 @@ public class NewTutorial : global::UnityEngine.MonoBehaviour
     public void updateAniSaveElement() { throw null; }
     public void UpdatePuzzleAppearance() { throw null; }
 }
-public class NoAttackAddDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public NoAttackAddDamage(int[] p0, global::PassiveSkill2.GroupId p1) { }
-    public NoAttackAddDamage() { }
-}
 public class NotDropElementAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2824,17 +2561,6 @@ public class Owl
     public static void Create() { throw null; }
     public static void CreateOnce() { throw null; }
     public void Kill() { throw null; }
-}
-public class Pair<T>
-{
-    public Pair(global::PassiveSkill2.GroupId p0, global::PassiveSkill2.GroupId p1) { }
-    public Pair() { }
-}
-public class Pairs<T>
-{
-    public bool Contains(T p0, T p1) { throw null; }
-    public Pairs(global::Pair<global::PassiveSkill2.GroupId> p0, global::Pair<global::PassiveSkill2.GroupId> p1, global::Pair<global::PassiveSkill2.GroupId> p2) { }
-    public Pairs() { }
 }
 public class ParryPlayerStatus : global::Status
 {
@@ -2951,12 +2677,6 @@ public class PoisonStatus : global::Status
 {
     public PoisonStatus(int[] p0, ref int p1) { }
     public PoisonStatus() { }
-}
-public class PowerUpIfHadnotAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public PowerUpIfHadnotAttack(float p0, global::PassiveSkill2.GroupId p1) { }
-    public PowerUpIfHadnotAttack() { }
 }
 public class PreEmptive_BlockPlayerSkill : global::EnemyAttribute
 {
@@ -3137,12 +2857,6 @@ public enum QuestType
     REWARD,
     VIP,
 }
-public class RaceAttackBasedOnOtherRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RaceAttackBasedOnOtherRace(int p0, int p1, float p2, float p3, float p4) { }
-    public RaceAttackBasedOnOtherRace() { }
-}
 public class RandaomChangePuzzleElement : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -3171,29 +2885,11 @@ public class RecoverAndCanSurviveWhenHPOverStatus : global::Status
     public RecoverAndCanSurviveWhenHPOverStatus(int[] p0, ref int p1) { }
     public RecoverAndCanSurviveWhenHPOverStatus() { }
 }
-public class RecoverByGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverByGem(int p0, int p1, int p2) { }
-    public RecoverByGem() { }
-}
-public class RecoverChangeToAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverChangeToAttack(int p0, int p1, int p2) { }
-    public RecoverChangeToAttack() { }
-}
 public class RecoverEachRoundEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public RecoverEachRoundEA(float p0, bool p1, bool p2, float p3) { }
     public RecoverEachRoundEA() { }
-}
-public class RecoverHpByDamageRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverHpByDamageRace(int p0, float p1, float p2, bool p3, bool p4) { }
-    public RecoverHpByDamageRace() { }
 }
 public class RecoverStaminaInfo
 {
@@ -3206,22 +2902,10 @@ public class RecoverWhenAttack : global::ActiveSkill
     public RecoverWhenAttack(int p0, float p1, int p2) { }
     public RecoverWhenAttack() { }
 }
-public class RecoverWhenAttacked : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverWhenAttacked(float p0) { }
-    public RecoverWhenAttacked() { }
-}
 public class RecoverWhenAttackStatus : global::Status
 {
     public RecoverWhenAttackStatus(int[] p0, ref int p1) { }
     public RecoverWhenAttackStatus() { }
-}
-public class ReduceDamageBasedOnNumGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ReduceDamageBasedOnNumGem(float p0, float p1, int p2) { }
-    public ReduceDamageBasedOnNumGem() { }
 }
 public class ReduceDragonDamage_AS : global::ActiveSkill
 {
@@ -3280,12 +2964,6 @@ public class ReducePlayerRaceAttackEA : global::EnemyAttribute
     public ReducePlayerRaceAttackEA(int p0) { }
     public ReducePlayerRaceAttackEA() { }
 }
-public class ReduceSpecificElementDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ReduceSpecificElementDamage(int p0, float p1) { }
-    public ReduceSpecificElementDamage() { }
-}
 public class Remove_GameOver
 {
     public Remove_GameOver() { }
@@ -3334,29 +3012,11 @@ public class ResetPuzzle_EA : global::EnemyAttribute
     public ResetPuzzle_EA(int p0) { }
     public ResetPuzzle_EA() { }
 }
-public class RetributeAll : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RetributeAll(int p0, float p1) { }
-    public RetributeAll() { }
-}
 public class RetributeEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public RetributeEA(float p0, int p1, bool p2, bool p3, float p4) { }
     public RetributeEA() { }
-}
-public class RetributeOne : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RetributeOne(int p0, float p1) { }
-    public RetributeOne() { }
-}
-public class RetributeOpposite : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RetributeOpposite(float p0) { }
-    public RetributeOpposite() { }
 }
 public class ReturnAttackAndHpOverPercentNoDie : global::ActiveSkill
 {
@@ -3666,13 +3326,6 @@ public class SkillOutcome
     public void Load(int[] p0, ref int p1) { throw null; }
     public void Save(int[] p0, ref int p1) { throw null; }
 }
-public class SkillValue
-{
-    public SkillValue() { }
-    public void Activate() { throw null; }
-    public void DeActivate() { throw null; }
-    public dynamic GetValue() { throw null; }
-}
 public class SO_AugmentComboEffect : global::SkillOutcome
 {
     public SO_AugmentComboEffect(float[] p0) { }
@@ -3828,12 +3481,6 @@ public class Sound1
     public dynamic skill_multiplyDamage;
     public dynamic useBasicActiveSkill;
 }
-public class SpecificElementMonstersEatenSpecificGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public SpecificElementMonstersEatenSpecificGem(int[] p0, float p1) { }
-    public SpecificElementMonstersEatenSpecificGem() { }
-}
 public class Stage
 {
     public string name;
@@ -3899,10 +3546,6 @@ public class SuggestTeamDesc_Prefab : global::UnityEngine.MonoBehaviour
 {
     public SuggestTeamDesc_Prefab() { }
     public void Setup(string p0) { throw null; }
-}
-public class SV_NumMoveGem : global::SkillValue
-{
-    public SV_NumMoveGem() { }
 }
 public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0(ref int[] p0, int p1);
 public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1(ref int[] p0, int p1);

@@ -1,0 +1,45 @@
+/// <summary>
+/// The gems may be picked up numMove times in a round while time is left; the round ends when the
+/// finger leaves the board after the last of them. Leader and helper with this group count once.
+/// </summary>
+public class MoveGemManyTimes : PassiveSkill2
+{
+	readonly int _numMove;
+	int _movesThisRound;
+
+	public MoveGemManyTimes(int numMove)
+	{
+		_numMove = numMove;
+		groupId = GroupId.MoveGem2Time;
+	}
+
+	public override void Activate(PlayerMonsterInstance caster)
+	{
+		if (AlreadyHaveThisGroupID(true))
+			return;
+		SkillInstance.startMoveGemEvent += StartMoveGemFunc;
+		SkillInstance.endWholeRoundEvent += EndWholeRoundFunc;
+		EndWholeRoundFunc();
+	}
+
+	public override void DeActivate(PlayerMonsterInstance caster)
+	{
+		AlreadyHaveThisGroupID(false);
+		SkillInstance.startMoveGemEvent -= StartMoveGemFunc;
+		SkillInstance.endWholeRoundEvent -= EndWholeRoundFunc;
+		Puzzle.protectedData.isFreeToMoveWithinTime = false;
+	}
+
+	void StartMoveGemFunc()
+	{
+		_movesThisRound++;
+		if (_movesThisRound >= _numMove)
+			Puzzle.protectedData.isFreeToMoveWithinTime = false;
+	}
+
+	void EndWholeRoundFunc()
+	{
+		_movesThisRound = 0;
+		Puzzle.protectedData.isFreeToMoveWithinTime = true;
+	}
+}
