@@ -3086,11 +3086,6 @@ public class SaverPowerStatus : global::Status
     public SaverPowerStatus(int[] p0, ref int p1) { }
     public SaverPowerStatus() { }
 }
-public class SC_AteGemElemnt : global::SkillCondition
-{
-    public SC_AteGemElemnt(int p0, int p1, bool p2, bool p3) { }
-    public SC_AteGemElemnt() { }
-}
 public class SC_AteGemIndex
 {
     public SC_AteGemIndex(int p0, bool isAllMet) { }
@@ -3100,22 +3095,6 @@ public class SC_AteNumColor : global::SkillCondition
 {
     public SC_AteNumColor(int p0, bool p1, bool p2) { }
     public SC_AteNumColor() { }
-}
-public class SC_NumComboAte
-{
-    public SC_NumComboAte(int p0, bool p1, bool p2, bool p3) { }
-    public SC_NumComboAte() { }
-}
-public class SC_NumTurnPassed_M
-{
-    public void Charge(int p0) { throw null; }
-    public SC_NumTurnPassed_M(int p0, bool p1, bool p2, int p3) { }
-    public SC_NumTurnPassed_M() { }
-}
-public class SC_TeamOnlyHaveRaceElement : global::SkillCondition
-{
-    public SC_TeamOnlyHaveRaceElement(int[] p0) { }
-    public SC_TeamOnlyHaveRaceElement() { }
 }
 public class ScrollBar : global::UnityEngine.MonoBehaviour
 {
@@ -3281,7 +3260,7 @@ public class SingleMultipleDamageSkill : global::ActiveSkill
     public SingleMultipleDamageSkill(int p0, int p1, float p2) { }
     public SingleMultipleDamageSkill() { }
 }
-public class SkillCondition : global::SC_NumTurnPassed_M
+public class SkillCondition
 {
     public SkillCondition() { }
     public bool haveConditionUpdatedEvent;
@@ -3294,9 +3273,9 @@ public class SkillCondition : global::SC_NumTurnPassed_M
     protected virtual void AddToConditionUpdateEvent(global::VoidDelegate del) { throw null; }
     public void DeActivate() { throw null; }
     public virtual bool IsValid() { throw null; }
-    public void Load(int[] p0, ref int p1) { throw null; }
+    public virtual void Load(int[] p0, ref int p1) { throw null; }
     protected virtual void RemoveToConditionUpdateEvent(global::VoidDelegate del) { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
+    public virtual void Save(int[] p0, ref int p1) { throw null; }
     public static implicit operator global::SkillCondition(global::SkillCondition[] v) { throw null; }
 }
 public class SkillEffect
@@ -3326,11 +3305,6 @@ public class SkillOutcome
     public void Load(int[] p0, ref int p1) { throw null; }
     public void Save(int[] p0, ref int p1) { throw null; }
 }
-public class SO_AugmentComboEffect : global::SkillOutcome
-{
-    public SO_AugmentComboEffect(float[] p0) { }
-    public SO_AugmentComboEffect() { }
-}
 public class SO_BlockActiveSkillBombBoss : global::SkillOutcome
 {
     public SO_BlockActiveSkillBombBoss() { }
@@ -3338,10 +3312,6 @@ public class SO_BlockActiveSkillBombBoss : global::SkillOutcome
 public class SO_BossAllDamage1ExceptRecover : global::SkillOutcome
 {
     public SO_BossAllDamage1ExceptRecover() { }
-}
-public class SO_cannotChangeDropChane
-{
-    public SO_cannotChangeDropChane() { }
 }
 public class SO_ChanceToResetCDImmediately : global::SkillOutcome
 {
