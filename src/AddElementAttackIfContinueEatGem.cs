@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Each round in a row with at least minCombo combos of the element raises that element's attack
 /// rate by step, up to maxRate; a round with fewer drops it back to 1. Example: step 0.5 gives
@@ -20,19 +18,7 @@ public class AddElementAttackIfContinueEatGem : IncreaseAttack
 		_minCombo = minCombo;
 	}
 
-	public override void Activate(PlayerMonsterInstance caster)
-	{
-		base.Activate(caster);
-		SkillInstance.eatComboEvent += EatComboFunc;
-	}
-
-	public override void DeActivate(PlayerMonsterInstance caster)
-	{
-		base.DeActivate(caster);
-		SkillInstance.eatComboEvent -= EatComboFunc;
-	}
-
-	void EatComboFunc(int numEaten, int numEatenLv2, int element, Vector3 pos, PuzzleGem[] eatenGem, ref float percent, ref float additonalPercentToMagnitude)
+	protected override void EatCombo(int numEaten, int element)
 	{
 		if (element == _element)
 			_numCombo++;
@@ -40,7 +26,7 @@ public class AddElementAttackIfContinueEatGem : IncreaseAttack
 
 	protected override void PerformPlayerAttackFunc()
 	{
-		_rate = _numCombo >= _minCombo ? Mathf.Min(_rate + _step, _percent) : 1f;
+		_rate = _numCombo >= _minCombo ? UnityEngine.Mathf.Min(_rate + _step, _percent) : 1f;
 		_numCombo = 0;
 		if (_rate > 1f)
 			SkillInstance.MultiplyPlayerElementDamageBeforeAttack(_rate, _caster, _element);

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Multiplies the attack of one element's team monsters. With numGem set (not -1), a round in which
 /// a single combo of that element had at least numGem gems uses extraPercent instead.
@@ -18,20 +16,7 @@ public class AddSpecificElementDamage : IncreaseAttack
 		_extraPercent = extraPercent;
 	}
 
-	public override void Activate(PlayerMonsterInstance caster)
-	{
-		base.Activate(caster);
-		if (_numGem > 0)
-			SkillInstance.eatComboEvent += EatComboFunc;
-	}
-
-	public override void DeActivate(PlayerMonsterInstance caster)
-	{
-		base.DeActivate(caster);
-		SkillInstance.eatComboEvent -= EatComboFunc;
-	}
-
-	void EatComboFunc(int numEaten, int numEatenLv2, int element, Vector3 pos, PuzzleGem[] eatenGem, ref float percent, ref float additonalPercentToMagnitude)
+	protected override void EatCombo(int numEaten, int element)
 	{
 		if (element == _element && numEaten > _largestCombo)
 			_largestCombo = numEaten;

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A critical hit chance that is open only in a round where at least numGem gems of the listed
 /// elements (any element when none are listed) were cleared. Leader and helper with this group
@@ -18,22 +16,7 @@ public class CriticalHitByAteElementGem : CriticalHit
 		groupId = GroupId.CriticalHitByAteElementGem;
 	}
 
-	public override void Activate(PlayerMonsterInstance caster)
-	{
-		if (AlreadyHaveThisGroupID(true))
-			return;
-		base.Activate(caster);
-		SkillInstance.eatComboEvent += EatComboFunc;
-	}
-
-	public override void DeActivate(PlayerMonsterInstance caster)
-	{
-		AlreadyHaveThisGroupID(false);
-		base.DeActivate(caster);
-		SkillInstance.eatComboEvent -= EatComboFunc;
-	}
-
-	void EatComboFunc(int numEaten, int numEatenLv2, int element, Vector3 pos, PuzzleGem[] eatenGem, ref float percent, ref float additonalPercentToMagnitude)
+	protected override void EatCombo(int numEaten, int element)
 	{
 		if (_element == null || System.Array.IndexOf(_element, element) != -1)
 			_numEaten += numEaten;

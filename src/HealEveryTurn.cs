@@ -4,11 +4,11 @@
 /// </summary>
 public class HealEveryTurn : PassiveSkill2
 {
-	readonly float _recoverPercent;
+	protected readonly float _percent;
 
 	public HealEveryTurn(float recoverPercent)
 	{
-		_recoverPercent = recoverPercent;
+		_percent = recoverPercent;
 	}
 
 	public override void Activate(PlayerMonsterInstance caster)
@@ -21,8 +21,8 @@ public class HealEveryTurn : PassiveSkill2
 		SkillInstance.endWholeRoundEvent -= EndWholeRoundFunc;
 	}
 
-	void EndWholeRoundFunc()
+	protected virtual void EndWholeRoundFunc()
 	{
-		Labyrinth.instance.HealPlayer((int)(_recoverPercent * PlayerData.mFinalHeal), false);
+		Labyrinth.instance.HealPlayer((int)(_percent * PlayerData.mFinalHeal), false);
 	}
 }

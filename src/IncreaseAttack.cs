@@ -14,13 +14,31 @@ public class IncreaseAttack : PassiveSkill2
 
 	public override void Activate(PlayerMonsterInstance caster)
 	{
+		// Leader and helper skills that share a group (not Default) run only once.
+		if (AlreadyHaveThisGroupID(true))
+			return;
 		_caster = caster;
 		SkillInstance.performPlayerAttackEvent += PerformPlayerAttackFunc;
+		SkillInstance.eatComboEvent += EatComboFunc;
 	}
 
 	public override void DeActivate(PlayerMonsterInstance caster)
 	{
+		AlreadyHaveThisGroupID(false);
 		SkillInstance.performPlayerAttackEvent -= PerformPlayerAttackFunc;
+		SkillInstance.eatComboEvent -= EatComboFunc;
+	}
+
+	/// <summary>
+	/// Called for each eaten combo, for the skills that judge a round by its combos.
+	/// </summary>
+	protected virtual void EatCombo(int numEaten, int element)
+	{
+	}
+
+	void EatComboFunc(int numEaten, int numEatenLv2, int element, UnityEngine.Vector3 pos, PuzzleGem[] eatenGem, ref float percent, ref float additonalPercentToMagnitude)
+	{
+		EatCombo(numEaten, element);
 	}
 
 	protected virtual void PerformPlayerAttackFunc()

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// In a round where at least numGem gems of the element were cleared, multiplies attack by
 /// percent; otherwise by elsePercent when it is positive. The element is the caster's with
@@ -35,18 +33,16 @@ public class IncreaseAttackIfHighGemNum : IncreaseAttack
 	public override void Activate(PlayerMonsterInstance caster)
 	{
 		base.Activate(caster);
-		SkillInstance.eatComboEvent += EatComboFunc;
 		SkillInstance.eventCalledBeforeNewGemMoveDown += FirstGemMoveDownFunc;
 	}
 
 	public override void DeActivate(PlayerMonsterInstance caster)
 	{
 		base.DeActivate(caster);
-		SkillInstance.eatComboEvent -= EatComboFunc;
 		SkillInstance.eventCalledBeforeNewGemMoveDown -= FirstGemMoveDownFunc;
 	}
 
-	void EatComboFunc(int numEaten, int numEatenLv2, int element, Vector3 pos, PuzzleGem[] eatenGem, ref float percent, ref float additonalPercentToMagnitude)
+	protected override void EatCombo(int numEaten, int element)
 	{
 		if ((_duringFirstDetect || !_onlyFirstDetect) && (TargetElement == -1 || element == TargetElement))
 			_numEaten += numEaten;

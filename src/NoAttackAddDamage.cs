@@ -12,18 +12,6 @@ public class NoAttackAddDamage : IncreaseAttack
 		groupId = groupID;
 	}
 
-	public override void Activate(PlayerMonsterInstance caster)
-	{
-		if (!AlreadyHaveThisGroupID(true))
-			base.Activate(caster);
-	}
-
-	public override void DeActivate(PlayerMonsterInstance caster)
-	{
-		AlreadyHaveThisGroupID(false);
-		base.DeActivate(caster);
-	}
-
 	protected override void PerformPlayerAttackFunc()
 	{
 		float given = 0;

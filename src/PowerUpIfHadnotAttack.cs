@@ -14,15 +14,12 @@ public class PowerUpIfHadnotAttack : IncreaseAttack
 
 	public override void Activate(PlayerMonsterInstance caster)
 	{
-		if (AlreadyHaveThisGroupID(true))
-			return;
 		base.Activate(caster);
 		SkillInstance.endWholeRoundEvent += EndWholeRoundFunc;
 	}
 
 	public override void DeActivate(PlayerMonsterInstance caster)
 	{
-		AlreadyHaveThisGroupID(false);
 		base.DeActivate(caster);
 		SkillInstance.endWholeRoundEvent -= EndWholeRoundFunc;
 	}
