@@ -1,6 +1,6 @@
 /// <summary>
-/// The gems may be picked up numMove times in a round while time is left; the round ends when the
-/// finger leaves the board after the last of them. Leader and helper with this group count once.
+/// The gems may be picked up numMove times in a round while time is left; the move ends when the
+/// finger leaves the board after the last pick-up. Leader and helper with this group count once.
 /// </summary>
 public class MoveGemManyTimes : PassiveSkill2
 {
@@ -17,7 +17,7 @@ public class MoveGemManyTimes : PassiveSkill2
 	{
 		if (AlreadyHaveThisGroupID(true))
 			return;
-		SkillInstance.startMoveGemEvent += StartMoveGemFunc;
+		SkillInstance.fingerDownEvent += FingerDownFunc;
 		SkillInstance.endWholeRoundEvent += EndWholeRoundFunc;
 		EndWholeRoundFunc();
 	}
@@ -25,12 +25,12 @@ public class MoveGemManyTimes : PassiveSkill2
 	public override void DeActivate(PlayerMonsterInstance caster)
 	{
 		AlreadyHaveThisGroupID(false);
-		SkillInstance.startMoveGemEvent -= StartMoveGemFunc;
+		SkillInstance.fingerDownEvent -= FingerDownFunc;
 		SkillInstance.endWholeRoundEvent -= EndWholeRoundFunc;
 		Puzzle.protectedData.isFreeToMoveWithinTime = false;
 	}
 
-	void StartMoveGemFunc()
+	void FingerDownFunc(int xIndex, int yIndex)
 	{
 		_movesThisRound++;
 		if (_movesThisRound >= _numMove)

@@ -1,32 +1,32 @@
 /// <summary>
-/// Keeps the drop table as it was when the outcome started: it registers last (highest priority)
-/// and puts that table back over whatever other drop-chance skills made of it.
+/// Other drop-chance skills have no effect: the table is copied before any of them changes it
+/// (lowest priority) and put back after all of them (highest priority).
 /// </summary>
 public class SO_cannotChangeDropChane : SkillOutcome
 {
-	int[] _keptDropChance;
-	int[] _replacedDropChance;
-	ChangeDropChanceObject _changeDropChanceObject;
+	int[] _firstDropChance;
+	ChangeDropChanceObject _keepObject;
+	ChangeDropChanceObject _putBackObject;
 
 	protected override void _Activate()
 	{
-		_keptDropChance = Puzzle.protectedData.canOnlyHaveThisElement.GetArray();
-		_changeDropChanceObject = Puzzle.ActivateChangeDropChanceSkill(KeepDropChance, RestoreDropChance, int.MaxValue);
+		_keepObject = Puzzle.ActivateChangeDropChanceSkill(KeepDropChance, KeepDropChance, int.MinValue);
+		_putBackObject = Puzzle.ActivateChangeDropChanceSkill(PutBackDropChance, KeepDropChance, int.MaxValue);
 	}
 
 	protected override void _DeActivate()
 	{
-		Puzzle.DeActivateChangeDropChanceSkill(_changeDropChanceObject);
+		Puzzle.DeActivateChangeDropChanceSkill(_keepObject);
+		Puzzle.DeActivateChangeDropChanceSkill(_putBackObject);
 	}
 
 	void KeepDropChance(ref int[] dropChance, int col)
 	{
-		_replacedDropChance = dropChance;
-		dropChance = (int[])_keptDropChance.Clone();
+		_firstDropChance = (int[])dropChance.Clone();
 	}
 
-	void RestoreDropChance(ref int[] dropChance, int col)
+	void PutBackDropChance(ref int[] dropChance, int col)
 	{
-		dropChance = _replacedDropChance;
+		dropChance = (int[])_firstDropChance.Clone();
 	}
 }
