@@ -15,30 +15,36 @@ public class RecoverWhenAttacked : PassiveSkill2
 	public override void Activate(PlayerMonsterInstance caster)
 	{
 		_caster = caster;
+		SkillInstance.startProcessEnemyRoundEvent += StartProcessEnemyRoundFunc;
 		SkillInstance.getAlterPlayerHPEvent += GetAlterPlayerHPFunc;
 		SkillInstance.afterEnemyAttackEvent += AfterEnemyAttackFunc;
 	}
 
 	public override void DeActivate(PlayerMonsterInstance caster)
 	{
+		SkillInstance.startProcessEnemyRoundEvent -= StartProcessEnemyRoundFunc;
 		SkillInstance.getAlterPlayerHPEvent -= GetAlterPlayerHPFunc;
 		SkillInstance.afterEnemyAttackEvent -= AfterEnemyAttackFunc;
 	}
 
+	void StartProcessEnemyRoundFunc()
+	{
+		_damageTaken = 0;
+	}
+
 	void GetAlterPlayerHPFunc(float magnitude)
 	{
-		if (magnitude < 0 && !Puzzle.duringPuzzleRound)
+		if (magnitude < 0)
 			_damageTaken -= magnitude;
 	}
 
 	void AfterEnemyAttackFunc()
 	{
-		// Healing only while the team is alive; the damage is counted once either way.
+		// Healing only while the team is alive.
 		if (_damageTaken > 0 && PlayerData.mCurrentHP > 0)
 		{
 			Labyrinth.instance.HealPlayer((int)(_damageTaken * _damageRatio), false);
 			_caster.UsePassiveSkill();
 		}
-		_damageTaken = 0;
 	}
 }
