@@ -133,87 +133,10 @@ public class AlwaysDamageOne_EA : global::EnemyAttribute
     public AlwaysDamageOne_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class Ani
-{
-    public Ani() { }
-    public void CreateEnd(float p0, global::AniEndAction p1, global::VoidDelegateT p2) { throw null; }
-    public void End() { throw null; }
-}
-public enum AniEndAction
-{
-    destroyGO,
-    destroyScript,
-    disableGO,
-    disableR,
-    disableScript,
-    doNothing,
-}
-public class AniLib
-{
-    public AniLib() { }
-    public static dynamic OneScale;
-    public static void Alpha_AniCurve(object p0, global::UnityEngine.Keyframe p1, global::UnityEngine.Keyframe p2, global::UnityEngine.Keyframe p3, global::UnityEngine.Keyframe p4) { throw null; }
-    public static global::Ani ColorOnce_ConstVelocity(object p0, float p1, float p2) { throw null; }
-    public static global::Ani ColorOnce_ConstVelocity(global::UnityEngine.Transform p0, float p1) { throw null; }
-    public static global::Ani Position_AniCurve(global::UnityEngine.Transform p0, global::UnityEngine.Keyframe[] p1, global::UnityEngine.Keyframe[] p2, global::UnityEngine.Keyframe[] p3) { throw null; }
-    public static global::Ani PositionOnce_Accelerate(global::UnityEngine.Transform p0, global::UnityEngine.Vector3 p1, float p2, global::UnityEngine.Vector3 p3) { throw null; }
-    public static void PositionX_AniCurve(global::UnityEngine.Transform p0, global::UnityEngine.Keyframe p1, global::UnityEngine.Keyframe p2, global::UnityEngine.Keyframe p3, global::UnityEngine.Keyframe p4) { throw null; }
-    public static global::Ani RotateOnce_ConstVelocity(global::UnityEngine.Transform p0, global::UnityEngine.Vector3 p1) { throw null; }
-    public static void RotateX_AniCurve(global::UnityEngine.Transform p0, global::UnityEngine.Keyframe p1, global::UnityEngine.Keyframe p2, global::UnityEngine.Keyframe p3, global::UnityEngine.Keyframe p4) { throw null; }
-}
-public class Animate_Alpha : global::UnityEngine.MonoBehaviour
-{
-    public Animate_Alpha() { }
-    public void init(float[] p0, float p1, dynamic p2, float p3, dynamic p4, object p5) { throw null; }
-}
-public class Animate_AlphaVertex : global::UnityEngine.MonoBehaviour
-{
-    public Animate_AlphaVertex() { }
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void SetAlpha(int p0) { throw null; }
-}
-public class Animate_Color : global::UnityEngine.MonoBehaviour
-{
-    public Animate_Color() { }
-    public global::Animate_Color init(global::UnityEngine.Color[] p0, float p1, dynamic p2, float p3, dynamic p4, object p5, int animateId) { throw null; }
-    public void init(global::UnityEngine.Color[] p0, int p1, dynamic p2, int p3, dynamic p4) { throw null; }
-    public void reInit(float p0, float p1, dynamic p2, object p3) { throw null; }
-}
-public class Animate_Transform : global::UnityEngine.MonoBehaviour
-{
-    public Animate_Transform() { }
-    public void Init(global::UnityEngine.Vector3[] p0, float p1, dynamic p2, int p3, dynamic p4, object p5) { throw null; }
-}
-public class Animate_TransformTarget : global::UnityEngine.MonoBehaviour
-{
-    public Animate_TransformTarget() { }
-    public void Init(global::UnityEngine.Vector3 p0, global::UnityEngine.Vector3 p1, int p2, dynamic p3, object p4) { throw null; }
-}
-public class Animate_Vibrate : global::UnityEngine.MonoBehaviour
-{
-    public Animate_Vibrate() { }
-    public float distanceScale;
-    public float timeScale;
-    public void init(float p0, int p1, float p2, float p3, dynamic p4) { throw null; }
-    public global::Animate_Vibrate init(float p0, int p1, float p2, float p3, dynamic p4, object p5) { throw null; }
-    public void reInit() { throw null; }
-}
 public class AnimateEnemyDamage
 {
     public AnimateEnemyDamage() { }
     public void ReInit(float p0, float p1) { throw null; }
-}
-public class AnimateOnce_Alpha : global::UnityEngine.MonoBehaviour
-{
-    public AnimateOnce_Alpha() { }
-    public void init(float p0, float p1, dynamic p2, global::System.Action<global::UnityEngine.Transform> p3) { throw null; }
-    public dynamic init(int p0, float p1) { throw null; }
-}
-public class AnimateScaleOnce_Spring
-{
-    public AnimateScaleOnce_Spring() { }
-    public global::Ani Init(global::UnityEngine.Transform p0, int p1, int p2, int p3, float p4, dynamic p5, dynamic p6) { throw null; }
 }
 public class AreaDamageAndHealSkill : global::ActiveSkill
 {
@@ -226,23 +149,6 @@ public class AreaDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public AreaDamageSkill(float p0, bool p1) { }
     public AreaDamageSkill() { }
-}
-public class Arrow : global::UnityEngine.MonoBehaviour
-{
-    public Arrow() { }
-    public static global::Arrow instance;
-    public static global::Arrow Create(global::UnityEngine.Vector3 p0, global::Arrow.direction p1, int p2, bool p3) { throw null; }
-    public static global::Arrow Create(global::UnityEngine.Vector3 p0, global::Arrow.direction p1) { throw null; }
-    public void Kill() { throw null; }
-    public void PlayAnimation() { throw null; }
-    public void PlaySmallAnimation() { throw null; }
-    public enum direction
-    {
-        LEFT,
-        RIGHT,
-        DOWN,
-        UP,
-    }
 }
 public class AssetBank
 {
@@ -273,16 +179,6 @@ public class AttackAllPlayerStatus : global::Status
 {
     public AttackAllPlayerStatus(int[] p0, ref int p1) { }
     public AttackAllPlayerStatus() { }
-}
-public class AudioController
-{
-    public AudioController() { }
-    public static dynamic bgm;
-    public static dynamic sfx;
-}
-public class BaseJson
-{
-    public BaseJson() { }
 }
 public class BattleText
 {
@@ -374,11 +270,6 @@ public class BuildData
 {
     public BuildData() { }
 }
-public class BundleManager
-{
-    public BundleManager() { }
-    public static void Init() { throw null; }
-}
 public class Burning : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -389,18 +280,6 @@ public class BurningStatus : global::Status
 {
     public BurningStatus(int[] p0, ref int p1) { }
     public BurningStatus() { }
-}
-public class Button : global::iMonoBehaviour
-{
-    public Button() { }
-    public global::UnityEngine.Collider collider;
-    public bool enableHover;
-    public bool enableLongTap;
-    public global::System.Action onLongTap;
-    public global::System.Action onTap;
-    public void CleanEvents() { throw null; }
-    public void CleanLongTap() { throw null; }
-    public void SetActive(bool p0) { throw null; }
 }
 public class CameraMove
 {
@@ -517,13 +396,6 @@ public class ChangeEnemyElementStatus : global::Status
     public ChangeEnemyElementStatus(int[] p0, ref int p1) { }
     public ChangeEnemyElementStatus() { }
 }
-public class ChangeGemElementActiveSkillParent : global::ActiveSkill
-{
-    public ChangeGemElementActiveSkillParent() { }
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public virtual bool CheckCanUse() { throw null; }
-    public dynamic GetPuzzleGemIndex() { throw null; }
-}
 public class ChangeMostElementGemSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -593,11 +465,6 @@ public class ChargePlayerSkill_EA : global::EnemyAttribute
     public ChargePlayerSkill_EA(int p0) { }
     public ChargePlayerSkill_EA() { }
 }
-public class Checksum
-{
-    public Checksum() { }
-    public static string GetHash(string p0, string p1) { throw null; }
-}
 public enum ClaimRewardAllType
 {
     COIN,
@@ -631,28 +498,6 @@ public class CombustionEA : global::EnemyAttribute
     public CombustionEA(float p0, bool p1) { }
     public CombustionEA() { }
 }
-public class Common
-{
-    public Common() { }
-    public static void CacheAsPNG(global::UnityEngine.Texture2D p0, string p1, string p2) { throw null; }
-    public static string ColorText(string p0, global::UnityEngine.Color p1) { throw null; }
-    public static void CreateGameMenuMask(global::UnityEngine.Rect p0) { throw null; }
-    public static void CreateGameMenuMask(global::UnityEngine.Rect p0, bool p1) { throw null; }
-    public static dynamic DownloadImageByWWW(string p0, global::UnityEngine.Vector2 p1, string p2, string p3, global::System.Action<global::UnityEngine.Texture2D> p4) { throw null; }
-    public static global::UnityEngine.Texture2D GetCachedImage(string p0, global::UnityEngine.Vector2 p1) { throw null; }
-    public static dynamic getDateTime(dynamic p0) { throw null; }
-    public static dynamic GetIndexOf(dynamic p0, int p1) { throw null; }
-    public static string GetRemainingTimeString(int p0, bool p1) { throw null; }
-    public static dynamic GetSortingTypeName(global::SortType p0) { throw null; }
-    public static long getTimeStamp() { throw null; }
-    public static void iTweenTo(global::UnityEngine.GameObject p0, float p1, global::System.Action<float> p2, global::System.Action p3, global::iTween.EaseType p4) { throw null; }
-    public static void iTweenTo(global::UnityEngine.GameObject p0, float p1, float p2, global::System.Action<dynamic> p3, global::System.Action p4, global::iTween.EaseType p5) { throw null; }
-    public static void iTweenTo(global::UnityEngine.GameObject p0, float p1, global::System.Action<dynamic> p2, global::System.Action p3) { throw null; }
-    public static dynamic number(int p0) { throw null; }
-    public static string Race2SmallSprite(global::Monster.RacialType p0) { throw null; }
-    public static dynamic ReplaceMessage(dynamic p0) { throw null; }
-    public static global::tk2dSpriteCollectionData SetSpriteCollectionData(global::tk2dSpriteCollectionData p0, global::UnityEngine.Texture2D p1, global::UnityEngine.Transform p2) { throw null; }
-}
 public class ConsecutiveDropAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -663,18 +508,6 @@ public class ConsecutiveDropASStatus : global::Status
 {
     public ConsecutiveDropASStatus(int[] p0, ref int p1) { }
     public ConsecutiveDropASStatus() { }
-}
-public class ContainerObject : global::UnityEngine.MonoBehaviour
-{
-    public ContainerObject() { }
-    public void ForceOut() { throw null; }
-    public void OnEnter(int p0, int p1) { throw null; }
-    public void OnEnter() { throw null; }
-    public float OnEnter(float p0, float p1, float p2, float p3) { throw null; }
-    public void OnExit(int p0, int p1) { throw null; }
-    public void OnExit() { throw null; }
-    public float OnExit(float p0, float p1, float p2, float p3) { throw null; }
-    public void SetActive(bool p0) { throw null; }
 }
 public class CoroutineControl : global::UnityEngine.MonoBehaviour
 {
@@ -710,35 +543,6 @@ public class CountMenberElementIncreaseAttackStatus : global::Status
     public CountMenberElementIncreaseAttackStatus(int[] p0, ref int p1) { }
     public CountMenberElementIncreaseAttackStatus() { }
 }
-public class CreateRect
-{
-    public CreateRect() { }
-    public static global::UnityEngine.Mesh tmpMesh;
-    public static global::UnityEngine.Renderer tmpR;
-    public static dynamic Create(float p0, float p1, object p2, global::Float4 p3, int p4) { throw null; }
-    public static global::UnityEngine.GameObject Create(object p0, object p1, object p2, object p3) { throw null; }
-    public static global::UnityEngine.GameObject Create(float p0, object p1, object p2) { throw null; }
-}
-public class CurveMode
-{
-    public CurveMode() { }
-    public static dynamic linear;
-    public static dynamic pulse;
-}
-public class CutsceneAnimationController
-{
-    public CutsceneAnimationController() { }
-    public static void CreateDiamondCompensation(int p0, object p1) { throw null; }
-    public static void CreateDiamondReward(int p0, global::System.Action p1) { throw null; }
-    public static void CreateFriendPoint(int p0, object p1) { throw null; }
-    public static void CreateFriendSlot(object p0) { throw null; }
-    public static void CreateGold(int p0, global::System.Action p1) { throw null; }
-    public static void CreateInventory(object p0) { throw null; }
-    public static void CreateStamina(bool p0, object p1) { throw null; }
-    public static void CreateTCHelper(object p0) { throw null; }
-    public static void CreateVip(int p0) { throw null; }
-    public static void CreateVip(int p0, global::System.Action p1) { throw null; }
-}
 public class DamageSelf_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -762,26 +566,10 @@ public class DarkSpaceEA : global::EnemyAttribute
     public DarkSpaceEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class DataCardIcon
-{
-    public global::Card card;
-    public global::DataCardIcon.Type type;
-    public void SetInitAction(global::System.Action<global::DataCardIcon, global::GridViewDataCardIcon> p0) { throw null; }
-    public DataCardIcon(global::Card p0) { }
-    public DataCardIcon() { }
-    public enum Type
-    {
-        INVENTORY_CARD,
-    }
-}
 public class DecreaseEnemyDefenceWhenPlayerLowHP : global::EnemyAttribute
 {
     public DecreaseEnemyDefenceWhenPlayerLowHP() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class DestroyMeshOnDisable : global::UnityEngine.MonoBehaviour
-{
-    public DestroyMeshOnDisable() { }
 }
 public class DetectGUIButton
 {
@@ -800,34 +588,6 @@ public class DialogBoxItem
     public void DeActivate_Alpha() { throw null; }
     public void Destroy_Alpha() { throw null; }
     public void finishCreation(bool p0) { throw null; }
-}
-public class DialogBuilder
-{
-    public DialogBuilder() { }
-    public bool AlignCenter;
-    public float fontScale_title;
-    public float lineSpacing_message;
-    public void AddButton(string p0, global::System.Action p1) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2, bool p3) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2, bool p3, float p4, bool p5, int p6, bool p7, bool p8) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2, bool p3, float p4) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2, bool p3, float p4, bool p5, int p6) { throw null; }
-    public void AddLinearSubView_V(dynamic p0) { throw null; }
-    public void AddOneShotButton(string p0, string p1, global::System.Action p2, bool p3, bool p4) { throw null; }
-    public void AddSubView(global::UnityEngine.GameObject p0) { throw null; }
-    public static void Hide() { throw null; }
-    public void SetMessage(string p0) { throw null; }
-    public void SetScrollText(dynamic p0, bool p1) { throw null; }
-    public void SetTitle(string p0) { throw null; }
-    public void Show() { throw null; }
-    public void Show(bool parsed) { throw null; }
-    public void Show(dynamic type) { throw null; }
-}
-public class DialogType
-{
-    public DialogType() { }
-    public static dynamic STORY;
 }
 public class DisablePassiveSkillEA : global::EnemyAttribute
 {
@@ -916,10 +676,6 @@ public class EmptyActiveSkill : global::ActiveSkill
     public EmptyActiveSkill(bool p0) { }
     public EmptyActiveSkill() { }
 }
-public class EmptyScript : global::UnityEngine.MonoBehaviour
-{
-    public EmptyScript() { }
-}
 public class EnemyAttackEffect
 {
     public EnemyAttackEffect() { }
@@ -941,35 +697,10 @@ public class EnemyDefenceZeroStatus_AS : global::ActiveSkill
     public EnemyDefenceZeroStatus_AS(int p0, int p1) { }
     public EnemyDefenceZeroStatus_AS() { }
 }
-public class EnemyStatus : global::Status
-{
-    public EnemyStatus() { }
-    public int alreadyCombinedNum;
-    public int grouping;
-    public global::IconIndex iconIndex;
-    public int id;
-    public int lv;
-    public int maxCanCombineNum;
-    public string turnLeftDisplay;
-    public void Activate(global::EnemyInstance p0) { throw null; }
-    public void Activate2(global::EnemyInstance p0) { throw null; }
-    public void Combine(global::EnemyStatus p0) { throw null; }
-    public void DeActivate() { throw null; }
-    public bool FunctionCalledEachEndRound(global::EnemyInstance p0) { throw null; }
-    public static bool operator ==(global::EnemyStatus a, global::Status b) { throw null; }
-    public static bool operator !=(global::EnemyStatus a, global::Status b) { throw null; }
-}
 public class EnemyStatusActiveSkill
 {
     public EnemyStatusActiveSkill() { }
     public static int blockedEnemyStatusActiveSkill;
-}
-public class EnemyTrait
-{
-    public EnemyTrait() { }
-    public static dynamic initEnemyTrait;
-    public void Load(int[] p0, global::EnemyInstance p1) { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
 }
 public class EraseGemAndDamage : global::ActiveSkill
 {
@@ -1072,41 +803,6 @@ public class FlexibleBorder
     public FlexibleBorder() { }
     public void Scale(int p0, int p1) { throw null; }
 }
-public class Floor
-{
-    public global::Stage backUpStage;
-    public dynamic bossMusic;
-    public string[] bossScript;
-    public string[] endScript;
-    public int floorId;
-    public bool isNoRetry;
-    public string name;
-    public dynamic nextFloor;
-    public global::Stage stage;
-    public string[] startScript;
-    public global::System.Collections.Generic.List<global::Wave> waves;
-    public Floor(dynamic p0) { }
-    public Floor() { }
-}
-public class FloorAttribute
-{
-    public FloorAttribute() { }
-    public static bool blockForceGameOver;
-    public static bool cannotRetry;
-    public static dynamic currentFloorAttribute;
-    public virtual void Activate() { throw null; }
-    public virtual void ActivateFromRestore(int[] saveArray, ref int saveArrayCounter) { throw null; }
-    public virtual void Save(int[] saveArray, ref int saveArrayCounter) { throw null; }
-}
-public class FloorAttributeController
-{
-    public FloorAttributeController() { }
-    public static void Activate() { throw null; }
-    public static void Init() { throw null; }
-    public static void Reset() { throw null; }
-    public static void RestoreFloorAttribute(int[] p0, ref int p1) { throw null; }
-    public static void SaveFloorAttribute(int[] p0, ref int p1) { throw null; }
-}
 public class FreeMoveGem_Status : global::Status
 {
     public FreeMoveGem_Status(int[] p0, ref int p1) { }
@@ -1138,253 +834,6 @@ public class FullyRecoverEachRoundForAllEA : global::EnemyAttribute
 {
     public FullyRecoverEachRoundForAllEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class Game
-{
-    public Game() { }
-    public static bool DailyUpdateAvailable;
-    public static dynamic database;
-    public static bool floorDataReady;
-    public static bool getSevenDaysMessage;
-    public static bool isNewbieTeamMode;
-    public global::System.Action onSocialAuthFailed;
-    public global::System.Action<string, global::System.Collections.Generic.Dictionary<string, string>> onSocialAuthSuccess;
-    public static bool restoreOnResume;
-    public static global::Game.RuntimeData runtimeData;
-    public static bool tutorialMode;
-    public static string UniqueKey;
-    public static void CheckExists(string p0, global::System.Action onUniqueKeyExists, global::System.Action<dynamic, string> onUniqueKeyNotExists, global::System.Action onFailed, global::System.Action onCanceled) { throw null; }
-    public static void ClaimAllReward(global::ClaimRewardAllType p0, global::QuestType p1, global::TencentLoginData p2, global::System.Action<int> p3) { throw null; }
-    public static void ClaimReward(int p0, global::System.Action<int, bool, int> p1, bool p2, global::TencentLoginData p3) { throw null; }
-    public static void ClearCurrentFloor(global::System.Action p0, bool p1, global::TencentLoginData p2) { throw null; }
-    public static void ClearCurrentFloor(global::System.Action p0) { throw null; }
-    public static void Connect(global::Game.LoginType p0) { throw null; }
-    public static void DailyUpdate(global::System.Action p0) { throw null; }
-    public static void EnterCurrentFloor(global::System.Action p0, global::TencentLoginData p1) { throw null; }
-    public static void ExtendBox(global::System.Action p0, global::System.Action p1, int p2, bool p3, global::TencentLoginData p4) { throw null; }
-    public static void ExtendFriend(global::System.Action p0, global::System.Action p1, bool p2, global::TencentLoginData p3) { throw null; }
-    public static void FailCurrentFloor(string p0) { throw null; }
-    public static dynamic GetFilteredInventory() { throw null; }
-    public static void GetFriendRequests(global::System.Action p0) { throw null; }
-    public static void GetFriends(global::System.Action p0, global::TencentLoginData p1) { throw null; }
-    public static global::Game getInstance() { throw null; }
-    public static void GetRewardList(global::System.Action p0, object p1, global::QuestType p2) { throw null; }
-    public static void GetRewardList(global::System.Action p0) { throw null; }
-    public static global::System.Collections.Generic.List<global::Reward> GetSortedReward(dynamic p0, global::RewardDisplayType p1) { throw null; }
-    public static void InitSocial() { throw null; }
-    public static void InitTapjoy() { throw null; }
-    public static string LoadTextFromFile(string p0) { throw null; }
-    public static void Login(global::System.Action p0, bool p1, global::TencentLoginData p2) { throw null; }
-    public static void LuckyDraw(string p0, int p1, global::System.Action p2, global::System.Action p3, bool p4, global::TencentLoginData p5) { throw null; }
-    public static void MaterialLuckyDraw(string p0, global::System.Action p1, global::System.Action p2, bool p3, global::TencentLoginData p4, string p5, int p6, int p7) { throw null; }
-    public void MoveToNextWave() { throw null; }
-    public static void NetworkCompleted() { throw null; }
-    public static void NetworkCompleted(object p0) { throw null; }
-    public static void NetworkWaiting() { throw null; }
-    public static void Purchase(global::PurchaseOption p0, global::System.Action p1, global::System.Action p2, global::System.Action<int> p3) { throw null; }
-    public static void RecoverStamina(global::RecoverStaminaInfo p0, global::System.Action p1, global::System.Action p2, bool p3, global::TencentLoginData p4) { throw null; }
-    public static void RegisterForRemoteNotifcation() { throw null; }
-    public static void RemoveFriend(global::System.Collections.Generic.List<int> p0, global::System.Action p1) { throw null; }
-    public static void RequestBindingKey(string p0, global::System.Action<string> p1, global::System.Action p2, global::System.Action p3, string p4, string p5, string p6) { throw null; }
-    public static void ResetSorting() { throw null; }
-    public static void RetryCurrentFloor(global::System.Action p0, global::System.Action p1, bool p2, global::TencentLoginData p3) { throw null; }
-    public static void SendFriendRequestInBackground(int p0) { throw null; }
-    public static void SetCurrentWaveIndex(int p0) { throw null; }
-    public static void SetCurrentZone(int p0) { throw null; }
-    public static void SetGamePlayData(string p0, bool p1) { throw null; }
-    public static void SetGamePlayDungeon(global::System.Collections.Generic.List<global::Int3> p0, global::System.Collections.Generic.List<string> p1) { throw null; }
-    public static void SetGamePlayOverrideData(string p0, bool p1) { throw null; }
-    public static void SetHelperList(string[] p0) { throw null; }
-    public static void SetOverrideTeam(global::Card[] p0) { throw null; }
-    public static void SetSevenDaysRewardMessage(bool p0, global::System.Action p1) { throw null; }
-    public static void SetStar() { throw null; }
-    public static void SetViewed() { throw null; }
-    public static void SortInventory(global::SortType p0, global::SortCardsFor p1) { throw null; }
-    public static void TapjoyConnect() { throw null; }
-    public static void TencentClaimMailItem(global::System.Action p0, global::System.Action p1, global::TencentLoginData p2, int p3) { throw null; }
-    public static void TencentRequestMail(global::System.Action p0, global::System.Action p1, string p2) { throw null; }
-    public static void TencentShareCard(global::System.Action p0, global::Card p1, global::UnityEngine.GameObject p2) { throw null; }
-    public static void TencentShareScreenShot(global::System.Action p0, global::TencentManager.ShareType p1, string p2) { throw null; }
-    public static void TencentTellTA(int p0, string p1) { throw null; }
-    public static void TencentTellTA(int p0, string p1, string p2) { throw null; }
-    public static void Logout() { throw null; }
-    public static void TencentTLog(string p0, string p1) { throw null; }
-    public static void UpgradeMonster(global::System.Action p0, string p1) { throw null; }
-    public static void UserInfoUpdated() { throw null; }
-    public class Config
-    {
-        public Config() { }
-        public static string luckydrawAdsURL;
-        public static bool socialFeedOn;
-    }
-    public enum LoginType
-    {
-        Tencent_QQ,
-        Tencent_WeChat,
-        Tencent_GUEST,
-        Device,
-        Facebook,
-        Twitter,
-        Weibo,
-    }
-    public class RuntimeData
-    {
-        public RuntimeData() { }
-        public global::System.Array activeAttackNumMax;
-        public global::ViewIndex afterGameplayView;
-        public global::ViewIndex afterLuckyDrawView;
-        public dynamic appleBanned;
-        public bool askForNotification;
-        public dynamic availableZones;
-        public int bottleClickedCount;
-        public int[] cardCD;
-        public dynamic clearFloorData;
-        public global::Floor currentFloor;
-        public string currentFloorHash;
-        public string currentGamePlayTeamData;
-        public global::User currentSelectedHelper;
-        public dynamic currentSortingType;
-        public global::Stage currentStage;
-        public global::Wave currentWave;
-        public int currentWaveIndex;
-        public global::Zone currentZone;
-        public dynamic dailyMessage;
-        public global::Game.RuntimeData.DataBeforeGamePlay dataBeforeGamePlay;
-        public global::DiamondRequire diamondRequire;
-        public int dieTime;
-        public int eatGemRound;
-        public int[] enemyAttackCountPerWave;
-        public int[] enemyDamageTakenPerWave;
-        public bool enterFromGiftBox;
-        public bool enterGameplayLoadingFlag;
-        public global::System.Array fullAttackCount;
-        public dynamic fullScreenAdsText;
-        public string fullScreenAdsUrl;
-        public string gamePlayData;
-        public string gamePlayDecreaseCD;
-        public int gamePlayError;
-        public global::System.Collections.Generic.List<global::Loot> gamePlayLoot;
-        public string gamePlayOverrideData;
-        public float gameplayTime;
-        public bool gameShare_isWin;
-        public int gameShareWaveNum;
-        public global::ViewIndex gotoRewardFrom;
-        public dynamic helpers;
-        public bool inGamePlay;
-        public int[] InstantSkillDamage;
-        public global::System.Collections.Generic.List<global::UnityEngine.GameObject> inventoryCardsPool;
-        public bool isNewCard;
-        public bool isRewardResult;
-        public bool isUserNameValid;
-        public global::System.Collections.Generic.List<global::Card> lastLuckyDrawCards;
-        public global::Card lastLuckyDrawExtraCard;
-        public global::System.Collections.Generic.List<global::Card> levelUpCards;
-        public dynamic luckyDrawAds;
-        public dynamic luckyDrawMessage;
-        public global::Game.RuntimeData.LuckyDrawType luckyDrawType;
-        public string manual_ContentTitle;
-        public int manual_Sub_Type;
-        public string manual_SubTitle;
-        public dynamic materialMonstersCount;
-        public int maxAttack;
-        public int maxAttackPerRoundDuringBossWave;
-        public int maxCombo;
-        public int maxComboMultiplier;
-        public int[] maxComboPerWave;
-        public int maxDamageFor1Round;
-        public int maxDamageFor1Round_MemberIndex;
-        public int maxDamageTaken;
-        public int[] maxDamageTakenPerWave;
-        public int maxDamageToEnemy;
-        public int maxHP;
-        public global::System.Array maxNormalDamageDealByPlayer;
-        public int maxNormalDamageDealByPlayerInt;
-        public int[] maxPlayerAttackPerWave;
-        public int maxRecoverHP;
-        public int maxWholeTeamDamageFor1Round;
-        public int minDamageTaken;
-        public int minDamageToEnemy;
-        public int minHP;
-        public int minNormalDamageDealByPlayer;
-        public float[] minPlayerHPPerWave;
-        public int minRecoverHP;
-        public int monsterAttackTime;
-        public global::Monster monsterEvolveTarget;
-        public int monsterNum;
-        public global::Card monsterUpgradeTarget;
-        public int numOfEqualPointMoveGem;
-        public int numOfStraightLineMoveGem;
-        public int numOfTotalCombo;
-        public int numOfwave;
-        public int[] playerAttackTimes;
-        public int playerDamageTakenCount;
-        public int playerHPWhenExitGameplay;
-        public global::System.Collections.Generic.Dictionary<int, global::PurchaseOption> purchaseOptions;
-        public global::QuestType questType;
-        public global::System.Collections.Generic.List<global::RecoverStaminaInfo> recoverStaminaInfos;
-        public string registrationSocialName;
-        public string registrationSocialSecret;
-        public string registrationSocialToken;
-        public string registrationSocialUID;
-        public string registrationType;
-        public int restoreCount;
-        public dynamic resultLastStageId;
-        public int retryTime;
-        public global::RewardDisplayType rewardDisplayType;
-        public dynamic rewards;
-        public string scrollText;
-        public global::SelectionGridView selectionGridView;
-        public bool shouldShare;
-        public bool showFullScreenAdsAgain;
-        public bool showMaxComboAtk;
-        public bool showMessage;
-        public string SkillUsedTime;
-        public dynamic stageMessage;
-        public string stageMessageCustom;
-        public global::System.Collections.Generic.List<int> storedCollectedMonstersId;
-        public dynamic teamCardIds;
-        public global::System.Collections.Generic.List<global::UnityEngine.GameObject> teamCardsPool;
-        public bool teamChanged;
-        public int totalDamageCountToEnemy;
-        public int totalDamageTaken;
-        public int totalDamageToEnemy;
-        public int totalEnemyInitHP;
-        public int totalEnemyNum;
-        public global::System.Array totalNormalDamageDealByPlayer;
-        public int totalRecoverCount;
-        public int totalRecoverHP;
-        public global::System.Array totalSkillDamageDealByPlayer;
-        public global::User user;
-        public global::System.Collections.Generic.List<int> userBookmarkCards;
-        public dynamic userJson;
-        public global::VipInformation userVipInformation;
-        public global::System.Collections.Generic.List<int> viewedCardId;
-        public int waveMovedTime;
-        public bool IsGuestMode() { throw null; }
-        public enum AplleBannedType
-        {
-            NewCardShare,
-            AllTenDrawShare,
-            FloorCompleteShare,
-        }
-        public class DataBeforeGamePlay
-        {
-            public DataBeforeGamePlay() { }
-            public dynamic collectedMonstersId;
-            public global::Floor floor;
-            public global::Helper helper;
-            public bool showMaxComboAtk;
-            public global::Stage stage;
-            public global::User user;
-        }
-        public enum LuckyDrawType
-        {
-            DIAMOND,
-            FRIEND,
-            MATERIAL,
-            NONE,
-        }
-    }
 }
 public class GameCenter
 {
@@ -1425,51 +874,6 @@ public class GameResult_Prefab
     public void Show(global::System.Action p0) { throw null; }
     public void Hide() { throw null; }
 }
-public class GameStateManager
-{
-    public GameStateManager() { }
-    public static void Flush(bool p0) { throw null; }
-}
-public class GenericEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public GenericEA(global::IconIndex p0, object p1, object p2) { }
-    public GenericEA() { }
-}
-public class GenericPS : global::PassiveSkill2
-{
-    public global::SkillCondition[] _skillCondition;
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public GenericPS(object p0, object effectGroupID) { }
-    public GenericPS(object p0) { }
-    public GenericPS(object p0, object p1, object p2, object p3) { }
-    public GenericPS(global::SC_NumTurnPassed_M p0, global::SO_IncreaseAbility p1, global::PassiveSkill2.Type type) { }
-    public GenericPS(global::SC_AteGemElemnt p0, global::SO_IncreaseAbility p1) { }
-    public GenericPS(global::SO_ChangeEatGemMinNum p0, global::SO_cannotChangeDropChane p1, global::PassiveSkill2.GroupId effectGroupID) { }
-    public GenericPS(global::SO_IncreaseAttackByNumGem p0, global::PassiveSkill2.Type type) { }
-    public GenericPS() { }
-}
-public class GlobalPrefab : global::GlobalPrefabTOS
-{
-    public GlobalPrefab() { }
-    public dynamic CardIcon;
-    public global::UnityEngine.Object GridViewDataCardIcon;
-    public global::UnityEngine.Object MenuBackButton;
-    public global::UnityEngine.Object menuBtn_Left;
-    public global::UnityEngine.Object menuBtn_Right;
-    public global::UnityEngine.Object MenuTitleBar;
-    public dynamic MenuTitleBarSize;
-    public dynamic ScrollMenuOptionAccountInfo;
-    public global::UnityEngine.GameObject ScrollMenuOptionBuyDiamond;
-    public global::UnityEngine.Object ScrollMenuOptionHelper;
-    public global::UnityEngine.GameObject ScrollMenuOptionReward;
-    public dynamic ScrollMenuOptionWithIcon;
-}
-public class GlobalPrefabTOS
-{
-    public GlobalPrefabTOS() { }
-    public global::UnityEngine.GameObject ScrollMenuOptionBasic;
-}
 public class GodFinger : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1487,88 +891,15 @@ public class GoodLuckDropASStatus : global::Status
     public GoodLuckDropASStatus(int[] p0, ref int p1) { }
     public GoodLuckDropASStatus() { }
 }
-public class GridViewDataCardIcon : global::iMonoBehaviour
-{
-    public GridViewDataCardIcon() { }
-    public dynamic addOn;
-    public bool canSelect;
-    public bool enable;
-    public void Dim(bool p0) { throw null; }
-    public void Init(global::DataCardIcon p0) { throw null; }
-    public void Reset() { throw null; }
-    public void Setup() { throw null; }
-    public void Transparent(bool p0) { throw null; }
-}
 public class GUI_Button
 {
     public GUI_Button() { }
     public bool IsButtonDownNull() { throw null; }
 }
-public class GUI3DLib
-{
-    public GUI3DLib() { }
-    public static dynamic theCamera;
-    public static void addGO(float p0, float p1, global::UnityEngine.Transform p2) { throw null; }
-    public static global::UnityEngine.Transform addGO(float p0, float p1, float p2, float p3, global::UnityEngine.Transform p4) { throw null; }
-    public static global::UnityEngine.Transform addGOByWidth(float p0, float p1, float p2, float p3, global::UnityEngine.Transform p4) { throw null; }
-    public static void addPic(float p0, float p1, float p2, float p3, global::UnityEngine.Material p4, global::Float4 p5) { throw null; }
-    public static void changeDepth(float p0) { throw null; }
-    public static void ResetCamera() { throw null; }
-}
 public class GUILayerEnum
 {
     public GUILayerEnum() { }
     public static int BOSSDESCRIPTION;
-}
-public class GUILib
-{
-    public GUILib() { }
-    public static void addButton(float p0, float p1, float p2, float p3, object p4, object p5, object p6, object p7) { throw null; }
-    public static global::UnityEngine.Transform addGO(int p0, float p1, float p2, float p3, global::UnityEngine.Transform p4) { throw null; }
-    public static void addJText(float p0, int p1, float p2, string p3, float p4, global::UnityEngine.TextAnchor p5) { throw null; }
-    public static global::UnityEngine.Transform addJText(float p0, float p1, int p2, string p3, float p4) { throw null; }
-    public static dynamic addPic(float p0, float p1, float p2, float p3, object p4) { throw null; }
-    public static void addPic(float p0, float p1, float p2, float p3, global::UnityEngine.Material p4, object p5) { throw null; }
-    public static global::UnityEngine.Transform addPicRelateToWidth(int p0, int p1, float p2, global::UnityEngine.Material p3, dynamic p4) { throw null; }
-    public static global::UnityEngine.Transform addText(float p0, float p1, float p2, float p3, string p4, float p5) { throw null; }
-    public static global::UnityEngine.Transform addText(float p0, float p1, float p2, float p3, string p4, float p5, global::UnityEngine.TextAnchor p6) { throw null; }
-    public static void beginGroup(float p0, float p1, float p2, float p3) { throw null; }
-    public static global::UnityEngine.Vector3 cameraPosToGUICameraPos(global::UnityEngine.Vector3 p0) { throw null; }
-    public static dynamic DrawMask(int p0, float p1, float p2, float p3, float p4) { throw null; }
-    public static void endGroup() { throw null; }
-    public static void endGUILayer() { throw null; }
-    public static void endUseGUIShader() { throw null; }
-    public static float getLayerZPos(object p0) { throw null; }
-    public static void startGUILayer(int p0) { throw null; }
-    public static void startUsePureColorShader() { throw null; }
-}
-public class GUILibObject
-{
-    public GUILibObject() { }
-    public static int _enableGUIButtonCounter;
-    public static dynamic blockControlMaskC;
-    public static dynamic bottom;
-    public static dynamic cameraPos;
-    public static int currentGUILayer;
-    public static global::UnityEngine.Shader currentGUIShader;
-    public static global::DetectGUIButton detectGUIButton;
-    public static dynamic guiCamera;
-    public static float height;
-    public static dynamic left;
-    public static dynamic leftInPixel;
-    public static dynamic right;
-    public static global::UnityEngine.GameObject tmpGO;
-    public static global::JText tmpJText;
-    public static global::UnityEngine.Renderer tmpR;
-    public static dynamic tmpT;
-    public static global::UnityEngine.TextMesh tmpTextMesh;
-    public static dynamic topInPixel;
-    public static dynamic wholeScreenHeightInPixel;
-    public static float width;
-    public static dynamic widthInPixel;
-    public static dynamic widthToHeight;
-    public static void DisableGUIButton() { throw null; }
-    public static void EnableGUIButton() { throw null; }
 }
 public class HaveEnoughElementAttack_EA : global::EnemyAttribute
 {
@@ -1603,12 +934,6 @@ public class heartEmblemASStatus : global::Status
 {
     public heartEmblemASStatus(int[] p0, ref int p1) { }
     public heartEmblemASStatus() { }
-}
-public class Helper
-{
-    public Helper() { }
-    public int anonymous;
-    public int uid;
 }
 public class HideAllGemWhenEndMoveGem : global::EnemyAttribute
 {
@@ -1694,102 +1019,10 @@ public class iBuildSetting
         PRODUCTION,
     }
 }
-public class Icon : global::UnityEngine.MonoBehaviour
-{
-    public Icon() { }
-    public global::IconIndex iconIndex;
-    public global::UnityEngine.Renderer iconRenderer;
-    public static dynamic Create(global::UnityEngine.Transform p0, global::IconIndex p1, global::IconAnchor p2) { throw null; }
-    public void SetIcon(global::IconIndex p0) { throw null; }
-    public void SetPosition(int p0, int p1, float p2) { throw null; }
-}
-public enum IconIndex
-{
-    NONE,
-    ICON081,
-    ICON078,
-    ICON162,
-    ICON201,
-    ICON151,
-    ICON196,
-    ICON205,
-    ICON197,
-    ICON202,
-    ICON161,
-    ICON_VIP_EXCLUSIVE,
-    ICON119,
-    ICON179,
-    ICON172,
-    ICON177,
-    ICON175,
-    ICON170,
-    ICON173,
-    ICON178,
-    ICON171,
-    ICON176,
-    ICON174,
-    ICON169,
-    ICON118,
-    ICON204,
-    ICON121,
-    ICON167,
-    ICON052,
-    ICON001,
-    ICON027,
-    ICON012,
-    ICON028,
-    ICON020,
-    ICON102,
-    ICON026,
-    ICON206,
-    ICON208,
-    ICON056,
-    ICON054,
-    ICON055,
-    ICON057,
-    ICON053,
-    ICON080,
-    ICON034,
-    ICON033,
-    ICON035,
-    ICON032,
-    ICON036,
-    ICON154,
-    ICON086,
-    ICON085,
-    ICON030,
-    ICON064,
-    ICON065,
-    ICON066,
-    ICON067,
-    ICON068,
-    ICON069,
-    ICON163,
-    ICON164,
-    ICON185,
-    ICON183,
-    ICON181,
-    ICON184,
-    ICON182,
-    ICON180,
-    ICON079,
-    ICON153,
-    ICON015,
-    ICON010,
-    ICON011,
-    ICON200,
-    ICON116,
-}
 public class IgnorePassiveSkillEA : global::EnemyAttribute
 {
     public IgnorePassiveSkillEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class iMonoBehaviour : global::UnityEngine.MonoBehaviour
-{
-    public iMonoBehaviour() { }
-    public global::UnityEngine.Vector3 GetLocalPositionOf(global::UnityEngine.Transform p0) { throw null; }
-    public void SetActive(bool p0) { throw null; }
 }
 public class IMPlatformIcon_Prefab : global::UnityEngine.MonoBehaviour
 {
@@ -1882,56 +1115,10 @@ public class InstantKill : global::ActiveSkill
     public InstantKill(float p0) { }
     public InstantKill() { }
 }
-public class Inventory_Selection_View : global::UnityEngine.MonoBehaviour
-{
-    public Inventory_Selection_View() { }
-    public string _rightBtnName;
-    public global::UnityEngine.Rect _scrollAreaRect;
-    public string _titleName;
-    public global::MenuTitleBarSize _titleSize;
-    public dynamic gridPrefab;
-    public global::MenuTitleBar titleBar;
-    protected virtual global::System.Collections.Generic.List<global::DataCardIcon> _CreateDataCardList() { throw null; }
-    protected virtual global::System.Collections.Generic.List<global::SortType> _GetAvailableSortType() { throw null; }
-    protected virtual global::SortType _GetCurrentSortType() { throw null; }
-    protected virtual void _MultiSelected(global::DataCardIcon data, global::GridViewDataCardIcon prefab) { throw null; }
-    protected virtual void _SetAvailableSortType(global::SortType sortType) { throw null; }
-    protected virtual bool _ShowFilter() { throw null; }
-    protected virtual void _SingleSelected(global::DataCardIcon data, global::GridViewDataCardIcon prefab) { throw null; }
-    public virtual void BackPressed() { throw null; }
-    public virtual float GetStoredPosition() { throw null; }
-    public virtual void OnItemInit(global::DataCardIcon data, global::GridViewDataCardIcon prefab) { throw null; }
-    public virtual void RightPressed() { throw null; }
-    public virtual void SetStoredPosition(float i) { throw null; }
-    public virtual void Setup(global::View.ViewData data) { throw null; }
-    public virtual bool ShouldExitScene() { throw null; }
-    public virtual void WillEnter() { throw null; }
-}
-public class InventoryFilter
-{
-    public InventoryFilter() { }
-    public static void Clear(bool p0) { throw null; }
-}
 public class InventoryRequire
 {
     public InventoryRequire(global::System.Action p0) { }
     public InventoryRequire() { }
-}
-public class iTouch
-{
-    public iTouch() { }
-    public static bool enable;
-    public static global::System.Action<global::UnityEngine.Vector2> onGlobalFingerDown;
-    public static global::System.Action onGlobalFingerUp;
-    public static bool IsInputAvailable() { throw null; }
-}
-public class JText : global::UnityEngine.MonoBehaviour
-{
-    public JText() { }
-    public int fixedColor;
-    public global::UnityEngine.Renderer myR;
-    public global::UnityEngine.Transform myT;
-    public string text;
 }
 public class KillEnemyByOrderEA : global::EnemyAttribute
 {
@@ -2079,52 +1266,6 @@ public class LimitedMoveGemTime : global::EnemyAttribute
     public LimitedMoveGemTime(float p0) { }
     public LimitedMoveGemTime() { }
 }
-public class ListPrefab
-{
-    public ListPrefab() { }
-    public static global::ListPrefab Create(global::UnityEngine.Transform p0, global::System.Action<float> p1) { throw null; }
-    public void Setup(global::ListViewAdapter p0, global::UnityEngine.GameObject p1, float p2) { throw null; }
-}
-public class ListView : global::View
-{
-    public ListView() { }
-    public string _titleName;
-    public global::ListPrefab listPrefab;
-    public global::System.Action onSwitchingView;
-    public global::MenuTitleBar titleBar;
-    public global::ViewIndex viewIdentifier;
-    public virtual void BackPressed() { throw null; }
-    public virtual float OnEnter() { throw null; }
-    public virtual void OnEnterDidFinish() { throw null; }
-    public virtual void OnItemTapped(object data, global::ScrollMenuOption listOption) { throw null; }
-    public virtual void Setup(global::View.ViewData data) { throw null; }
-    public virtual void SetupTitleBar() { throw null; }
-    public virtual void SetupTutorial() { throw null; }
-    public virtual bool ShouldEnterScene() { throw null; }
-    public virtual void WillEnter() { throw null; }
-}
-public class ListViewAdapter
-{
-    public ListViewAdapter() { }
-    public void Add(global::ScrollMenuOptionBasic.Content p0, global::System.Action p1) { throw null; }
-    public void Add(global::Reward p0) { throw null; }
-    public void Add(global::PurchaseOption p0, global::System.Action p1) { throw null; }
-}
-public class Locale
-{
-    public Locale() { }
-    public static dynamic Get(string p0) { throw null; }
-    public static string plural(long p0, string p1, string p2) { throw null; }
-    public static string plural(long p0, string p1) { throw null; }
-    public static string t(string p0) { throw null; }
-    public static string t(string p0, string p1, object p2, string p3, int p4) { throw null; }
-    public static string t(string p0, string p1, int p2) { throw null; }
-    public static string t(string p0, object[] p1) { throw null; }
-}
-public class Login
-{
-    public Login() { }
-}
 public class LootType
 {
     public LootType() { }
@@ -2151,21 +1292,6 @@ public class MainController
         public Flag() { }
     }
 }
-public class MaterialLib
-{
-    public MaterialLib() { }
-    public static global::UnityEngine.Material gamePlayMat;
-    public static global::UnityEngine.Material gamePlayMatWithColor;
-    public static dynamic lv1GemUV;
-    public static global::UnityEngine.Material puzzleMat;
-    public static dynamic shadowHeight;
-    public static dynamic shadowHeightGamePlay;
-    public static global::UnityEngine.Material shadowMatWithColor;
-    public static dynamic shadowUV;
-    public static dynamic shadowWidth;
-    public static dynamic shadowWidthGamePlay;
-    public static void Reset() { throw null; }
-}
 public class MaxAttackForRaceAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2177,104 +1303,6 @@ public class MaxAttackForRacePlayerStatus : global::Status
     public MaxAttackForRacePlayerStatus(int[] p0, ref int p1) { }
     public MaxAttackForRacePlayerStatus() { }
 }
-public class MenuButton_Prefab : global::UnityEngine.MonoBehaviour
-{
-    public MenuButton_Prefab() { }
-}
-public class MenuIcon : global::UnityEngine.MonoBehaviour
-{
-    public MenuIcon() { }
-    public bool isNew;
-    public dynamic texture_Sprite;
-    public static global::MenuIcon Create(global::MenuIcon.IconType p0) { throw null; }
-    public static global::MenuIcon Create(global::MenuIcon.IconType p0, object p1, bool p2) { throw null; }
-    public void playSparkAnimation(global::System.Action p0) { throw null; }
-    public enum IconType
-    {
-        REWARD_CARDS,
-        REWARD2_COIN1,
-        REWARD2_COIN2,
-        REWARD2_COIN3,
-        REWARD2_DIAMOND1,
-        REWARD2_DIAMOND2,
-        REWARD2_DIAMOND3,
-        REWARD2_FRIENDPOINT,
-        REWARD_STAMINA,
-        REWARD_EXTEND_FRIEND_SLOT,
-        REWARD_EXTEND_BOX,
-        NONE,
-        FRIEND_CONFIRM,
-        PRESENT_BOX,
-        BINDING_NORMAL,
-        BINDING_EMAIL,
-        BINDING_FACEBOOK,
-        BINDING_TWITTER,
-        BINDING_SINA,
-        CARD_BRONZE,
-        CARD_SILVER,
-        CARD_GOLD,
-        CARD_PLATINUM,
-        CARD_NORMAL,
-    }
-}
-public class MenuLayer
-{
-    public MenuLayer() { }
-    public static global::UnityEngine.Transform cardViewLayer_T;
-    public static bool dataUpdateBlock;
-    public static global::UnityEngine.Transform dialogLayer_T;
-    public static bool isShownUI;
-    public static void BlockFooter(dynamic p0) { throw null; }
-    public static void DisableMenuBackground() { throw null; }
-    public static void EnableMenuBackground() { throw null; }
-    public static global::UnityEngine.MonoBehaviour GetBaseCamera() { throw null; }
-    public static dynamic getCamera() { throw null; }
-    public static dynamic GetFooter() { throw null; }
-    public static dynamic GetHeader() { throw null; }
-    public static void KillTutorMask() { throw null; }
-    public static void OnEnterUI() { throw null; }
-    public static void OnEnterUI(global::System.Action p0) { throw null; }
-    public static void Overlay(bool p0) { throw null; }
-    public static void OverlayFadeIn(global::System.Action p0) { throw null; }
-    public static void OverlayFadeOut(global::System.Action p0) { throw null; }
-    public static void OverlayFadeOut() { throw null; }
-    public static void SetCamera(bool p0) { throw null; }
-    public void Setup() { throw null; }
-    public static float WalkInHeader() { throw null; }
-    public static void WalkOutUI(global::System.Action p0) { throw null; }
-}
-public class MenuTitleBar : global::UnityEngine.MonoBehaviour
-{
-    public MenuTitleBar() { }
-    public void SetGoTopAction(object p0) { throw null; }
-    public void Setup(string p0) { throw null; }
-    public void OnEnter() { throw null; }
-    public void SetButtonTitle(string p0) { throw null; }
-    public void EnableButton(string p0, global::MenuTitleBar.ButtonType p1, global::System.Action p2) { throw null; }
-    public enum ButtonType
-    {
-        LIST,
-    }
-}
-public class MenuTitleBarBackButton : global::UnityEngine.MonoBehaviour
-{
-    public MenuTitleBarBackButton() { }
-    public void Setup() { throw null; }
-}
-public class MenuTitleBarSize
-{
-    public MenuTitleBarSize() { }
-    public void Setup(string p0, string p1) { throw null; }
-}
-public class MessageManager
-{
-    public MessageManager() { }
-    public string mailPrivateMessage;
-    public dynamic noticeInterval;
-    public dynamic playInterval;
-    public global::System.Collections.Generic.List<global::MessageObject> rollingMessageList;
-    public static global::MessageManager GetInstance() { throw null; }
-}
 public class MessageObject
 {
     public MessageObject() { }
@@ -2283,19 +1311,6 @@ public class MingParticleBank
 {
     public MingParticleBank() { }
     public static global::MingParticleBank instance;
-}
-public class MNotificationController
-{
-    public MNotificationController() { }
-    public static global::MNotificationController Instance() { throw null; }
-    public void PostNotification(global::OBDEZA.MNotificationIndex p0, string p1, string p2) { throw null; }
-    public void PostNotification(global::OBDEZA.MNotificationIndex p0, global::WorldMap_WorldMap_View p1) { throw null; }
-}
-public class ModifyMesh
-{
-    public ModifyMesh() { }
-    public static void ChangePivotPoint(global::UnityEngine.Mesh p0, object p1) { throw null; }
-    public static dynamic ReverseTriangleFace(dynamic p0) { throw null; }
 }
 public class MonsterData
 {
@@ -2346,12 +1361,6 @@ public class MovingGemBossSkill : global::EnemyAttribute
     public MovingGemBossSkill(float p0, bool p1, int p2) { }
     public MovingGemBossSkill() { }
 }
-public class MParser
-{
-    public MParser() { }
-    public static int ParseToInt(ref dynamic p0, int p1) { throw null; }
-    public static int ParseToInt(ref string p0) { throw null; }
-}
 public class MultiActiveSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2363,13 +1372,6 @@ public class MultiAttackEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public MultiAttackEA(int p0) { }
     public MultiAttackEA() { }
-}
-public class MultiEnemyAttributeEA : global::EnemyAttribute
-{
-    public global::EnemyAttribute[] _enemyAttributes;
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public MultiEnemyAttributeEA(object p0, global::IconIndex p1) { }
-    public MultiEnemyAttributeEA() { }
 }
 public class MultipleDamageSkill : global::ActiveSkill
 {
@@ -2398,12 +1400,6 @@ public class MyTerrain : global::UnityEngine.MonoBehaviour
     public virtual void Create() { throw null; }
     public virtual void MoveToNextPoint() { throw null; }
 }
-public class NativePlugins
-{
-    public NativePlugins() { }
-    public static void OpenUrl(string p0, global::System.Action p1) { throw null; }
-    public static void OpenUrl(string p0, global::System.Action p1, int p2, int p3) { throw null; }
-}
 public class NearMonsterAttackUpAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2414,16 +1410,6 @@ public class NearMonsterAttackUpStatus : global::Status
 {
     public NearMonsterAttackUpStatus(int[] p0, ref int p1) { }
     public NearMonsterAttackUpStatus() { }
-}
-public class NewEnemyAttribute : global::EnemyAttribute
-{
-    public NewEnemyAttribute() { }
-    public global::EnemyInstance _enemyInstance;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public virtual void Load(int[] saveArray) { throw null; }
-    public virtual void Save(int[] saveArray, ref int saveArrayCounter) { throw null; }
 }
 public class NewTutorial : global::UnityEngine.MonoBehaviour
 {
@@ -2469,11 +1455,6 @@ public class NotDropElementASStatus : global::Status
     public NotDropElementASStatus(int[] p0, ref int p1) { }
     public NotDropElementASStatus() { }
 }
-public class Notification
-{
-    public Notification() { }
-    public static void Listen() { throw null; }
-}
 public class OneMonsterAttackUpAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2505,15 +1486,6 @@ public class OverrideBossElement_EA : global::EnemyAttribute
 {
     public OverrideBossElement_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class Owl
-{
-    public Owl() { }
-    public static global::Owl instance;
-    public static void Create(bool p0) { throw null; }
-    public static void Create() { throw null; }
-    public static void CreateOnce() { throw null; }
-    public void Kill() { throw null; }
 }
 public class ParryPlayerStatus : global::Status
 {
@@ -2574,41 +1546,6 @@ public class PlayerMonsterInstance : global::UnityEngine.MonoBehaviour
     public void Save(int[] p0, ref int p1) { throw null; }
     public void UsePassiveSkill() { throw null; }
 }
-public class PlayerMonsterSkillOutcome : global::SkillOutcome
-{
-    public dynamic _caster;
-    public dynamic availablePlayerMonsterInstance;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    public void Set(dynamic p0) { throw null; }
-    public PlayerMonsterSkillOutcome(global::PlayerMonsterGetType p0, int[] p1) { }
-    public PlayerMonsterSkillOutcome() { }
-}
-public class PlayerStatus : global::Status
-{
-    public PlayerStatus() { }
-    public global::PlayerMonsterInstance _playerMonsterInstance;
-    public int canCombineNum;
-    public bool forceEndStatus;
-    public int grouping;
-    public global::IconIndex iconIndex;
-    public int id;
-    public int turnLeft;
-    public virtual void Activate() { throw null; }
-    public virtual void DeActivate() { throw null; }
-    public virtual void Save(int[] saveArray, ref int saveArrayCounter) { throw null; }
-}
-public class PlayerStatusActiveSkill : global::ActiveSkill
-{
-    public PlayerStatusActiveSkill() { }
-    public int _canCombineNum;
-    public int _grouping;
-    public int _id;
-    public int _numOfTurn;
-    public int extraSkillIcon;
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public virtual bool CheckCanUse() { throw null; }
-}
 public class PoisonActiveSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2666,44 +1603,6 @@ public class Preferences_ChangeName_View
 {
     public Preferences_ChangeName_View() { }
     public static bool autoPopUpKeyboard;
-}
-public class PresetAnimation
-{
-    public PresetAnimation() { }
-    public static bool enable;
-    public class TextToggle
-    {
-        public TextToggle() { }
-        public static void Start(global::TextContent p0, string p1, string p2) { throw null; }
-    }
-}
-public class PresetDialog
-{
-    public PresetDialog() { }
-    public class Create
-    {
-        public Create() { }
-        public static dynamic BattleResult_AddFriendsFull(global::System.Action p0) { throw null; }
-        public static dynamic Core_Daily_Update(global::System.Action p0) { throw null; }
-        public static void Payment_Not_Available(global::System.Action p0) { throw null; }
-        public static void ShowCustomStageMessage(string p0, global::System.Action p1) { throw null; }
-        public static void Social_Login_Account_Exists(global::System.Action proceedAction) { throw null; }
-        public static void TencentNotAuthorize(global::ViewIndex p0) { throw null; }
-        public static void UserNameInvalid(global::System.Action p0) { throw null; }
-        public static dynamic WorldMap_Quit_App_Confirm(global::System.Action p0) { throw null; }
-    }
-    public class Show
-    {
-        public Show() { }
-        public static void Action_Fail(global::ViewIndex p0) { throw null; }
-    }
-}
-public class ProgressBar : global::UnityEngine.MonoBehaviour
-{
-    public ProgressBar() { }
-    public void AlphaChange(int p0) { throw null; }
-    public void ChangeTo(float p0, bool retain, float finalLength) { throw null; }
-    public void Setup(global::UnityEngine.Transform p0, global::UnityEngine.Rect p1, global::UnityEngine.Vector2 p2) { throw null; }
 }
 public class ProgressBarController
 {
@@ -2843,11 +1742,6 @@ public class RecoverEachRoundEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public RecoverEachRoundEA(float p0, bool p1, bool p2, float p3) { }
     public RecoverEachRoundEA() { }
-}
-public class RecoverStaminaInfo
-{
-    public RecoverStaminaInfo() { }
-    public int type;
 }
 public class RecoverWhenAttack : global::ActiveSkill
 {
@@ -3049,128 +1943,16 @@ public class SC_AteNumColor : global::SkillCondition
     public SC_AteNumColor(int p0, bool p1, bool p2) { }
     public SC_AteNumColor() { }
 }
-public class ScrollBar : global::UnityEngine.MonoBehaviour
-{
-    public ScrollBar() { }
-    public static void FadeOut() { throw null; }
-}
-public class ScrollMenuOption : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMenuOption() { }
-}
-public class ScrollMenuOptionAccountInfo : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMenuOptionAccountInfo() { }
-    public void Init(global::ScrollMenuOptionAccountInfo.Content p0) { throw null; }
-    public class Content
-    {
-        public Content(dynamic p0, dynamic p1, dynamic p2, dynamic p3, dynamic p4) { }
-        public Content() { }
-    }
-}
-public class ScrollMenuOptionBasic
-{
-    public ScrollMenuOptionBasic() { }
-    public class Content
-    {
-        public Content(string p0) { }
-        public Content(string p0, bool p1) { }
-        public Content() { }
-    }
-}
-public class ScrollMenuOptionHelper : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMenuOptionHelper() { }
-    public void Init(global::ScrollMenuOptionHelper.Content p0) { throw null; }
-    public class Content
-    {
-        public Content(global::Helper p0, global::SortType p1, global::ScrollMenuOptionHelper.Content.Type p2, bool p3) { }
-        public Content() { }
-        public enum Type
-        {
-            REQUEST,
-            FRIEND,
-        }
-    }
-}
-public class ScrollMenuOptionWithIcon : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMenuOptionWithIcon() { }
-    public global::System.Action onTap;
-    public void Init(global::ScrollMenuOptionWithIcon.Content p0) { throw null; }
-    public class Content
-    {
-        public Content(string p0, global::MenuIcon.IconType p1, bool p2) { }
-        public Content() { }
-    }
-}
-public class ScrollMessage : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMessage() { }
-    public dynamic container;
-    public float lineLenght;
-    public global::ScrollBar scrollBar;
-    public dynamic scrollCamera;
-    public dynamic sprite;
-    public static global::ScrollMessage Create() { throw null; }
-    public static global::ScrollMessage CreateBig() { throw null; }
-    public void OnEnter(float p0) { throw null; }
-    public void OnExit(float p0) { throw null; }
-    public void Setup(dynamic p0, bool isShowTip, bool isShowEndMsg, bool isStopScroll) { throw null; }
-    public void Setup(string p0, bool p1, bool p2, bool p3, object p4, bool p5) { throw null; }
-}
-public class SelectionGridView
-{
-    public bool isSelectedAll;
-    public dynamic selectedIds;
-    public SelectionGridView(bool p0, int p1, bool p2, int[] p3) { }
-    public SelectionGridView() { }
-}
 public class SelfExplosion : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public SelfExplosion(float p0, bool p1, bool p2, bool p3, int p4, bool p5) { }
     public SelfExplosion() { }
 }
-public class ShaderLib
-{
-    public ShaderLib() { }
-    public static global::ShaderLib instance;
-    public static global::UnityEngine.Shader monsterDieShader;
-    public static global::UnityEngine.Shader monsterFlashShader;
-    public static global::UnityEngine.Shader monsterShader;
-    public static global::UnityEngine.Shader normalShader;
-    public static dynamic pureCoverShader;
-    public global::UnityEngine.Shader shapeShader;
-    public global::UnityEngine.Shader tex_A_Shader;
-    public global::UnityEngine.Shader Tex2WithAlphaMapWithLerpShape;
-    public dynamic vertexTex2Side;
-}
 public class ShareWithTA : global::UnityEngine.MonoBehaviour
 {
     public ShareWithTA() { }
     public void Setup(global::System.Action p0, global::System.Action p1) { throw null; }
-}
-public class PopUpDialog
-{
-    public PopUpDialog() { }
-    public static void ModifyButton(int p0, bool p1, string p2) { throw null; }
-}
-public class SimplePopUpDialog
-{
-    public SimplePopUpDialog() { }
-    public void Show(string p0, string p1, global::UnityEngine.Transform p2) { throw null; }
-}
-public class SimplePopUpDialog_WithObject : global::SimplePopUpDialog
-{
-    public SimplePopUpDialog_WithObject() { }
-    public void Show(string p0, string p1, global::System.Collections.Generic.List<global::UnityEngine.GameObject> p2, global::UnityEngine.Transform p3) { throw null; }
-}
-public class SingleButton_Prefab : global::iMonoBehaviour
-{
-    public SingleButton_Prefab() { }
-    public global::System.Action onTap;
-    public dynamic title_TM;
 }
 public class SingleEnemyAbsoluteDamageSkill : global::ActiveSkill
 {
@@ -3213,24 +1995,6 @@ public class SingleMultipleDamageSkill : global::ActiveSkill
     public SingleMultipleDamageSkill(int p0, int p1, float p2) { }
     public SingleMultipleDamageSkill() { }
 }
-public class SkillCondition
-{
-    public SkillCondition() { }
-    public bool haveConditionUpdatedEvent;
-    public dynamic type;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    protected virtual void _PreActivate() { throw null; }
-    protected virtual void _PreDeActivate() { throw null; }
-    public void Activate(global::PlayerMonsterInstance p0) { throw null; }
-    protected virtual void AddToConditionUpdateEvent(global::VoidDelegate del) { throw null; }
-    public void DeActivate() { throw null; }
-    public virtual bool IsValid() { throw null; }
-    public virtual void Load(int[] p0, ref int p1) { throw null; }
-    protected virtual void RemoveToConditionUpdateEvent(global::VoidDelegate del) { throw null; }
-    public virtual void Save(int[] p0, ref int p1) { throw null; }
-    public static implicit operator global::SkillCondition(global::SkillCondition[] v) { throw null; }
-}
 public class SkillEffect
 {
     public SkillEffect() { }
@@ -3241,22 +2005,6 @@ public class SkillLvUpAnimation : global::UnityEngine.MonoBehaviour
 {
     public SkillLvUpAnimation() { }
     public void PlayStep1(global::System.Action p0, global::Card p1, string p2, string p3) { throw null; }
-}
-public class SkillOutcome
-{
-    public SkillOutcome() { }
-    public global::PlayerMonsterInstance _caster;
-    public dynamic _enemyAttribute;
-    public global::EnemyInstance _enemyInstance;
-    public global::SkillCondition _skillCondition;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    public bool _isValidDelegate() { throw null; }
-    public void Activate(global::SkillCondition p0, object p1) { throw null; }
-    public void Activate(global::SkillCondition p0, object p1, object p2) { throw null; }
-    public void DeActivate() { throw null; }
-    public void Load(int[] p0, ref int p1) { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
 }
 public class SO_BlockActiveSkillBombBoss : global::SkillOutcome
 {
@@ -3301,16 +2049,6 @@ public class SO_ForceFullAttack : global::SkillOutcome
 public class SO_GemCannotBeChangedBombBoss : global::SkillOutcome
 {
     public SO_GemCannotBeChangedBombBoss() { }
-}
-public class SO_HaveErasedBombGemBoss : global::SkillOutcome
-{
-    public SO_HaveErasedBombGemBoss() { }
-    public dynamic bossSkill;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    protected virtual void _FreezeAction() { throw null; }
-    protected virtual void _UnFreezeAction() { throw null; }
-    public void InfectAll() { throw null; }
 }
 public class SO_HealBossBombBoss : global::SkillOutcome
 {
@@ -3362,20 +2100,6 @@ public class SocialPlatformManager
     public static global::SocialPlatformManager GetInstance() { throw null; }
     public dynamic GetUserInfoByUid(int p0) { throw null; }
 }
-public class SortingOptions
-{
-    public SortingOptions() { }
-    public static bool isShown;
-    public static void DestoryList() { throw null; }
-    public static void Prompt(bool p0) { throw null; }
-    public static void Dismiss(global::System.Action p0) { throw null; }
-    public static void Setup(global::System.Collections.Generic.List<global::SortingOptions.Option> p0) { throw null; }
-    public class Option
-    {
-        public Option(string p0, global::System.Action p1, float p2) { }
-        public Option() { }
-    }
-}
 public enum SortType
 {
     RARITY,
@@ -3403,24 +2127,6 @@ public class Sound1
     public dynamic skill_changeElement;
     public dynamic skill_multiplyDamage;
     public dynamic useBasicActiveSkill;
-}
-public class Stage
-{
-    public string name;
-    public global::Stage.Scene scene;
-    public dynamic stageId;
-    public global::Stage.Type type;
-    public Stage(dynamic p0) { }
-    public Stage() { }
-    public enum Scene
-    {
-        DUNGEON,
-    }
-    public enum Type
-    {
-        UNLIMITED,
-        NORMAL,
-    }
 }
 public class StageClearAnimation : global::UnityEngine.MonoBehaviour
 {
@@ -3472,10 +2178,6 @@ public class SuggestTeamDesc_Prefab : global::UnityEngine.MonoBehaviour
 }
 public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0(ref int[] p0, int p1);
 public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1(ref int[] p0, int p1);
-public class Team
-{
-    public Team() { }
-}
 public class TencentMailGiftType
 {
     public TencentMailGiftType() { }
@@ -3485,27 +2187,10 @@ public enum TencentMailType
     REQUEST_EVENT_MAIL,
     REQUEST_SYSTEM_MAIL,
 }
-public class TextContent : global::UnityEngine.MonoBehaviour
-{
-    public TextContent() { }
-    public bool autoLineBreak;
-    public float lineLength;
-    public string Text;
-    public global::UnityEngine.TextMesh textmesh;
-    public void Commit() { throw null; }
-    public void SetColorText(string p0, global::UnityEngine.Color p1) { throw null; }
-    public void SetColorText(string p0, int p1, int p2, int p3, int p4) { throw null; }
-}
 public class ThreeElementsAttribute : global::EnemyAttribute
 {
     public ThreeElementsAttribute() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class TopDialogBuilder
-{
-    public void Show() { throw null; }
-    public TopDialogBuilder(string p0, string p1, string p2) { }
-    public TopDialogBuilder() { }
 }
 public class TurnEnemy : global::ActiveSkill
 {
@@ -3525,95 +2210,15 @@ public class Tutorial
     public static global::BossTutorial instance2;
     public static global::UnityEngine.GameObject maskGO;
 }
-public class TutorialController
-{
-    public TutorialController() { }
-    public static global::TutorialController.Step currentStep;
-    public static dynamic currentStepIndex;
-    public static bool isShownAnnouncement;
-    public static bool isTutorialMode;
-    public static void Continue() { throw null; }
-    public static void StepBack(int p0) { throw null; }
-    public enum Step
-    {
-        PHASE3_INVENTORY_AFTER_ANIM,
-        PHASE4_LUCKYDRAW_MENU_AFTER_ANIM,
-        PHASE1_GAMEPLAY,
-        PHASE1_PLAY_RESULT,
-        PHASE4_LUCKYDRAW_MENU,
-        PHASE2_GAMEPLAY,
-        PHASE5_REWARD,
-        PHASE5_SELECT_WORLDMAP,
-        PHASE_SPECIAL_BOSS1,
-        PHASE_SPECIAL_BOSS38,
-        PHASE_SPECIAL_BOSS2,
-        PHASE_SPECIAL_BOSS3,
-        PHASE_SPECIAL_BOSS4,
-        PHASE_SPECIAL_BOSS5,
-        PHASE_SPECIAL_BOSS6,
-        PHASE_SPECIAL_BOSS7,
-        PHASE_SPECIAL_BOSS8,
-        PHASE_SPECIAL_BOSS9,
-        PHASE_SPECIAL_BOSS10,
-        PHASE_SPECIAL_BOSS11,
-        PHASE_SPECIAL_BOSS12,
-        PHASE_SPECIAL_BOSS13,
-        PHASE_SPECIAL_BOSS14,
-        PHASE_SPECIAL_BOSS15,
-        PHASE_SPECIAL_BOSS16,
-        PHASE_SPECIAL_BOSS17,
-        PHASE_SPECIAL_BOSS18,
-        PHASE_SPECIAL_BOSS19,
-        PHASE_SPECIAL_BOSS20,
-        PHASE_SPECIAL_BOSS21,
-        PHASE_SPECIAL_BOSS22,
-        PHASE_SPECIAL_BOSS23,
-        PHASE_SPECIAL_BOSS24,
-        PHASE_SPECIAL_BOSS25,
-        PHASE_SPECIAL_BOSS26,
-        PHASE_SPECIAL_BOSS27,
-        PHASE_SPECIAL_BOSS28,
-        PHASE_SPECIAL_BOSS29,
-        PHASE_SPECIAL_BOSS30,
-        PHASE_SPECIAL_BOSS31,
-        PHASE_SPECIAL_BOSS32,
-        PHASE_SPECIAL_BOSS33,
-        PHASE_SPECIAL_BOSS34,
-        PHASE_SPECIAL_BOSS35,
-        PHASE_SPECIAL_BOSS36,
-        PHASE_SPECIAL_BOSS37,
-        PHASE4_SELECT_SHOP,
-        PHASE5_SELECT_BOX,
-        PHASE4_1_CHOOSE_HELPER,
-        PHASE1_SELECT_TOWER,
-        PHASE2_STORY,
-        PHASE2_SELECT_TOWER,
-        PHASE3_SELECT_INVENTORY,
-        PHASE3_EVOLVE,
-        PHASE6_SELECT_TOWER,
-        PHASE4_1_SELECT_HELPER,
-    }
-}
 public class UpdateControl
 {
     public UpdateControl() { }
     public static global::VoidDelegate myEvent;
     public static void EmptyEvent() { throw null; }
 }
-public class UpdateTextAni
+public class UpdateTextAni : global::UnityEngine.MonoBehaviour
 {
     public UpdateTextAni() { }
-}
-public class URLBuilder
-{
-    public URLBuilder() { }
-    public static string BuildQuery(global::System.Collections.Generic.Dictionary<string, object> p0, bool p1) { throw null; }
-}
-public class URLRequest
-{
-    public dynamic WithParam(global::System.Collections.Generic.Dictionary<string, object> p0, global::System.Collections.Generic.Dictionary<string, object> p1) { throw null; }
-    public URLRequest(string p0) { }
-    public URLRequest() { }
 }
 public class UseActiveSkillByHp : global::ActiveSkill
 {
@@ -3640,99 +2245,12 @@ public class UseHPToDamageSkill : global::ActiveSkill
     public UseHPToDamageSkill(float p0, float p1, int p2, bool p3, bool p4) { }
     public UseHPToDamageSkill() { }
 }
-public class User
-{
-    public User() { }
-    public dynamic accumulativeLevelExp;
-    public dynamic coin;
-    public dynamic collectedMonsterIds;
-    public dynamic currentLevelExp;
-    public int currentLevelMaxExp;
-    public int currentStamina;
-    public dynamic currentTeam;
-    public int diamond;
-    public int friendPoint;
-    public dynamic friends;
-    public global::Card helperCard;
-    public int helperCardId;
-    public dynamic inventory;
-    public bool isFriendsFull;
-    public bool isVIPUpgraded;
-    public int level;
-    public int maxStamina;
-    public string name;
-    public int newFriendRequest;
-    public int newReward;
-    public dynamic teamRoom;
-    public int teamSize;
-    public dynamic totalFriends;
-    public int uid;
-    public void ResetTeam() { throw null; }
-}
-public class View : global::UnityEngine.MonoBehaviour
-{
-    public View() { }
-    public string _leftBtnName;
-    public string _rightBtnName;
-    public string _titleName;
-    public dynamic backBtn;
-    public dynamic blockFooter;
-    public bool isRequireUI;
-    public dynamic menuBtn_L;
-    public dynamic menuBtn_R;
-    public global::UnityEngine.Texture2D[] texturesUnloadWhenDestory;
-    public global::MenuTitleBar titleBar;
-    public global::ViewIndex viewIdentifier;
-    public global::ViewIndex viewIndex;
-    public virtual void BackPressed() { throw null; }
-    public virtual void LeftPressed() { throw null; }
-    public virtual float OnEnter() { throw null; }
-    public virtual void OnEnterDidFinish() { throw null; }
-    public virtual float OnExit() { throw null; }
-    public virtual void OnExitDidFinish() { throw null; }
-    public virtual void RightPressed() { throw null; }
-    public virtual void Setup(global::View.ViewData data) { throw null; }
-    public virtual void SetupTutorial() { throw null; }
-    public virtual bool ShouldEnterScene() { throw null; }
-    public bool ShouldExitScene() { throw null; }
-    public void SwitchingView() { throw null; }
-    public void WillEnter() { throw null; }
-    public void WillExit() { throw null; }
-    public class ViewData
-    {
-        public ViewData() { }
-        public global::ViewIndex backViewIndex;
-        public T paramObject<T>(string p0) { throw null; }
-        public void setParamObject(string p0, global::PreferenceMenuItem p1) { throw null; }
-    }
-}
 public delegate void VoidDelegateEI(global::EnemyInstance p0);
 public class VoidDelegateRefFloatPI
 {
     public VoidDelegateRefFloatPI() { }
 }
-public class Watchdog
-{
-    public Watchdog() { }
-    public static dynamic GetTimeStamp() { throw null; }
-    public static void Log(string p0) { throw null; }
-    public static void LogError(string p0) { throw null; }
-    public static void LogWarning(string p0) { throw null; }
-    public static void ReadTimer(string p0) { throw null; }
-    public static void SetTimer(string p0) { throw null; }
-}
-public class Wave
-{
-    public Wave() { }
-    public global::System.Collections.Generic.List<global::Enemy> enemies;
-}
-public class WebView
-{
-    public WebView() { }
-    public static void Close() { throw null; }
-    public static bool isShowing() { throw null; }
-}
-public class WillNotDisappearTrait
+public class WillNotDisappearTrait : global::EnemyTrait
 {
     public WillNotDisappearTrait() { }
     public void partialActivate(int[] p0) { throw null; }
@@ -3835,306 +2353,4 @@ public class WorldMapZoneButton
     public global::Zone zone;
     public void CleanEvents() { throw null; }
     public void CleanFingerUp() { throw null; }
-}
-public class Zone
-{
-    public bool isAvailable;
-    public bool isStoryZone;
-    public string name;
-    public global::Zone.Type type;
-    public int zoneId;
-    public Zone(int p0) { }
-    public Zone() { }
-    public enum Type
-    {
-        NONE,
-        SPECIAL,
-        STORY,
-        NORMAL,
-    }
-}
-namespace GameJSON
-{
-    public class Card
-    {
-        public Card() { }
-        public int cardId;
-        public int created;
-        public int exp;
-        public int level;
-        public int monsterId;
-        public int skillLevel;
-    }
-    public class Enemy
-    {
-        public Enemy() { }
-        public global::Enemy.Characteristic characteristic;
-        public global::GameJSON.Enemy child;
-        public dynamic extras;
-        public int level;
-        public global::GameJSON.LootItem lootItem;
-        public int monsterId;
-    }
-    public class FloorClear
-    {
-        public FloorClear() { }
-        public global::GameJSON.FloorClear.Data data;
-        public class Data
-        {
-            public bool breakRecord;
-            public int coinGain;
-            public int diamonds;
-            public int expGain;
-            public int friendpoint;
-            public bool isPassThrough;
-            public bool isQQVip;
-            public global::GameJSON.LootItem[] loots;
-            public global::GameJSON.RankingUser passThroughUser;
-            public global::GameJSON.RankingUser[] passThroughUserList;
-            public int qqVipCoinGain;
-            public global::GameJSON.RankingUser selfUser;
-            public bool stageClear;
-            public int previousRanking;
-        }
-    }
-    public class Guild
-    {
-        public Guild() { }
-    }
-    public class LootItem
-    {
-        public LootItem() { }
-        public int amount;
-        public global::GameJSON.Card card;
-        public int itemId;
-        public string type;
-    }
-    public class MenuItem
-    {
-        public MenuItem() { }
-        public string name;
-        public global::GameJSON.MenuItem[] subMenu;
-        public string url;
-        public bool useWebview;
-    }
-    public class Monster
-    {
-        public Monster() { }
-        public string appearFloor;
-        public int attackDuration;
-        public int attribute;
-        public int baseKillCoin;
-        public int baseMergeExp;
-        public int baseSellCoin;
-        public string displayLabel;
-        public int evolveCoin;
-        public int evolveMonsterId;
-        public int expType;
-        public global::Monster.Flag flags;
-        public string footerDescription;
-        public int groupId;
-        public float height;
-        public int incEnemyAttack;
-        public int incEnemyDefense;
-        public int incEnemyHP;
-        public int incKillCoin;
-        public int incMergeExp;
-        public int incSellCoin;
-        public bool isUltimateEvolvable;
-        public int leaderSkill;
-        public int levelType;
-        public int maxCardAttack;
-        public int maxCardHP;
-        public int maxCardRecover;
-        public int maxLevel;
-        public int minCardAttack;
-        public int minCardHP;
-        public int minCardRecover;
-        public int minEnemyAttack;
-        public int minEnemyDefense;
-        public int minEnemyHP;
-        public int monsterId;
-        public int monsterId1;
-        public int monsterId2;
-        public int monsterId3;
-        public int monsterId4;
-        public int monsterId5;
-        public global::GameJSON.NormalSkill normalSkill;
-        public global::PLATFORM_ONLY_TYPE platformOnlyType;
-        public global::Monster.RareType rare;
-        public int seriesId;
-        public int shadowOffsetX;
-        public int shadowOffsetY;
-        public int shadowType;
-        public int size;
-        public int star;
-        public string suggestTeam;
-        public global::Monster.RacialType type;
-        public float width;
-    }
-    public class NormalSkill
-    {
-        public NormalSkill() { }
-        public int maxCoolDown;
-        public int maxLevel;
-        public int minCoolDown;
-        public int normalSkillId;
-    }
-    public class PurchaseOption
-    {
-        public PurchaseOption() { }
-        public int bonus;
-        public string bonusTitle;
-        public string currencySymbol;
-        public int diamonds;
-        public int itemId;
-        public dynamic price;
-        public string productIdentifier;
-        public string title;
-    }
-    public class RankingUser
-    {
-        public int uid;
-        public RankingUser(global::GameJSON.RankingUser p0) { }
-        public RankingUser() { }
-    }
-    public class Reward
-    {
-        public Reward() { }
-        public string category;
-        public int claimed;
-        public int displayOrder;
-        public dynamic endTimestamp;
-        public dynamic extraValue;
-        public bool isLocked;
-        public int lockedCurrent;
-        public int lockedTarget;
-        public int rewardId;
-        public global::Reward.Type rewardType;
-        public dynamic rewardValue;
-        public int startTimestamp;
-        public string title;
-    }
-    public class SevenDaysListData
-    {
-        public SevenDaysListData() { }
-        public global::GameJSON.SevenDaysListData.Data data;
-        public class Data
-        {
-            public string heading;
-            public int currentDay;
-            public global::GameJSON.SevenDaysRewards[] rewards;
-        }
-    }
-    public class SevenDaysRewards
-    {
-        public SevenDaysRewards() { }
-        public int extraValue;
-        public string rewardHeading;
-        public dynamic rewardMonsterExpire;
-        public dynamic rewardMonsterId;
-        public dynamic rewardMonsterLv;
-        public dynamic rewardMonsterSLv;
-        public global::Reward.Type rewardType;
-        public int rewardValue;
-        public string title;
-    }
-}
-namespace Native
-{
-    public class AdsManager
-    {
-        public AdsManager() { }
-        public static void HideAds() { throw null; }
-    }
-    public class Input
-    {
-        public Input() { }
-        public static global::System.Action onBackPressed;
-    }
-    public class SystemInformation
-    {
-        public SystemInformation() { }
-        public static dynamic DeviceModel;
-        public static bool IsLowEndDevice;
-        public static dynamic LocalKey;
-        public static dynamic Platform;
-        public static dynamic PlatformVersion;
-        public static dynamic SummaryJSON;
-        public static void OnApplicationStart() { throw null; }
-    }
-}
-namespace ResourcesManager
-{
-    public class DLCManager
-    {
-        public DLCManager() { }
-        public static void CheckForUpdates() { throw null; }
-    }
-    public class PatchManager
-    {
-        public PatchManager() { }
-        public static global::System.Action onFinish;
-        public static global::ResourcesManager.PatchManager.Status status;
-        public static void Start(global::System.Action p0) { throw null; }
-        public static void SwitchMode(global::ResourcesManager.PatchManager.Mode p0) { throw null; }
-        public enum Mode
-        {
-            NORMAL,
-        }
-        public enum Status
-        {
-            IDLE,
-            FAILED,
-            BEGIN,
-            WAITING,
-            PROGRESSING,
-            DONE,
-        }
-    }
-    public class PrefabLoader
-    {
-        public PrefabLoader() { }
-        public static T Load<T>(global::ResourcesManager.PrefabLoader.ID p0, global::UnityEngine.Transform p1) { throw null; }
-        public static T Load<T>(global::ResourcesManager.PrefabLoader.ID p0) { throw null; }
-        public enum ID
-        {
-            DrawcardAdsDialog_Prefab,
-            SimplePopUpDialog_WithObject_Prefab,
-            SuggestTeam_Prefab,
-            SuggestTeamDesc_Prefab,
-            SimplePopUpDialog_Prefab,
-            CardViewBase_Prefab,
-            CardView_Prefab,
-            CardGetAnimation_Prefab,
-            CardChangedAnimation_Prefab,
-            CardViewRareStar_Prefab,
-            CardNewAnimation_Prefab,
-            EvolutionAnimation_Prefab,
-            AdsBanner_Prefab,
-            IMPlatformIcon_Prefab,
-            LuckyDrawTen_Prefab,
-            GameResult_Prefab,
-            BetterRanking_Prefab,
-            WorldMapReward_Prefab,
-            WorldMapFixedTimeReward_Prefab,
-            WorldMapBottle_Prefab,
-            DialogShareTA_Prefab,
-        }
-    }
-    public class TextureLoader
-    {
-        public TextureLoader() { }
-        public static global::UnityEngine.Texture2D Load(global::Card p0) { throw null; }
-        public static void Reset() { throw null; }
-    }
-}
-namespace TOS
-{
-    public class Common
-    {
-        public Common() { }
-        public static T CreateObject<T>(string p0) { throw null; }
-        public static dynamic GetMainThemeBgmId() { throw null; }
-    }
 }
