@@ -1837,11 +1837,6 @@ public class RemoveFreezeSkill : global::ActiveSkill
     public RemoveFreezeSkill() { }
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
 }
-public class RentalCardManager
-{
-    public RentalCardManager() { }
-    public static global::System.Collections.Generic.List<global::CardIcon> rentalCardList;
-}
 public class ResetPuzzle_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }

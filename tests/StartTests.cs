@@ -66,7 +66,8 @@ public class StartTests : IDisposable
 	[Fact]
 	public void StartSignsInToTheWorldMap()
 	{
-		Until(() => BootLoader.missionCompleted);
+		Until(() => ViewController.currentViewIndex == ViewIndex.LANDING_START);
+		Assert.True(BootLoader.missionCompleted);
 		Assert.Equal(40, Game.runtimeData.inventoryCardsPool.Count);
 		Assert.Same(Game.runtimeData.inventoryCardsPool[6], Game.runtimeData.teamCardsPool[6]);
 		SignIn("QQ");
@@ -75,6 +76,68 @@ public class StartTests : IDisposable
 		Assert.Equal(6, Game.runtimeData.user.inventory.cards.Count);
 		Assert.NotEmpty(Game.UniqueKey);
 		Assert.True(MenuLayer.isShownUI);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void NavigationThroughViewsKeysAndDialogs()
+	{
+		Until(() => ViewController.currentViewIndex == ViewIndex.LANDING_START && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		// The back key on the title screen asks to quit each time; Cancel closes the question.
+		for (int i = 0; i < 2; i++)
+		{
+			Input.PressKey(KeyCode.Escape);
+			Until(() => GameObject.Find("DialogButton1") != null);
+			Tap("DialogButton1");
+			Until(() => GameObject.Find("PopUpDialog") == null);
+		}
+		SignIn("QQ");
+		Game.runtimeData.luckyDrawType = Game.RuntimeData.LuckyDrawType.DIAMOND;
+		Game.runtimeData.afterLuckyDrawView = ViewIndex.WORLDMAP_WORLD_MAP;
+		bool drawn = false;
+		Game.LuckyDraw("diamond", 2, () => drawn = true, null, false, null);
+		Until(() => drawn);
+
+		// The draw result: its left button offers a share, whose Cancel drops the pending share; the right button returns.
+		ViewController.SwitchView(ViewIndex.SHOP_DRAWCARDS_RESULT);
+		Until(() => ViewController.currentViewIndex == ViewIndex.SHOP_DRAWCARDS_RESULT && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		View result = ViewController.currentView;
+		Assert.Equal(Locale.t("LABEL_TC_38"), GameObject.Find("MenuTitleBar").transform.Find("Title").GetComponent<TextMesh>().text);
+		TencentManager.successAction = () => { };
+		ViewController.LeftPressed();
+		Answer("DIALOG_274", 2);
+		Assert.Null(TencentManager.successAction);
+		ViewController.RightPressed();
+		Until(() => ViewController.currentViewIndex == ViewIndex.WORLDMAP_WORLD_MAP && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		Assert.True(result == null);
+
+		// The back key leaves it too.
+		ViewController.SwitchView(ViewIndex.SHOP_DRAWCARDS_RESULT);
+		Until(() => ViewController.currentViewIndex == ViewIndex.SHOP_DRAWCARDS_RESULT && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		Input.PressKey(KeyCode.Escape);
+		Until(() => ViewController.currentViewIndex == ViewIndex.WORLDMAP_WORLD_MAP && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void DailyUpdateAndAMissingSignInApp()
+	{
+		SignIn("WeChat");
+		// A new day: the update, then the messages again up to the world map.
+		Assert.True(Core.DailyUpdate(true));
+		Answer("DIALOG_DAILY_UPDATE_TITLE", 0);
+		Answer("DIALOG_24", 0);
+		Answer("DIALOG_146", 1);
+		Until(() => ViewController.currentViewIndex == ViewIndex.WORLDMAP_WORLD_MAP && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+
+		// WeChat was removed from the device: the next update says so, and the next start offers the sign-in choice at once.
+		Environment.SetEnvironmentVariable("TENCENT_APPS_INSTALLED", "qq");
+		Assert.True(Core.DailyUpdate(true));
+		Answer("LABEL_TC_51", 0);
+		Core.Restart();
+		Until(() => ViewController.currentViewIndex == ViewIndex.LANDING_START && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		Assert.NotNull(GameObject.Find("WeChat"));
+		Assert.Null(GameObject.Find("TouchToStart"));
 		Assert.Empty(Engine.errors);
 	}
 }
