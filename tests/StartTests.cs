@@ -25,6 +25,7 @@ public class StartTests : IDisposable
 		// Each start's view controller listens to the back key; a fresh start listens once.
 		Native.Input.onBackPressed = null;
 		Landing_TouchScreenToStartView.onStandBy = null;
+		ViewController.block = false;
 		Application.LoadLevel("BootLoader");
 	}
 
