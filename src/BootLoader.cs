@@ -37,9 +37,10 @@ public class BootLoader : MonoBehaviour
 
 	void Update()
 	{
-		if (missionCompleted || !Core.coreLoadComplete) {
+		if (!Core.coreLoadComplete) {
 			return;
 		}
+		enabled = false;
 		missionCompleted = true;
 		ViewController.SwitchView(ViewIndex.LANDING_START);
 		MenuLayer.OverlayFadeOut();
