@@ -33,9 +33,14 @@ public class StartTests : IDisposable
 	{
 		Engine.Reset();
 		server.Dispose();
+		Directory.Delete(Application.persistentDataPath, true);
+		PlayerPrefs.Reload();
 	}
 
 	static void Until(Func<bool> condition) => Assert.True(Engine.RunUntil(condition, 30f), "dialog " + DialogTitle() + ", view " + ViewController.currentViewIndex + ", " + string.Join("; ", Engine.errors));
+
+	/// <summary>Waits until the view is on screen and the switch has ended.</summary>
+	static void UntilView(ViewIndex view) => Until(() => ViewController.currentViewIndex == view && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
 
 	static void Tap(string name)
 	{
@@ -55,19 +60,19 @@ public class StartTests : IDisposable
 	/// <summary>A first start: touch, sign in with QQ or WeChat, register, and read the messages up to the world map.</summary>
 	static void SignIn(string platform)
 	{
-		Until(() => ViewController.currentViewIndex == ViewIndex.LANDING_START && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		UntilView(ViewIndex.LANDING_START);
 		Tap("TouchToStart");
 		Tap(platform);
 		Answer("DIALOG_312", 0);
 		Answer("DIALOG_24", 0);
 		Answer("DIALOG_146", 1);
-		Until(() => ViewController.currentViewIndex == ViewIndex.WORLDMAP_WORLD_MAP);
+		UntilView(ViewIndex.WORLDMAP_WORLD_MAP);
 	}
 
 	[Fact]
 	public void StartSignsInToTheWorldMap()
 	{
-		Until(() => ViewController.currentViewIndex == ViewIndex.LANDING_START);
+		UntilView(ViewIndex.LANDING_START);
 		Assert.True(BootLoader.missionCompleted);
 		Assert.Equal(40, Game.runtimeData.inventoryCardsPool.Count);
 		Assert.Same(Game.runtimeData.inventoryCardsPool[6], Game.runtimeData.teamCardsPool[6]);
@@ -83,7 +88,7 @@ public class StartTests : IDisposable
 	[Fact]
 	public void NavigationThroughViewsKeysAndDialogs()
 	{
-		Until(() => ViewController.currentViewIndex == ViewIndex.LANDING_START && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		UntilView(ViewIndex.LANDING_START);
 		// The back key on the title screen asks to quit each time; Cancel closes the question.
 		for (int i = 0; i < 2; i++)
 		{
@@ -101,7 +106,7 @@ public class StartTests : IDisposable
 
 		// The draw result: its left button offers a share, whose Cancel drops the pending share; the right button returns.
 		ViewController.SwitchView(ViewIndex.SHOP_DRAWCARDS_RESULT);
-		Until(() => ViewController.currentViewIndex == ViewIndex.SHOP_DRAWCARDS_RESULT && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		UntilView(ViewIndex.SHOP_DRAWCARDS_RESULT);
 		View result = ViewController.currentView;
 		Assert.Equal(Locale.t("LABEL_TC_38"), GameObject.Find("MenuTitleBar").transform.Find("Title").GetComponent<TextMesh>().text);
 		TencentManager.successAction = () => { };
@@ -109,14 +114,14 @@ public class StartTests : IDisposable
 		Answer("DIALOG_274", 2);
 		Assert.Null(TencentManager.successAction);
 		ViewController.RightPressed();
-		Until(() => ViewController.currentViewIndex == ViewIndex.WORLDMAP_WORLD_MAP && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		UntilView(ViewIndex.WORLDMAP_WORLD_MAP);
 		Assert.True(result == null);
 
 		// The back key leaves it too.
 		ViewController.SwitchView(ViewIndex.SHOP_DRAWCARDS_RESULT);
-		Until(() => ViewController.currentViewIndex == ViewIndex.SHOP_DRAWCARDS_RESULT && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		UntilView(ViewIndex.SHOP_DRAWCARDS_RESULT);
 		Input.PressKey(KeyCode.Escape);
-		Until(() => ViewController.currentViewIndex == ViewIndex.WORLDMAP_WORLD_MAP && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		UntilView(ViewIndex.WORLDMAP_WORLD_MAP);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -129,14 +134,14 @@ public class StartTests : IDisposable
 		Answer("DIALOG_DAILY_UPDATE_TITLE", 0);
 		Answer("DIALOG_24", 0);
 		Answer("DIALOG_146", 1);
-		Until(() => ViewController.currentViewIndex == ViewIndex.WORLDMAP_WORLD_MAP && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		UntilView(ViewIndex.WORLDMAP_WORLD_MAP);
 
 		// WeChat was removed from the device: the next update says so, and the next start offers the sign-in choice at once.
 		Environment.SetEnvironmentVariable("TENCENT_APPS_INSTALLED", "qq");
 		Assert.True(Core.DailyUpdate(true));
 		Answer("LABEL_TC_51", 0);
 		Core.Restart();
-		Until(() => ViewController.currentViewIndex == ViewIndex.LANDING_START && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+		UntilView(ViewIndex.LANDING_START);
 		Assert.NotNull(GameObject.Find("WeChat"));
 		Assert.Null(GameObject.Find("TouchToStart"));
 		Assert.Empty(Engine.errors);
