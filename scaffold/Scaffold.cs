@@ -15,11 +15,6 @@ public class AccumulateAttackToNextRoundASStatus : global::Status
     public AccumulateAttackToNextRoundASStatus(int[] p0, ref int p1) { }
     public AccumulateAttackToNextRoundASStatus() { }
 }
-public class ActiveSkillInfoBox
-{
-    public ActiveSkillInfoBox() { }
-    public static void UnDisplay() { throw null; }
-}
 public class AddAttack_moveGemTime : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -230,11 +225,6 @@ public class Animate_Vibrate : global::UnityEngine.MonoBehaviour
     public global::Animate_Vibrate init(float p0, int p1, float p2, float p3, dynamic p4, object p5) { throw null; }
     public void reInit() { throw null; }
 }
-public class AnimateEnemyDamage
-{
-    public AnimateEnemyDamage() { }
-    public void ReInit(float p0, float p1) { throw null; }
-}
 public class AnimateOnce_Alpha : global::UnityEngine.MonoBehaviour
 {
     public AnimateOnce_Alpha() { }
@@ -274,14 +264,6 @@ public class Arrow : global::UnityEngine.MonoBehaviour
         DOWN,
         UP,
     }
-}
-public class AssetBank
-{
-    public AssetBank() { }
-    public static global::UnityEngine.Object changeElementParticleGO;
-    public static global::UnityEngine.Object enemyHPBarGO;
-    public static global::UnityEngine.Object skillInfoBoxT;
-    public static global::UnityEngine.Object skillInfoBoxT2;
 }
 public class AteGemtoDropAnotherGemAS : global::ActiveSkill
 {
@@ -333,12 +315,6 @@ public class BaseJson
 {
     public BaseJson() { }
 }
-public class BattleText
-{
-    public BattleText() { }
-    public static global::BattleText instance;
-    public void MyStart() { throw null; }
-}
 public class BetterElementAttackUPPS : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -388,31 +364,10 @@ public class BootLoader
     public BootLoader() { }
     public static bool missionCompleted;
 }
-public class BossTutorial
-{
-    public BossTutorial() { }
-    public void Destroy() { throw null; }
-    public void Set(int p0, int p1, string[] p2, bool p3) { throw null; }
-    public void Set(int p0, int p1, string[] p2) { throw null; }
-    public global::System.Collections.IEnumerator showTutorial(int p0) { throw null; }
-}
 public class BreakRecordAnimation : global::UnityEngine.MonoBehaviour
 {
     public BreakRecordAnimation() { }
     public void PlayStep1(global::System.Action p0) { throw null; }
-}
-public class BriviriaParticleBank
-{
-    public BriviriaParticleBank() { }
-    public global::UnityEngine.Object ComboEffect_PS2;
-    public global::UnityEngine.Object comboRing_GO;
-    public dynamic EffectPos_T;
-    public global::UnityEngine.Object HitEffectForRecover;
-    public bool[] InitInGroundMiddleEffect;
-    public bool[] InitInGroundSmallEffect;
-    public static global::BriviriaParticleBank instance;
-    public global::UnityEngine.Object Money_PS;
-    public dynamic trailPoolArray;
 }
 public class BubbleBurst : global::ActiveSkill
 {
@@ -456,11 +411,6 @@ public class Button : global::iMonoBehaviour
     public void CleanEvents() { throw null; }
     public void CleanLongTap() { throw null; }
     public void SetActive(bool p0) { throw null; }
-}
-public class CameraMove
-{
-    public CameraMove() { }
-    public static dynamic instance;
 }
 public class CanDamageWith5LessGem : global::EnemyAttribute
 {
@@ -550,11 +500,6 @@ public class ChangeAttackElementAndSingleAttackUpStatus : global::Status
 {
     public ChangeAttackElementAndSingleAttackUpStatus(int[] p0, ref int p1) { }
     public ChangeAttackElementAndSingleAttackUpStatus() { }
-}
-public class ChangeDropChanceObject
-{
-    public ChangeDropChanceObject() { }
-    public void Clear() { throw null; }
 }
 public class ChangeEnemyElement : global::ActiveSkill
 {
@@ -670,11 +615,6 @@ public class ClearStatusToAttack : global::ActiveSkill
     public ClearStatusToAttack(float p0, int p1) { }
     public ClearStatusToAttack() { }
 }
-public class ColorLib
-{
-    public ColorLib() { }
-    public static dynamic transparent;
-}
 public class comboEmblemAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -736,12 +676,6 @@ public class ContainerObject : global::UnityEngine.MonoBehaviour
     public void OnExit() { throw null; }
     public float OnExit(float p0, float p1, float p2, float p3) { throw null; }
     public void SetActive(bool p0) { throw null; }
-}
-public class CoroutineControl : global::UnityEngine.MonoBehaviour
-{
-    public CoroutineControl() { }
-    public static global::CoroutineControl instance;
-    public static global::System.Collections.IEnumerator TimeScale(float p0, float p1) { throw null; }
 }
 public class CountAteElementIncreaseAttackAS : global::ActiveSkill
 {
@@ -966,11 +900,6 @@ public class DropHeartToDropOtherASStatus : global::Status
     public DropHeartToDropOtherASStatus(int[] p0, ref int p1) { }
     public DropHeartToDropOtherASStatus() { }
 }
-public class Dungeon150
-{
-    public Dungeon150() { }
-    public void MyStart() { throw null; }
-}
 public class EatEnoughtElementGemCanAttack : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1007,14 +936,6 @@ public class EatSomeElementGemCanAttackRuntimeShow : global::EnemyAttribute
     public EatSomeElementGemCanAttackRuntimeShow(int[] p0, int[] p1, int p2, int p3, float p4) { }
     public EatSomeElementGemCanAttackRuntimeShow() { }
 }
-public class EffectManager
-{
-    public EffectManager() { }
-    public enum EffectType3
-    {
-        Enemy_WeightedElementAndChangeDownGem,
-    }
-}
 public class ElementAlsoActAsHeart : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -1035,16 +956,6 @@ public class EmptyPassiveSkill : global::PassiveSkill2
 public class EmptyScript : global::UnityEngine.MonoBehaviour
 {
     public EmptyScript() { }
-}
-public class EnemyAttackEffect
-{
-    public EnemyAttackEffect() { }
-}
-public class EnemyAttackEffectManager
-{
-    public EnemyAttackEffectManager() { }
-    public global::EnemyAttackEffect GetEnemyAttackEffect(int p0) { throw null; }
-    public static global::EnemyAttackEffectManager GetInstance() { throw null; }
 }
 public class EnemyDefenceZeroStatus : global::Status
 {
@@ -1534,27 +1445,6 @@ public class GameCenter
     public GameCenter() { }
     public static void GameCenter_Auth(global::System.Action p0, bool p1) { throw null; }
 }
-public class GamePlay
-{
-    public GamePlay() { }
-    public global::MitarixAsset mitarixAsset;
-    public global::SkillEffect skillEffect;
-    public static global::GamePlay getInstance() { throw null; }
-}
-public class GamePlayBar : global::UnityEngine.MonoBehaviour
-{
-    public GamePlayBar() { }
-    public dynamic hp_9Sprtie;
-    public global::UnityEngine.Transform myT;
-    public void AlphaChange(float p0) { throw null; }
-    public void ChangeTo(float p0, float p1) { throw null; }
-    public void ChangeToInstantly(float p0) { throw null; }
-    public void Disable() { throw null; }
-    public void Enable() { throw null; }
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void Setup(global::UnityEngine.Rect p0, global::UnityEngine.Vector2 p1) { throw null; }
-}
 public class GameplayMultiPlayData
 {
     public GameplayMultiPlayData() { }
@@ -1967,11 +1857,6 @@ public class IMPlatformIcon_Prefab : global::UnityEngine.MonoBehaviour
     public IMPlatformIcon_Prefab() { }
     public void Setup(global::UnityEngine.Transform p0) { throw null; }
 }
-public class InactivatePuzzle
-{
-    public InactivatePuzzle() { }
-    public static void StartLighten() { throw null; }
-}
 public class IncreaseAttack : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -2225,101 +2110,6 @@ public class KillEnemyByOrderEA : global::EnemyAttribute
     public KillEnemyByOrderEA(bool p0) { }
     public KillEnemyByOrderEA() { }
 }
-public class Labyrinth
-{
-    public Labyrinth() { }
-    public static global::System.Collections.Generic.List<global::EnemyInstance> BattleZoneEnemy;
-    public static int belowThisComboUseOtherComboMultiplier;
-    public static dynamic blockEndWholeRoundCounter;
-    public static int blockHealCounter;
-    public static float comboMultiplierIfBelowCombo;
-    public static bool delayPlayerAttack;
-    public static dynamic dieMonsterCount;
-    public bool enabled;
-    public static dynamic enemyButtonT;
-    public static dynamic flashFactor;
-    public dynamic GameOverT;
-    public static bool haveNextTeam;
-    public static dynamic helperPassiveSkill;
-    public static global::Labyrinth instance;
-    public static bool isDuringBattlePhase;
-    public static dynamic itemAmount_JText;
-    public static dynamic itemArray;
-    public static dynamic leaderPassiveSkill;
-    public static global::System.Collections.Generic.List<global::PlayerMonsterInstance> LevelPlayerMonster;
-    public static dynamic menuC;
-    public static dynamic money_JText;
-    public static dynamic newFaceVirtual3DObj;
-    public static dynamic newHPBar;
-    public static global::UnityEngine.Transform newHPBarT;
-    public static dynamic oldFaceVirtual3DObj;
-    public static dynamic playerHealingDisplayHandler;
-    public static global::PlayerMonsterInstance playerHelper;
-    public static dynamic playerHP_JText;
-    public static global::PlayerMonsterInstance playerLeader;
-    public static global::DummyData protectedData;
-    public int recoverDisplayTime;
-    public static float shadowAlpha;
-    public static dynamic status;
-    public static global::PlayerStatus[] statusBad;
-    public static int statusBadCounter;
-    public static int statusCounter;
-    public static int totalGotItem;
-    public static int totalGotMoney;
-    public static bool useSpBossEffect;
-    public static bool usingFakeEnemy;
-    public static bool usingFakeEnemyLastWave;
-    public static float waitToPerformEnemyAttackTime;
-    public void ActivateTopLeftIcons(global::GameplayMultiPlayController p0) { throw null; }
-    public void AddStatus(object p0, bool p1) { throw null; }
-    public void ApplyEffectToPlayer(float p0) { throw null; }
-    public void ApplyEffectToPlayer(float p0, bool p1) { throw null; }
-    public static void CalculateDisplayKiller() { throw null; }
-    public static void CalculateDisplayKiller(global::EnemyInstance p0) { throw null; }
-    public static void CallMenuFunction() { throw null; }
-    public void DamageAllEnemy(float p0, int p1, global::PlayerMonsterInstance p2, bool p3, bool p4, bool p5) { throw null; }
-    public static void DeActivateAllStatus(bool p0) { throw null; }
-    public void DeActivateTopLeftIcons(global::GameplayMultiPlayController p0) { throw null; }
-    public void DestroyAllEnemy() { throw null; }
-    public static void DoSingleAttackPredit(float p0, global::EnemyInstance p1) { throw null; }
-    public static global::UnityEngine.Transform Draw3DEnemyWithShadow(int p0, float x) { throw null; }
-    public static global::UnityEngine.Transform DrawGUIEnemy(int p0, ref float p1, ref float p2, float p3) { throw null; }
-    public dynamic DropItem(global::EnemyInstance p0) { throw null; }
-    public void EatGem(int p0, int p1, int p2, global::UnityEngine.Vector3 p3, bool p4, float p5, float p6, bool p7) { throw null; }
-    public void EatGem2(int p0, int p1, int p2, global::UnityEngine.Vector3 p3, bool p4, float p5, float p6, int p7, global::System.Collections.Generic.List<int> p8) { throw null; }
-    public void EnemyAttack(global::EnemyInstance p0) { throw null; }
-    public void EnemyDie(global::EnemyInstance p0, bool p1) { throw null; }
-    public void EnemyStartAttack(global::EnemyInstance p0) { throw null; }
-    public void EnterBattleZone(bool p0) { throw null; }
-    public void Evolve(global::EnemyInstance p0) { throw null; }
-    public static int GetBattleZoneEnemyIndexFromOriginalIndex(int p0) { throw null; }
-    public int GetLargerDamageElement(global::EnemyInstance p0, global::PlayerMonsterInstance p1, float p2, int p3, bool p4, bool p5, bool p6, int p7) { throw null; }
-    public global::UnityEngine.Object GetMiddleEffect(int p0, bool p1) { throw null; }
-    public global::UnityEngine.Object GetSmallEffect(int p0, bool p1, bool p2) { throw null; }
-    public static global::UnityEngine.Transform GetStatusIconT(global::AddXBaseOnEnemyKillPlayerStatus p0) { throw null; }
-    public static bool HaveEnemyLeft(global::EnemyInstance p0) { throw null; }
-    public static bool haveThisIndexAlive(int p0) { throw null; }
-    public void HealPlayer(int p0, bool p1) { throw null; }
-    public static bool IsAllEnemyDead() { throw null; }
-    public void MagicBallHit(global::MagicBall p0) { throw null; }
-    public void MagicBallHitEnemyAttackEnemy(global::MagicBall p0) { throw null; }
-    public void MagicBallHitOnPlayer(global::MagicBall p0) { throw null; }
-    public void MyStart() { throw null; }
-    public void ReadyPlayer(global::Card[] p0, int[] p1) { throw null; }
-    public static void Reset() { throw null; }
-    public void StartGame() { throw null; }
-    public void UnDisplayAttackHint() { throw null; }
-    public static void UnlockAllTarget() { throw null; }
-    public static void UnlockTarget(global::EnemyInstance p0) { throw null; }
-}
-public class LabyrinthCamera
-{
-    public LabyrinthCamera() { }
-    public static global::UnityEngine.Transform myT;
-    public static global::UnityEngine.Transform parent;
-    public static dynamic thisCamera;
-    public static void ResetPos() { throw null; }
-}
 public class Landing_TouchScreenToStartView
 {
     public Landing_TouchScreenToStartView() { }
@@ -2336,11 +2126,6 @@ public class LessBloodMoreAttackStatus : global::Status
 {
     public LessBloodMoreAttackStatus(int[] p0, ref int p1) { }
     public LessBloodMoreAttackStatus() { }
-}
-public class LessHpCanUseControl : global::UnityEngine.MonoBehaviour
-{
-    public LessHpCanUseControl() { }
-    public void RemoveEffect() { throw null; }
 }
 public class LevelupAnimation : global::UnityEngine.MonoBehaviour
 {
@@ -2565,11 +2350,6 @@ public class MessageObject
 {
     public MessageObject() { }
 }
-public class MingParticleBank
-{
-    public MingParticleBank() { }
-    public static global::MingParticleBank instance;
-}
 public class MNotificationController
 {
     public MNotificationController() { }
@@ -2627,10 +2407,6 @@ public class MoreTimeMoreAttack : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public MoreTimeMoreAttack(float[] p0) { }
     public MoreTimeMoreAttack() { }
-}
-public class MotionBlur
-{
-    public MotionBlur() { }
 }
 public class MoveGemManyTimes : global::PassiveSkill2
 {
@@ -2690,17 +2466,6 @@ public class MustKillTogetherV2 : global::EnemyAttribute
 {
     public MustKillTogetherV2() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class MyTerrain : global::UnityEngine.MonoBehaviour
-{
-    public MyTerrain() { }
-    public static dynamic instance;
-    public static float moveSpeed;
-    public static global::UnityEngine.Transform myT;
-    public static float oMoveSpeed;
-    public static float timePerMove;
-    public virtual void Create() { throw null; }
-    public virtual void MoveToNextPoint() { throw null; }
 }
 public class NativePlugins
 {
@@ -2866,35 +2631,6 @@ public class PlayerHP1WhenBossDead : global::EnemyAttribute
     public PlayerHP1WhenBossDead(bool p0, bool p1) { }
     public PlayerHP1WhenBossDead() { }
 }
-public class PlayerMonsterInstance : global::UnityEngine.MonoBehaviour
-{
-    public void Destroy() { throw null; }
-    public PlayerMonsterInstance() { }
-    public int _team;
-    public global::ActiveSkill activeSkill;
-    public int arrayIndex;
-    public global::UnityEngine.GameObject borderEffectGO;
-    public dynamic considerEnemyDefence;
-    public dynamic freezeCDCountDown;
-    public global::PlayerMonsterData mData;
-    public global::UnityEngine.Transform myT;
-    public dynamic onOffActiveSkillT;
-    public int[] overrideActiveSkillCD;
-    public dynamic overrideActiveSkills;
-    public dynamic overrideNormalSkills;
-    public dynamic playerCanUseSkill;
-    public global::UnityEngine.Renderer playerMonsterR;
-    public void DisableOverrideSkillEffect() { throw null; }
-    public void EnableOverrideSkillEffect() { throw null; }
-    public void GainPower(float p0) { throw null; }
-    public dynamic GetMonsterEffectProperty() { throw null; }
-    public void JumpDigital() { throw null; }
-    public void Load(int[] p0, ref int p1) { throw null; }
-    public void MakeCDZeroWithEffect() { throw null; }
-    public void ReadyTheSkill() { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
-    public void UsePassiveSkill() { throw null; }
-}
 public class PlayerMonsterSkillOutcome : global::SkillOutcome
 {
     public dynamic _caster;
@@ -3031,99 +2767,6 @@ public class ProgressBar : global::UnityEngine.MonoBehaviour
     public void AlphaChange(int p0) { throw null; }
     public void ChangeTo(float p0, bool retain, float finalLength) { throw null; }
     public void Setup(global::UnityEngine.Transform p0, global::UnityEngine.Rect p1, global::UnityEngine.Vector2 p2) { throw null; }
-}
-public class ProgressBarController
-{
-    public ProgressBarController() { }
-    public static global::ProgressBarController instance;
-    public global::SingleMultiPlayerInstance[] sortedMultiPlayerDatas;
-    public static void CreateSingleton(global::SingleMultiPlayerInstance[] p0) { throw null; }
-    public void UpdateProgress() { throw null; }
-}
-public class Puzzle
-{
-    public Puzzle() { }
-    public int additionalCombo;
-    public static dynamic allPuzzleGems;
-    public static dynamic blockExtraRound;
-    public static dynamic blockGameOverAniCounter;
-    public bool blockHaveMoved;
-    public static global::ChangeDropChanceObject changeDropChanceObject;
-    public static bool duringMoveGem;
-    public static bool duringPuzzleRound;
-    public static dynamic fakeCurrentGem;
-    public static dynamic gemAnimationFake1;
-    public static bool[] haveActualErasedEachRound;
-    public static bool[] haveActualErasedLv2EachRound;
-    public static bool[] haveErasedEachRound;
-    public static bool[] haveErasedLv2EachRound;
-    public static bool haveNonIntPointMove;
-    public static global::Puzzle instance;
-    public static bool isFirstFrameAfterMoveGem;
-    public static bool isTempDisableCanNextStep;
-    public dynamic lockComboDamageMultiplier;
-    public static int numOfNonCheatingMove;
-    public static int numOfPuzzleGem;
-    public static global::DummyData protectedData;
-    public static global::Puzzle protectedInstance;
-    public global::PuzzleGem[] puzzleGems;
-    public static dynamic puzzleWorldWidth;
-    public static dynamic timeBar;
-    public static int timeChangedPosThisMoveGem;
-    public static int timeGemMovedThisMoveGem;
-    public bool useFixedDrop;
-    public static int vertLineCount;
-    public static global::ChangeDropChanceObject ActivateChangeDropChanceSkill(global::SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0 p0, global::SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1 p1, int p2) { throw null; }
-    public static void AddChangePuzzleTimeFunc(global::System.Action p0, int p1) { throw null; }
-    public static void AddElementMapping(int p0, int[] p1) { throw null; }
-    public static void AddNewFullAttackGemAmount(int p0, int p1) { throw null; }
-    public static global::System.Collections.IEnumerator AniAppear(bool p0) { throw null; }
-    public static global::System.Collections.IEnumerator AniAppear() { throw null; }
-    public static void boardVibrate() { throw null; }
-    public static void DeActivateChangeDropChanceSkill(global::ChangeDropChanceObject p0) { throw null; }
-    public static void disable() { throw null; }
-    public static void enable() { throw null; }
-    public static void EndNewTimeBar() { throw null; }
-    public void endPlayerRoundFromTimeBar(object p0) { throw null; }
-    public void FakeButtonDownFunctionFromTutorial() { throw null; }
-    public static int FullAttackGemAmount(int p0) { throw null; }
-    public static void Load(int[] p0, ref int p1) { throw null; }
-    public void MyStart() { throw null; }
-    public void RandomiseAllElements() { throw null; }
-    public static void RemoveChangePuzzleTimeFunc(global::System.Action p0) { throw null; }
-    public static void RemoveFullAttackGemAmount(int p0, int p1) { throw null; }
-    public static void Reset() { throw null; }
-    public static void ResetPuzzleImmediate() { throw null; }
-    public static void Save(int[] p0, ref int p1) { throw null; }
-    public static void SetBsoardVibrate() { throw null; }
-    public static void SkillChangeElement(int[] p0, int p1, bool p2, int p3, int p4) { throw null; }
-    public static void SkillChangeElement(int[] p0, int p1, bool p2, int p3) { throw null; }
-    public static void SkillChangeLV(int[] p0, int p1, int p2) { throw null; }
-}
-public class PuzzleGem
-{
-    public PuzzleGem() { }
-    public dynamic cannotBeChangedBySkill;
-    public int element;
-    public int gemLv;
-    public bool isHided;
-    public global::UnityEngine.Renderer myR;
-    public global::UnityEngine.Transform myT;
-    public static dynamic positions;
-    public void AddBlock() { throw null; }
-    public void AppendIcon(global::UnityEngine.Material p0, int p1, global::UnityEngine.Vector3 p2, global::UnityEngine.Vector3 p3, global::UnityEngine.Vector3 p4) { throw null; }
-    public void changeElement(dynamic p0) { throw null; }
-    public void DestroyAppendIcon(int p0) { throw null; }
-    public void DisableIcon() { throw null; }
-    public void DisableIcon(float p0) { throw null; }
-    public void EnableIcon() { throw null; }
-    public static dynamic findXPos(int p0) { throw null; }
-    public static dynamic findYPos(int p0) { throw null; }
-    public dynamic GetAppendIconT(int p0) { throw null; }
-    public bool HaveAppendIcon() { throw null; }
-    public bool HaveThisAppendIcon(int p0) { throw null; }
-    public void RemoveBlock() { throw null; }
-    public void UpdateAppearance(int p0) { throw null; }
 }
 public class Quest_Menu_View
 {
@@ -3286,10 +2929,6 @@ public class ReduceSpecificElementDamage : global::PassiveSkill2
     public ReduceSpecificElementDamage(int p0, float p1) { }
     public ReduceSpecificElementDamage() { }
 }
-public class Remove_GameOver
-{
-    public Remove_GameOver() { }
-}
 public class RemoveAllCDAndDamage : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -3414,7 +3053,6 @@ public class SaveComboStatus : global::Status
     public SaveComboStatus(int[] p0, ref int p1) { }
     public SaveComboStatus() { }
 }
-public delegate void SaveDelegate(int[] p0, ref int p1);
 public class SaverPower : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -3639,12 +3277,6 @@ public class SkillCondition : global::SC_NumTurnPassed_M
     public void Save(int[] p0, ref int p1) { throw null; }
     public static implicit operator global::SkillCondition(global::SkillCondition[] v) { throw null; }
 }
-public class SkillEffect
-{
-    public SkillEffect() { }
-    public static global::SkillEffect instance;
-    public void UnLoad() { throw null; }
-}
 public class SkillLvUpAnimation : global::UnityEngine.MonoBehaviour
 {
     public SkillLvUpAnimation() { }
@@ -3815,19 +3447,6 @@ public class SouldNotEatLightDark_EA : global::EnemyAttribute
     public SouldNotEatLightDark_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class Sound1
-{
-    public Sound1() { }
-    public dynamic dropMoney;
-    public dynamic gameStart;
-    public static global::Sound1 instance;
-    public dynamic middleAttackEffect;
-    public dynamic mitigateDefenceEachRound;
-    public dynamic monsterDie;
-    public dynamic skill_changeElement;
-    public dynamic skill_multiplyDamage;
-    public dynamic useBasicActiveSkill;
-}
 public class SpecificElementMonstersEatenSpecificGem : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -3904,8 +3523,6 @@ public class SV_NumMoveGem : global::SkillValue
 {
     public SV_NumMoveGem() { }
 }
-public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0(ref int[] p0, int p1);
-public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1(ref int[] p0, int p1);
 public class Team
 {
     public Team() { }
@@ -4009,13 +3626,6 @@ public class TurnEnemyStatus : global::Status
     public TurnEnemyStatus(int[] p0, ref int p1) { }
     public TurnEnemyStatus() { }
 }
-public class Tutorial
-{
-    public Tutorial() { }
-    public static global::BossTutorial instance;
-    public static global::BossTutorial instance2;
-    public static global::UnityEngine.GameObject maskGO;
-}
 public class TutorialController
 {
     public TutorialController() { }
@@ -4084,16 +3694,6 @@ public class TutorialController
         PHASE6_SELECT_TOWER,
         PHASE4_1_SELECT_HELPER,
     }
-}
-public class UpdateControl
-{
-    public UpdateControl() { }
-    public static global::VoidDelegate myEvent;
-    public static void EmptyEvent() { throw null; }
-}
-public class UpdateTextAni
-{
-    public UpdateTextAni() { }
 }
 public class URLBuilder
 {
@@ -4196,11 +3796,6 @@ public class View : global::UnityEngine.MonoBehaviour
         public T paramObject<T>(string p0) { throw null; }
         public void setParamObject(string p0, global::PreferenceMenuItem p1) { throw null; }
     }
-}
-public delegate void VoidDelegateEI(global::EnemyInstance p0);
-public class VoidDelegateRefFloatPI
-{
-    public VoidDelegateRefFloatPI() { }
 }
 public class Watchdog
 {

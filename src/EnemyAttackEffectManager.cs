@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Each monster's attack effect, made once per monster id.
+/// </summary>
+public class EnemyAttackEffectManager
+{
+	static EnemyAttackEffectManager instance;
+	readonly Dictionary<int, EnemyAttackEffect> effects = new Dictionary<int, EnemyAttackEffect>();
+
+	public static EnemyAttackEffectManager GetInstance()
+	{
+		if (instance == null)
+			instance = new EnemyAttackEffectManager();
+		return instance;
+	}
+
+	public EnemyAttackEffect GetEnemyAttackEffect(int monsterId)
+	{
+		EnemyAttackEffect effect;
+		if (!effects.TryGetValue(monsterId, out effect))
+			effects[monsterId] = effect = new EnemyAttackEffect { path = "EnemyAttackEffect/" + monsterId };
+		return effect;
+	}
+}

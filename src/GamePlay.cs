@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// The root of the GamePlay scene. Once every part of the scene has woken, the battle is ready
+/// for Core to start.
+/// </summary>
+public class GamePlay : MonoBehaviour
+{
+	static GamePlay instance;
+	public SkillEffect skillEffect;
+	public MitarixAsset mitarixAsset;
+
+	public static GamePlay getInstance()
+	{
+		return instance;
+	}
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	void Start()
+	{
+		Status.Init();
+		ActiveSkill.InitActiveSkill();
+		RestoreGameplay.isReady = true;
+	}
+
+	void OnDestroy()
+	{
+		RestoreGameplay.isReady = false;
+	}
+}
