@@ -44,17 +44,8 @@ public class Labyrinth : MonoBehaviour
 	public static List<GameObject> itemArray = new List<GameObject>();
 	public static List<Transform> newFaceVirtual3DObj = new List<Transform>(), oldFaceVirtual3DObj = new List<Transform>();
 
-	public JText hpText, moneyText, itemText;
-	public GamePlayBar hpBar;
-	public PlayerGetHealDisplay healDisplay;
-	public PlayerGetDamageDisplay damageDisplay;
-	public GamePlayButton menuButton;
-	public Transform statusIconRoot;
-	public JText[] damageTexts;
-	public EnemyInstance enemyPrefab;
+	public GameObject bossAlertPrefab, gameOverPrefab, explosionPrefab, hpBarPrefab;
 	public PlayerMonsterInstance playerMonsterPrefab;
-	public FlashPlan lowHPFlash;
-	public GameObject bossAlertPrefab, gameOverPrefab, explosionPrefab;
 	/// <summary>
 	/// Terrain prefabs by zone theme; a zone takes the one its id picks.
 	/// </summary>
@@ -63,6 +54,8 @@ public class Labyrinth : MonoBehaviour
 	public Transform GameOverT;
 	public int recoverDisplayTime;
 
+	Transform statusIconRoot;
+	FlashPlan lowHPFlash;
 	static EnemyInstance lockedEnemy;
 	static Transform[] statusIconT = new Transform[20];
 	float healPower;
@@ -71,20 +64,42 @@ public class Labyrinth : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
-		playerHP_JText = hpText;
-		money_JText = moneyText;
-		itemAmount_JText = itemText;
-		newHPBar = hpBar;
-		newHPBarT = hpBar.transform;
-		playerHealingDisplayHandler = healDisplay;
-		playerDamageDisplayHandler = damageDisplay;
-		menuC = menuButton;
-		menuButton.action = CallMenuFunction;
-		lowHPFlash.Init(new Color(1f, 0f, 0f, 0f));
-		EnemyInstance.enemyDamageText = damageTexts;
-		EnemyInstance.enemyDamageTextScaleAni = damageTexts.Select(t => t.GetComponent<AnimateEnemyDamage>()).ToArray();
 		EnemyInstance.mLab = this;
+		GUILibObject.currentGUILayer = (int)GUIDepthLayer.textLayer;
+		playerHP_JText = Text(0.5f, 0.45f, "");
+		money_JText = Text(0.93f, 0.07f, "0");
+		itemAmount_JText = Text(0.93f, 0.11f, "0");
+		playerHealingDisplayHandler = Text(0.5f, 0.42f, "").gameObject.AddComponent<PlayerGetHealDisplay>();
+		playerDamageDisplayHandler = Text(0.5f, 0.42f, "").gameObject.AddComponent<PlayerGetDamageDisplay>();
+		EnemyInstance.enemyDamageText = new JText[12];
+		EnemyInstance.enemyDamageTextScaleAni = new AnimateEnemyDamage[12];
+		for (int i = 0; i < 12; i++)
+		{
+			EnemyInstance.enemyDamageText[i] = Text(0, 0, "");
+			EnemyInstance.enemyDamageText[i].myR.enabled = false;
+			EnemyInstance.enemyDamageTextScaleAni[i] = EnemyInstance.enemyDamageText[i].gameObject.AddComponent<AnimateEnemyDamage>();
+		}
+		newHPBar = ((GameObject)Instantiate(hpBarPrefab)).GetComponent<GamePlayBar>();
+		newHPBarT = newHPBar.transform;
+		newHPBarT.parent = transform;
+		newHPBarT.position = new Vector3(GUILibObject.width / 2, -0.44f * GUILibObject.height, GUILib.getLayerZPos(GUIDepthLayer.textLayer));
+		GUILib.addButton(0.86f, 0.01f, 0.12f, 0.05f, null, null, (System.Action)CallMenuFunction, null);
+		GUILibObject.tmpT.parent = transform;
+		menuC = GUILibObject.tmpGO.GetComponent<Button>();
+		GUILib.addPic(0, 0, 1, 0.44444f, null, null);
+		GUILibObject.tmpT.parent = transform;
+		lowHPFlash = GUILibObject.tmpGO.AddComponent<FlashPlan>().Init(new Color(1f, 0f, 0f, 0f));
+		statusIconRoot = new GameObject("StatusIcons").transform;
+		statusIconRoot.parent = transform;
+		statusIconRoot.position = new Vector3(0.05f * GUILibObject.width, -0.02f * GUILibObject.height, GUILib.getLayerZPos(GUIDepthLayer.textLayer));
 		enabled = false;
+	}
+
+	JText Text(float x, float y, string text)
+	{
+		GUILib.addJText(x, y, 1, text, 0.03f);
+		GUILibObject.tmpJText.myT.parent = transform;
+		return GUILibObject.tmpJText;
 	}
 
 	void Update()
@@ -650,7 +665,7 @@ public class Labyrinth : MonoBehaviour
 					EnemyAttribute.initEnemyAttribute[(int)enemies[i].characteristic]().ActivateForOther();
 		}
 		RestoreGameplay.SetMaxUserAttackSumPerWave();
-		if (protectedData.currentBattleZoneIndex == protectedData.totalBattleZone && !restore && bossAlertPrefab != null)
+		if (protectedData.currentBattleZoneIndex == protectedData.totalBattleZone && !restore)
 			Instantiate(bossAlertPrefab);
 		isDuringBattlePhase = true;
 		SkillInstance.EnterBattleZoneEvent();
@@ -662,7 +677,7 @@ public class Labyrinth : MonoBehaviour
 
 	EnemyInstance NewEnemy(int index, Enemy enemy, float x)
 	{
-		EnemyInstance e = (EnemyInstance)Instantiate(enemyPrefab);
+		EnemyInstance e = new GameObject("Enemy" + index).AddComponent<EnemyInstance>();
 		e.FirstInit();
 		EnemyData data = new EnemyData(index, enemy, e);
 		e.x = x;
@@ -678,7 +693,7 @@ public class Labyrinth : MonoBehaviour
 		Transform face = DrawGUIEnemy(enemy.monsterId, ref w, ref h, 1f);
 		face.position = new Vector3(e.centerX * GUILibObject.width, -e.centerY * GUILibObject.height, GUILib.getLayerZPos(GUIDepthLayer.monsterFace));
 		face.gameObject.AddComponent<BoxCollider>();
-		face.gameObject.AddComponent<GamePlayButton>().action = () => LockTarget(e);
+		face.gameObject.AddComponent<Button>().onTap = () => LockTarget(e);
 		e.ReInit(data, face, x);
 		e.predictHP = data.mCurrentHP;
 		data.primaryElement = data.mElement;
@@ -1075,8 +1090,9 @@ public class Labyrinth : MonoBehaviour
 			yield break;
 		RestoreGameplay.gameState = 1;
 		RestoreGameplay.SaveGame();
-		if (explosionPrefab != null)
-			Instantiate(explosionPrefab).GetComponent<ExplosionEffect>().Display();
+		ExplosionEffect explosion = ((GameObject)Instantiate(explosionPrefab)).GetComponent<ExplosionEffect>();
+		explosion.Init(3);
+		explosion.Display();
 		CoroutineControl.instance.StartCoroutine(RestoreGameplay.End(1f, true));
 	}
 

@@ -46,6 +46,7 @@ public class PlayerMonsterInstance : MonoBehaviour
 		this.arrayIndex = arrayIndex;
 		_team = team;
 		myT = transform;
+		name = "Member" + arrayIndex;
 		myT.position = new Vector3(GUILibObject.left + (arrayIndex + 0.5f) * GUILibObject.width / 6, -0.4f * GUILibObject.height, GUILib.getLayerZPos(GUIDepthLayer.playerFace));
 		playerMonsterR.material.mainTexture = Resources.Load("MonsterIcon/" + data.id) as Texture2D;
 		activeSkill = MakeSkill(data.mActiveSkill.skillId);
