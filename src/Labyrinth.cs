@@ -54,7 +54,7 @@ public class Labyrinth : MonoBehaviour
 	public Transform GameOverT;
 	public int recoverDisplayTime;
 
-	Transform statusIconRoot;
+	Transform hud, statusIconRoot;
 	FlashPlan lowHPFlash;
 	static EnemyInstance lockedEnemy;
 	static Transform[] statusIconT = new Transform[20];
@@ -65,6 +65,9 @@ public class Labyrinth : MonoBehaviour
 	{
 		instance = this;
 		EnemyInstance.mLab = this;
+		hud = new GameObject("HUD").transform;
+		hud.parent = transform;
+		RestoreGameplay.gameObjectDisableEachGameT = hud;
 		GUILibObject.currentGUILayer = (int)GUIDepthLayer.textLayer;
 		playerHP_JText = Text(0.5f, 0.45f, "");
 		money_JText = Text(0.93f, 0.07f, "0");
@@ -81,16 +84,16 @@ public class Labyrinth : MonoBehaviour
 		}
 		newHPBar = ((GameObject)Instantiate(hpBarPrefab)).GetComponent<GamePlayBar>();
 		newHPBarT = newHPBar.transform;
-		newHPBarT.parent = transform;
+		newHPBarT.parent = hud;
 		newHPBarT.position = new Vector3(GUILibObject.width / 2, -0.44f * GUILibObject.height, GUILib.getLayerZPos(GUIDepthLayer.textLayer));
 		GUILib.addButton(0.86f, 0.01f, 0.12f, 0.05f, null, null, (System.Action)CallMenuFunction, null);
-		GUILibObject.tmpT.parent = transform;
+		GUILibObject.tmpT.parent = hud;
 		menuC = GUILibObject.tmpGO.GetComponent<Button>();
 		GUILib.addPic(0, 0, 1, 0.44444f, null, null);
-		GUILibObject.tmpT.parent = transform;
+		GUILibObject.tmpT.parent = hud;
 		lowHPFlash = GUILibObject.tmpGO.AddComponent<FlashPlan>().Init(new Color(1f, 0f, 0f, 0f));
 		statusIconRoot = new GameObject("StatusIcons").transform;
-		statusIconRoot.parent = transform;
+		statusIconRoot.parent = hud;
 		statusIconRoot.position = new Vector3(0.05f * GUILibObject.width, -0.02f * GUILibObject.height, GUILib.getLayerZPos(GUIDepthLayer.textLayer));
 		enabled = false;
 	}
@@ -98,7 +101,7 @@ public class Labyrinth : MonoBehaviour
 	JText Text(float x, float y, string text)
 	{
 		GUILib.addJText(x, y, 1, text, 0.03f);
-		GUILibObject.tmpJText.myT.parent = transform;
+		GUILibObject.tmpJText.myT.parent = hud;
 		return GUILibObject.tmpJText;
 	}
 
@@ -119,6 +122,8 @@ public class Labyrinth : MonoBehaviour
 		blockEndWholeRoundCounter = blockHealCounter = 0;
 		waitToPerformEnemyAttackTime = -1;
 		isDuringBattlePhase = false;
+		// RestoreGameplay.RestoreGame decides whether the saved enemies come back.
+		RestoreGameplay.useNewEnemy = false;
 		haveNextTeam = false;
 		lockedEnemy = null;
 		recoverDisplayTime = 0;
@@ -426,6 +431,8 @@ public class Labyrinth : MonoBehaviour
 	/// </summary>
 	public IEnumerator PlayerRound()
 	{
+		// The last charge balls land first.
+		yield return new WaitForSeconds(0.4f);
 		int combo = Puzzle.protectedData.comboTextCounter + Puzzle.instance.additionalCombo;
 		float comboMultiplier = combo < belowThisComboUseOtherComboMultiplier ? comboMultiplierIfBelowCombo : Puzzle.protectedData.comboDamageMultiplier;
 		float multiplier = 1 + Mathf.Max(combo - 1, 0) * comboMultiplier;
@@ -446,7 +453,6 @@ public class Labyrinth : MonoBehaviour
 				LevelPlayerMonster[i].JumpDigital();
 			}
 		}
-		yield return new WaitForSeconds(0.3f);
 		delayPlayerAttack = false;
 		SkillInstance.PerformPlayerAttackEvent();
 		if (delayPlayerAttack)
@@ -708,8 +714,13 @@ public class Labyrinth : MonoBehaviour
 		e.mData.enemyAttribute = EnemyAttribute.initEnemyAttribute[(int)enemy.characteristic]();
 		if (e.mData.enemyAttribute != null)
 			e.mData.enemyAttribute.Activate(e);
+		// An enemy that stays after defeat carries the trait saying so (the first in the table).
 		if (enemy.remainAfterDefeat)
-			e.willNotDisappearAfterDead = true;
+		{
+			e.trait = EnemyTrait.initEnemyTrait[0]();
+			e.trait.id = 0;
+			e.trait.Activate(e);
+		}
 		e.AppearFromTransparent(1f);
 		e.StartCoroutine(EndAppear(e));
 	}
@@ -758,6 +769,8 @@ public class Labyrinth : MonoBehaviour
 	{
 		foreach (EnemyInstance e in BattleZoneEnemy)
 		{
+			if (e == null)
+				continue;
 			e.DestroyIcon();
 			if (e.monsterFaceT != null)
 				Destroy(e.monsterFaceT.gameObject);
@@ -797,7 +810,7 @@ public class Labyrinth : MonoBehaviour
 	{
 		foreach (EnemyInstance e in BattleZoneEnemy)
 		{
-			if (only != null && e != only || e.isDead)
+			if (e == null || only != null && e != only || e.isDead)
 				continue;
 			float damage = -(e.overrideDamage >= 0 ? e.overrideDamage : e.mData.mAttack);
 			SkillInstance.AlterToPlayerDamageEvent(ref damage, e, e.mData.mElement, true, true);
