@@ -1227,12 +1227,6 @@ public class IncreaseType3PassiveSkillMaxAttackV2Status : global::Status
     public IncreaseType3PassiveSkillMaxAttackV2Status(int[] p0, ref int p1) { }
     public IncreaseType3PassiveSkillMaxAttackV2Status() { }
 }
-public class InputListener
-{
-    public InputListener() { }
-    public bool enabled;
-    public static global::InputListener instance;
-}
 public class InstantKill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }

@@ -9,6 +9,7 @@ public class GamePlay : MonoBehaviour
 	static GamePlay instance;
 	public SkillEffect skillEffect;
 	public MitarixAsset mitarixAsset;
+	public Camera guiCamera;
 
 	public static GamePlay getInstance()
 	{
@@ -18,6 +19,7 @@ public class GamePlay : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
+		GUILibObject.guiCamera = guiCamera;
 	}
 
 	void Start()

@@ -156,7 +156,8 @@ public class Labyrinth : MonoBehaviour
 		ActiveSkill.InitActiveSkill();
 		if (MyTerrain.instance == null && terrainPrefabs.Length > 0)
 		{
-			string terrain = terrainPrefabs[Mathf.Abs(Game.runtimeData.currentZone.zoneId) % terrainPrefabs.Length];
+			string terrain = Game.runtimeData.currentFloor.stage.scene == Stage.Scene.DUNGEON ? "Terrain/Dungeon150"
+				: terrainPrefabs[Mathf.Abs(Game.runtimeData.currentZone.zoneId) % terrainPrefabs.Length];
 			GameObject go = (GameObject)Instantiate(Resources.Load(terrain));
 			go.transform.parent = RestoreGameplay.gameObjectDestoryEachGameT;
 			go.GetComponent<MyTerrain>().Create();
@@ -981,7 +982,10 @@ public class Labyrinth : MonoBehaviour
 		if (enemy.GetEnemyAttackEffect() != null)
 			enemy.GetEnemyAttackEffect().Play(enemy.GetFace().position);
 		attacksInFlight++;
-		BriviriaParticleBank.instance.GetMagicBall(enemy.mData.mElement).InitAttackPlayer(newHPBarT.position, enemy.GetFace().position, overrideDamage >= 0 ? overrideDamage : enemy.mData.mAttack, enemy.mData.mElement, enemy);
+		MagicBall ball = BriviriaParticleBank.instance.GetMagicBall(enemy.mData.mElement);
+		// A ball from the middle of the screen takes the left arc.
+		ball.leftOrRight = 1;
+		ball.InitAttackPlayer(newHPBarT.position, enemy.GetFace().position, overrideDamage >= 0 ? overrideDamage : enemy.mData.mAttack, enemy.mData.mElement, enemy);
 	}
 
 	/// <summary>
