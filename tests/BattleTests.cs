@@ -1,0 +1,204 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Battles entered through Core.GamePlayEnter on floors of the data, played with scripted finger paths on the board.
+public class BattleTests
+{
+	static BattleTests()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "battle-tests"));
+	}
+
+	// Core with its menu layer, then the floor entered with a team of these monsters at level 10 (without their
+	// leader skills, which come with their own issue).
+	static void Enter(int floorId, int zoneId, params int[] monsters)
+	{
+		Engine.Reset();
+		RestoreGameplay.isFirstTime = true;
+		Game.restoreOnResume = false;
+		Game.floorDataReady = true;
+		Floor floor = Game.database.floors[floorId];
+		Game.runtimeData = new Game.RuntimeData { user = new User(), currentZone = Game.database.zones[zoneId], currentStage = floor.stage, currentFloor = floor, currentFloorHash = "hash-" + floorId };
+		for (int i = 0; i < monsters.Length; i++)
+			Game.runtimeData.user.currentTeam.cards[i] = new Card(monsters[i], 10) { leaderSkill = new LeaderSkill(0) };
+		var go = new GameObject("Core");
+		go.SetActive(false);
+		var core = go.AddComponent<Core>();
+		core.viewController = go.AddComponent<ViewController>();
+		core.menulayer = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Global/MenuLayer"))).GetComponent<MenuLayer>();
+		core.importGlobalPrefab = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Global/GlobalPrefab"))).GetComponent<GlobalPrefab>();
+		go.SetActive(true);
+		Engine.Step(1 / 30f);
+		Core.gamePlayDataReady = true;
+		Core.GamePlayEnter();
+		Assert.True(Engine.RunUntil(() => Game.runtimeData.inGamePlay && Ready(), 20));
+	}
+
+	static bool Ready()
+	{
+		return Labyrinth.isDuringBattlePhase && !Puzzle.duringPuzzleRound && Labyrinth.BattleZoneEnemy.Any(e => !e.isDead) || !Game.runtimeData.inGamePlay;
+	}
+
+	// A board without runs (no cell shares its element with its right or lower neighbour), then the cells given.
+	static PuzzleGem[] Board(params (int cell, int element)[] cells)
+	{
+		PuzzleGem[] gems = Puzzle.instance.puzzleGems;
+		for (int i = 0; i < 30; i++)
+			gems[i].element = 1 + (i % 6 + 2 * (i / 6)) % 5;
+		foreach (var (cell, element) in cells)
+			gems[cell].element = element;
+		return gems;
+	}
+
+	// Checked on every frame of the rounds played by Drag.
+	static Action watch;
+
+	// The finger goes down on the first cell, along the others and up on the last; the round is played out.
+	static void Drag(params int[] path)
+	{
+		float size = Screen.width / 6f;
+		for (int i = 0; i < path.Length; i++)
+		{
+			Vector2 at = new Vector2((path[i] % 6 + 0.5f) * size, (4 - path[i] / 6 + 0.5f) * size);
+			Input.touches = new[] { new Touch { phase = i == 0 ? TouchPhase.Began : TouchPhase.Moved, position = at } };
+			Engine.Step(1 / 30f);
+		}
+		Input.touches = new[] { new Touch { phase = TouchPhase.Ended } };
+		Engine.Step(1 / 30f);
+		Input.touches = new Touch[0];
+		Engine.RunUntil(() => Puzzle.duringPuzzleRound, 1);
+		Assert.True(Engine.RunUntil(() => { watch?.Invoke(); return Ready(); }, 30));
+	}
+
+	[Fact]
+	public void BattleFromCoreToVictoryAndDefeat()
+	{
+		MenuLayer.dataUpdateBlock = false;
+		Enter(201, 2, 4, 1);
+		Assert.True(Puzzle.instance.boardT.gameObject.activeInHierarchy && Puzzle.instance.puzzleGems.All(g => g.myR.enabled));
+		PlayerMonsterInstance fire = Labyrinth.LevelPlayerMonster[0], water = Labyrinth.LevelPlayerMonster[1];
+		EnemyInstance fireEnemy = Labyrinth.BattleZoneEnemy[0], woodEnemy = Labyrinth.BattleZoneEnemy[1];
+		int woodCD = woodEnemy.mData.mReadyRound;
+		// Water runs in row 3; dragging the fire gem from column 3 to 2 makes a fire run in row 4: two combos, x1.25.
+		Board((18, 1), (19, 1), (20, 1), (24, 2), (25, 2), (27, 2));
+		Drag(27, 26);
+		Assert.Equal((1, 2), (Puzzle.timeGemMovedThisMoveGem, Puzzle.protectedData.comboTextCounter));
+		// Fire hits the wood enemy and water the fire enemy, each 1.5 times for the better element.
+		Func<PlayerMonsterInstance, EnemyInstance, float> hit = (pm, e) => Element.CountElementEffectDamage(pm.mData.mAttack * 1.25f, pm.mData.mElement, e.mData.mElement) - e.mData.mDefence;
+		Assert.Equal(woodEnemy.mData.mMaxHP - hit(fire, woodEnemy), woodEnemy.mData.mCurrentHP, 1);
+		Assert.Equal(fireEnemy.mData.mMaxHP - hit(water, fireEnemy), fireEnemy.mData.mCurrentHP, 1);
+		Assert.Equal(woodCD == 1 ? woodEnemy.mData.mTotalReadyRound : woodCD - 1, woodEnemy.mData.mReadyRound);
+		// Moves without combos until the boss of the second wave has hit the team, then big combos to the end.
+		float hp = -1;
+		for (int round = 0; round < 20 && Game.runtimeData.inGamePlay; round++)
+		{
+			if (hp < 0 && Game.runtimeData.currentWaveIndex == 1)
+				hp = PlayerData.mCurrentHP;
+			bool combos = hp < 0 || PlayerData.mCurrentHP < hp;
+			Board(combos ? new[] { (18, 1), (19, 1), (20, 1), (24, 2), (25, 2), (26, 2) } : new (int, int)[0]);
+			Drag(5, 4);
+		}
+		Assert.True(fireEnemy.isDead && woodEnemy.isDead && PlayerData.mCurrentHP < hp);
+		Assert.True(Engine.RunUntil(() => MenuLayer.dataUpdateBlock, 10));
+		Assert.Equal((1, 2), (RestoreGameplay.gameState, Game.runtimeData.currentWaveIndex));
+
+		// A lone level-10 member that never makes a combo falls to the first floor's enemies.
+		var log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try
+		{
+			Enter(101, 1, 16);
+			for (int round = 0; round < 30 && Game.runtimeData.inGamePlay; round++)
+			{
+				Board();
+				Drag(5, 4);
+			}
+			Assert.Equal(0, PlayerData.mCurrentHP);
+			Assert.True(Engine.RunUntil(() => log.ToString().Contains("Enter Gameplay defat"), 10));
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.Empty(Engine.errors);
+	}
+
+	// The battle's state as saved: board, team HP, enemies' HP and countdowns, statuses and skill cooldowns.
+	static string State()
+	{
+		return string.Join(",", Puzzle.instance.puzzleGems.Select(g => g.element * 10 + g.gemLv)) + " hp " + PlayerData.mCurrentHP
+			+ " enemies " + string.Join(" ", Labyrinth.BattleZoneEnemy.Select(e => e.mData.mCurrentHP + "/" + e.mData.mReadyRound))
+			+ " status " + string.Join(" ", Labyrinth.status.Take(Labyrinth.statusCounter).Select(s => s.id + "/" + s.turnLeft))
+			+ " cd " + string.Join(" ", Labyrinth.LevelPlayerMonster.Select(m => m.mData.currentActiveSkillRound));
+	}
+
+	// The battle is left and entered again later with this save, as when the game is started again.
+	static void Resume(string save)
+	{
+		RestoreGameplay.End(false, true, false);
+		Assert.True(Engine.RunUntil(() => !Game.runtimeData.inGamePlay, 5));
+		Game.floorDataReady = false;
+		Game.runtimeData.gamePlayData = save;
+		Core.gamePlayDataReady = true;
+		Core.GamePlayEnter();
+		Assert.True(Engine.RunUntil(() => Game.runtimeData.inGamePlay && Ready(), 20));
+	}
+
+	[Fact]
+	public void SavedBattleRestoredOrRefused()
+	{
+		Enter(201, 2, 4, 1);
+		Labyrinth.instance.AddStatus(new CombineDragonDamage_ASStatus(5, 1, Labyrinth.LevelPlayerMonster[0]), true);
+		Board((24, 1), (25, 1), (26, 1));
+		Drag(5, 4);
+		string saved = Game.runtimeData.gamePlayData, before = State();
+		Resume(saved);
+		Assert.Equal(before, State());
+		// A save changed by hand fails its checksum, one of another floor's battle its session hash: both are
+		// refused with the floor hash error, and the floor starts afresh.
+		foreach (string floorHash in new[] { "hash-201", "hash-other" })
+		{
+			Game.runtimeData.currentFloorHash = floorHash;
+			Resume(floorHash == "hash-201" ? "9" + saved.Substring(1) : saved);
+			Assert.Equal(RestoreGameplay.FLOORHASHERROR, RestoreGameplay.protectedData.errorCode);
+			Assert.True(Labyrinth.statusCounter == 0 && Labyrinth.BattleZoneEnemy.All(e => e.mData.mCurrentHP == e.mData.mMaxHP));
+		}
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void BattleVisualsJoined()
+	{
+		// Zone 4's theme is the tower; a water, a fire and a heart combo every round until the floor is won.
+		Enter(101, 4, 4, 1, 7, 10, 13);
+		Assert.IsType<TopOfTower>(MyTerrain.instance);
+		// Below a fifth of its HP the team's screen flashes red.
+		Labyrinth.instance.ApplyEffectToPlayer(-0.9f * PlayerData.mMaxHP);
+		Assert.True(((FlashPlan)UnityEngine.Object.FindObjectOfType(typeof(FlashPlan))).enabled);
+		Labyrinth.instance.ApplyEffectToPlayer(PlayerData.mMaxHP);
+		var seen = new System.Collections.Generic.HashSet<string>();
+		Func<string, GameObject> find = GameObject.Find;
+		watch = () =>
+		{
+			if (BattleText.instance.comboText.renderer.enabled && BattleText.instance.comboText.text_tktm.text == "3") seen.Add("combo text");
+			if (UnityEngine.Object.FindObjectsOfType(typeof(MagicBall)).Length > 0) seen.Add("magic balls");
+			if (Labyrinth.playerHealingDisplayHandler.myR.enabled && Labyrinth.playerHealingDisplayHandler.gameObject.activeInHierarchy) seen.Add("heal shown");
+			if ((UnityEngine.Object.FindObjectOfType(typeof(PlayerGetDamageDisplay)) as PlayerGetDamageDisplay)?.myR.enabled == true) seen.Add("damage shown");
+			if (find("BossBattleAlert(Clone)") != null) seen.Add("boss alert");
+			if (find("Explosion(Clone)") != null) seen.Add("explosion");
+		};
+		for (int round = 0; round < 10 && Game.runtimeData.inGamePlay; round++)
+		{
+			Board((12, 6), (13, 6), (14, 6), (18, 1), (19, 1), (20, 1), (24, 2), (25, 2), (26, 2));
+			Drag(5, 4);
+		}
+		Engine.RunUntil(() => { watch(); return false; }, 2);
+		watch = null;
+		Assert.Equal(new[] { "boss alert", "combo text", "damage shown", "explosion", "heal shown", "magic balls" }, seen.OrderBy(x => x));
+		Assert.Empty(Engine.errors);
+	}
+}
