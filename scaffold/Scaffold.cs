@@ -610,12 +610,6 @@ public class DecreaseTimeAddAttackV2 : global::PassiveSkill2
     public DecreaseTimeAddAttackV2(float p0, float p1, float p2) { }
     public DecreaseTimeAddAttackV2() { }
 }
-public class DetectGUIButton
-{
-    public DetectGUIButton() { }
-    public bool enabled;
-    public static global::System.Action globalMouseUpEvent;
-}
 public class DialogBoxItem
 {
     public DialogBoxItem() { }
@@ -918,11 +912,6 @@ public class GoodLuckDropASStatus : global::Status
 {
     public GoodLuckDropASStatus(int[] p0, ref int p1) { }
     public GoodLuckDropASStatus() { }
-}
-public class GUI_Button
-{
-    public GUI_Button() { }
-    public bool IsButtonDownNull() { throw null; }
 }
 public class GUILayerEnum
 {

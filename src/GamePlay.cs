@@ -10,6 +10,10 @@ public class GamePlay : MonoBehaviour
 	public SkillEffect skillEffect;
 	public MitarixAsset mitarixAsset;
 	public Camera guiCamera;
+	/// <summary>
+	/// Covers the screen while a scripted part (the tutorial) takes the taps.
+	/// </summary>
+	public Collider blockControlMask;
 
 	public static GamePlay getInstance()
 	{
@@ -20,6 +24,7 @@ public class GamePlay : MonoBehaviour
 	{
 		instance = this;
 		GUILibObject.guiCamera = guiCamera;
+		GUILibObject.blockControlMaskC = blockControlMask;
 	}
 
 	void Start()

@@ -88,6 +88,8 @@ public class Labyrinth : MonoBehaviour
 		newHPBarT.position = new Vector3(GUILibObject.width / 2, -0.44f * GUILibObject.height, GUILib.getLayerZPos(GUIDepthLayer.textLayer));
 		GUILib.addButton(0.86f, 0.01f, 0.12f, 0.05f, null, null, (System.Action)CallMenuFunction, null);
 		GUILibObject.tmpT.parent = hud;
+		GUILibObject.tmpGO.layer = 8;
+		GUILibObject.tmpGO.AddComponent<GUI_Button>();
 		menuC = GUILibObject.tmpGO.GetComponent<Button>();
 		GUILib.addPic(0, 0, 1, 0.44444f, null, null);
 		GUILibObject.tmpT.parent = hud;

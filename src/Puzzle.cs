@@ -148,6 +148,8 @@ public class Puzzle : MonoBehaviour
 		for (int i = 0; i < numOfPuzzleGem; i++)
 			instance.puzzleGems[i].UpdateAppearance(0);
 		yield return new WaitForSeconds(isRestoring ? 0.1f : 0.5f);
+		// The battle's GUI buttons (the menu) take taps from here on.
+		GUILibObject.EnableGUIButton();
 		SkillInstance.PuzzleAppearedEvent();
 	}
 
@@ -222,7 +224,7 @@ public class Puzzle : MonoBehaviour
 		int cell = CellAt(screenPos);
 		if (phase == TouchPhase.Began)
 		{
-			if (canMove && !duringPuzzleRound && !isTempDisableCanNextStep && cell >= 0 && (GUILibObject.blockControlMaskC == null || !GUILibObject.blockControlMaskC.enabled))
+			if (canMove && !duringPuzzleRound && !isTempDisableCanNextStep && cell >= 0 && TakesInput())
 				FingerDown(cell);
 		}
 		else if (!duringMoveGem)
@@ -234,6 +236,14 @@ public class Puzzle : MonoBehaviour
 		}
 		else
 			FingerUp();
+	}
+
+	/// <summary>
+	/// Not while the menus have the input, the battle's input is blocked or a mask covers it.
+	/// </summary>
+	static bool TakesInput()
+	{
+		return !InputListener.instance.enabled && GUILibObject.guiCamera.enabled && !GUILibObject.blockControlMaskC.enabled;
 	}
 
 	void FingerDown(int cell)
