@@ -15,12 +15,6 @@ public class AccumulateAttackToNextRoundASStatus : global::Status
     public AccumulateAttackToNextRoundASStatus(int[] p0, ref int p1) { }
     public AccumulateAttackToNextRoundASStatus() { }
 }
-public class AddAttack_moveGemTime : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddAttack_moveGemTime(float p0, float p1) { }
-    public AddAttack_moveGemTime() { }
-}
 public class AddBlood : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -49,12 +43,6 @@ public class AddEatGemAttackStatus : global::Status
 {
     public AddEatGemAttackStatus(int[] p0, ref int p1) { }
     public AddEatGemAttackStatus() { }
-}
-public class AddElementAttackIfContinueEatGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddElementAttackIfContinueEatGem(int p0, float p1, int p2, int p3) { }
-    public AddElementAttackIfContinueEatGem() { }
 }
 public class AddEnemyCD : global::ActiveSkill
 {
@@ -90,30 +78,11 @@ public class AddEnemyCDStatus : global::Status
     public AddEnemyCDStatus(int[] p0, ref int p1) { }
     public AddEnemyCDStatus() { }
 }
-public class AddExtraFullAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddExtraFullAttack(float p0, bool p1, bool p2) { }
-    public AddExtraFullAttack() { }
-}
-public class AddGodAttackAndAllDefence : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddGodAttackAndAllDefence(int p0, float p1, float p2) { }
-    public AddGodAttackAndAllDefence() { }
-}
 public class AddMoveGemTimeEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public AddMoveGemTimeEA(float p0) { }
     public AddMoveGemTimeEA() { }
-}
-public class AddSpecificElementDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddSpecificElementDamage(int p0, float p1, int p2) { }
-    public AddSpecificElementDamage(int p0, float p1, int p2, float p3) { }
-    public AddSpecificElementDamage() { }
 }
 public class AddSpecificElementDamage_AS : global::ActiveSkill
 {
@@ -192,30 +161,6 @@ public class AttackAllPlayerStatus : global::Status
 {
     public AttackAllPlayerStatus(int[] p0, ref int p1) { }
     public AttackAllPlayerStatus() { }
-}
-public class AugmentComboEffect : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AugmentComboEffect(float p0) { }
-    public AugmentComboEffect() { }
-}
-public class AugmentDamageWhenSingleEnemy : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AugmentDamageWhenSingleEnemy(float p0) { }
-    public AugmentDamageWhenSingleEnemy() { }
-}
-public class AugmentOppositeElementDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AugmentOppositeElementDamage(int p0, float p1) { }
-    public AugmentOppositeElementDamage() { }
-}
-public class BetterElementAttackUPPS : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public BetterElementAttackUPPS(int p0, float p1, float p2) { }
-    public BetterElementAttackUPPS() { }
 }
 public class Block5GemWillDropLv2_EA : global::EnemyAttribute
 {
@@ -338,12 +283,6 @@ public class CanOnlyDamageIfBelowHP : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public CanOnlyDamageIfBelowHP(float p0) { }
     public CanOnlyDamageIfBelowHP() { }
-}
-public class CanSurviveWhenHPOver : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public CanSurviveWhenHPOver(float p0) { }
-    public CanSurviveWhenHPOver() { }
 }
 public class CanSurviveWhenHPOverEA : global::EnemyAttribute
 {
@@ -538,31 +477,11 @@ public class CountMenberElementIncreaseAttackStatus : global::Status
     public CountMenberElementIncreaseAttackStatus(int[] p0, ref int p1) { }
     public CountMenberElementIncreaseAttackStatus() { }
 }
-public class CriticalHit : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public CriticalHit(float p0, float p1) { }
-    public CriticalHit(float p0, float p1, bool p2) { }
-    public CriticalHit() { }
-}
-public class CriticalHitByAteElementGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public CriticalHitByAteElementGem(float p0, float p1, int p2) { }
-    public CriticalHitByAteElementGem(float p0, float p1, int p2, int[] p3) { }
-    public CriticalHitByAteElementGem() { }
-}
 public class DamageSelf_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public DamageSelf_EA(int p0, bool p1) { }
     public DamageSelf_EA() { }
-}
-public class DamageUpByRaceHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DamageUpByRaceHP(int p0, float p1, float p2) { }
-    public DamageUpByRaceHP() { }
 }
 public class DamageWithFixedComboA : global::EnemyAttribute
 {
@@ -581,34 +500,10 @@ public class DarkSpaceEA : global::EnemyAttribute
     public DarkSpaceEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class DecreaseDamageAccordingToHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseDamageAccordingToHP(float p0) { }
-    public DecreaseDamageAccordingToHP() { }
-}
-public class DecreaseDamageAccordingToHPV2 : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseDamageAccordingToHPV2(float p0) { }
-    public DecreaseDamageAccordingToHPV2() { }
-}
 public class DecreaseEnemyDefenceWhenPlayerLowHP : global::EnemyAttribute
 {
     public DecreaseEnemyDefenceWhenPlayerLowHP() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class DecreaseTimeAddAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseTimeAddAttack(float p0, float p1, float p2) { }
-    public DecreaseTimeAddAttack() { }
-}
-public class DecreaseTimeAddAttackV2 : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseTimeAddAttackV2(float p0, float p1, float p2) { }
-    public DecreaseTimeAddAttackV2() { }
 }
 public class DialogBoxItem
 {
@@ -690,22 +585,11 @@ public class EatSomeElementGemCanAttackRuntimeShow : global::EnemyAttribute
     public EatSomeElementGemCanAttackRuntimeShow(int[] p0, int[] p1, int p2, int p3, float p4) { }
     public EatSomeElementGemCanAttackRuntimeShow() { }
 }
-public class ElementAlsoActAsHeart : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ElementAlsoActAsHeart(int p0) { }
-    public ElementAlsoActAsHeart() { }
-}
 public class EmptyActiveSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public EmptyActiveSkill(bool p0) { }
     public EmptyActiveSkill() { }
-}
-public class EmptyPassiveSkill : global::PassiveSkill2
-{
-    public EmptyPassiveSkill() { }
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
 }
 public class EnemyDefenceZeroStatus : global::Status
 {
@@ -793,12 +677,6 @@ public class ExtraFullAttack : global::ActiveSkill
     public ExtraFullAttack(int p0, int p1, float p2) { }
     public ExtraFullAttack() { }
 }
-public class ExtraFullAttackBasedOnEnemyHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ExtraFullAttackBasedOnEnemyHP(float p0, float p1) { }
-    public ExtraFullAttackBasedOnEnemyHP() { }
-}
 public class ExtraFullAttackStatus : global::Status
 {
     public ExtraFullAttackStatus(int[] p0, ref int p1) { }
@@ -829,22 +707,6 @@ public class FlexibleBorder
 {
     public FlexibleBorder() { }
     public void Scale(int p0, int p1) { throw null; }
-}
-public class FloatBaseOnRace : global::FloatInterface
-{
-    public FloatBaseOnRace(float p0, int p1, float p2) { }
-    public FloatBaseOnRace() { }
-}
-public class FloatConst : global::FloatInterface
-{
-    public FloatConst(float p0) { }
-    public FloatConst() { }
-}
-public class FloatInterface
-{
-    public FloatInterface() { }
-    public float Value;
-    public static implicit operator global::FloatInterface(float v) { throw null; }
 }
 public class FreeMoveGem_Status : global::Status
 {
@@ -935,12 +797,6 @@ public class HealEachTurnStatus : global::Status
     public HealEachTurnStatus(int[] p0, ref int p1) { }
     public HealEachTurnStatus() { }
 }
-public class HealEveryTurn : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public HealEveryTurn(float p0) { }
-    public HealEveryTurn() { }
-}
 public class HealPlayerHP_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1003,12 +859,6 @@ public class HPPercentAttackEA : global::EnemyAttribute
     public HPPercentAttackEA(float p0, int p1, bool p2) { }
     public HPPercentAttackEA() { }
 }
-public class HuetPlayer : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public HuetPlayer(float p0) { }
-    public HuetPlayer() { }
-}
 public class HurtPlayerAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1048,11 +898,6 @@ public class iBuildSetting
         PRODUCTION,
     }
 }
-public class IgnoreAllEnemyDefece_PS : global::PassiveSkill2
-{
-    public IgnoreAllEnemyDefece_PS() { }
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-}
 public class IgnorePassiveSkillEA : global::EnemyAttribute
 {
     public IgnorePassiveSkillEA() { }
@@ -1062,24 +907,6 @@ public class IMPlatformIcon_Prefab : global::UnityEngine.MonoBehaviour
 {
     public IMPlatformIcon_Prefab() { }
     public void Setup(global::UnityEngine.Transform p0) { throw null; }
-}
-public class IncreaseAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttack(float p0) { }
-    public IncreaseAttack() { }
-}
-public class IncreaseAttackAccordingToHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackAccordingToHP(float p0, float p1) { }
-    public IncreaseAttackAccordingToHP() { }
-}
-public class IncreaseAttackAccordingToRaceNum : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackAccordingToRaceNum(float p0, int p1, int p2) { }
-    public IncreaseAttackAccordingToRaceNum() { }
 }
 public class IncreaseAttackBaseOnPlayerElementEA : global::EnemyAttribute
 {
@@ -1092,12 +919,6 @@ public class IncreaseAttackBaseOnPlayerRaceEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public IncreaseAttackBaseOnPlayerRaceEA(int p0, float p1, float p2, float p3) { }
     public IncreaseAttackBaseOnPlayerRaceEA() { }
-}
-public class IncreaseAttackFixedRecoverBasedOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackFixedRecoverBasedOnRace(int p0, float p1, int p2) { }
-    public IncreaseAttackFixedRecoverBasedOnRace() { }
 }
 public class IncreaseAttackIfContinueCombo : global::ActiveSkill
 {
@@ -1121,12 +942,6 @@ public class IncreaseAttackIfContinueDamageWithSameElementStatus : global::Statu
     public IncreaseAttackIfContinueDamageWithSameElementStatus(int[] p0, ref int p1) { }
     public IncreaseAttackIfContinueDamageWithSameElementStatus() { }
 }
-public class IncreaseAttackIfHighGemNum : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackIfHighGemNum(int p0, float p1, bool p2, bool p3, int p4, bool p5, float p6) { }
-    public IncreaseAttackIfHighGemNum() { }
-}
 public class IncreaseAttackWhenLowHP_StraightCurve_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1145,54 +960,6 @@ public class IncreaseAttackWhenLowHPEA_V3 : global::EnemyAttribute
     public IncreaseAttackWhenLowHPEA_V3(float[] p0, float[] p1, float p2, bool p3) { }
     public IncreaseAttackWhenLowHPEA_V3() { }
 }
-public class IncreaseDamageBasedOnHPAndElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseDamageBasedOnHPAndElement(float p0, float p1) { }
-    public IncreaseDamageBasedOnHPAndElement() { }
-}
-public class IncreaseHPBasedOnElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseHPBasedOnElement(int p0, float p1) { }
-    public IncreaseHPBasedOnElement() { }
-}
-public class IncreaseHPBasedOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseHPBasedOnRace(int p0, float p1) { }
-    public IncreaseHPBasedOnRace() { }
-}
-public class IncreaseRaceAttackBasedOnNumElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRaceAttackBasedOnNumElement(int[] p0, float p1, float p2, int p3) { }
-    public IncreaseRaceAttackBasedOnNumElement() { }
-}
-public class IncreaseRecoverAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverAttack(float p0) { }
-    public IncreaseRecoverAttack() { }
-}
-public class IncreaseRecoverAttackBaseOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverAttackBaseOnRace(int p0, float p1) { }
-    public IncreaseRecoverAttackBaseOnRace() { }
-}
-public class IncreaseRecoverBasedOnElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverBasedOnElement(int p0, float p1) { }
-    public IncreaseRecoverBasedOnElement() { }
-}
-public class IncreaseRecoverBasedOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverBasedOnRace(int p0, float p1) { }
-    public IncreaseRecoverBasedOnRace() { }
-}
 public class IncreaseSelfDamageAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1203,12 +970,6 @@ public class IncreaseSelfDamageASStatus : global::Status
 {
     public IncreaseSelfDamageASStatus(int[] p0, ref int p1) { }
     public IncreaseSelfDamageASStatus() { }
-}
-public class IncreaseSpecificRaceDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseSpecificRaceDamage(int p0, float p1, float p2) { }
-    public IncreaseSpecificRaceDamage() { }
 }
 public class IncreaseType3PassiveSkillMaxAttackV2Status : global::Status
 {
@@ -1353,18 +1114,6 @@ public class MoreMoveGemTimeMoreEnemyAttack : global::EnemyAttribute
     public MoreMoveGemTimeMoreEnemyAttack(float p0, float p1) { }
     public MoreMoveGemTimeMoreEnemyAttack() { }
 }
-public class MoreTimeMoreAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public MoreTimeMoreAttack(float[] p0) { }
-    public MoreTimeMoreAttack() { }
-}
-public class MoveGemManyTimes : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public MoveGemManyTimes(int p0) { }
-    public MoveGemManyTimes() { }
-}
 public class MovingGemBossSkill : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1388,12 +1137,6 @@ public class MultipleDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public MultipleDamageSkill(int p0, int p1) { }
     public MultipleDamageSkill() { }
-}
-public class MustDropLv2GemV2 : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public MustDropLv2GemV2(int p0, int p1, bool p2) { }
-    public MustDropLv2GemV2() { }
 }
 public class MustKillTogether : global::EnemyAttribute
 {
@@ -1449,12 +1192,6 @@ public class NewTutorial : global::UnityEngine.MonoBehaviour
     public void updateAniSaveElement() { throw null; }
     public void UpdatePuzzleAppearance() { throw null; }
 }
-public class NoAttackAddDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public NoAttackAddDamage(int[] p0, global::PassiveSkill2.GroupId p1) { }
-    public NoAttackAddDamage() { }
-}
 public class NotDropElementAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1497,17 +1234,6 @@ public class OverrideBossElement_EA : global::EnemyAttribute
 {
     public OverrideBossElement_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class Pair<T>
-{
-    public Pair(global::PassiveSkill2.GroupId p0, global::PassiveSkill2.GroupId p1) { }
-    public Pair() { }
-}
-public class Pairs<T>
-{
-    public bool Contains(T p0, T p1) { throw null; }
-    public Pairs(global::Pair<global::PassiveSkill2.GroupId> p0, global::Pair<global::PassiveSkill2.GroupId> p1, global::Pair<global::PassiveSkill2.GroupId> p2) { }
-    public Pairs() { }
 }
 public class ParryPlayerStatus : global::Status
 {
@@ -1561,12 +1287,6 @@ public class PoisonStatus : global::Status
     public PoisonStatus(int[] p0, ref int p1) { }
     public PoisonStatus() { }
 }
-public class PowerUpIfHadnotAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public PowerUpIfHadnotAttack(float p0, global::PassiveSkill2.GroupId p1) { }
-    public PowerUpIfHadnotAttack() { }
-}
 public class PreEmptive_BlockPlayerSkill : global::EnemyAttribute
 {
     public PreEmptive_BlockPlayerSkill() { }
@@ -1615,12 +1335,6 @@ public enum QuestType
     REWARD,
     VIP,
 }
-public class RaceAttackBasedOnOtherRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RaceAttackBasedOnOtherRace(int p0, int p1, float p2, float p3, float p4) { }
-    public RaceAttackBasedOnOtherRace() { }
-}
 public class RandaomChangePuzzleElement : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1649,29 +1363,11 @@ public class RecoverAndCanSurviveWhenHPOverStatus : global::Status
     public RecoverAndCanSurviveWhenHPOverStatus(int[] p0, ref int p1) { }
     public RecoverAndCanSurviveWhenHPOverStatus() { }
 }
-public class RecoverByGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverByGem(int p0, int p1, int p2) { }
-    public RecoverByGem() { }
-}
-public class RecoverChangeToAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverChangeToAttack(int p0, int p1, int p2) { }
-    public RecoverChangeToAttack() { }
-}
 public class RecoverEachRoundEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public RecoverEachRoundEA(float p0, bool p1, bool p2, float p3) { }
     public RecoverEachRoundEA() { }
-}
-public class RecoverHpByDamageRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverHpByDamageRace(int p0, float p1, float p2, bool p3, bool p4) { }
-    public RecoverHpByDamageRace() { }
 }
 public class RecoverWhenAttack : global::ActiveSkill
 {
@@ -1679,22 +1375,10 @@ public class RecoverWhenAttack : global::ActiveSkill
     public RecoverWhenAttack(int p0, float p1, int p2) { }
     public RecoverWhenAttack() { }
 }
-public class RecoverWhenAttacked : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverWhenAttacked(float p0) { }
-    public RecoverWhenAttacked() { }
-}
 public class RecoverWhenAttackStatus : global::Status
 {
     public RecoverWhenAttackStatus(int[] p0, ref int p1) { }
     public RecoverWhenAttackStatus() { }
-}
-public class ReduceDamageBasedOnNumGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ReduceDamageBasedOnNumGem(float p0, float p1, int p2) { }
-    public ReduceDamageBasedOnNumGem() { }
 }
 public class ReduceDragonDamage_AS : global::ActiveSkill
 {
@@ -1753,12 +1437,6 @@ public class ReducePlayerRaceAttackEA : global::EnemyAttribute
     public ReducePlayerRaceAttackEA(int p0) { }
     public ReducePlayerRaceAttackEA() { }
 }
-public class ReduceSpecificElementDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ReduceSpecificElementDamage(int p0, float p1) { }
-    public ReduceSpecificElementDamage() { }
-}
 public class RemoveAllCDAndDamage : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1803,29 +1481,11 @@ public class ResetPuzzle_EA : global::EnemyAttribute
     public ResetPuzzle_EA(int p0) { }
     public ResetPuzzle_EA() { }
 }
-public class RetributeAll : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RetributeAll(int p0, float p1) { }
-    public RetributeAll() { }
-}
 public class RetributeEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public RetributeEA(float p0, int p1, bool p2, bool p3, float p4) { }
     public RetributeEA() { }
-}
-public class RetributeOne : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RetributeOne(int p0, float p1) { }
-    public RetributeOne() { }
-}
-public class RetributeOpposite : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RetributeOpposite(float p0) { }
-    public RetributeOpposite() { }
 }
 public class ReturnAttackAndHpOverPercentNoDie : global::ActiveSkill
 {
@@ -1894,11 +1554,6 @@ public class SaverPowerStatus : global::Status
     public SaverPowerStatus(int[] p0, ref int p1) { }
     public SaverPowerStatus() { }
 }
-public class SC_AteGemElemnt : global::SkillCondition
-{
-    public SC_AteGemElemnt(int p0, int p1, bool p2, bool p3) { }
-    public SC_AteGemElemnt() { }
-}
 public class SC_AteGemIndex
 {
     public SC_AteGemIndex(int p0, bool isAllMet) { }
@@ -1908,22 +1563,6 @@ public class SC_AteNumColor : global::SkillCondition
 {
     public SC_AteNumColor(int p0, bool p1, bool p2) { }
     public SC_AteNumColor() { }
-}
-public class SC_NumComboAte : global::SkillCondition
-{
-    public SC_NumComboAte(int p0, bool p1, bool p2, bool p3) { }
-    public SC_NumComboAte() { }
-}
-public class SC_NumTurnPassed_M : global::SkillCondition
-{
-    public void Charge(int p0) { throw null; }
-    public SC_NumTurnPassed_M(int p0, bool p1, bool p2, int p3) { }
-    public SC_NumTurnPassed_M() { }
-}
-public class SC_TeamOnlyHaveRaceElement : global::SkillCondition
-{
-    public SC_TeamOnlyHaveRaceElement(int[] p0) { }
-    public SC_TeamOnlyHaveRaceElement() { }
 }
 public class SelfExplosion : global::EnemyAttribute
 {
@@ -1982,18 +1621,6 @@ public class SkillLvUpAnimation : global::UnityEngine.MonoBehaviour
     public SkillLvUpAnimation() { }
     public void PlayStep1(global::System.Action p0, global::Card p1, string p2, string p3) { throw null; }
 }
-public class SkillValue
-{
-    public SkillValue() { }
-    public void Activate() { throw null; }
-    public void DeActivate() { throw null; }
-    public dynamic GetValue() { throw null; }
-}
-public class SO_AugmentComboEffect : global::SkillOutcome
-{
-    public SO_AugmentComboEffect(float[] p0) { }
-    public SO_AugmentComboEffect() { }
-}
 public class SO_BlockActiveSkillBombBoss : global::SkillOutcome
 {
     public SO_BlockActiveSkillBombBoss() { }
@@ -2001,10 +1628,6 @@ public class SO_BlockActiveSkillBombBoss : global::SkillOutcome
 public class SO_BossAllDamage1ExceptRecover : global::SkillOutcome
 {
     public SO_BossAllDamage1ExceptRecover() { }
-}
-public class SO_cannotChangeDropChane : global::SkillOutcome
-{
-    public SO_cannotChangeDropChane() { }
 }
 public class SO_ChanceToResetCDImmediately : global::SkillOutcome
 {
@@ -2107,12 +1730,6 @@ public class SouldNotEatLightDark_EA : global::EnemyAttribute
     public SouldNotEatLightDark_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class SpecificElementMonstersEatenSpecificGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public SpecificElementMonstersEatenSpecificGem(int[] p0, float p1) { }
-    public SpecificElementMonstersEatenSpecificGem() { }
-}
 public class StageClearAnimation : global::UnityEngine.MonoBehaviour
 {
     public StageClearAnimation() { }
@@ -2160,10 +1777,6 @@ public class SuggestTeamDesc_Prefab : global::UnityEngine.MonoBehaviour
 {
     public SuggestTeamDesc_Prefab() { }
     public void Setup(string p0) { throw null; }
-}
-public class SV_NumMoveGem : global::SkillValue
-{
-    public SV_NumMoveGem() { }
 }
 public class TencentMailGiftType
 {
