@@ -6,7 +6,7 @@ using System.Linq;
 /// <summary>
 /// The battle: the team and its statuses, the enemies of the current zone, and the round after the
 /// board has settled (team attack, heal, enemy countdowns and attacks, end of round, waves, victory
-/// and game over). It lives in the GamePlay scene; the HUD parts are set there.
+/// and game over). It lives in the GamePlay scene and builds the battle's HUD.
 /// </summary>
 public class Labyrinth : MonoBehaviour
 {
@@ -30,7 +30,7 @@ public class Labyrinth : MonoBehaviour
 	/// </summary>
 	public static float flashFactor;
 
-	// HUD, taken from the scene's fields in Awake.
+	// The HUD, built in Awake.
 	public static JText playerHP_JText, money_JText, itemAmount_JText;
 	public static GamePlayBar newHPBar;
 	public static Transform newHPBarT;
@@ -156,7 +156,7 @@ public class Labyrinth : MonoBehaviour
 		protectedData.totalBattleZone = Game.runtimeData.currentFloor.waves.Count - 1;
 		protectedData.currentBattleZoneIndex = Game.runtimeData.currentWaveIndex;
 		ActiveSkill.InitActiveSkill();
-		if (MyTerrain.instance == null && terrainPrefabs.Length > 0)
+		if (MyTerrain.instance == null)
 		{
 			string terrain = Game.runtimeData.currentFloor.stage.scene == Stage.Scene.DUNGEON ? "Terrain/Dungeon150"
 				: terrainPrefabs[Mathf.Abs(Game.runtimeData.currentZone.zoneId) % terrainPrefabs.Length];
@@ -397,7 +397,6 @@ public class Labyrinth : MonoBehaviour
 			return;
 		// Each gem past three adds a quarter; level-2 gems add the board's level-2 factor each.
 		float magnitude = (1 + (numEaten - 3) * 0.25f + numEatenLv2 * Puzzle.protectedData.lv2GemComboFactor) * percent + additionalPercentToMagnitude;
-		protectedData.numGemAteCounter += numEaten;
 		if (element == Element.HEART)
 		{
 			float heal = PlayerData.mFinalHeal * magnitude;
@@ -416,11 +415,7 @@ public class Labyrinth : MonoBehaviour
 			pm.mData.mAimPower += power;
 			if (fullCharge)
 				RestoreGameplay.fullAttackCount[i]++;
-			MagicBall ball = BriviriaParticleBank.instance.GetMagicBall(element);
-			if (ball != null)
-				ball.InitChargePlayer(pm.myT.position, pos, power, pm);
-			else
-				pm.GainPower(power);
+			BriviriaParticleBank.instance.GetMagicBall(element).InitChargePlayer(pm.myT.position, pos, power, pm);
 		}
 	}
 
@@ -462,11 +457,7 @@ public class Labyrinth : MonoBehaviour
 			yield return new WaitForSeconds(0.6f);
 		if (healPower > 0)
 		{
-			MagicBall ball = BriviriaParticleBank.instance.GetMagicBall(Element.HEART);
-			if (ball != null)
-				ball.InitEatHeart(newHPBarT.position, Puzzle.instance.transform.position, healPower);
-			else
-				HealPlayer((int)healPower, false);
+			BriviriaParticleBank.instance.GetMagicBall(Element.HEART).InitEatHeart(newHPBarT.position, Puzzle.instance.transform.position, healPower);
 			healPower = 0;
 			recoverDisplayTime++;
 			StartCoroutine(playerHealingDisplayHandler._EndDisplay(0.5f));
@@ -497,6 +488,12 @@ public class Labyrinth : MonoBehaviour
 			RestoreGameplay.maxPlayerDamageToEnemyPerRoundPerWave[wave] = RestoreGameplay.maxDamageCurrentRound;
 		if (RestoreGameplay.maxWholeTeamDamageFor1Round_tmp > RestoreGameplay.maxWholeTeamDamageFor1Round)
 			RestoreGameplay.maxWholeTeamDamageFor1Round = RestoreGameplay.maxWholeTeamDamageFor1Round_tmp;
+		// An enemy with a second form that fell in the round rises in it now.
+		List<EnemyInstance> evolving = BattleZoneEnemy.Where(e => e.isDead && e.mData.haveEvolution).ToList();
+		foreach (EnemyInstance e in evolving)
+			e.EvolveDuringPuzzleEnd();
+		if (evolving.Count > 0)
+			yield return new WaitForSeconds(3.3f);
 		float delay = 0;
 		SkillInstance.FinishDamageEnemyEvent(ref delay);
 		if (delay > 0)
@@ -656,6 +653,10 @@ public class Labyrinth : MonoBehaviour
 		{
 			foreach (TmpEnemyInfo info in RestoreGameplay.tmpEnemyInfo)
 				RestoreEnemy(info, enemies[info.monsterIndex]);
+			// The attributes of the wave's fallen enemies still act on the others.
+			for (int i = 0; i < enemies.Count; i++)
+				if (enemies[i].characteristic != Enemy.Characteristic.None && !haveThisIndexAlive(i))
+					EnemyAttribute.initEnemyAttribute[(int)enemies[i].characteristic]().ActivateForOther();
 		}
 		else
 		{
@@ -669,9 +670,6 @@ public class Labyrinth : MonoBehaviour
 		{
 			RestoreGameplay.totalEnemyNum += enemies.Count;
 			RestoreGameplay.totalEnemyInitHP += enemies.Sum(e => e.HP);
-			for (int i = 0; i < enemies.Count; i++)
-				if (enemies[i].characteristic != Enemy.Characteristic.None && !haveThisIndexAlive(i))
-					EnemyAttribute.initEnemyAttribute[(int)enemies[i].characteristic]().ActivateForOther();
 		}
 		RestoreGameplay.SetMaxUserAttackSumPerWave();
 		if (protectedData.currentBattleZoneIndex == protectedData.totalBattleZone && !restore)
@@ -785,7 +783,7 @@ public class Labyrinth : MonoBehaviour
 
 	public static bool IsAllEnemyDead()
 	{
-		return BattleZoneEnemy.All(e => e.isDead || e.mData.mCurrentHP <= 0 && !e.cannotDie);
+		return BattleZoneEnemy.All(e => (e.isDead || e.mData.mCurrentHP <= 0 && !e.cannotDie) && !e.mData.haveEvolution);
 	}
 
 	/// <summary>
@@ -867,19 +865,28 @@ public class Labyrinth : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Drops the enemy's loot where it stood: the item is counted and shown in the corner.
+	/// Drops the enemy's loot where it stood: a card or an item is counted in the corner (and kept
+	/// for the result), coins go to the coins.
 	/// </summary>
 	public IEnumerator DropItem(EnemyInstance enemy)
 	{
 		yield return new WaitForSeconds(0.5f);
-		GameObject item = new GameObject("Loot");
-		item.transform.parent = RestoreGameplay.gameObjectDestoryEachGameT;
-		item.transform.position = enemy.GetFace().position;
-		itemArray.Add(item);
-		if (enemy.mData.mData.lootItem != null)
-			Game.runtimeData.gamePlayLoot.Add(enemy.mData.mData.lootItem);
-		totalGotItem++;
-		itemAmount_JText.text = totalGotItem.ToString();
+		Loot loot = enemy.mData.mData.lootItem;
+		if (loot != null && (loot.type == Loot.Type.MONSTER || loot.type == Loot.Type.ITEM))
+		{
+			GameObject item = new GameObject("Loot");
+			item.transform.parent = RestoreGameplay.gameObjectDestoryEachGameT;
+			item.transform.position = enemy.GetFace().position;
+			itemArray.Add(item);
+			Game.runtimeData.gamePlayLoot.Add(loot);
+			totalGotItem++;
+			itemAmount_JText.text = totalGotItem.ToString();
+		}
+		else
+		{
+			totalGotMoney += enemy.mData.mTreasureMoney;
+			money_JText.text = totalGotMoney.ToString();
+		}
 	}
 
 	public Object GetSmallEffect(int index, bool onGround, bool big)

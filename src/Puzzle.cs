@@ -269,9 +269,10 @@ public class Puzzle : MonoBehaviour
 		{
 			int x = currentGem % 6 + Math.Sign(cell % 6 - currentGem % 6), y = currentGem / 6 + Math.Sign(cell / 6 - currentGem / 6);
 			int next = y * 6 + x;
-			if (puzzleGems[next].blocked || blockHaveMoved)
+			if (puzzleGems[next].blocked)
 				return;
-			if (!protectedData.haveMoved)
+			// A move while blockHaveMoved is set does not count as the round's move.
+			if (!protectedData.haveMoved && !blockHaveMoved)
 			{
 				protectedData.haveMoved = true;
 				StartTimeBar();
@@ -283,6 +284,7 @@ public class Puzzle : MonoBehaviour
 			puzzleGems[currentGem].Place(currentGem);
 			held.Place(next);
 			currentGem = next;
+			isFirstFrameAfterMoveGem = false;
 			fakeCurrentGem.myT.position = PuzzleGem.positions[next] - new Vector3(0, 0, 1);
 			timeGemMovedThisMoveGem++;
 			timeChangedPosThisMoveGem++;
@@ -440,6 +442,7 @@ public class Puzzle : MonoBehaviour
 		Vector3 pos = gems.Aggregate(Vector3.zero, (p, g) => p + g.myT.position) / gems.Length;
 		protectedData.comboTextCounter++;
 		protectedData.comboTextDisplayNum++;
+		protectedData.numGemAteCounter += gems.Length;
 		float percent = 1, additional = 0;
 		SkillInstance.EatComboEvent(gems.Length, numLv2, element, pos, gems, ref percent, ref additional);
 		haveErasedEachRound[element] = haveActualErasedEachRound[element] = true;
