@@ -116,13 +116,12 @@ public class Puzzle : MonoBehaviour
 		d.isFreeToMoveWithinTime = false;
 		d.haveMoved = false;
 		fixedDropCounter = 0;
-		duringMoveGem = duringPuzzleRound = isTempDisableCanNextStep = false;
+		isTempDisableCanNextStep = false;
 		blockExtraRound = blockGameOverAniCounter = 0;
 		if (instance != null)
 		{
 			instance.useFixedDrop = false;
 			instance.lockComboDamageMultiplier.Reset();
-			instance.canMove = false;
 		}
 	}
 
@@ -158,7 +157,7 @@ public class Puzzle : MonoBehaviour
 	/// </summary>
 	public static void ResetPuzzleImmediate()
 	{
-		duringMoveGem = false;
+		duringMoveGem = duringPuzzleRound = false;
 		instance.canMove = false;
 		instance.currentGem = -1;
 		timeBar.end();
