@@ -11,10 +11,9 @@ public static class ActiveSkillInfoBox
 	public static void Display(PlayerMonsterInstance pm)
 	{
 		UnDisplay();
-		box = new GameObject("ActiveSkillInfoBox");
-		box.transform.position = pm.myT.position + new Vector3(0, 0.3f, -1);
-		JText text = box.AddComponent<JText>();
-		text.text = pm.mData.mActiveSkill.name + " " + pm.mData.currentActiveSkillRound;
+		Vector3 at = pm.myT.position;
+		GUILib.addJText(at.x / GUILibObject.width, -at.y / GUILibObject.height - 0.06f, 1, pm.mData.mActiveSkill.name + " " + pm.mData.currentActiveSkillRound, 0.025f);
+		box = GUILibObject.tmpGO;
 		Object.Destroy(box, 2f);
 	}
 
