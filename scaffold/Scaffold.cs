@@ -1665,11 +1665,6 @@ public class InventoryFilter
     public InventoryFilter() { }
     public static void Clear(bool p0) { throw null; }
 }
-public class InventoryRequire
-{
-    public InventoryRequire(global::System.Action p0) { }
-    public InventoryRequire() { }
-}
 public class iTouch
 {
     public iTouch() { }
@@ -1988,10 +1983,6 @@ public class MenuTitleBarSize
 {
     public MenuTitleBarSize() { }
     public void Setup(string p0, string p1) { throw null; }
-}
-public class MessageObject
-{
-    public MessageObject() { }
 }
 public class MingParticleBank
 {
@@ -2739,24 +2730,6 @@ public class RippleStatus : global::Status
     public RippleStatus(int[] p0, ref int p1) { }
     public RippleStatus() { }
 }
-public class RollingMessager
-{
-    public int animMoveLength;
-    public dynamic rmPrefab;
-    public void AnimationInOut(global::RollingMessager.DISPLAY_STATE p0) { throw null; }
-    public void SetBackgroundAlpha(float p0) { throw null; }
-    public void SetLocalPosition(global::UnityEngine.Vector3 p0) { throw null; }
-    public void SetParent(dynamic p0) { throw null; }
-    public void SetRollingSpeed(global::UnityEngine.Vector3 p0) { throw null; }
-    public void SetTextLabelAnchor(global::UnityEngine.TextAnchor p0) { throw null; }
-    public RollingMessager(global::System.Collections.Generic.List<global::MessageObject> p0, dynamic p1, global::UnityEngine.Vector3 p2, bool p3, int p4, dynamic p5, dynamic p6) { }
-    public RollingMessager() { }
-    public enum DISPLAY_STATE
-    {
-        HEADER_IN,
-        FOOTER_IN,
-    }
-}
 public class SaveCombo : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -3390,42 +3363,6 @@ public class WillNotDisappearTrait : global::EnemyTrait
     public WillNotDisappearTrait() { }
     public void partialActivate(int[] p0) { throw null; }
 }
-public class WorldMap_Bduck
-{
-    public WorldMap_Bduck() { }
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-}
-public class WorldMap_Bottle
-{
-    public WorldMap_Bottle() { }
-    public global::System.Action onTap;
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void Setup() { throw null; }
-}
-public class WorldMap_Cloud_Controller
-{
-    public WorldMap_Cloud_Controller() { }
-    public void FadeTo(float p0) { throw null; }
-    public void Run() { throw null; }
-    public void Setup() { throw null; }
-}
-public class WorldMap_CurrentProgress : global::UnityEngine.MonoBehaviour
-{
-    public WorldMap_CurrentProgress() { }
-    public void OnExit() { throw null; }
-    public void SetCurrentProgressName() { throw null; }
-}
-public class WorldMap_FixedTime_Reward
-{
-    public WorldMap_FixedTime_Reward() { }
-    public global::System.Action onTap;
-    public void ClaimReward() { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void SetActive(bool p0) { throw null; }
-    public void Setup() { throw null; }
-}
 public class WorldMap_GamePlayResult_BetterResult : global::UnityEngine.MonoBehaviour
 {
     public WorldMap_GamePlayResult_BetterResult() { }
@@ -3453,41 +3390,6 @@ public class WorldMap_GamePlayResult_Panel_Result : global::UnityEngine.MonoBeha
     public void SetLevel(int p0, int p1) { throw null; }
     public void SetStage(string p0) { throw null; }
     public void Setup() { throw null; }
-}
-public class WorldMap_Line_Controller
-{
-    public WorldMap_Line_Controller() { }
-    public void FadeTo(float p0) { throw null; }
-    public void Setup() { throw null; }
-    public void Setup(dynamic p0) { throw null; }
-}
-public class WorldMap_Reward
-{
-    public WorldMap_Reward() { }
-    public global::System.Action onTap;
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void Setup() { throw null; }
-}
-public class WorldMap_WorldMap_Name
-{
-    public WorldMap_WorldMap_Name() { }
-    public void Dismiss(object p0) { throw null; }
-    public void ShowName(string p0) { throw null; }
-}
-public class WorldMapZoneButton
-{
-    public WorldMapZoneButton() { }
-    public dynamic cloud_Sprite;
-    public global::UnityEngine.Collider collider;
-    public string highLightSpriteName;
-    public dynamic iconBonus_Vector;
-    public dynamic iconNew_Vector;
-    public dynamic identifier;
-    public global::System.Action<global::UnityEngine.Vector2> onFingerUp;
-    public global::Zone zone;
-    public void CleanEvents() { throw null; }
-    public void CleanFingerUp() { throw null; }
 }
 namespace Native
 {

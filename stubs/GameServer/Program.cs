@@ -391,7 +391,7 @@ class GameServer
 	// The login: the user, the zones open to the user (a zone opens with its first floor) and the session's texts.
 	object Session(Player p) => new
 	{
-		user = UserJson(p), uniqueKey = p.key, recoverStaminaInfos = seed["recoverStaminaInfos"], dailyMessage = (string)seed["dailyMessage"],
+		user = UserJson(p), uniqueKey = p.key, recoverStaminaInfos = seed["recoverStaminaInfos"], dailyMessage = (string)seed["dailyMessage"], messages = seed["messages"],
 		bookmarkCards = p.bookmarks, viewedCards = p.viewed,
 		zones = world.Where(z => z["stages"] != null).Select(z => (id: (int)z["zoneId"], story: (string)z["type"] == "STORY", floors: z["stages"].AsArray().SelectMany(s => s["floors"].AsArray()).Select(f => (int)f["floorId"]).ToList()))
 			.Where(z => z.story || floorOrder.IndexOf(z.floors[0]) == 0 || p.cleared.Contains(floorOrder[floorOrder.IndexOf(z.floors[0]) - 1]))
