@@ -19,6 +19,11 @@ public class RollingMessager {
 	public class Prefab : MonoBehaviour {
 		public RollingMessager rm;
 		public tk2dSprite bgSprite;
+
+		// Coroutines stop while the object is off (the header hides in battle); the roll starts over when it is back.
+		void OnEnable() {
+			if (rm != null) StartCoroutine(rm._Roll());
+		}
 	}
 
 	public Prefab rmPrefab;
