@@ -15,17 +15,6 @@ public class AccumulateAttackToNextRoundASStatus : global::Status
     public AccumulateAttackToNextRoundASStatus(int[] p0, ref int p1) { }
     public AccumulateAttackToNextRoundASStatus() { }
 }
-public class ActiveSkillInfoBox
-{
-    public ActiveSkillInfoBox() { }
-    public static void UnDisplay() { throw null; }
-}
-public class AddAttack_moveGemTime : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddAttack_moveGemTime(float p0, float p1) { }
-    public AddAttack_moveGemTime() { }
-}
 public class AddBlood : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -54,12 +43,6 @@ public class AddEatGemAttackStatus : global::Status
 {
     public AddEatGemAttackStatus(int[] p0, ref int p1) { }
     public AddEatGemAttackStatus() { }
-}
-public class AddElementAttackIfContinueEatGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddElementAttackIfContinueEatGem(int p0, float p1, int p2, int p3) { }
-    public AddElementAttackIfContinueEatGem() { }
 }
 public class AddEnemyCD : global::ActiveSkill
 {
@@ -95,30 +78,11 @@ public class AddEnemyCDStatus : global::Status
     public AddEnemyCDStatus(int[] p0, ref int p1) { }
     public AddEnemyCDStatus() { }
 }
-public class AddExtraFullAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddExtraFullAttack(float p0, bool p1, bool p2) { }
-    public AddExtraFullAttack() { }
-}
-public class AddGodAttackAndAllDefence : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddGodAttackAndAllDefence(int p0, float p1, float p2) { }
-    public AddGodAttackAndAllDefence() { }
-}
 public class AddMoveGemTimeEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public AddMoveGemTimeEA(float p0) { }
     public AddMoveGemTimeEA() { }
-}
-public class AddSpecificElementDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddSpecificElementDamage(int p0, float p1, int p2) { }
-    public AddSpecificElementDamage(int p0, float p1, int p2, float p3) { }
-    public AddSpecificElementDamage() { }
 }
 public class AddSpecificElementDamage_AS : global::ActiveSkill
 {
@@ -164,11 +128,6 @@ public class AlwaysDamageOne_EA : global::EnemyAttribute
     public AlwaysDamageOne_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class AnimateEnemyDamage
-{
-    public AnimateEnemyDamage() { }
-    public void ReInit(float p0, float p1) { throw null; }
-}
 public class AreaDamageAndHealSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -180,14 +139,6 @@ public class AreaDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public AreaDamageSkill(float p0, bool p1) { }
     public AreaDamageSkill() { }
-}
-public class AssetBank
-{
-    public AssetBank() { }
-    public static global::UnityEngine.Object changeElementParticleGO;
-    public static global::UnityEngine.Object enemyHPBarGO;
-    public static global::UnityEngine.Object skillInfoBoxT;
-    public static global::UnityEngine.Object skillInfoBoxT2;
 }
 public class AteGemtoDropAnotherGemAS : global::ActiveSkill
 {
@@ -210,36 +161,6 @@ public class AttackAllPlayerStatus : global::Status
 {
     public AttackAllPlayerStatus(int[] p0, ref int p1) { }
     public AttackAllPlayerStatus() { }
-}
-public class AugmentComboEffect : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AugmentComboEffect(float p0) { }
-    public AugmentComboEffect() { }
-}
-public class AugmentDamageWhenSingleEnemy : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AugmentDamageWhenSingleEnemy(float p0) { }
-    public AugmentDamageWhenSingleEnemy() { }
-}
-public class AugmentOppositeElementDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AugmentOppositeElementDamage(int p0, float p1) { }
-    public AugmentOppositeElementDamage() { }
-}
-public class BattleText
-{
-    public BattleText() { }
-    public static global::BattleText instance;
-    public void MyStart() { throw null; }
-}
-public class BetterElementAttackUPPS : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public BetterElementAttackUPPS(int p0, float p1, float p2) { }
-    public BetterElementAttackUPPS() { }
 }
 public class Block5GemWillDropLv2_EA : global::EnemyAttribute
 {
@@ -284,31 +205,10 @@ public class BootLoader
     public BootLoader() { }
     public static bool missionCompleted;
 }
-public class BossTutorial
-{
-    public BossTutorial() { }
-    public void Destroy() { throw null; }
-    public void Set(int p0, int p1, string[] p2, bool p3) { throw null; }
-    public void Set(int p0, int p1, string[] p2) { throw null; }
-    public global::System.Collections.IEnumerator showTutorial(int p0) { throw null; }
-}
 public class BreakRecordAnimation : global::UnityEngine.MonoBehaviour
 {
     public BreakRecordAnimation() { }
     public void PlayStep1(global::System.Action p0) { throw null; }
-}
-public class BriviriaParticleBank
-{
-    public BriviriaParticleBank() { }
-    public global::UnityEngine.Object ComboEffect_PS2;
-    public global::UnityEngine.Object comboRing_GO;
-    public dynamic EffectPos_T;
-    public global::UnityEngine.Object HitEffectForRecover;
-    public bool[] InitInGroundMiddleEffect;
-    public bool[] InitInGroundSmallEffect;
-    public static global::BriviriaParticleBank instance;
-    public global::UnityEngine.Object Money_PS;
-    public dynamic trailPoolArray;
 }
 public class BubbleBurst : global::ActiveSkill
 {
@@ -335,11 +235,6 @@ public class BurningStatus : global::Status
 {
     public BurningStatus(int[] p0, ref int p1) { }
     public BurningStatus() { }
-}
-public class CameraMove
-{
-    public CameraMove() { }
-    public static dynamic instance;
 }
 public class CanDamageWith5LessGem : global::EnemyAttribute
 {
@@ -389,12 +284,6 @@ public class CanOnlyDamageIfBelowHP : global::EnemyAttribute
     public CanOnlyDamageIfBelowHP(float p0) { }
     public CanOnlyDamageIfBelowHP() { }
 }
-public class CanSurviveWhenHPOver : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public CanSurviveWhenHPOver(float p0) { }
-    public CanSurviveWhenHPOver() { }
-}
 public class CanSurviveWhenHPOverEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -429,11 +318,6 @@ public class ChangeAttackElementAndSingleAttackUpStatus : global::Status
 {
     public ChangeAttackElementAndSingleAttackUpStatus(int[] p0, ref int p1) { }
     public ChangeAttackElementAndSingleAttackUpStatus() { }
-}
-public class ChangeDropChanceObject
-{
-    public ChangeDropChanceObject() { }
-    public void Clear() { throw null; }
 }
 public class ChangeEnemyElement : global::ActiveSkill
 {
@@ -537,11 +421,6 @@ public class ClearStatusToAttack : global::ActiveSkill
     public ClearStatusToAttack(float p0, int p1) { }
     public ClearStatusToAttack() { }
 }
-public class ColorLib
-{
-    public ColorLib() { }
-    public static dynamic transparent;
-}
 public class comboEmblemAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -569,12 +448,6 @@ public class ConsecutiveDropASStatus : global::Status
 {
     public ConsecutiveDropASStatus(int[] p0, ref int p1) { }
     public ConsecutiveDropASStatus() { }
-}
-public class CoroutineControl : global::UnityEngine.MonoBehaviour
-{
-    public CoroutineControl() { }
-    public static global::CoroutineControl instance;
-    public static global::System.Collections.IEnumerator TimeScale(float p0, float p1) { throw null; }
 }
 public class CountAteElementIncreaseAttackAS : global::ActiveSkill
 {
@@ -604,31 +477,11 @@ public class CountMenberElementIncreaseAttackStatus : global::Status
     public CountMenberElementIncreaseAttackStatus(int[] p0, ref int p1) { }
     public CountMenberElementIncreaseAttackStatus() { }
 }
-public class CriticalHit : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public CriticalHit(float p0, float p1) { }
-    public CriticalHit(float p0, float p1, bool p2) { }
-    public CriticalHit() { }
-}
-public class CriticalHitByAteElementGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public CriticalHitByAteElementGem(float p0, float p1, int p2) { }
-    public CriticalHitByAteElementGem(float p0, float p1, int p2, int[] p3) { }
-    public CriticalHitByAteElementGem() { }
-}
 public class DamageSelf_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public DamageSelf_EA(int p0, bool p1) { }
     public DamageSelf_EA() { }
-}
-public class DamageUpByRaceHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DamageUpByRaceHP(int p0, float p1, float p2) { }
-    public DamageUpByRaceHP() { }
 }
 public class DamageWithFixedComboA : global::EnemyAttribute
 {
@@ -647,40 +500,10 @@ public class DarkSpaceEA : global::EnemyAttribute
     public DarkSpaceEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class DecreaseDamageAccordingToHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseDamageAccordingToHP(float p0) { }
-    public DecreaseDamageAccordingToHP() { }
-}
-public class DecreaseDamageAccordingToHPV2 : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseDamageAccordingToHPV2(float p0) { }
-    public DecreaseDamageAccordingToHPV2() { }
-}
 public class DecreaseEnemyDefenceWhenPlayerLowHP : global::EnemyAttribute
 {
     public DecreaseEnemyDefenceWhenPlayerLowHP() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class DecreaseTimeAddAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseTimeAddAttack(float p0, float p1, float p2) { }
-    public DecreaseTimeAddAttack() { }
-}
-public class DecreaseTimeAddAttackV2 : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseTimeAddAttackV2(float p0, float p1, float p2) { }
-    public DecreaseTimeAddAttackV2() { }
-}
-public class DetectGUIButton
-{
-    public DetectGUIButton() { }
-    public bool enabled;
-    public static global::System.Action globalMouseUpEvent;
 }
 public class DialogBoxItem
 {
@@ -726,11 +549,6 @@ public class DropHeartToDropOtherASStatus : global::Status
     public DropHeartToDropOtherASStatus(int[] p0, ref int p1) { }
     public DropHeartToDropOtherASStatus() { }
 }
-public class Dungeon150
-{
-    public Dungeon150() { }
-    public void MyStart() { throw null; }
-}
 public class EatEnoughtElementGemCanAttack : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -767,40 +585,11 @@ public class EatSomeElementGemCanAttackRuntimeShow : global::EnemyAttribute
     public EatSomeElementGemCanAttackRuntimeShow(int[] p0, int[] p1, int p2, int p3, float p4) { }
     public EatSomeElementGemCanAttackRuntimeShow() { }
 }
-public class EffectManager
-{
-    public EffectManager() { }
-    public enum EffectType3
-    {
-        Enemy_WeightedElementAndChangeDownGem,
-    }
-}
-public class ElementAlsoActAsHeart : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ElementAlsoActAsHeart(int p0) { }
-    public ElementAlsoActAsHeart() { }
-}
 public class EmptyActiveSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public EmptyActiveSkill(bool p0) { }
     public EmptyActiveSkill() { }
-}
-public class EmptyPassiveSkill : global::PassiveSkill2
-{
-    public EmptyPassiveSkill() { }
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-}
-public class EnemyAttackEffect
-{
-    public EnemyAttackEffect() { }
-}
-public class EnemyAttackEffectManager
-{
-    public EnemyAttackEffectManager() { }
-    public global::EnemyAttackEffect GetEnemyAttackEffect(int p0) { throw null; }
-    public static global::EnemyAttackEffectManager GetInstance() { throw null; }
 }
 public class EnemyDefenceZeroStatus : global::Status
 {
@@ -888,12 +677,6 @@ public class ExtraFullAttack : global::ActiveSkill
     public ExtraFullAttack(int p0, int p1, float p2) { }
     public ExtraFullAttack() { }
 }
-public class ExtraFullAttackBasedOnEnemyHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ExtraFullAttackBasedOnEnemyHP(float p0, float p1) { }
-    public ExtraFullAttackBasedOnEnemyHP() { }
-}
 public class ExtraFullAttackStatus : global::Status
 {
     public ExtraFullAttackStatus(int[] p0, ref int p1) { }
@@ -924,22 +707,6 @@ public class FlexibleBorder
 {
     public FlexibleBorder() { }
     public void Scale(int p0, int p1) { throw null; }
-}
-public class FloatBaseOnRace : global::FloatInterface
-{
-    public FloatBaseOnRace(float p0, int p1, float p2) { }
-    public FloatBaseOnRace() { }
-}
-public class FloatConst : global::FloatInterface
-{
-    public FloatConst(float p0) { }
-    public FloatConst() { }
-}
-public class FloatInterface
-{
-    public FloatInterface() { }
-    public float Value;
-    public static implicit operator global::FloatInterface(float v) { throw null; }
 }
 public class FreeMoveGem_Status : global::Status
 {
@@ -978,27 +745,6 @@ public class GameCenter
     public GameCenter() { }
     public static void GameCenter_Auth(global::System.Action p0, bool p1) { throw null; }
 }
-public class GamePlay
-{
-    public GamePlay() { }
-    public global::MitarixAsset mitarixAsset;
-    public global::SkillEffect skillEffect;
-    public static global::GamePlay getInstance() { throw null; }
-}
-public class GamePlayBar : global::UnityEngine.MonoBehaviour
-{
-    public GamePlayBar() { }
-    public dynamic hp_9Sprtie;
-    public global::UnityEngine.Transform myT;
-    public void AlphaChange(float p0) { throw null; }
-    public void ChangeTo(float p0, float p1) { throw null; }
-    public void ChangeToInstantly(float p0) { throw null; }
-    public void Disable() { throw null; }
-    public void Enable() { throw null; }
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void Setup(global::UnityEngine.Rect p0, global::UnityEngine.Vector2 p1) { throw null; }
-}
 public class GameplayMultiPlayData
 {
     public GameplayMultiPlayData() { }
@@ -1029,11 +775,6 @@ public class GoodLuckDropASStatus : global::Status
     public GoodLuckDropASStatus(int[] p0, ref int p1) { }
     public GoodLuckDropASStatus() { }
 }
-public class GUI_Button
-{
-    public GUI_Button() { }
-    public bool IsButtonDownNull() { throw null; }
-}
 public class GUILayerEnum
 {
     public GUILayerEnum() { }
@@ -1055,12 +796,6 @@ public class HealEachTurnStatus : global::Status
 {
     public HealEachTurnStatus(int[] p0, ref int p1) { }
     public HealEachTurnStatus() { }
-}
-public class HealEveryTurn : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public HealEveryTurn(float p0) { }
-    public HealEveryTurn() { }
 }
 public class HealPlayerHP_EA : global::EnemyAttribute
 {
@@ -1124,12 +859,6 @@ public class HPPercentAttackEA : global::EnemyAttribute
     public HPPercentAttackEA(float p0, int p1, bool p2) { }
     public HPPercentAttackEA() { }
 }
-public class HuetPlayer : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public HuetPlayer(float p0) { }
-    public HuetPlayer() { }
-}
 public class HurtPlayerAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1169,11 +898,6 @@ public class iBuildSetting
         PRODUCTION,
     }
 }
-public class IgnoreAllEnemyDefece_PS : global::PassiveSkill2
-{
-    public IgnoreAllEnemyDefece_PS() { }
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-}
 public class IgnorePassiveSkillEA : global::EnemyAttribute
 {
     public IgnorePassiveSkillEA() { }
@@ -1183,29 +907,6 @@ public class IMPlatformIcon_Prefab : global::UnityEngine.MonoBehaviour
 {
     public IMPlatformIcon_Prefab() { }
     public void Setup(global::UnityEngine.Transform p0) { throw null; }
-}
-public class InactivatePuzzle
-{
-    public InactivatePuzzle() { }
-    public static void StartLighten() { throw null; }
-}
-public class IncreaseAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttack(float p0) { }
-    public IncreaseAttack() { }
-}
-public class IncreaseAttackAccordingToHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackAccordingToHP(float p0, float p1) { }
-    public IncreaseAttackAccordingToHP() { }
-}
-public class IncreaseAttackAccordingToRaceNum : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackAccordingToRaceNum(float p0, int p1, int p2) { }
-    public IncreaseAttackAccordingToRaceNum() { }
 }
 public class IncreaseAttackBaseOnPlayerElementEA : global::EnemyAttribute
 {
@@ -1218,12 +919,6 @@ public class IncreaseAttackBaseOnPlayerRaceEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public IncreaseAttackBaseOnPlayerRaceEA(int p0, float p1, float p2, float p3) { }
     public IncreaseAttackBaseOnPlayerRaceEA() { }
-}
-public class IncreaseAttackFixedRecoverBasedOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackFixedRecoverBasedOnRace(int p0, float p1, int p2) { }
-    public IncreaseAttackFixedRecoverBasedOnRace() { }
 }
 public class IncreaseAttackIfContinueCombo : global::ActiveSkill
 {
@@ -1247,12 +942,6 @@ public class IncreaseAttackIfContinueDamageWithSameElementStatus : global::Statu
     public IncreaseAttackIfContinueDamageWithSameElementStatus(int[] p0, ref int p1) { }
     public IncreaseAttackIfContinueDamageWithSameElementStatus() { }
 }
-public class IncreaseAttackIfHighGemNum : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackIfHighGemNum(int p0, float p1, bool p2, bool p3, int p4, bool p5, float p6) { }
-    public IncreaseAttackIfHighGemNum() { }
-}
 public class IncreaseAttackWhenLowHP_StraightCurve_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1271,54 +960,6 @@ public class IncreaseAttackWhenLowHPEA_V3 : global::EnemyAttribute
     public IncreaseAttackWhenLowHPEA_V3(float[] p0, float[] p1, float p2, bool p3) { }
     public IncreaseAttackWhenLowHPEA_V3() { }
 }
-public class IncreaseDamageBasedOnHPAndElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseDamageBasedOnHPAndElement(float p0, float p1) { }
-    public IncreaseDamageBasedOnHPAndElement() { }
-}
-public class IncreaseHPBasedOnElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseHPBasedOnElement(int p0, float p1) { }
-    public IncreaseHPBasedOnElement() { }
-}
-public class IncreaseHPBasedOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseHPBasedOnRace(int p0, float p1) { }
-    public IncreaseHPBasedOnRace() { }
-}
-public class IncreaseRaceAttackBasedOnNumElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRaceAttackBasedOnNumElement(int[] p0, float p1, float p2, int p3) { }
-    public IncreaseRaceAttackBasedOnNumElement() { }
-}
-public class IncreaseRecoverAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverAttack(float p0) { }
-    public IncreaseRecoverAttack() { }
-}
-public class IncreaseRecoverAttackBaseOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverAttackBaseOnRace(int p0, float p1) { }
-    public IncreaseRecoverAttackBaseOnRace() { }
-}
-public class IncreaseRecoverBasedOnElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverBasedOnElement(int p0, float p1) { }
-    public IncreaseRecoverBasedOnElement() { }
-}
-public class IncreaseRecoverBasedOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverBasedOnRace(int p0, float p1) { }
-    public IncreaseRecoverBasedOnRace() { }
-}
 public class IncreaseSelfDamageAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1330,23 +971,11 @@ public class IncreaseSelfDamageASStatus : global::Status
     public IncreaseSelfDamageASStatus(int[] p0, ref int p1) { }
     public IncreaseSelfDamageASStatus() { }
 }
-public class IncreaseSpecificRaceDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseSpecificRaceDamage(int p0, float p1, float p2) { }
-    public IncreaseSpecificRaceDamage() { }
-}
 public class IncreaseType3PassiveSkillMaxAttackV2Status : global::Status
 {
     public IncreaseType3PassiveSkillMaxAttackV2Status(int p0, int p1, int p2, int p3, int p4, global::PlayerMonsterInstance p5) { }
     public IncreaseType3PassiveSkillMaxAttackV2Status(int[] p0, ref int p1) { }
     public IncreaseType3PassiveSkillMaxAttackV2Status() { }
-}
-public class InputListener
-{
-    public InputListener() { }
-    public bool enabled;
-    public static global::InputListener instance;
 }
 public class InstantKill : global::ActiveSkill
 {
@@ -1359,101 +988,6 @@ public class KillEnemyByOrderEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public KillEnemyByOrderEA(bool p0) { }
     public KillEnemyByOrderEA() { }
-}
-public class Labyrinth
-{
-    public Labyrinth() { }
-    public static global::System.Collections.Generic.List<global::EnemyInstance> BattleZoneEnemy;
-    public static int belowThisComboUseOtherComboMultiplier;
-    public static dynamic blockEndWholeRoundCounter;
-    public static int blockHealCounter;
-    public static float comboMultiplierIfBelowCombo;
-    public static bool delayPlayerAttack;
-    public static dynamic dieMonsterCount;
-    public bool enabled;
-    public static dynamic enemyButtonT;
-    public static dynamic flashFactor;
-    public dynamic GameOverT;
-    public static bool haveNextTeam;
-    public static dynamic helperPassiveSkill;
-    public static global::Labyrinth instance;
-    public static bool isDuringBattlePhase;
-    public static dynamic itemAmount_JText;
-    public static dynamic itemArray;
-    public static dynamic leaderPassiveSkill;
-    public static global::System.Collections.Generic.List<global::PlayerMonsterInstance> LevelPlayerMonster;
-    public static dynamic menuC;
-    public static dynamic money_JText;
-    public static dynamic newFaceVirtual3DObj;
-    public static dynamic newHPBar;
-    public static global::UnityEngine.Transform newHPBarT;
-    public static dynamic oldFaceVirtual3DObj;
-    public static dynamic playerHealingDisplayHandler;
-    public static global::PlayerMonsterInstance playerHelper;
-    public static dynamic playerHP_JText;
-    public static global::PlayerMonsterInstance playerLeader;
-    public static global::DummyData protectedData;
-    public int recoverDisplayTime;
-    public static float shadowAlpha;
-    public static dynamic status;
-    public static global::PlayerStatus[] statusBad;
-    public static int statusBadCounter;
-    public static int statusCounter;
-    public static int totalGotItem;
-    public static int totalGotMoney;
-    public static bool useSpBossEffect;
-    public static bool usingFakeEnemy;
-    public static bool usingFakeEnemyLastWave;
-    public static float waitToPerformEnemyAttackTime;
-    public void ActivateTopLeftIcons(global::GameplayMultiPlayController p0) { throw null; }
-    public void AddStatus(object p0, bool p1) { throw null; }
-    public void ApplyEffectToPlayer(float p0) { throw null; }
-    public void ApplyEffectToPlayer(float p0, bool p1) { throw null; }
-    public static void CalculateDisplayKiller() { throw null; }
-    public static void CalculateDisplayKiller(global::EnemyInstance p0) { throw null; }
-    public static void CallMenuFunction() { throw null; }
-    public void DamageAllEnemy(float p0, int p1, global::PlayerMonsterInstance p2, bool p3, bool p4, bool p5) { throw null; }
-    public static void DeActivateAllStatus(bool p0) { throw null; }
-    public void DeActivateTopLeftIcons(global::GameplayMultiPlayController p0) { throw null; }
-    public void DestroyAllEnemy() { throw null; }
-    public static void DoSingleAttackPredit(float p0, global::EnemyInstance p1) { throw null; }
-    public static global::UnityEngine.Transform Draw3DEnemyWithShadow(int p0, float x) { throw null; }
-    public static global::UnityEngine.Transform DrawGUIEnemy(int p0, ref float p1, ref float p2, float p3) { throw null; }
-    public dynamic DropItem(global::EnemyInstance p0) { throw null; }
-    public void EatGem(int p0, int p1, int p2, global::UnityEngine.Vector3 p3, bool p4, float p5, float p6, bool p7) { throw null; }
-    public void EatGem2(int p0, int p1, int p2, global::UnityEngine.Vector3 p3, bool p4, float p5, float p6, int p7, global::System.Collections.Generic.List<int> p8) { throw null; }
-    public void EnemyAttack(global::EnemyInstance p0) { throw null; }
-    public void EnemyDie(global::EnemyInstance p0, bool p1) { throw null; }
-    public void EnemyStartAttack(global::EnemyInstance p0) { throw null; }
-    public void EnterBattleZone(bool p0) { throw null; }
-    public void Evolve(global::EnemyInstance p0) { throw null; }
-    public static int GetBattleZoneEnemyIndexFromOriginalIndex(int p0) { throw null; }
-    public int GetLargerDamageElement(global::EnemyInstance p0, global::PlayerMonsterInstance p1, float p2, int p3, bool p4, bool p5, bool p6, int p7) { throw null; }
-    public global::UnityEngine.Object GetMiddleEffect(int p0, bool p1) { throw null; }
-    public global::UnityEngine.Object GetSmallEffect(int p0, bool p1, bool p2) { throw null; }
-    public static global::UnityEngine.Transform GetStatusIconT(global::AddXBaseOnEnemyKillPlayerStatus p0) { throw null; }
-    public static bool HaveEnemyLeft(global::EnemyInstance p0) { throw null; }
-    public static bool haveThisIndexAlive(int p0) { throw null; }
-    public void HealPlayer(int p0, bool p1) { throw null; }
-    public static bool IsAllEnemyDead() { throw null; }
-    public void MagicBallHit(global::MagicBall p0) { throw null; }
-    public void MagicBallHitEnemyAttackEnemy(global::MagicBall p0) { throw null; }
-    public void MagicBallHitOnPlayer(global::MagicBall p0) { throw null; }
-    public void MyStart() { throw null; }
-    public void ReadyPlayer(global::Card[] p0, int[] p1) { throw null; }
-    public static void Reset() { throw null; }
-    public void StartGame() { throw null; }
-    public void UnDisplayAttackHint() { throw null; }
-    public static void UnlockAllTarget() { throw null; }
-    public static void UnlockTarget(global::EnemyInstance p0) { throw null; }
-}
-public class LabyrinthCamera
-{
-    public LabyrinthCamera() { }
-    public static global::UnityEngine.Transform myT;
-    public static global::UnityEngine.Transform parent;
-    public static dynamic thisCamera;
-    public static void ResetPos() { throw null; }
 }
 public class Landing_TouchScreenToStartView
 {
@@ -1471,11 +1005,6 @@ public class LessBloodMoreAttackStatus : global::Status
 {
     public LessBloodMoreAttackStatus(int[] p0, ref int p1) { }
     public LessBloodMoreAttackStatus() { }
-}
-public class LessHpCanUseControl : global::UnityEngine.MonoBehaviour
-{
-    public LessHpCanUseControl() { }
-    public void RemoveEffect() { throw null; }
 }
 public class LevelupAnimation : global::UnityEngine.MonoBehaviour
 {
@@ -1537,11 +1066,6 @@ public class MaxAttackForRacePlayerStatus : global::Status
     public MaxAttackForRacePlayerStatus(int[] p0, ref int p1) { }
     public MaxAttackForRacePlayerStatus() { }
 }
-public class MingParticleBank
-{
-    public MingParticleBank() { }
-    public static global::MingParticleBank instance;
-}
 public class MonsterData
 {
     public MonsterData(int p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, int p8) { }
@@ -1581,22 +1105,6 @@ public class MoreMoveGemTimeMoreEnemyAttack : global::EnemyAttribute
     public MoreMoveGemTimeMoreEnemyAttack(float p0, float p1) { }
     public MoreMoveGemTimeMoreEnemyAttack() { }
 }
-public class MoreTimeMoreAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public MoreTimeMoreAttack(float[] p0) { }
-    public MoreTimeMoreAttack() { }
-}
-public class MotionBlur
-{
-    public MotionBlur() { }
-}
-public class MoveGemManyTimes : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public MoveGemManyTimes(int p0) { }
-    public MoveGemManyTimes() { }
-}
 public class MovingGemBossSkill : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1621,12 +1129,6 @@ public class MultipleDamageSkill : global::ActiveSkill
     public MultipleDamageSkill(int p0, int p1) { }
     public MultipleDamageSkill() { }
 }
-public class MustDropLv2GemV2 : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public MustDropLv2GemV2(int p0, int p1, bool p2) { }
-    public MustDropLv2GemV2() { }
-}
 public class MustKillTogether : global::EnemyAttribute
 {
     public MustKillTogether() { }
@@ -1636,17 +1138,6 @@ public class MustKillTogetherV2 : global::EnemyAttribute
 {
     public MustKillTogetherV2() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class MyTerrain : global::UnityEngine.MonoBehaviour
-{
-    public MyTerrain() { }
-    public static dynamic instance;
-    public static float moveSpeed;
-    public static global::UnityEngine.Transform myT;
-    public static float oMoveSpeed;
-    public static float timePerMove;
-    public virtual void Create() { throw null; }
-    public virtual void MoveToNextPoint() { throw null; }
 }
 public class NearMonsterAttackUpAS : global::ActiveSkill
 {
@@ -1692,12 +1183,6 @@ public class NewTutorial : global::UnityEngine.MonoBehaviour
     public void updateAniSaveElement() { throw null; }
     public void UpdatePuzzleAppearance() { throw null; }
 }
-public class NoAttackAddDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public NoAttackAddDamage(int[] p0, global::PassiveSkill2.GroupId p1) { }
-    public NoAttackAddDamage() { }
-}
 public class NotDropElementAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1741,17 +1226,6 @@ public class OverrideBossElement_EA : global::EnemyAttribute
     public OverrideBossElement_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class Pair<T>
-{
-    public Pair(global::PassiveSkill2.GroupId p0, global::PassiveSkill2.GroupId p1) { }
-    public Pair() { }
-}
-public class Pairs<T>
-{
-    public bool Contains(T p0, T p1) { throw null; }
-    public Pairs(global::Pair<global::PassiveSkill2.GroupId> p0, global::Pair<global::PassiveSkill2.GroupId> p1, global::Pair<global::PassiveSkill2.GroupId> p2) { }
-    public Pairs() { }
-}
 public class ParryPlayerStatus : global::Status
 {
     public ParryPlayerStatus(int[] p0, ref int p1) { }
@@ -1782,35 +1256,6 @@ public class PlayerHP1WhenBossDead : global::EnemyAttribute
     public PlayerHP1WhenBossDead(bool p0, bool p1) { }
     public PlayerHP1WhenBossDead() { }
 }
-public class PlayerMonsterInstance : global::UnityEngine.MonoBehaviour
-{
-    public void Destroy() { throw null; }
-    public PlayerMonsterInstance() { }
-    public int _team;
-    public global::ActiveSkill activeSkill;
-    public int arrayIndex;
-    public global::UnityEngine.GameObject borderEffectGO;
-    public dynamic considerEnemyDefence;
-    public dynamic freezeCDCountDown;
-    public global::PlayerMonsterData mData;
-    public global::UnityEngine.Transform myT;
-    public dynamic onOffActiveSkillT;
-    public int[] overrideActiveSkillCD;
-    public dynamic overrideActiveSkills;
-    public dynamic overrideNormalSkills;
-    public dynamic playerCanUseSkill;
-    public global::UnityEngine.Renderer playerMonsterR;
-    public void DisableOverrideSkillEffect() { throw null; }
-    public void EnableOverrideSkillEffect() { throw null; }
-    public void GainPower(float p0) { throw null; }
-    public dynamic GetMonsterEffectProperty() { throw null; }
-    public void JumpDigital() { throw null; }
-    public void Load(int[] p0, ref int p1) { throw null; }
-    public void MakeCDZeroWithEffect() { throw null; }
-    public void ReadyTheSkill() { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
-    public void UsePassiveSkill() { throw null; }
-}
 public class PoisonActiveSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1832,12 +1277,6 @@ public class PoisonStatus : global::Status
 {
     public PoisonStatus(int[] p0, ref int p1) { }
     public PoisonStatus() { }
-}
-public class PowerUpIfHadnotAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public PowerUpIfHadnotAttack(float p0, global::PassiveSkill2.GroupId p1) { }
-    public PowerUpIfHadnotAttack() { }
 }
 public class PreEmptive_BlockPlayerSkill : global::EnemyAttribute
 {
@@ -1875,99 +1314,6 @@ public class Preferences_ChangeName_View
     public Preferences_ChangeName_View() { }
     public static bool autoPopUpKeyboard;
 }
-public class ProgressBarController
-{
-    public ProgressBarController() { }
-    public static global::ProgressBarController instance;
-    public global::SingleMultiPlayerInstance[] sortedMultiPlayerDatas;
-    public static void CreateSingleton(global::SingleMultiPlayerInstance[] p0) { throw null; }
-    public void UpdateProgress() { throw null; }
-}
-public class Puzzle
-{
-    public Puzzle() { }
-    public int additionalCombo;
-    public static dynamic allPuzzleGems;
-    public static dynamic blockExtraRound;
-    public static dynamic blockGameOverAniCounter;
-    public bool blockHaveMoved;
-    public static global::ChangeDropChanceObject changeDropChanceObject;
-    public static bool duringMoveGem;
-    public static bool duringPuzzleRound;
-    public static dynamic fakeCurrentGem;
-    public static dynamic gemAnimationFake1;
-    public static bool[] haveActualErasedEachRound;
-    public static bool[] haveActualErasedLv2EachRound;
-    public static bool[] haveErasedEachRound;
-    public static bool[] haveErasedLv2EachRound;
-    public static bool haveNonIntPointMove;
-    public static global::Puzzle instance;
-    public static bool isFirstFrameAfterMoveGem;
-    public static bool isTempDisableCanNextStep;
-    public dynamic lockComboDamageMultiplier;
-    public static int numOfNonCheatingMove;
-    public static int numOfPuzzleGem;
-    public static global::DummyData protectedData;
-    public static global::Puzzle protectedInstance;
-    public global::PuzzleGem[] puzzleGems;
-    public static dynamic puzzleWorldWidth;
-    public static dynamic timeBar;
-    public static int timeChangedPosThisMoveGem;
-    public static int timeGemMovedThisMoveGem;
-    public bool useFixedDrop;
-    public static int vertLineCount;
-    public static global::ChangeDropChanceObject ActivateChangeDropChanceSkill(global::SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0 p0, global::SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1 p1, int p2) { throw null; }
-    public static void AddChangePuzzleTimeFunc(global::System.Action p0, int p1) { throw null; }
-    public static void AddElementMapping(int p0, int[] p1) { throw null; }
-    public static void AddNewFullAttackGemAmount(int p0, int p1) { throw null; }
-    public static global::System.Collections.IEnumerator AniAppear(bool p0) { throw null; }
-    public static global::System.Collections.IEnumerator AniAppear() { throw null; }
-    public static void boardVibrate() { throw null; }
-    public static void DeActivateChangeDropChanceSkill(global::ChangeDropChanceObject p0) { throw null; }
-    public static void disable() { throw null; }
-    public static void enable() { throw null; }
-    public static void EndNewTimeBar() { throw null; }
-    public void endPlayerRoundFromTimeBar(object p0) { throw null; }
-    public void FakeButtonDownFunctionFromTutorial() { throw null; }
-    public static int FullAttackGemAmount(int p0) { throw null; }
-    public static void Load(int[] p0, ref int p1) { throw null; }
-    public void MyStart() { throw null; }
-    public void RandomiseAllElements() { throw null; }
-    public static void RemoveChangePuzzleTimeFunc(global::System.Action p0) { throw null; }
-    public static void RemoveFullAttackGemAmount(int p0, int p1) { throw null; }
-    public static void Reset() { throw null; }
-    public static void ResetPuzzleImmediate() { throw null; }
-    public static void Save(int[] p0, ref int p1) { throw null; }
-    public static void SetBsoardVibrate() { throw null; }
-    public static void SkillChangeElement(int[] p0, int p1, bool p2, int p3, int p4) { throw null; }
-    public static void SkillChangeElement(int[] p0, int p1, bool p2, int p3) { throw null; }
-    public static void SkillChangeLV(int[] p0, int p1, int p2) { throw null; }
-}
-public class PuzzleGem
-{
-    public PuzzleGem() { }
-    public dynamic cannotBeChangedBySkill;
-    public int element;
-    public int gemLv;
-    public bool isHided;
-    public global::UnityEngine.Renderer myR;
-    public global::UnityEngine.Transform myT;
-    public static dynamic positions;
-    public void AddBlock() { throw null; }
-    public void AppendIcon(global::UnityEngine.Material p0, int p1, global::UnityEngine.Vector3 p2, global::UnityEngine.Vector3 p3, global::UnityEngine.Vector3 p4) { throw null; }
-    public void changeElement(dynamic p0) { throw null; }
-    public void DestroyAppendIcon(int p0) { throw null; }
-    public void DisableIcon() { throw null; }
-    public void DisableIcon(float p0) { throw null; }
-    public void EnableIcon() { throw null; }
-    public static dynamic findXPos(int p0) { throw null; }
-    public static dynamic findYPos(int p0) { throw null; }
-    public dynamic GetAppendIconT(int p0) { throw null; }
-    public bool HaveAppendIcon() { throw null; }
-    public bool HaveThisAppendIcon(int p0) { throw null; }
-    public void RemoveBlock() { throw null; }
-    public void UpdateAppearance(int p0) { throw null; }
-}
 public class Quest_Menu_View
 {
     public Quest_Menu_View() { }
@@ -1979,12 +1325,6 @@ public enum QuestType
     PROMOTION,
     REWARD,
     VIP,
-}
-public class RaceAttackBasedOnOtherRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RaceAttackBasedOnOtherRace(int p0, int p1, float p2, float p3, float p4) { }
-    public RaceAttackBasedOnOtherRace() { }
 }
 public class RandaomChangePuzzleElement : global::ActiveSkill
 {
@@ -2014,29 +1354,11 @@ public class RecoverAndCanSurviveWhenHPOverStatus : global::Status
     public RecoverAndCanSurviveWhenHPOverStatus(int[] p0, ref int p1) { }
     public RecoverAndCanSurviveWhenHPOverStatus() { }
 }
-public class RecoverByGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverByGem(int p0, int p1, int p2) { }
-    public RecoverByGem() { }
-}
-public class RecoverChangeToAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverChangeToAttack(int p0, int p1, int p2) { }
-    public RecoverChangeToAttack() { }
-}
 public class RecoverEachRoundEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public RecoverEachRoundEA(float p0, bool p1, bool p2, float p3) { }
     public RecoverEachRoundEA() { }
-}
-public class RecoverHpByDamageRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverHpByDamageRace(int p0, float p1, float p2, bool p3, bool p4) { }
-    public RecoverHpByDamageRace() { }
 }
 public class RecoverWhenAttack : global::ActiveSkill
 {
@@ -2044,22 +1366,10 @@ public class RecoverWhenAttack : global::ActiveSkill
     public RecoverWhenAttack(int p0, float p1, int p2) { }
     public RecoverWhenAttack() { }
 }
-public class RecoverWhenAttacked : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverWhenAttacked(float p0) { }
-    public RecoverWhenAttacked() { }
-}
 public class RecoverWhenAttackStatus : global::Status
 {
     public RecoverWhenAttackStatus(int[] p0, ref int p1) { }
     public RecoverWhenAttackStatus() { }
-}
-public class ReduceDamageBasedOnNumGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ReduceDamageBasedOnNumGem(float p0, float p1, int p2) { }
-    public ReduceDamageBasedOnNumGem() { }
 }
 public class ReduceDragonDamage_AS : global::ActiveSkill
 {
@@ -2118,16 +1428,6 @@ public class ReducePlayerRaceAttackEA : global::EnemyAttribute
     public ReducePlayerRaceAttackEA(int p0) { }
     public ReducePlayerRaceAttackEA() { }
 }
-public class ReduceSpecificElementDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ReduceSpecificElementDamage(int p0, float p1) { }
-    public ReduceSpecificElementDamage() { }
-}
-public class Remove_GameOver
-{
-    public Remove_GameOver() { }
-}
 public class RemoveAllCDAndDamage : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2172,29 +1472,11 @@ public class ResetPuzzle_EA : global::EnemyAttribute
     public ResetPuzzle_EA(int p0) { }
     public ResetPuzzle_EA() { }
 }
-public class RetributeAll : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RetributeAll(int p0, float p1) { }
-    public RetributeAll() { }
-}
 public class RetributeEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public RetributeEA(float p0, int p1, bool p2, bool p3, float p4) { }
     public RetributeEA() { }
-}
-public class RetributeOne : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RetributeOne(int p0, float p1) { }
-    public RetributeOne() { }
-}
-public class RetributeOpposite : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RetributeOpposite(float p0) { }
-    public RetributeOpposite() { }
 }
 public class ReturnAttackAndHpOverPercentNoDie : global::ActiveSkill
 {
@@ -2234,7 +1516,6 @@ public class SaveComboStatus : global::Status
     public SaveComboStatus(int[] p0, ref int p1) { }
     public SaveComboStatus() { }
 }
-public delegate void SaveDelegate(int[] p0, ref int p1);
 public class SaverPower : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2246,11 +1527,6 @@ public class SaverPowerStatus : global::Status
     public SaverPowerStatus(int[] p0, ref int p1) { }
     public SaverPowerStatus() { }
 }
-public class SC_AteGemElemnt : global::SkillCondition
-{
-    public SC_AteGemElemnt(int p0, int p1, bool p2, bool p3) { }
-    public SC_AteGemElemnt() { }
-}
 public class SC_AteGemIndex
 {
     public SC_AteGemIndex(int p0, bool isAllMet) { }
@@ -2260,22 +1536,6 @@ public class SC_AteNumColor : global::SkillCondition
 {
     public SC_AteNumColor(int p0, bool p1, bool p2) { }
     public SC_AteNumColor() { }
-}
-public class SC_NumComboAte : global::SkillCondition
-{
-    public SC_NumComboAte(int p0, bool p1, bool p2, bool p3) { }
-    public SC_NumComboAte() { }
-}
-public class SC_NumTurnPassed_M : global::SkillCondition
-{
-    public void Charge(int p0) { throw null; }
-    public SC_NumTurnPassed_M(int p0, bool p1, bool p2, int p3) { }
-    public SC_NumTurnPassed_M() { }
-}
-public class SC_TeamOnlyHaveRaceElement : global::SkillCondition
-{
-    public SC_TeamOnlyHaveRaceElement(int[] p0) { }
-    public SC_TeamOnlyHaveRaceElement() { }
 }
 public class SelfExplosion : global::EnemyAttribute
 {
@@ -2329,28 +1589,10 @@ public class SingleMultipleDamageSkill : global::ActiveSkill
     public SingleMultipleDamageSkill(int p0, int p1, float p2) { }
     public SingleMultipleDamageSkill() { }
 }
-public class SkillEffect
-{
-    public SkillEffect() { }
-    public static global::SkillEffect instance;
-    public void UnLoad() { throw null; }
-}
 public class SkillLvUpAnimation : global::UnityEngine.MonoBehaviour
 {
     public SkillLvUpAnimation() { }
     public void PlayStep1(global::System.Action p0, global::Card p1, string p2, string p3) { throw null; }
-}
-public class SkillValue
-{
-    public SkillValue() { }
-    public void Activate() { throw null; }
-    public void DeActivate() { throw null; }
-    public dynamic GetValue() { throw null; }
-}
-public class SO_AugmentComboEffect : global::SkillOutcome
-{
-    public SO_AugmentComboEffect(float[] p0) { }
-    public SO_AugmentComboEffect() { }
 }
 public class SO_BlockActiveSkillBombBoss : global::SkillOutcome
 {
@@ -2359,10 +1601,6 @@ public class SO_BlockActiveSkillBombBoss : global::SkillOutcome
 public class SO_BossAllDamage1ExceptRecover : global::SkillOutcome
 {
     public SO_BossAllDamage1ExceptRecover() { }
-}
-public class SO_cannotChangeDropChane : global::SkillOutcome
-{
-    public SO_cannotChangeDropChane() { }
 }
 public class SO_ChanceToResetCDImmediately : global::SkillOutcome
 {
@@ -2465,25 +1703,6 @@ public class SouldNotEatLightDark_EA : global::EnemyAttribute
     public SouldNotEatLightDark_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class Sound1
-{
-    public Sound1() { }
-    public dynamic dropMoney;
-    public dynamic gameStart;
-    public static global::Sound1 instance;
-    public dynamic middleAttackEffect;
-    public dynamic mitigateDefenceEachRound;
-    public dynamic monsterDie;
-    public dynamic skill_changeElement;
-    public dynamic skill_multiplyDamage;
-    public dynamic useBasicActiveSkill;
-}
-public class SpecificElementMonstersEatenSpecificGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public SpecificElementMonstersEatenSpecificGem(int[] p0, float p1) { }
-    public SpecificElementMonstersEatenSpecificGem() { }
-}
 public class StageClearAnimation : global::UnityEngine.MonoBehaviour
 {
     public StageClearAnimation() { }
@@ -2532,12 +1751,6 @@ public class SuggestTeamDesc_Prefab : global::UnityEngine.MonoBehaviour
     public SuggestTeamDesc_Prefab() { }
     public void Setup(string p0) { throw null; }
 }
-public class SV_NumMoveGem : global::SkillValue
-{
-    public SV_NumMoveGem() { }
-}
-public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0(ref int[] p0, int p1);
-public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1(ref int[] p0, int p1);
 public class TencentMailGiftType
 {
     public TencentMailGiftType() { }
@@ -2563,23 +1776,6 @@ public class TurnEnemyStatus : global::Status
     public TurnEnemyStatus(int[] p0, ref int p1) { }
     public TurnEnemyStatus() { }
 }
-public class Tutorial
-{
-    public Tutorial() { }
-    public static global::BossTutorial instance;
-    public static global::BossTutorial instance2;
-    public static global::UnityEngine.GameObject maskGO;
-}
-public class UpdateControl
-{
-    public UpdateControl() { }
-    public static global::VoidDelegate myEvent;
-    public static void EmptyEvent() { throw null; }
-}
-public class UpdateTextAni : global::UnityEngine.MonoBehaviour
-{
-    public UpdateTextAni() { }
-}
 public class UseActiveSkillByHp : global::ActiveSkill
 {
     public global::GenericPlayerStatusAS[] activeSkillArray;
@@ -2604,11 +1800,6 @@ public class UseHPToDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public UseHPToDamageSkill(float p0, float p1, int p2, bool p3, bool p4) { }
     public UseHPToDamageSkill() { }
-}
-public delegate void VoidDelegateEI(global::EnemyInstance p0);
-public class VoidDelegateRefFloatPI
-{
-    public VoidDelegateRefFloatPI() { }
 }
 public class WillNotDisappearTrait : global::EnemyTrait
 {

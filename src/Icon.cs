@@ -39,6 +39,12 @@ public class Icon : MonoBehaviour
 		iconRenderer.material.mainTextureOffset = new Vector2((float)(cell % ATLAS_CELLS) / ATLAS_CELLS, 1 - (float)(cell / ATLAS_CELLS + 1) / ATLAS_CELLS);
 	}
 
+	/// <summary>Shows or hides the icon (a team member's on/off skill mark).</summary>
+	public void SetVisibility(bool visible)
+	{
+		iconRenderer.enabled = visible && iconIndex != IconIndex.NONE;
+	}
+
 	public Icon SetPresetScale(IconPresetScaleType type)
 	{
 		transform.localScale = Vector3.one * _presetScales[(int)type] * GUILibObject.width;
