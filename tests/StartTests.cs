@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -86,6 +87,22 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
+	public void WorldMapZonesAndZoneTap()
+	{
+		SignIn("QQ");
+		var view = (WorldMap_WorldMap_View)ViewController.currentView;
+		// A new player has the first zone (water) and the story (6) open; the rest lie under clouds.
+		Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, view.dectectionIslands.Select(b => b.zone.zoneId));
+		Assert.Equal(new[] { 1, 6 }, view.dectectionIslands.Where(b => !b.cloud_Sprite.renderer.enabled).Select(b => b.zone.zoneId));
+		Until(() => view.wwn_progress.GetComponent<TextMesh>().text == "Exploring: water");
+		Tap("Zone_1");
+		Assert.Equal("water", view.wwn_R.GetComponent<TextMesh>().text);
+		Assert.Equal(1, Game.runtimeData.currentZone.zoneId);
+		UntilView(ViewIndex.WORLDMAP_STAGE);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void NavigationThroughViewsKeysAndDialogs()
 	{
 		UntilView(ViewIndex.LANDING_START);
@@ -133,6 +150,10 @@ public class StartTests : IDisposable
 		Assert.True(Core.DailyUpdate(true));
 		Answer("DIALOG_DAILY_UPDATE_TITLE", 0);
 		Answer("DIALOG_24", 0);
+		// The seven-day calendar, on its first day.
+		Until(() => UnityEngine.Object.FindObjectOfType(typeof(Calendar_Prefab)) != null);
+		Assert.Equal(1, Game.getSevenDaysMessage.data.currentDay);
+		Tap("DialogButton0");
 		Answer("DIALOG_146", 1);
 		UntilView(ViewIndex.WORLDMAP_WORLD_MAP);
 

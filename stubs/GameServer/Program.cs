@@ -24,7 +24,10 @@ public static class Program
 		using (Start(port))
 		{
 			Console.WriteLine("Game server stand-in on http://127.0.0.1:" + port + "/");
-			Thread.Sleep(Timeout.Infinite);
+			var stop = new ManualResetEventSlim();
+			Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+			using var term = System.Runtime.InteropServices.PosixSignalRegistration.Create(System.Runtime.InteropServices.PosixSignal.SIGTERM, c => { c.Cancel = true; stop.Set(); });
+			stop.Wait();
 		}
 	}
 
@@ -68,7 +71,7 @@ class GameServer
 
 	class Player
 	{
-		public int uid, level = 1, exp, coin, diamond, friendPoint, stamina, inventorySize, friendRoom, helperCardId, nextCardId = 1, entered, helperUid, drawCount, lastLogin;
+		public int loginDays, uid, level = 1, exp, coin, diamond, friendPoint, stamina, inventorySize, friendRoom, helperCardId, nextCardId = 1, entered, helperUid, drawCount, lastLogin;
 		public string key, name, type, hash;
 		public bool notify;
 		public DateTime lastDaily;
@@ -152,6 +155,7 @@ class GameServer
 				if (p.lastDaily < DateTime.Today)
 				{
 					p.lastDaily = DateTime.Today;
+					p.loginDays++;
 					Reward daily = seed["dailyReward"].Deserialize<Reward>(options);
 					daily.rewardId = p.rewards.Max(r => r.rewardId) + 1;
 					p.rewards.Add(daily);
@@ -393,6 +397,8 @@ class GameServer
 	{
 		user = UserJson(p), uniqueKey = p.key, recoverStaminaInfos = seed["recoverStaminaInfos"], dailyMessage = (string)seed["dailyMessage"], messages = seed["messages"],
 		bookmarkCards = p.bookmarks, viewedCards = p.viewed,
+		// The seven-day calendar runs over a player's first seven days of play.
+		sevenDays = p.loginDays is > 0 and <= 7 ? new { data = new { heading = (string)seed["sevenDays"]["heading"], currentDay = p.loginDays, rewards = seed["sevenDays"]["rewards"] } } : null,
 		zones = world.Where(z => z["stages"] != null).Select(z => (id: (int)z["zoneId"], story: (string)z["type"] == "STORY", floors: z["stages"].AsArray().SelectMany(s => s["floors"].AsArray()).Select(f => (int)f["floorId"]).ToList()))
 			.Where(z => z.story || floorOrder.IndexOf(z.floors[0]) == 0 || p.cleared.Contains(floorOrder[floorOrder.IndexOf(z.floors[0]) - 1]))
 			.Select(z => new { zoneId = z.id, isNew = !z.floors.Any(p.cleared.Contains), isBonusAvailable = seed["bonusZones"].AsArray().Any(b => (int)b == z.id) })
