@@ -1018,11 +1018,6 @@ public class LimitedMoveGemTime : global::EnemyAttribute
     public LimitedMoveGemTime(float p0) { }
     public LimitedMoveGemTime() { }
 }
-public class LootType
-{
-    public LootType() { }
-    public static global::Loot.Type NORMAL;
-}
 public class LowerGodFinger : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
