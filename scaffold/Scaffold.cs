@@ -216,10 +216,6 @@ public class BubbleBurstStatus : global::Status
     public BubbleBurstStatus(int[] p0, ref int p1) { }
     public BubbleBurstStatus() { }
 }
-public class BuildData
-{
-    public BuildData() { }
-}
 public class Burning : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -500,27 +496,10 @@ public class DecreaseEnemyDefenceWhenPlayerLowHP : global::EnemyAttribute
     public DecreaseEnemyDefenceWhenPlayerLowHP() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class DialogBoxItem
-{
-    public DialogBoxItem() { }
-    public dynamic myR;
-    public global::UnityEngine.Transform[] myT;
-    public int myTCounter;
-    public global::UnityEngine.Transform parentT;
-    public void Activate_Alpha() { throw null; }
-    public void DeActivate_Alpha() { throw null; }
-    public void Destroy_Alpha() { throw null; }
-    public void finishCreation(bool p0) { throw null; }
-}
 public class DisablePassiveSkillEA : global::EnemyAttribute
 {
     public DisablePassiveSkillEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class DisneyPictureRandom
-{
-    public DisneyPictureRandom() { }
-    public void SetPictures() { throw null; }
 }
 public class DragonAttackUpAndReduceDamage : global::ActiveSkill
 {
@@ -625,19 +604,6 @@ public class EraseMiddleRowAndAddDamage : global::ActiveSkill
     public EraseMiddleRowAndAddDamage() { }
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
 }
-public class EvoluteEffect2
-{
-    public EvoluteEffect2() { }
-    public global::UnityEngine.Animation animation;
-    public dynamic evoulteCard_GO;
-    public float heigth;
-    public global::UnityEngine.Renderer light_R;
-    public dynamic monster_GO;
-    public dynamic scaleBaseMonster_T;
-    public void GetFoodData(int p0) { throw null; }
-    public void SetCardRareUv2(int p0, dynamic p1) { throw null; }
-    public void Setfood_GORender(global::CardIcon[] p0) { throw null; }
-}
 public class ExtendAttackAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -697,11 +663,6 @@ public class FixedShapeEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public FixedShapeEA(int p0, bool p1, bool p2) { }
     public FixedShapeEA() { }
-}
-public class FlexibleBorder
-{
-    public FlexibleBorder() { }
-    public void Scale(int p0, int p1) { throw null; }
 }
 public class FreeMoveGem_Status : global::Status
 {
@@ -769,11 +730,6 @@ public class GoodLuckDropASStatus : global::Status
 {
     public GoodLuckDropASStatus(int[] p0, ref int p1) { }
     public GoodLuckDropASStatus() { }
-}
-public class GUILayerEnum
-{
-    public GUILayerEnum() { }
-    public static int BOSSDESCRIPTION;
 }
 public class HaveEnoughElementAttack_EA : global::EnemyAttribute
 {
@@ -870,28 +826,6 @@ public class HypnosisStatus : global::Status
 {
     public HypnosisStatus(int[] p0, ref int p1) { }
     public HypnosisStatus() { }
-}
-public class iBuildSetting
-{
-    public iBuildSetting() { }
-    public global::iBuildSetting.BuildLanguage buildLanguage;
-    public global::iBuildSetting.BuildServer buildServer;
-    public bool isDebugConsole;
-    public bool isDevelopmentBuild;
-    public bool isGCM;
-    public bool isLine;
-    public bool isMobage;
-    public bool isMyCard;
-    public bool isRestore;
-    public bool isTutorial;
-    public class BuildLanguage
-    {
-        public BuildLanguage() { }
-    }
-    public enum BuildServer
-    {
-        PRODUCTION,
-    }
 }
 public class IgnorePassiveSkillEA : global::EnemyAttribute
 {
@@ -1031,14 +965,6 @@ public class LuckyDrawTen_Prefab
     public void Setup(global::System.Collections.Generic.List<global::Card> p0, global::System.Action p1) { throw null; }
     public void Show(global::System.Action p0) { throw null; }
 }
-public class MainController
-{
-    public MainController() { }
-    public class Flag
-    {
-        public Flag() { }
-    }
-}
 public class MaxAttackForRaceAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1049,11 +975,6 @@ public class MaxAttackForRacePlayerStatus : global::Status
 {
     public MaxAttackForRacePlayerStatus(int[] p0, ref int p1) { }
     public MaxAttackForRacePlayerStatus() { }
-}
-public class MonsterData
-{
-    public MonsterData(int p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, int p8) { }
-    public MonsterData() { }
 }
 public class MoreAttackTimeMoreDamage : global::EnemyAttribute
 {
@@ -1221,18 +1142,10 @@ public class ParryStatusAS : global::ActiveSkill
     public ParryStatusAS(int p0, float p1, int p2, float p3) { }
     public ParryStatusAS() { }
 }
-public class PartySkill
-{
-    public PartySkill() { }
-}
 public class Payment
 {
     public Payment() { }
     public static void Pay(object p0, global::System.Action p1, global::System.Action p2) { throw null; }
-}
-public enum PLATFORM_ONLY_TYPE
-{
-    PLATFORM_ONLY_VIP,
 }
 public class PlayerHP1WhenBossDead : global::EnemyAttribute
 {
@@ -1688,14 +1601,6 @@ public class StepAction
     public StepAction(bool p0, global::System.Func<global::System.Collections.IEnumerator> p1) { }
     public StepAction(bool p0, global::System.Func<global::System.Collections.IEnumerator> p1, global::System.Func<global::System.Collections.IEnumerator> p2) { }
     public StepAction() { }
-}
-public class SubDialogObject
-{
-    public SubDialogObject() { }
-    public static void AddGO(global::UnityEngine.Transform[] p0, float p1) { throw null; }
-    public static void AddText(string p0, float p1, float p2) { throw null; }
-    public static void AddYSpace(float p0) { throw null; }
-    public static dynamic GetResultAndClear() { throw null; }
 }
 public class Succession_EA : global::EnemyAttribute
 {
