@@ -643,15 +643,6 @@ public class ExtraFullAttackStatus : global::Status
     public ExtraFullAttackStatus(int[] p0, ref int p1) { }
     public ExtraFullAttackStatus() { }
 }
-public class ExtraInfoHandler
-{
-    public ExtraInfoHandler() { }
-    public bool hasEnoughBorderSpace;
-    public static global::ExtraInfoHandler instance;
-    public void CreateText(string p0) { throw null; }
-    public void DisplayText(string p0) { throw null; }
-    public void UnDisplayText() { throw null; }
-}
 public class FixedComboSimple : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -700,12 +691,6 @@ public class GameCenter
 {
     public GameCenter() { }
     public static void GameCenter_Auth(global::System.Action p0, bool p1) { throw null; }
-}
-public class GameplayMultiPlayData
-{
-    public GameplayMultiPlayData() { }
-    public static global::GameplayMultiPlayData instance;
-    public global::SingleMultiPlayerInstance[] GetDataInstances() { throw null; }
 }
 public class GameResult_Prefab
 {
@@ -1451,29 +1436,6 @@ public class SingleEnemyDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public SingleEnemyDamageSkill(float p0, bool p1, bool p2) { }
     public SingleEnemyDamageSkill() { }
-}
-public class SingleMultiPlayerInstance
-{
-    public float averageCombo;
-    public float hpPercent;
-    public bool isOnline;
-    public float lastUpdatedProgress;
-    public float lastUpdatedTime;
-    public int lastUsedExtraSkillId;
-    public float progress;
-    public global::SwapText swapText;
-    public int uid;
-    public int winRank;
-    public void DisplayComboEffect(int p0) { throw null; }
-    public void DisplayTextEffect() { throw null; }
-    public void DisplayTextFromBeginning() { throw null; }
-    public void DisplayWinEffect() { throw null; }
-    public void PlayExtraSkillEffect() { throw null; }
-    public void SetIsDeadStatus(bool p0) { throw null; }
-    public void SetOnlineStatus(bool p0, bool p1, bool p2) { throw null; }
-    public void SetProgress(float p0) { throw null; }
-    public SingleMultiPlayerInstance(int p0, int p1) { }
-    public SingleMultiPlayerInstance() { }
 }
 public class SingleMultipleDamageSkill : global::ActiveSkill
 {
