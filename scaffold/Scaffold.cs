@@ -26,24 +26,6 @@ public class AddAttack_moveGemTime : global::PassiveSkill2
     public AddAttack_moveGemTime(float p0, float p1) { }
     public AddAttack_moveGemTime() { }
 }
-public class AddBlood : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AddBlood(float p0, bool p1) { }
-    public AddBlood() { }
-}
-public class AddBloodAbsolute : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AddBloodAbsolute(float p0) { }
-    public AddBloodAbsolute() { }
-}
-public class AddBloodByRace : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AddBloodByRace(int p0) { }
-    public AddBloodByRace() { }
-}
 public class AddEatGemAttackAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -147,12 +129,6 @@ public class AllElementAlsoActAsMonsterElementStatus : global::Status
     public AllElementAlsoActAsMonsterElementStatus(int[] p0, ref int p1) { }
     public AllElementAlsoActAsMonsterElementStatus() { }
 }
-public class AllEnemyAbsoluteDamageSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AllEnemyAbsoluteDamageSkill(float p0, bool p1, bool p2) { }
-    public AllEnemyAbsoluteDamageSkill() { }
-}
 public class AlterElementDamageEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -245,18 +221,6 @@ public class AnimateScaleOnce_Spring
 {
     public AnimateScaleOnce_Spring() { }
     public global::Ani Init(global::UnityEngine.Transform p0, int p1, int p2, int p3, float p4, dynamic p5, dynamic p6) { throw null; }
-}
-public class AreaDamageAndHealSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AreaDamageAndHealSkill(int p0, float p1, float p2, bool p3) { }
-    public AreaDamageAndHealSkill() { }
-}
-public class AreaDamageSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AreaDamageSkill(float p0, bool p1) { }
-    public AreaDamageSkill() { }
 }
 public class Arrow : global::UnityEngine.MonoBehaviour
 {
@@ -522,18 +486,6 @@ public class CanSurviveWhenHPOverEA : global::EnemyAttribute
     public CanSurviveWhenHPOverEA(float p0, bool p1, float p2) { }
     public CanSurviveWhenHPOverEA() { }
 }
-public class Change3ElementToLv2_AS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public Change3ElementToLv2_AS(int p0) { }
-    public Change3ElementToLv2_AS() { }
-}
-public class ChangeAmountPuzzleLvActiveSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ChangeAmountPuzzleLvActiveSkill(int p0, int p1) { }
-    public ChangeAmountPuzzleLvActiveSkill() { }
-}
 public class ChangeAttackDefence_AS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -585,35 +537,11 @@ public class ChangeGemElementActiveSkillParent : global::ActiveSkill
     public virtual bool CheckCanUse() { throw null; }
     public dynamic GetPuzzleGemIndex() { throw null; }
 }
-public class ChangeMostElementGemSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ChangeMostElementGemSkill(int p0) { }
-    public ChangeMostElementGemSkill() { }
-}
-public class ChangePuzzleElementActiveSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ChangePuzzleElementActiveSkill(object p0, int p1, bool p2) { }
-    public ChangePuzzleElementActiveSkill() { }
-}
-public class ChangePuzzleElementActiveSkill2 : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ChangePuzzleElementActiveSkill2(int p0, int p1, bool p2) { }
-    public ChangePuzzleElementActiveSkill2() { }
-}
 public class ChangePuzzleGem_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public ChangePuzzleGem_EA(int p0, int p1, bool p2, int p3) { }
     public ChangePuzzleGem_EA() { }
-}
-public class ChangePuzzleGemBaseOnCD : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ChangePuzzleGemBaseOnCD(int p0, int p1, bool p2, int p3) { }
-    public ChangePuzzleGemBaseOnCD() { }
 }
 public class ChangePuzzleGemEveryRoundAS : global::ActiveSkill
 {
@@ -625,12 +553,6 @@ public class ChangePuzzleGemEveryRoundStatus : global::Status
 {
     public ChangePuzzleGemEveryRoundStatus(int[] p0, ref int p1) { }
     public ChangePuzzleGemEveryRoundStatus() { }
-}
-public class ChangePuzzleLvActiveSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ChangePuzzleLvActiveSkill(object p0) { }
-    public ChangePuzzleLvActiveSkill() { }
 }
 public class ChangeToTargetGemAndOther_EA : global::EnemyAttribute
 {
@@ -1021,12 +943,6 @@ public class ElementAlsoActAsHeart : global::PassiveSkill2
     public ElementAlsoActAsHeart(int p0) { }
     public ElementAlsoActAsHeart() { }
 }
-public class EmptyActiveSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public EmptyActiveSkill(bool p0) { }
-    public EmptyActiveSkill() { }
-}
 public class EmptyPassiveSkill : global::PassiveSkill2
 {
     public EmptyPassiveSkill() { }
@@ -1087,29 +1003,6 @@ public class EnemyTrait
     public void Load(int[] p0, global::EnemyInstance p1) { throw null; }
     public void Save(int[] p0, ref int p1) { throw null; }
 }
-public class EraseGemAndDamage : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public EraseGemAndDamage(int p0, int p1) { }
-    public EraseGemAndDamage() { }
-}
-public class EraseGemAndDamageV2 : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public EraseGemAndDamageV2(int p0, int p1) { }
-    public EraseGemAndDamageV2() { }
-}
-public class EraseGemExceptAndDamage : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public EraseGemExceptAndDamage(int p0) { }
-    public EraseGemExceptAndDamage() { }
-}
-public class EraseMiddleRowAndAddDamage : global::ActiveSkill
-{
-    public EraseMiddleRowAndAddDamage() { }
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-}
 public class EvoluteEffect2
 {
     public EvoluteEffect2() { }
@@ -1133,12 +1026,6 @@ public class ExtendAttackStatus : global::Status
 {
     public ExtendAttackStatus(int[] p0, ref int p1) { }
     public ExtendAttackStatus() { }
-}
-public class Extra3LineAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public Extra3LineAS(float p0, bool p1, bool p2, bool isExtraThrunderGame) { }
-    public Extra3LineAS() { }
 }
 public class ExtraAttackAS : global::ActiveSkill
 {
@@ -1792,12 +1679,6 @@ public class HideEnemy_EA : global::EnemyAttribute
     public HideEnemy_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class HideGem_ExtraAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public HideGem_ExtraAS(int p0) { }
-    public HideGem_ExtraAS() { }
-}
 public class HideGemsWhenDead : global::EnemyAttribute
 {
     public HideGemsWhenDead() { }
@@ -1820,12 +1701,6 @@ public class HuetPlayer : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public HuetPlayer(float p0) { }
     public HuetPlayer() { }
-}
-public class HurtPlayerAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public HurtPlayerAS(float p0, float p1) { }
-    public HurtPlayerAS() { }
 }
 public class HypnosisEnemyAS : global::ActiveSkill
 {
@@ -2669,12 +2544,6 @@ public class MultiEnemyAttributeEA : global::EnemyAttribute
     public MultiEnemyAttributeEA(object p0, global::IconIndex p1) { }
     public MultiEnemyAttributeEA() { }
 }
-public class MultipleDamageSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public MultipleDamageSkill(int p0, int p1) { }
-    public MultipleDamageSkill() { }
-}
 public class MustDropLv2GemV2 : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -3143,23 +3012,6 @@ public class RaceAttackBasedOnOtherRace : global::PassiveSkill2
     public RaceAttackBasedOnOtherRace(int p0, int p1, float p2, float p3, float p4) { }
     public RaceAttackBasedOnOtherRace() { }
 }
-public class RandaomChangePuzzleElement : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public RandaomChangePuzzleElement(int[] p0, int p1, int p2, bool p3) { }
-    public RandaomChangePuzzleElement() { }
-}
-public class RandomElement : global::ActiveSkill
-{
-    public RandomElement() { }
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-}
-public class RandomElementWithAddedChance : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public RandomElementWithAddedChance(int p0, int p1) { }
-    public RandomElementWithAddedChance() { }
-}
 public class RecoverAndCanSurviveWhenHPOver : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -3580,18 +3432,6 @@ public class SingleButton_Prefab : global::iMonoBehaviour
     public global::System.Action onTap;
     public dynamic title_TM;
 }
-public class SingleEnemyAbsoluteDamageSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public SingleEnemyAbsoluteDamageSkill(float p0, bool p1, bool p2) { }
-    public SingleEnemyAbsoluteDamageSkill() { }
-}
-public class SingleEnemyDamageSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public SingleEnemyDamageSkill(float p0, bool p1, bool p2) { }
-    public SingleEnemyDamageSkill() { }
-}
 public class SingleMultiPlayerInstance
 {
     public float averageCombo;
@@ -3614,12 +3454,6 @@ public class SingleMultiPlayerInstance
     public void SetProgress(float p0) { throw null; }
     public SingleMultiPlayerInstance(int p0, int p1) { }
     public SingleMultiPlayerInstance() { }
-}
-public class SingleMultipleDamageSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public SingleMultipleDamageSkill(int p0, int p1, float p2) { }
-    public SingleMultipleDamageSkill() { }
 }
 public class SkillCondition : global::SC_NumTurnPassed_M
 {
@@ -4096,23 +3930,11 @@ public class UseActiveSkillByHp : global::ActiveSkill
     public UseActiveSkillByHp(global::ActiveSkill[] p0, global::UnityEngine.Vector2[] p1) { }
     public UseActiveSkillByHp() { }
 }
-public class UseBossSkill_ExtraAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public UseBossSkill_ExtraAS(int p0, int p1, int p2, int p3) { }
-    public UseBossSkill_ExtraAS() { }
-}
 public class UseHptoAttack : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public UseHptoAttack(int p0, float p1, float p2, bool p3, int p4) { }
     public UseHptoAttack() { }
-}
-public class UseHPToDamageSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public UseHPToDamageSkill(float p0, float p1, int p2, bool p3, bool p4) { }
-    public UseHPToDamageSkill() { }
 }
 public class User
 {
