@@ -60,18 +60,6 @@ public class AddEnemyCDbyElementStatus : global::Status
     public AddEnemyCDbyElementStatus(int[] p0, ref int p1) { }
     public AddEnemyCDbyElementStatus() { }
 }
-public class AddEnemyCDImmediate : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AddEnemyCDImmediate(int p0) { }
-    public AddEnemyCDImmediate() { }
-}
-public class AddEnemyCDNoStatus : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AddEnemyCDNoStatus(int p0, int p1, int p2) { }
-    public AddEnemyCDNoStatus() { }
-}
 public class AddEnemyCDStatus : global::Status
 {
     public AddEnemyCDStatus(int[] p0, ref int p1) { }
@@ -564,12 +552,6 @@ public class CharacterStoryPanel
 {
     public CharacterStoryPanel() { }
 }
-public class ChargePlayerSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ChargePlayerSkill(bool isNumCombo) { }
-    public ChargePlayerSkill() { }
-}
 public class ChargePlayerSkill_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -585,12 +567,6 @@ public enum ClaimRewardAllType
 {
     COIN,
     DIAMOND,
-}
-public class ClearStatusToAttack : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ClearStatusToAttack(float p0, int p1) { }
-    public ClearStatusToAttack() { }
 }
 public class ColorLib
 {
@@ -1500,18 +1476,6 @@ public class GlobalPrefabTOS
     public GlobalPrefabTOS() { }
     public global::UnityEngine.GameObject ScrollMenuOptionBasic;
 }
-public class GodFinger : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public GodFinger(float p0, bool p1, object p2, global::SC_AteGemIndex p3) { }
-    public GodFinger() { }
-}
-public class GodFingerAttackUpByCombo : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public GodFingerAttackUpByCombo(float p0, int p1, float p2, int p3) { }
-    public GodFingerAttackUpByCombo() { }
-}
 public class GoodLuckDropASStatus : global::Status
 {
     public GoodLuckDropASStatus(int[] p0, ref int p1) { }
@@ -2006,12 +1970,6 @@ public class InputListener
     public bool enabled;
     public static global::InputListener instance;
 }
-public class InstantKill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public InstantKill(float p0) { }
-    public InstantKill() { }
-}
 public class Inventory_Selection_View : global::UnityEngine.MonoBehaviour
 {
     public Inventory_Selection_View() { }
@@ -2291,12 +2249,6 @@ public class LootType
     public LootType() { }
     public static global::Loot.Type NORMAL;
 }
-public class LowerGodFinger : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public LowerGodFinger(float p0) { }
-    public LowerGodFinger() { }
-}
 public class LuckyDrawTen_Prefab
 {
     public LuckyDrawTen_Prefab() { }
@@ -2524,12 +2476,6 @@ public class MParser
     public MParser() { }
     public static int ParseToInt(ref dynamic p0, int p1) { throw null; }
     public static int ParseToInt(ref string p0) { throw null; }
-}
-public class MultiActiveSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public MultiActiveSkill(global::ActiveSkill[] p0, bool p1, bool[] p2) { }
-    public MultiActiveSkill() { }
 }
 public class MultiAttackEA : global::EnemyAttribute
 {
@@ -3164,17 +3110,6 @@ public class RemoveAllPlayerStatusEA : global::EnemyAttribute
     public RemoveAllPlayerStatusEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class RemoveEnemyAttributeAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public RemoveEnemyAttributeAS(global::EnemyAttributeType p0, int p1, bool p2) { }
-    public RemoveEnemyAttributeAS() { }
-}
-public class RemoveFreezeSkill : global::ActiveSkill
-{
-    public RemoveFreezeSkill() { }
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-}
 public class RentalCardManager
 {
     public RentalCardManager() { }
@@ -3282,16 +3217,6 @@ public class SC_AteGemElemnt : global::SkillCondition
 {
     public SC_AteGemElemnt(int p0, int p1, bool p2, bool p3) { }
     public SC_AteGemElemnt() { }
-}
-public class SC_AteGemIndex
-{
-    public SC_AteGemIndex(int p0, bool isAllMet) { }
-    public SC_AteGemIndex() { }
-}
-public class SC_AteNumColor : global::SkillCondition
-{
-    public SC_AteNumColor(int p0, bool p1, bool p2) { }
-    public SC_AteNumColor() { }
 }
 public class SC_NumComboAte
 {
@@ -3524,24 +3449,9 @@ public class SO_cannotChangeDropChane
 {
     public SO_cannotChangeDropChane() { }
 }
-public class SO_ChanceToResetCDImmediately : global::SkillOutcome
-{
-    public SO_ChanceToResetCDImmediately(float p0) { }
-    public SO_ChanceToResetCDImmediately() { }
-}
 public class SO_ChangeAllGemBombBoss : global::SkillOutcome
 {
     public SO_ChangeAllGemBombBoss() { }
-}
-public class SO_ChangeEatGemMinNum : global::SkillOutcome
-{
-    public SO_ChangeEatGemMinNum(int p0, int p1, int p2, int p3, int p4, int p5) { }
-    public SO_ChangeEatGemMinNum(int p0) { }
-    public SO_ChangeEatGemMinNum(int p0, int p1) { }
-    public SO_ChangeEatGemMinNum(int p0, int p1, int p2) { }
-    public SO_ChangeEatGemMinNum(int p0, int p1, int p2, int p3) { }
-    public SO_ChangeEatGemMinNum(int p0, int p1, int p2, int p3, int p4) { }
-    public SO_ChangeEatGemMinNum() { }
 }
 public class SO_ChangeHeartToAbsorbBombSpecialBoss : global::SkillOutcome
 {
@@ -3551,10 +3461,6 @@ public class SO_ChangeHeartToAbsorbBombSpecialBoss : global::SkillOutcome
 public class SO_DamagePlayerBombBoss : global::SkillOutcome
 {
     public SO_DamagePlayerBombBoss() { }
-}
-public class SO_ForceFullAttack : global::SkillOutcome
-{
-    public SO_ForceFullAttack() { }
 }
 public class SO_GemCannotBeChangedBombBoss : global::SkillOutcome
 {
@@ -3574,44 +3480,14 @@ public class SO_HealBossBombBoss : global::SkillOutcome
 {
     public SO_HealBossBombBoss() { }
 }
-public class SO_HealEachTurn : global::SkillOutcome
-{
-    public SO_HealEachTurn(float p0) { }
-    public SO_HealEachTurn() { }
-}
-public class SO_IncreaseAbility : global::SkillOutcome
-{
-    public SO_IncreaseAbility(global::PlayerMonsterGetType p0, int[] p1, float p2, float p3, float p4) { }
-    public SO_IncreaseAbility() { }
-}
-public class SO_IncreaseRaceAbility : global::SkillOutcome
-{
-    public SO_IncreaseRaceAbility(int[] p0, float p1, float p2) { }
-    public SO_IncreaseRaceAbility() { }
-}
 public class SO_LuciferBoss : global::SkillOutcome
 {
     public SO_LuciferBoss() { }
-}
-public class SO_PlayerDamageTakenPerRound : global::SkillOutcome
-{
-    public SO_PlayerDamageTakenPerRound(float p0) { }
-    public SO_PlayerDamageTakenPerRound() { }
-}
-public class SO_PlayerDamageTakenRate : global::SkillOutcome
-{
-    public SO_PlayerDamageTakenRate(float p0) { }
-    public SO_PlayerDamageTakenRate() { }
 }
 public class SO_PlayerDamageTakenWhenCalled : global::SkillOutcome
 {
     public SO_PlayerDamageTakenWhenCalled(float p0, bool p1) { }
     public SO_PlayerDamageTakenWhenCalled() { }
-}
-public class SO_ReduceCDEachRound : global::SkillOutcome
-{
-    public SO_ReduceCDEachRound(int p0, global::PlayerMonsterGetType p1, int[] p2) { }
-    public SO_ReduceCDEachRound() { }
 }
 public class SocialPlatformManager
 {
@@ -3922,19 +3798,6 @@ public class URLRequest
     public dynamic WithParam(global::System.Collections.Generic.Dictionary<string, object> p0, global::System.Collections.Generic.Dictionary<string, object> p1) { throw null; }
     public URLRequest(string p0) { }
     public URLRequest() { }
-}
-public class UseActiveSkillByHp : global::ActiveSkill
-{
-    public global::GenericPlayerStatusAS[] activeSkillArray;
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public UseActiveSkillByHp(global::ActiveSkill[] p0, global::UnityEngine.Vector2[] p1) { }
-    public UseActiveSkillByHp() { }
-}
-public class UseHptoAttack : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public UseHptoAttack(int p0, float p1, float p2, bool p3, int p4) { }
-    public UseHptoAttack() { }
 }
 public class User
 {
