@@ -366,17 +366,6 @@ public class BriviriaParticleBank
     public global::UnityEngine.Object Money_PS;
     public dynamic trailPoolArray;
 }
-public class BubbleBurst : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public BubbleBurst(int p0, int p1, float p2) { }
-    public BubbleBurst() { }
-}
-public class BubbleBurstStatus : global::Status
-{
-    public BubbleBurstStatus(int[] p0, ref int p1) { }
-    public BubbleBurstStatus() { }
-}
 public class BuildData
 {
     public BuildData() { }
@@ -385,17 +374,6 @@ public class BundleManager
 {
     public BundleManager() { }
     public static void Init() { throw null; }
-}
-public class Burning : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public Burning(int p0, float p1, int p2) { }
-    public Burning() { }
-}
-public class BurningStatus : global::Status
-{
-    public BurningStatus(int[] p0, ref int p1) { }
-    public BurningStatus() { }
 }
 public class Button : global::iMonoBehaviour
 {
@@ -853,17 +831,6 @@ public class DragonAttackUpAndReduceDamageStatus : global::Status
     public DragonAttackUpAndReduceDamageStatus(int[] p0, ref int p1) { }
     public DragonAttackUpAndReduceDamageStatus() { }
 }
-public class DropHeartToDropOtherAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public DropHeartToDropOtherAS(int p0, int p1, int p2) { }
-    public DropHeartToDropOtherAS() { }
-}
-public class DropHeartToDropOtherASStatus : global::Status
-{
-    public DropHeartToDropOtherASStatus(int[] p0, ref int p1) { }
-    public DropHeartToDropOtherASStatus() { }
-}
 public class Dungeon150
 {
     public Dungeon150() { }
@@ -991,17 +958,6 @@ public class EvoluteEffect2
     public void GetFoodData(int p0) { throw null; }
     public void SetCardRareUv2(int p0, dynamic p1) { throw null; }
     public void Setfood_GORender(global::CardIcon[] p0) { throw null; }
-}
-public class ExtendAttackAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ExtendAttackAS(int p0, int p1, float p2, int p3, bool p4) { }
-    public ExtendAttackAS() { }
-}
-public class ExtendAttackStatus : global::Status
-{
-    public ExtendAttackStatus(int[] p0, ref int p1) { }
-    public ExtendAttackStatus() { }
 }
 public class ExtraAttackAS : global::ActiveSkill
 {
@@ -1476,11 +1432,6 @@ public class GlobalPrefabTOS
     public GlobalPrefabTOS() { }
     public global::UnityEngine.GameObject ScrollMenuOptionBasic;
 }
-public class GoodLuckDropASStatus : global::Status
-{
-    public GoodLuckDropASStatus(int[] p0, ref int p1) { }
-    public GoodLuckDropASStatus() { }
-}
 public class Google
 {
     public Google() { }
@@ -1580,17 +1531,6 @@ public class HaveEnoughElementAttack_EA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public HaveEnoughElementAttack_EA(int p0) { }
     public HaveEnoughElementAttack_EA() { }
-}
-public class HealEachTurn : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public HealEachTurn(int p0, float p1, int p2) { }
-    public HealEachTurn() { }
-}
-public class HealEachTurnStatus : global::Status
-{
-    public HealEachTurnStatus(int[] p0, ref int p1) { }
-    public HealEachTurnStatus() { }
 }
 public class HealEveryTurn : global::PassiveSkill2
 {
@@ -2432,17 +2372,6 @@ public class MoreBloodMoreAttackStatus : global::Status
     public MoreBloodMoreAttackStatus(int[] p0, ref int p1) { }
     public MoreBloodMoreAttackStatus() { }
 }
-public class MoreDropComboMoreComboDamageAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public MoreDropComboMoreComboDamageAS(int p0, int p1, int p2) { }
-    public MoreDropComboMoreComboDamageAS() { }
-}
-public class MoreDropComboMoreComboDamageStatus : global::Status
-{
-    public MoreDropComboMoreComboDamageStatus(int[] p0, ref int p1) { }
-    public MoreDropComboMoreComboDamageStatus() { }
-}
 public class MoreMoveGemTimeMoreEnemyAttack : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -2582,17 +2511,6 @@ public class NoAttackAddDamage : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public NoAttackAddDamage(int[] p0, global::PassiveSkill2.GroupId p1) { }
     public NoAttackAddDamage() { }
-}
-public class NotDropElementAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public NotDropElementAS(int p0, int p1, int p2) { }
-    public NotDropElementAS() { }
-}
-public class NotDropElementASStatus : global::Status
-{
-    public NotDropElementASStatus(int[] p0, ref int p1) { }
-    public NotDropElementASStatus() { }
 }
 public class Notification
 {
@@ -2998,22 +2916,11 @@ public class RecoverStaminaInfo
     public RecoverStaminaInfo() { }
     public int type;
 }
-public class RecoverWhenAttack : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public RecoverWhenAttack(int p0, float p1, int p2) { }
-    public RecoverWhenAttack() { }
-}
 public class RecoverWhenAttacked : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public RecoverWhenAttacked(float p0) { }
     public RecoverWhenAttacked() { }
-}
-public class RecoverWhenAttackStatus : global::Status
-{
-    public RecoverWhenAttackStatus(int[] p0, ref int p1) { }
-    public RecoverWhenAttackStatus() { }
 }
 public class ReduceDamageBasedOnNumGem : global::PassiveSkill2
 {
@@ -3054,23 +2961,6 @@ public class ReducePlayerAttackExceptRaceEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public ReducePlayerAttackExceptRaceEA(int p0, float p1) { }
     public ReducePlayerAttackExceptRaceEA() { }
-}
-public class ReducePlayerDamageTaken : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ReducePlayerDamageTaken(int p0, float p1, int p2) { }
-    public ReducePlayerDamageTaken() { }
-}
-public class ReducePlayerDamageTakenBasedOnRace : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ReducePlayerDamageTakenBasedOnRace(int p0, int[] p1, float p2, int p3) { }
-    public ReducePlayerDamageTakenBasedOnRace() { }
-}
-public class ReducePlayerDamageTakenStatus : global::Status
-{
-    public ReducePlayerDamageTakenStatus(int[] p0, ref int p1) { }
-    public ReducePlayerDamageTakenStatus() { }
 }
 public class ReducePlayerRaceAttackEA : global::EnemyAttribute
 {
@@ -3160,17 +3050,6 @@ public enum RewardDisplayType
 {
     DIAMOND_REWARD,
     BASIC,
-}
-public class Ripple : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public Ripple(int p0, int p1, float p2) { }
-    public Ripple() { }
-}
-public class RippleStatus : global::Status
-{
-    public RippleStatus(int[] p0, ref int p1) { }
-    public RippleStatus() { }
 }
 public class RollingMessager
 {
