@@ -90,17 +90,6 @@ public class AddSpecificElementDamage : global::PassiveSkill2
     public AddSpecificElementDamage(int p0, float p1, int p2, float p3) { }
     public AddSpecificElementDamage() { }
 }
-public class AddSpecificElementDamage_AS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AddSpecificElementDamage_AS(int p0, int p1, int p2, float p3) { }
-    public AddSpecificElementDamage_AS() { }
-}
-public class AddSpecificElementDamageStatus : global::Status
-{
-    public AddSpecificElementDamageStatus(int[] p0, ref int p1) { }
-    public AddSpecificElementDamageStatus() { }
-}
 public class AllDamage1ExceptRecover : global::EnemyAttribute
 {
     public AllDamage1ExceptRecover() { }
@@ -551,17 +540,6 @@ public class ColorLib
     public ColorLib() { }
     public static dynamic transparent;
 }
-public class comboEmblemAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public comboEmblemAS(int p0, float p1, int p2, int p3) { }
-    public comboEmblemAS() { }
-}
-public class comboEmblemASStatus : global::Status
-{
-    public comboEmblemASStatus(int[] p0, ref int p1) { }
-    public comboEmblemASStatus() { }
-}
 public class CombustionEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -619,33 +597,11 @@ public class CoroutineControl : global::UnityEngine.MonoBehaviour
     public static global::CoroutineControl instance;
     public static global::System.Collections.IEnumerator TimeScale(float p0, float p1) { throw null; }
 }
-public class CountAteElementIncreaseAttackAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public CountAteElementIncreaseAttackAS(int p0, int p1, float p2, bool p3, int p4, int p5) { }
-    public CountAteElementIncreaseAttackAS() { }
-}
-public class CountAteElementIncreaseAttackStatus : global::Status
-{
-    public CountAteElementIncreaseAttackStatus(int[] p0, ref int p1) { }
-    public CountAteElementIncreaseAttackStatus() { }
-}
 public class CountHitAttackEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public CountHitAttackEA(int p0) { }
     public CountHitAttackEA() { }
-}
-public class CountMenberElementIncreaseAttackAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public CountMenberElementIncreaseAttackAS(float p0, float p1, int p2, int p3) { }
-    public CountMenberElementIncreaseAttackAS() { }
-}
-public class CountMenberElementIncreaseAttackStatus : global::Status
-{
-    public CountMenberElementIncreaseAttackStatus(int[] p0, ref int p1) { }
-    public CountMenberElementIncreaseAttackStatus() { }
 }
 public class CreateRect
 {
@@ -959,33 +915,11 @@ public class EvoluteEffect2
     public void SetCardRareUv2(int p0, dynamic p1) { throw null; }
     public void Setfood_GORender(global::CardIcon[] p0) { throw null; }
 }
-public class ExtraAttackAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ExtraAttackAS(global::IconIndex p0, int p1, int p2, int p3, object p4, int[] p5) { }
-    public ExtraAttackAS() { }
-}
-public class ExtraAttackStatus : global::Status
-{
-    public ExtraAttackStatus(int[] p0, ref int p1) { }
-    public ExtraAttackStatus() { }
-}
-public class ExtraFullAttack : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ExtraFullAttack(int p0, int p1, float p2) { }
-    public ExtraFullAttack() { }
-}
 public class ExtraFullAttackBasedOnEnemyHP : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public ExtraFullAttackBasedOnEnemyHP(float p0, float p1) { }
     public ExtraFullAttackBasedOnEnemyHP() { }
-}
-public class ExtraFullAttackStatus : global::Status
-{
-    public ExtraFullAttackStatus(int[] p0, ref int p1) { }
-    public ExtraFullAttackStatus() { }
 }
 public class ExtraInfoHandler
 {
@@ -1881,17 +1815,6 @@ public class IncreaseRecoverBasedOnRace : global::PassiveSkill2
     public IncreaseRecoverBasedOnRace(int p0, float p1) { }
     public IncreaseRecoverBasedOnRace() { }
 }
-public class IncreaseSelfDamageAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public IncreaseSelfDamageAS(float p0, int p1, int p2) { }
-    public IncreaseSelfDamageAS() { }
-}
-public class IncreaseSelfDamageASStatus : global::Status
-{
-    public IncreaseSelfDamageASStatus(int[] p0, ref int p1) { }
-    public IncreaseSelfDamageASStatus() { }
-}
 public class IncreaseSpecificRaceDamage : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -2098,17 +2021,6 @@ public class Landing_TouchScreenToStartView
     public Landing_TouchScreenToStartView() { }
     public static global::System.Action onStandBy;
     public static void StartWithRegister(global::System.Action p0) { throw null; }
-}
-public class LessBloodMoreAttack : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public LessBloodMoreAttack(float p0, int p1, int p2) { }
-    public LessBloodMoreAttack() { }
-}
-public class LessBloodMoreAttackStatus : global::Status
-{
-    public LessBloodMoreAttackStatus(int[] p0, ref int p1) { }
-    public LessBloodMoreAttackStatus() { }
 }
 public class LessHpCanUseControl : global::UnityEngine.MonoBehaviour
 {
@@ -2361,17 +2273,6 @@ public class MoreAttackTimeMoreDamage : global::EnemyAttribute
     public MoreAttackTimeMoreDamage(bool p0) { }
     public MoreAttackTimeMoreDamage() { }
 }
-public class MoreBloodMoreAttackAs : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public MoreBloodMoreAttackAs(float p0, int p1, int p2) { }
-    public MoreBloodMoreAttackAs() { }
-}
-public class MoreBloodMoreAttackStatus : global::Status
-{
-    public MoreBloodMoreAttackStatus(int[] p0, ref int p1) { }
-    public MoreBloodMoreAttackStatus() { }
-}
 public class MoreMoveGemTimeMoreEnemyAttack : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -2452,17 +2353,6 @@ public class NativePlugins
     public static void OpenUrl(string p0, global::System.Action p1) { throw null; }
     public static void OpenUrl(string p0, global::System.Action p1, int p2, int p3) { throw null; }
 }
-public class NearMonsterAttackUpAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public NearMonsterAttackUpAS(global::IconIndex p0, bool p1, float p2, int p3, int p4, int p5, int[] p6, object p7, bool p8) { }
-    public NearMonsterAttackUpAS() { }
-}
-public class NearMonsterAttackUpStatus : global::Status
-{
-    public NearMonsterAttackUpStatus(int[] p0, ref int p1) { }
-    public NearMonsterAttackUpStatus() { }
-}
 public class NewEnemyAttribute : global::EnemyAttribute
 {
     public NewEnemyAttribute() { }
@@ -2516,17 +2406,6 @@ public class Notification
 {
     public Notification() { }
     public static void Listen() { throw null; }
-}
-public class OneMonsterAttackUpAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public OneMonsterAttackUpAS(float p0, int p1, int p2) { }
-    public OneMonsterAttackUpAS() { }
-}
-public class OneMonsterAttackUpStatus : global::Status
-{
-    public OneMonsterAttackUpStatus(int[] p0, ref int p1) { }
-    public OneMonsterAttackUpStatus() { }
 }
 public class OnlyInstantSkillCanDamage_EA : global::EnemyAttribute
 {
@@ -2977,17 +2856,6 @@ public class ReduceSpecificElementDamage : global::PassiveSkill2
 public class Remove_GameOver
 {
     public Remove_GameOver() { }
-}
-public class RemoveAllCDAndDamage : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public RemoveAllCDAndDamage(int p0, float p1, bool p2, int p3, int p4) { }
-    public RemoveAllCDAndDamage() { }
-}
-public class RemoveAllCDAndDamageStatus : global::Status
-{
-    public RemoveAllCDAndDamageStatus(int[] p0, ref int p1) { }
-    public RemoveAllCDAndDamageStatus() { }
 }
 public class RemoveAllPlayerSkillEA : global::EnemyAttribute
 {
