@@ -13,7 +13,7 @@ public class ChargePlayerSkill : ActiveSkill
 	public override void Activate(PlayerMonsterInstance playerMonster)
 	{
 		AudioController.sfx.Play(Sound1.instance.useBasicActiveSkill);
-		int numRound = _isNumCombo ? Puzzle.protectedData.comboTextCounter : 1;
+		int numRound = _isNumCombo ? Puzzle.protectedData.comboTextDisplayNum : 1;
 		for (int i = 0; i < Labyrinth.LevelPlayerMonster.Count; i++)
 			if (Labyrinth.LevelPlayerMonster[i] != playerMonster)
 				SO_ReduceCDEachRound.ReduceCD(Labyrinth.LevelPlayerMonster[i], numRound);

@@ -20,7 +20,7 @@ public class comboEmblemAS : IncreaseSelfDamageAS
 
 	public override float Rate()
 	{
-		return Puzzle.protectedData.comboTextCounter >= _minCombo ? _rate : 1f;
+		return Puzzle.protectedData.comboTextDisplayNum >= _minCombo ? _rate : 1f;
 	}
 
 	protected override PlayerStatus NewStatus(PlayerMonsterInstance playerMonsterInstance)
