@@ -73,17 +73,6 @@ public class AllDamage1ExceptRecover : global::EnemyAttribute
     public AllDamage1ExceptRecover() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class AllElementAlsoActAsMonsterElement : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AllElementAlsoActAsMonsterElement(int p0, int p1, float p2, int[] p3, int[] p4, bool p5) { }
-    public AllElementAlsoActAsMonsterElement() { }
-}
-public class AllElementAlsoActAsMonsterElementStatus : global::Status
-{
-    public AllElementAlsoActAsMonsterElementStatus(int[] p0, ref int p1) { }
-    public AllElementAlsoActAsMonsterElementStatus() { }
-}
 public class AlterElementDamageEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -202,17 +191,6 @@ public class AssetBank
     public static global::UnityEngine.Object skillInfoBoxT;
     public static global::UnityEngine.Object skillInfoBoxT2;
 }
-public class AteGemtoDropAnotherGemAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AteGemtoDropAnotherGemAS(int p0, int p1, int p2, int p3) { }
-    public AteGemtoDropAnotherGemAS() { }
-}
-public class AteGemtoDropAnotherGemStatus : global::Status
-{
-    public AteGemtoDropAnotherGemStatus(int[] p0, ref int p1) { }
-    public AteGemtoDropAnotherGemStatus() { }
-}
 public class AudioController
 {
     public AudioController() { }
@@ -268,17 +246,6 @@ public class BlockDamageUntilAttack : global::EnemyAttribute
 {
     public BlockDamageUntilAttack() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class BlockEnemeyAttributeAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public BlockEnemeyAttributeAS(global::EnemyAttributeType p0, int p1, int p2, int p3, int p4) { }
-    public BlockEnemeyAttributeAS() { }
-}
-public class BlockEnemeyAttributePlayerStatus : global::Status
-{
-    public BlockEnemeyAttributePlayerStatus(int[] p0, ref int p1) { }
-    public BlockEnemeyAttributePlayerStatus() { }
 }
 public class BlockEnemyStatusEA : global::EnemyAttribute
 {
@@ -443,17 +410,6 @@ public class ChangePuzzleGem_EA : global::EnemyAttribute
     public ChangePuzzleGem_EA(int p0, int p1, bool p2, int p3) { }
     public ChangePuzzleGem_EA() { }
 }
-public class ChangePuzzleGemEveryRoundAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ChangePuzzleGemEveryRoundAS(int p0, int p1, int p2, int p3, int p4) { }
-    public ChangePuzzleGemEveryRoundAS() { }
-}
-public class ChangePuzzleGemEveryRoundStatus : global::Status
-{
-    public ChangePuzzleGemEveryRoundStatus(int[] p0, ref int p1) { }
-    public ChangePuzzleGemEveryRoundStatus() { }
-}
 public class ChangeToTargetGemAndOther_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -512,17 +468,6 @@ public class Common
     public static string Race2SmallSprite(global::Monster.RacialType p0) { throw null; }
     public static dynamic ReplaceMessage(dynamic p0) { throw null; }
     public static global::tk2dSpriteCollectionData SetSpriteCollectionData(global::tk2dSpriteCollectionData p0, global::UnityEngine.Texture2D p1, global::UnityEngine.Transform p2) { throw null; }
-}
-public class ConsecutiveDropAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ConsecutiveDropAS(int p0, int p1, int p2) { }
-    public ConsecutiveDropAS() { }
-}
-public class ConsecutiveDropASStatus : global::Status
-{
-    public ConsecutiveDropASStatus(int[] p0, ref int p1) { }
-    public ConsecutiveDropASStatus() { }
 }
 public class ContainerObject : global::UnityEngine.MonoBehaviour
 {
@@ -720,17 +665,6 @@ public class DisneyPictureRandom
 {
     public DisneyPictureRandom() { }
     public void SetPictures() { throw null; }
-}
-public class DragonAttackUpAndReduceDamage : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public DragonAttackUpAndReduceDamage(int p0, int p1, float p2, int p3, bool p4, float p5, bool p6, int p7, int p8) { }
-    public DragonAttackUpAndReduceDamage() { }
-}
-public class DragonAttackUpAndReduceDamageStatus : global::Status
-{
-    public DragonAttackUpAndReduceDamageStatus(int[] p0, ref int p1) { }
-    public DragonAttackUpAndReduceDamageStatus() { }
 }
 public class Dungeon150
 {
@@ -947,17 +881,6 @@ public class FloorAttributeController
     public static void Reset() { throw null; }
     public static void RestoreFloorAttribute(int[] p0, ref int p1) { throw null; }
     public static void SaveFloorAttribute(int[] p0, ref int p1) { throw null; }
-}
-public class FreeMoveGem_Status : global::Status
-{
-    public FreeMoveGem_Status(int[] p0, ref int p1) { }
-    public FreeMoveGem_Status() { }
-}
-public class FreeMoveGem_StatusAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public FreeMoveGem_StatusAS(int p0, int p1) { }
-    public FreeMoveGem_StatusAS() { }
 }
 public class FreezeEnemyAndChangeElement : global::ActiveSkill
 {
@@ -1655,28 +1578,6 @@ public class IncreaseAttackFixedRecoverBasedOnRace : global::PassiveSkill2
     public IncreaseAttackFixedRecoverBasedOnRace(int p0, float p1, int p2) { }
     public IncreaseAttackFixedRecoverBasedOnRace() { }
 }
-public class IncreaseAttackIfContinueCombo : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public IncreaseAttackIfContinueCombo(int p0) { }
-    public IncreaseAttackIfContinueCombo() { }
-}
-public class IncreaseAttackIfContinueComboStatus : global::Status
-{
-    public IncreaseAttackIfContinueComboStatus(int[] p0, ref int p1) { }
-    public IncreaseAttackIfContinueComboStatus() { }
-}
-public class IncreaseAttackIfContinueDamageWithSameElement : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public IncreaseAttackIfContinueDamageWithSameElement(int p0, int p1) { }
-    public IncreaseAttackIfContinueDamageWithSameElement() { }
-}
-public class IncreaseAttackIfContinueDamageWithSameElementStatus : global::Status
-{
-    public IncreaseAttackIfContinueDamageWithSameElementStatus(int[] p0, ref int p1) { }
-    public IncreaseAttackIfContinueDamageWithSameElementStatus() { }
-}
 public class IncreaseAttackIfHighGemNum : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -1754,12 +1655,6 @@ public class IncreaseSpecificRaceDamage : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public IncreaseSpecificRaceDamage(int p0, float p1, float p2) { }
     public IncreaseSpecificRaceDamage() { }
-}
-public class IncreaseType3PassiveSkillMaxAttackV2Status : global::Status
-{
-    public IncreaseType3PassiveSkillMaxAttackV2Status(int p0, int p1, int p2, int p3, int p4, global::PlayerMonsterInstance p5) { }
-    public IncreaseType3PassiveSkillMaxAttackV2Status(int[] p0, ref int p1) { }
-    public IncreaseType3PassiveSkillMaxAttackV2Status() { }
 }
 public class InputListener
 {
@@ -2371,17 +2266,6 @@ public class Pairs<T>
     public Pairs(global::Pair<global::PassiveSkill2.GroupId> p0, global::Pair<global::PassiveSkill2.GroupId> p1, global::Pair<global::PassiveSkill2.GroupId> p2) { }
     public Pairs() { }
 }
-public class ParryPlayerStatus : global::Status
-{
-    public ParryPlayerStatus(int[] p0, ref int p1) { }
-    public ParryPlayerStatus() { }
-}
-public class ParryStatusAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ParryStatusAS(int p0, float p1, int p2, float p3) { }
-    public ParryStatusAS() { }
-}
 public class PartySkill
 {
     public PartySkill() { }
@@ -2476,11 +2360,6 @@ public class PoisonEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public PoisonEA(float p0, bool p1) { }
     public PoisonEA() { }
-}
-public class PoisonEAStatus : global::Status
-{
-    public PoisonEAStatus(int[] p0, ref int p1) { }
-    public PoisonEAStatus() { }
 }
 public class PoisonStatus : global::Status
 {
