@@ -1,6 +1,6 @@
 /// <summary>
-/// Turns gems of other elements (never exceptElement) into the element; the number grows with the
-/// caster's charge, up to maxNumGem when the cooldown has run down.
+/// Turns random gems of other elements (never exceptElement) into the element, one for each round
+/// of the caster's full cooldown, up to maxNumGem.
 /// </summary>
 public class ChangePuzzleGemBaseOnCD : ChangePuzzleElementActiveSkill
 {
@@ -20,9 +20,7 @@ public class ChangePuzzleGemBaseOnCD : ChangePuzzleElementActiveSkill
 
 	public override void Activate(PlayerMonsterInstance playerMonster)
 	{
-		PlayerMonsterData data = playerMonster.mData;
-		float charge = data.totalActiveSkillRound > 0 ? 1f - (float)data.currentActiveSkillRound / data.totalActiveSkillRound : 1f;
-		_maxNumGem = UnityEngine.Mathf.CeilToInt(_maxNum * charge);
+		_maxNumGem = UnityEngine.Mathf.Min(_maxNum, playerMonster.mData.totalActiveSkillRound);
 		base.Activate(playerMonster);
 	}
 }
