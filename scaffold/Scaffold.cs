@@ -21,28 +21,6 @@ public class AddElementAttackIfContinueEatGem : global::PassiveSkill2
     public AddElementAttackIfContinueEatGem(int p0, float p1, int p2, int p3) { }
     public AddElementAttackIfContinueEatGem() { }
 }
-public class AddEnemyCD : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AddEnemyCD(int p0, int p1, int p2) { }
-    public AddEnemyCD() { }
-}
-public class AddEnemyCDbyElement : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public AddEnemyCDbyElement(int p0, int[] p1, int p2) { }
-    public AddEnemyCDbyElement() { }
-}
-public class AddEnemyCDbyElementStatus : global::Status
-{
-    public AddEnemyCDbyElementStatus(int[] p0, ref int p1) { }
-    public AddEnemyCDbyElementStatus() { }
-}
-public class AddEnemyCDStatus : global::Status
-{
-    public AddEnemyCDStatus(int[] p0, ref int p1) { }
-    public AddEnemyCDStatus() { }
-}
 public class AddExtraFullAttack : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -253,28 +231,6 @@ public class ChangeDropChanceObject
 {
     public ChangeDropChanceObject() { }
     public void Clear() { throw null; }
-}
-public class ChangeEnemyElement : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ChangeEnemyElement(int p0, int p1, int p2) { }
-    public ChangeEnemyElement() { }
-}
-public class ChangeEnemyElementAndIncreaseOppositeDamageAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ChangeEnemyElementAndIncreaseOppositeDamageAS(float p0, int p1, int p2, int p3) { }
-    public ChangeEnemyElementAndIncreaseOppositeDamageAS() { }
-}
-public class ChangeEnemyElementAndIncreaseOppositeDamageStatus : global::Status
-{
-    public ChangeEnemyElementAndIncreaseOppositeDamageStatus(int[] p0, ref int p1) { }
-    public ChangeEnemyElementAndIncreaseOppositeDamageStatus() { }
-}
-public class ChangeEnemyElementStatus : global::Status
-{
-    public ChangeEnemyElementStatus(int[] p0, ref int p1) { }
-    public ChangeEnemyElementStatus() { }
 }
 public class ChangePuzzleGem_EA : global::EnemyAttribute
 {
@@ -496,17 +452,6 @@ public class EnemyAttackEffectManager
     public global::EnemyAttackEffect GetEnemyAttackEffect(int p0) { throw null; }
     public static global::EnemyAttackEffectManager GetInstance() { throw null; }
 }
-public class EnemyDefenceZeroStatus : global::Status
-{
-    public EnemyDefenceZeroStatus(int[] p0, ref int p1) { }
-    public EnemyDefenceZeroStatus() { }
-}
-public class EnemyDefenceZeroStatus_AS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public EnemyDefenceZeroStatus_AS(int p0, int p1) { }
-    public EnemyDefenceZeroStatus_AS() { }
-}
 public class EnemyStatusActiveSkill
 {
     public EnemyStatusActiveSkill() { }
@@ -572,17 +517,6 @@ public class FloatInterface
     public FloatInterface() { }
     public float Value;
     public static implicit operator global::FloatInterface(float v) { throw null; }
-}
-public class FreezeEnemyAndChangeElement : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public FreezeEnemyAndChangeElement(int p0, int p1, int p2, float p3, object p4) { }
-    public FreezeEnemyAndChangeElement() { }
-}
-public class FreezeEnemyAndChangeElementStatus : global::Status
-{
-    public FreezeEnemyAndChangeElementStatus(int[] p0, ref int p1) { }
-    public FreezeEnemyAndChangeElementStatus() { }
 }
 public class FullyRecoverEachRoundEA : global::EnemyAttribute
 {
@@ -705,17 +639,6 @@ public class HuetPlayer : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public HuetPlayer(float p0) { }
     public HuetPlayer() { }
-}
-public class HypnosisEnemyAS : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public HypnosisEnemyAS(int p0, int p1, bool isHypnosisAlly, bool isActive) { }
-    public HypnosisEnemyAS() { }
-}
-public class HypnosisStatus : global::Status
-{
-    public HypnosisStatus(int[] p0, ref int p1) { }
-    public HypnosisStatus() { }
 }
 public class iBuildSetting
 {
@@ -1239,22 +1162,11 @@ public class PlayerMonsterInstance : global::UnityEngine.MonoBehaviour
     public void Save(int[] p0, ref int p1) { throw null; }
     public void UsePassiveSkill() { throw null; }
 }
-public class PoisonActiveSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public PoisonActiveSkill(int p0, float p1, int p2) { }
-    public PoisonActiveSkill() { }
-}
 public class PoisonEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public PoisonEA(float p0, bool p1) { }
     public PoisonEA() { }
-}
-public class PoisonStatus : global::Status
-{
-    public PoisonStatus(int[] p0, ref int p1) { }
-    public PoisonStatus() { }
 }
 public class PowerUpIfHadnotAttack : global::PassiveSkill2
 {
@@ -1444,17 +1356,6 @@ public class ReduceDamageBasedOnNumGem : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public ReduceDamageBasedOnNumGem(float p0, float p1, int p2) { }
     public ReduceDamageBasedOnNumGem() { }
-}
-public class ReduceEnemyDefenceActiveSkill : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public ReduceEnemyDefenceActiveSkill(int p0, float p1, int p2) { }
-    public ReduceEnemyDefenceActiveSkill() { }
-}
-public class ReduceEnemyDefenceStatus : global::Status
-{
-    public ReduceEnemyDefenceStatus(int[] p0, ref int p1) { }
-    public ReduceEnemyDefenceStatus() { }
 }
 public class ReducePlayerAttackExceptElementEA : global::EnemyAttribute
 {
@@ -1742,17 +1643,6 @@ public class Succession_EA : global::EnemyAttribute
     public Succession_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class SuckBloodEachTurnBaseOnEnemy : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public SuckBloodEachTurnBaseOnEnemy(float p0, int p1, int p2, int p3, int p4) { }
-    public SuckBloodEachTurnBaseOnEnemy() { }
-}
-public class SuckBloodEachTurnEnemyStatus : global::Status
-{
-    public SuckBloodEachTurnEnemyStatus(int[] p0, ref int p1) { }
-    public SuckBloodEachTurnEnemyStatus() { }
-}
 public class SuggestTeam_Prefab : global::UnityEngine.MonoBehaviour
 {
     public SuggestTeam_Prefab() { }
@@ -1782,17 +1672,6 @@ public class ThreeElementsAttribute : global::EnemyAttribute
 {
     public ThreeElementsAttribute() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class TurnEnemy : global::ActiveSkill
-{
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public TurnEnemy(int p0, int p1) { }
-    public TurnEnemy() { }
-}
-public class TurnEnemyStatus : global::Status
-{
-    public TurnEnemyStatus(int[] p0, ref int p1) { }
-    public TurnEnemyStatus() { }
 }
 public class Tutorial
 {
