@@ -452,11 +452,6 @@ public class EnemyAttackEffectManager
     public global::EnemyAttackEffect GetEnemyAttackEffect(int p0) { throw null; }
     public static global::EnemyAttackEffectManager GetInstance() { throw null; }
 }
-public class EnemyStatusActiveSkill
-{
-    public EnemyStatusActiveSkill() { }
-    public static int blockedEnemyStatusActiveSkill;
-}
 public class EvoluteEffect2
 {
     public EvoluteEffect2() { }

@@ -18,6 +18,6 @@ public class AddEnemyCDbyElement : AddEnemyCD
 
 	protected override EnemyStatus NewStatus(PlayerMonsterInstance playerMonster)
 	{
-		return new AddEnemyCDbyElementStatus(_addCD, _id, playerMonster);
+		return new AddEnemyCDbyElementStatus(_numOfTurn, _id, playerMonster);
 	}
 }

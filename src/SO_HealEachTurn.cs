@@ -3,7 +3,7 @@
 /// </summary>
 public class SO_HealEachTurn : SkillOutcome
 {
-	readonly float _amount;
+	protected readonly float _amount;
 
 	public SO_HealEachTurn(float amount)
 	{
@@ -23,6 +23,11 @@ public class SO_HealEachTurn : SkillOutcome
 	void BeforeEndWholeRoundFunc()
 	{
 		if (Puzzle.protectedData.haveMoved && _isValidDelegate())
-			AddBlood.Heal(_amount);
+			EachRound();
+	}
+
+	protected virtual void EachRound()
+	{
+		AddBlood.Heal(_amount);
 	}
 }

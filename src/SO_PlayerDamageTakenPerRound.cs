@@ -1,29 +1,14 @@
 /// <summary>
-/// Costs the team a share of its maximum HP at the end of each round with a move where the
-/// condition held.
+/// SO_HealEachTurn the other way: the team loses hpPercent of its maximum HP each such round.
 /// </summary>
-public class SO_PlayerDamageTakenPerRound : SkillOutcome
+public class SO_PlayerDamageTakenPerRound : SO_HealEachTurn
 {
-	readonly float _hpPercent;
-
-	public SO_PlayerDamageTakenPerRound(float hpPercent)
+	public SO_PlayerDamageTakenPerRound(float hpPercent) : base(hpPercent)
 	{
-		_hpPercent = hpPercent;
 	}
 
-	protected override void _Activate()
+	protected override void EachRound()
 	{
-		SkillInstance.beforeEndWholeRoundEvent += BeforeEndWholeRoundFunc;
-	}
-
-	protected override void _DeActivate()
-	{
-		SkillInstance.beforeEndWholeRoundEvent -= BeforeEndWholeRoundFunc;
-	}
-
-	void BeforeEndWholeRoundFunc()
-	{
-		if (Puzzle.protectedData.haveMoved && _isValidDelegate())
-			HurtPlayerAS.Hurt(PlayerData.mMaxHP * _hpPercent);
+		HurtPlayerAS.Hurt(PlayerData.mMaxHP * _amount);
 	}
 }

@@ -1,17 +1,13 @@
 /// <summary>
 /// For numOfTurn rounds, every enemy turns its attacks on itself.
 /// </summary>
-public class TurnEnemy : ActiveSkill
+public class TurnEnemy : EnemyStatusActiveSkill
 {
-	public readonly int _numOfTurn;
-	public readonly int _id;
-	public int _grouping = 208;
-	protected bool _allEnemies = true;
-
 	public TurnEnemy(int numOfTurn, int id)
 	{
 		_numOfTurn = numOfTurn;
 		_id = id;
+		_grouping = 208;
 	}
 
 	/// <summary>
@@ -22,26 +18,7 @@ public class TurnEnemy : ActiveSkill
 		AreaDamageSkill.Hit(enemy, enemy.mData.mAttack, enemy.mData.mElement, null, true, false, 16);
 	}
 
-	/// <summary>
-	/// Refused while enemy-status skills are blocked or an enemy already has this status.
-	/// </summary>
-	public override bool CheckCanUse()
-	{
-		return EnemyStatusActiveSkill.blockedEnemyStatusActiveSkill == 0 && Status.CanUseThisEnemyStatus(_grouping);
-	}
-
-	public override void Activate(PlayerMonsterInstance playerMonster)
-	{
-		AudioController.sfx.Play(Sound1.instance.useBasicActiveSkill);
-		foreach (EnemyInstance enemy in AreaDamageSkill.AliveEnemies())
-		{
-			enemy.AddStatus(NewStatus(playerMonster));
-			if (!_allEnemies)
-				break;
-		}
-	}
-
-	protected virtual EnemyStatus NewStatus(PlayerMonsterInstance playerMonster)
+	protected override EnemyStatus NewStatus(PlayerMonsterInstance playerMonster)
 	{
 		return new TurnEnemyStatus(_numOfTurn, _id, playerMonster);
 	}
