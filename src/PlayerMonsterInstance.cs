@@ -60,6 +60,9 @@ public class PlayerMonsterInstance : MonoBehaviour
 			data.totalActiveSkillRound = data.currentActiveSkillRound = overrideActiveSkillCD[0];
 		}
 		DisableOverrideSkillEffect();
+		// An on/off skill marks the member while it is on.
+		if (activeSkill.activeSkillType == 1)
+			((OnOffActiveSkill)activeSkill).CreateIcon(this);
 		ShowCD();
 	}
 
