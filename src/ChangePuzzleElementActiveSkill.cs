@@ -36,7 +36,7 @@ public class ChangePuzzleElementActiveSkill : ChangeGemElementActiveSkillParent
 	protected int[] Candidates()
 	{
 		List<int> result = new List<int>();
-		foreach (int i in (int[])GetPuzzleGemIndex())
+		foreach (int i in GetPuzzleGemIndex())
 			if (IsChanged(Puzzle.protectedInstance.puzzleGems[i]))
 				result.Add(i);
 		return result.ToArray();
