@@ -449,10 +449,6 @@ public class ChangeToTargetGemAndOther_EA : global::EnemyAttribute
     public ChangeToTargetGemAndOther_EA(int p0, int p1) { }
     public ChangeToTargetGemAndOther_EA() { }
 }
-public class CharacterStoryPanel
-{
-    public CharacterStoryPanel() { }
-}
 public class ChargePlayerSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -464,11 +460,6 @@ public class ChargePlayerSkill_EA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public ChargePlayerSkill_EA(int p0) { }
     public ChargePlayerSkill_EA() { }
-}
-public enum ClaimRewardAllType
-{
-    COIN,
-    DIAMOND,
 }
 public class ClearStatusToAttack : global::ActiveSkill
 {
@@ -1507,10 +1498,6 @@ public class Payment
     public Payment() { }
     public static void Pay(object p0, global::System.Action p1, global::System.Action p2) { throw null; }
 }
-public enum PLATFORM_ONLY_TYPE
-{
-    PLATFORM_ONLY_VIP,
-}
 public class PlayerHP1WhenBossDead : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1697,18 +1684,6 @@ public class PuzzleGem
     public void RemoveBlock() { throw null; }
     public void UpdateAppearance(int p0) { throw null; }
 }
-public class Quest_Menu_View
-{
-    public Quest_Menu_View() { }
-    public static void GetRewardList(global::QuestType p0, global::System.Action p1) { throw null; }
-}
-public enum QuestType
-{
-    MISSION,
-    PROMOTION,
-    REWARD,
-    VIP,
-}
 public class RandaomChangePuzzleElement : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1848,11 +1823,6 @@ public class RemoveFreezeSkill : global::ActiveSkill
     public RemoveFreezeSkill() { }
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
 }
-public class RentalCardManager
-{
-    public RentalCardManager() { }
-    public static global::System.Collections.Generic.List<global::CardIcon> rentalCardList;
-}
 public class ResetPuzzle_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1875,11 +1845,6 @@ public class ReturnAttackAndHpOverPercentNoDieState : global::Status
 {
     public ReturnAttackAndHpOverPercentNoDieState(int[] p0, ref int p1) { }
     public ReturnAttackAndHpOverPercentNoDieState() { }
-}
-public enum RewardDisplayType
-{
-    DIAMOND_REWARD,
-    BASIC,
 }
 public class Ripple : global::ActiveSkill
 {
@@ -2100,16 +2065,6 @@ public class SocialPlatformManager
     public static global::SocialPlatformManager GetInstance() { throw null; }
     public dynamic GetUserInfoByUid(int p0) { throw null; }
 }
-public enum SortType
-{
-    RARITY,
-    NEW_GET,
-    FAVOUR,
-    ATTRIBUTE,
-    HP,
-    ATTACK,
-    RECOVER,
-}
 public class SouldNotEatLightDark_EA : global::EnemyAttribute
 {
     public SouldNotEatLightDark_EA() { }
@@ -2178,15 +2133,6 @@ public class SuggestTeamDesc_Prefab : global::UnityEngine.MonoBehaviour
 }
 public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0(ref int[] p0, int p1);
 public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1(ref int[] p0, int p1);
-public class TencentMailGiftType
-{
-    public TencentMailGiftType() { }
-}
-public enum TencentMailType
-{
-    REQUEST_EVENT_MAIL,
-    REQUEST_SYSTEM_MAIL,
-}
 public class ThreeElementsAttribute : global::EnemyAttribute
 {
     public ThreeElementsAttribute() { }
