@@ -716,19 +716,6 @@ public class EraseMiddleRowAndAddDamage : global::ActiveSkill
     public EraseMiddleRowAndAddDamage() { }
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
 }
-public class EvoluteEffect2
-{
-    public EvoluteEffect2() { }
-    public global::UnityEngine.Animation animation;
-    public dynamic evoulteCard_GO;
-    public float heigth;
-    public global::UnityEngine.Renderer light_R;
-    public dynamic monster_GO;
-    public dynamic scaleBaseMonster_T;
-    public void GetFoodData(int p0) { throw null; }
-    public void SetCardRareUv2(int p0, dynamic p1) { throw null; }
-    public void Setfood_GORender(global::CardIcon[] p0) { throw null; }
-}
 public class ExtendAttackAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -789,11 +776,6 @@ public class FixedShapeEA : global::EnemyAttribute
     public FixedShapeEA(int p0, bool p1, bool p2) { }
     public FixedShapeEA() { }
 }
-public class FlexibleBorder
-{
-    public FlexibleBorder() { }
-    public void Scale(int p0, int p1) { throw null; }
-}
 public class FreeMoveGem_Status : global::Status
 {
     public FreeMoveGem_Status(int[] p0, ref int p1) { }
@@ -825,11 +807,6 @@ public class FullyRecoverEachRoundForAllEA : global::EnemyAttribute
 {
     public FullyRecoverEachRoundForAllEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class GameCenter
-{
-    public GameCenter() { }
-    public static void GameCenter_Auth(global::System.Action p0, bool p1) { throw null; }
 }
 public class GamePlay
 {
@@ -1014,11 +991,6 @@ public class IgnorePassiveSkillEA : global::EnemyAttribute
 {
     public IgnorePassiveSkillEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class IMPlatformIcon_Prefab : global::UnityEngine.MonoBehaviour
-{
-    public IMPlatformIcon_Prefab() { }
-    public void Setup(global::UnityEngine.Transform p0) { throw null; }
 }
 public class InactivatePuzzle
 {
@@ -1268,13 +1240,6 @@ public class LowerGodFinger : global::ActiveSkill
     public LowerGodFinger(float p0) { }
     public LowerGodFinger() { }
 }
-public class LuckyDrawTen_Prefab
-{
-    public LuckyDrawTen_Prefab() { }
-    public void Hide() { throw null; }
-    public void Setup(global::System.Collections.Generic.List<global::Card> p0, global::System.Action p1) { throw null; }
-    public void Show(global::System.Action p0) { throw null; }
-}
 public class MainController
 {
     public MainController() { }
@@ -1492,11 +1457,6 @@ public class ParryStatusAS : global::ActiveSkill
 public class PartySkill
 {
     public PartySkill() { }
-}
-public class Payment
-{
-    public Payment() { }
-    public static void Pay(object p0, global::System.Action p1, global::System.Action p2) { throw null; }
 }
 public class PlayerHP1WhenBossDead : global::EnemyAttribute
 {
@@ -2120,16 +2080,6 @@ public class SuckBloodEachTurnEnemyStatus : global::Status
 {
     public SuckBloodEachTurnEnemyStatus(int[] p0, ref int p1) { }
     public SuckBloodEachTurnEnemyStatus() { }
-}
-public class SuggestTeam_Prefab : global::UnityEngine.MonoBehaviour
-{
-    public SuggestTeam_Prefab() { }
-    public void Setup(string p0, string p1, global::System.Collections.Generic.List<int> p2) { throw null; }
-}
-public class SuggestTeamDesc_Prefab : global::UnityEngine.MonoBehaviour
-{
-    public SuggestTeamDesc_Prefab() { }
-    public void Setup(string p0) { throw null; }
 }
 public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0(ref int[] p0, int p1);
 public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1(ref int[] p0, int p1);

@@ -399,6 +399,13 @@ namespace UnityEngine
 
 	public static class Social
 	{
+		/// <summary>The device's player: signing in always succeeds (the account is the machine's own).</summary>
+		public static SocialPlatforms.ILocalUser localUser { get; } = new LocalUser();
+		class LocalUser : SocialPlatforms.ILocalUser
+		{
+			public bool authenticated { get; private set; }
+			public void Authenticate(Action<bool> callback) { authenticated = true; callback(true); }
+		}
 		public static void ShowAchievementsUI() => Debug.Log("Social: achievements shown");
 		public static void ShowLeaderboardUI() => Debug.Log("Social: leaderboard shown");
 	}
@@ -455,5 +462,14 @@ namespace UnityEngine
 		public static string operatingSystem => Environment.OSVersion.VersionString;
 		public static int systemMemorySize => (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes >> 20);
 		public static string deviceUniqueIdentifier => Convert.ToHexString(System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + Environment.UserName))).ToLowerInvariant();
+	}
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ILocalUser
+	{
+		bool authenticated { get; }
+		void Authenticate(System.Action<bool> callback);
 	}
 }
