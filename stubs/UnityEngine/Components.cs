@@ -40,6 +40,7 @@ namespace UnityEngine
 			get
 			{
 				Mesh m = GetComponent<MeshFilter>()?.sharedMesh;
+				if ((m == null || m.vertices.Length == 0) && GetComponent<TextMesh>() is TextMesh text) return text.Bounds();
 				if (m == null || m.vertices.Length == 0) return new Bounds(transform.position, Vector3.zero);
 				Vector3[] w = m.vertices.Select(v => transform.TransformPoint(v)).ToArray();
 				var min = new Vector3(w.Min(v => v.x), w.Min(v => v.y), w.Min(v => v.z));
@@ -174,6 +175,16 @@ namespace UnityEngine
 		public float characterSize = 1, offsetZ, lineSpacing = 1;
 		public int fontSize;
 		public Color color = Color.white;
+
+		// The font is art and not shipped: a character is characterSize wide and a line characterSize * lineSpacing
+		// high; rich-text tags take no room.
+		internal Bounds Bounds()
+		{
+			string shown = System.Text.RegularExpressions.Regex.Replace(text ?? "", "<[^>]*>", "");
+			string[] lines = shown.Split('\n');
+			Vector3 size = shown == "" ? Vector3.zero : new Vector3(lines.Max(l => l.Length) * characterSize, lines.Length * characterSize * lineSpacing, 0);
+			return new Bounds(transform.position, Vector3.Scale(size, transform.lossyScale));
+		}
 	}
 
 	public class Shader : Object

@@ -182,7 +182,7 @@ namespace UnityEngine
 			return go;
 		}
 
-		static void Apply(Component c, JsonElement fields, Transform[] roots, bool template)
+		static void Apply(object c, JsonElement fields, Transform[] roots, bool template)
 		{
 			foreach (var f in fields.EnumerateObject())
 			{
@@ -221,6 +221,13 @@ namespace UnityEngine
 			if (t == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1);
 			if (t == typeof(Rect)) return new Rect(n[0], n[1], n[2], n[3]);
 			if (t.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(t, v.GetString()) : Enum.ToObject(t, v.GetInt32());
+			// A [Serializable] class of the game (it may hold references) is described by its fields, as a component is.
+			if (v.ValueKind == JsonValueKind.Object && t.IsClass && t.IsSerializable && t.Namespace?.StartsWith("System") != true)
+			{
+				object o = Activator.CreateInstance(t, true);
+				Apply(o, v, roots, template);
+				return o;
+			}
 			return v.Deserialize(t, new JsonSerializerOptions { IncludeFields = true });
 		}
 
