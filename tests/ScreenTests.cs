@@ -41,7 +41,7 @@ public class ScreenTests
 		vc.cacheObjectsArea_T = new GameObject("Cache").transform;
 		vc.cacheObjectsArea_T.gameObject.SetActive(false);
 		coreObject.SetActive(true);
-		ViewController.dialogBlock = false;
+		ViewController.dialogBlock = ViewController.block = false;
 		TencentManager.GetInstance().TC_Login(TencentManager.TC_LoginType.QQ, TencentManager.STATE_LOGIN);
 		Call(done => Game.Login(done, false, null));
 		return Game.runtimeData.user;
@@ -73,6 +73,8 @@ public class ScreenTests
 		target.SendMessage("OnTap", null, SendMessageOptions.DontRequireReceiver);
 		Engine.Step(1 / 30f);
 	}
+
+	static int Shares() => System.IO.Directory.GetFiles(Application.persistentDataPath, "share_*.png").Length;
 
 	static string Dialog()
 	{
@@ -114,6 +116,121 @@ public class ScreenTests
 		Assert.True(Engine.RunUntil(() => GameObject.Find("Cutscene") != null, 5f));
 		Idle(ViewIndex.SOCIAL_REWARD);
 		Assert.Equal(user.diamond + 5, Game.runtimeData.user.diamond);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void DiamondShop()
+	{
+		User user = Boot();
+		bool back = false;
+		new DiamondRequire(() => back = true);
+		Tap("DialogButton0");
+		Idle(ViewIndex.SHOP_DIAMOND_MENU);
+		Assert.Equal(new[] { "6 diamonds", "30 diamonds", "98 diamonds" }, new[] { 0, 1, 2 }.Select(i => GameObject.Find("ListItem" + i).GetComponent<ScrollMenuOption>().title_TM.text));
+
+		// The billing stand-in answers unpaid: a notice, then the shop again with no diamonds given.
+		Tap("ListItem1");
+		Assert.Equal("LABEL_TC_133|LABEL_TC_134", Dialog());
+		Tap("DialogButton0");
+		Assert.True(Engine.RunUntil(() => Dialog() == "|The purchase was not completed.", 5f));
+		Tap("DialogButton0");
+		Idle(ViewIndex.SHOP_DIAMOND_MENU);
+		Assert.Equal(user.diamond, Game.runtimeData.user.diamond);
+
+		Core.Config.disablePurchaseButton = true;
+		new DiamondRequire(() => back = true);
+		Core.Config.disablePurchaseButton = false;
+		Assert.Equal("DIALOG_PAYMENT_NOT_AVAILABLE_TITLE|DIALOG_PAYMENT_NOT_AVAILABLE", Dialog());
+		Tap("DialogButton0");
+		Assert.True(back);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void DrawResult()
+	{
+		Boot();
+		Call(done => Game.LuckyDraw("diamond", 2, done, null, false, null));
+		Game.runtimeData.luckyDrawType = Game.RuntimeData.LuckyDrawType.DIAMOND;
+		Game.runtimeData.afterLuckyDrawView = ViewIndex.TEAM_TAB_TEAM;
+		Open(ViewIndex.SHOP_DRAWCARDS_RESULT);
+		Transform grid = GameObject.Find("Grid").transform;
+		Assert.Equal(2, grid.GetComponentsInChildren<MenuIcon>().Length);
+		Assert.Empty(grid.GetComponentsInChildren<CardIcon>());
+
+		// A tap reveals the cards one by one; a new card opens its card view until tapped.
+		Tap("TouchDetection");
+		int cardViews = 0;
+		Assert.True(Engine.RunUntil(() => {
+			if (GameObject.Find("TapDetection") != null) { cardViews++; Tap("TapDetection"); }
+			return GameObject.Find("RightButton") != null;
+		}, 30f));
+		Assert.Equal(Game.runtimeData.lastLuckyDrawCards.Select(c => c.cardId), grid.GetComponentsInChildren<CardIcon>().Select(c => c.card.cardId));
+		Console.WriteLine(string.Join(",", Game.runtimeData.lastLuckyDrawCards.Select(c => c.monsterId + "/" + c.star + "/" + c.rare)) + " views " + cardViews);
+
+		// The share offer: the QQ zone share shows the share page, and the screenshot goes to the SDK.
+		Tap("LeftButton");
+		int shares = Shares();
+		Tap("DialogButton1");
+		Assert.True(Engine.RunUntil(() => Shares() == shares + 1, 10f));
+		Assert.Null(GameObject.Find("LuckyDrawTen_Prefab"));
+		Tap("RightButton");
+		Idle(ViewIndex.TEAM_TAB_TEAM);
+		Assert.Empty(Engine.errors);
+	}
+
+	static bool Shown(string name) => GameObject.Find(name) != null;
+
+	[Fact]
+	public void CardViews()
+	{
+		User user = Boot();
+		// The icon of a gold water card: its sprite, its element frame, darkened, see-through.
+		Card gold = new Card(3, 10);
+		CardIcon icon = CardIcon.Create(gold, null);
+		icon.SetFakeBorder(gold.element);
+		Assert.Equal(icon.tk2dIcon_Sprite.GetSpriteIdByName("0003"), icon.tk2dIcon_Sprite.spriteId);
+		Assert.Equal(icon.fakeBorder_Sprite.GetSpriteIdByName("FRAME_WATER"), icon.fakeBorder_Sprite.spriteId);
+		icon.SetDarken(true);
+		Assert.Equal(new Color(0.282f, 0.282f, 0.282f, 1), icon.tk2dIcon_Sprite.color);
+		icon.SetTransparent(true);
+		Assert.Equal(0.6f, icon.tk2dIcon_Sprite.color.a);
+
+		// A long tap pops up the card's details: its frame and a star per star.
+		icon.SendMessage("OnLongTap");
+		Assert.True(Engine.RunUntil(() => Shown("TapDetection"), 5f));
+		CardView view = (CardView)GameObject.FindObjectOfType(typeof(CardView));
+		Assert.Equal(("Sea Dragon", "10", "/ 70"), (view.cardFrame.frameComponents.name_TC.Text, view.cardFrame.frameComponents.lv_TC.Text, view.cardFrame.frameComponents.maxLv_TC.Text));
+		RareStarIcon[] stars = view.GetComponentsInChildren<RareStarIcon>();
+		Assert.Equal(4, stars.Length);
+		Assert.True(stars[0].effectFlash_PS.playOnAwake);
+		Tap("TapDetection");
+		Assert.True(Engine.RunUntil(() => !Shown("CardView_Prefab"), 5f));
+
+		// A new gold card is revealed with the get and change animations; the first tap shares it
+		// with the QZone overlay.
+		Game.runtimeData.isNewCard = true;
+		bool left = false;
+		int shares = Shares();
+		CardViewController.CardGet(gold, () => left = true);
+		Assert.True(Engine.RunUntil(() => Shown("CardGetAnimation_Prefab"), 5f));
+		Assert.True(Engine.RunUntil(() => Shown("CardChangedAnimation_Prefab") && !Shown("CardGetAnimation_Prefab"), 10f));
+		Assert.True(Engine.RunUntil(() => Shown("TapDetection"), 10f));
+		Tap("TapDetection");
+		Assert.True(Engine.RunUntil(() => Shown("QZone") && GameObject.Find("QZone").GetComponent<QZoneShare>().UserUID.Text.Contains("ID: " + user.uid), 5f));
+		Assert.True(Engine.RunUntil(() => left && Shares() == shares + 1, 10f));
+
+		// Evolution: the materials in their slots, the new-card animation, then the changed card.
+		Card sprite = user.inventory.cards.First(c => c.monsterId == 1);
+		Game.runtimeData.monsterEvolveTarget = new Monster(1);
+		left = false;
+		CardViewController.Evolute(sprite, () => left = true);
+		Assert.True(Engine.RunUntil(() => Shown("Food1") && !Shown("Food2"), 5f));
+		Assert.True(Engine.RunUntil(() => Shown("CardNewAnimation_Prefab"), 10f));
+		Assert.True(Engine.RunUntil(() => Shown("TapDetection"), 15f));
+		Tap("TapDetection");
+		Assert.True(Engine.RunUntil(() => left, 5f));
 		Assert.Empty(Engine.errors);
 	}
 }
