@@ -25,6 +25,10 @@ public class Payment
 		TencentManager.TC_ResetIAPEvent();
 		TencentManager.TC_PurchaseSuccessEvent += purchase => TencentManager.GetInstance().TC_RefreshToken(Game.runtimeData.registrationType, TencentManager.STATE_CREATE_ORDER);
 		TencentManager.TC_PurchaseFailEvent += code => {
+			// No order follows, so the pending continuations are dropped.
+			TencentManager.option = null;
+			TencentManager.successAction = TencentManager.cancelAction = null;
+			TencentManager.failAction = null;
 			DialogBuilder dialog = new DialogBuilder();
 			dialog.SetMessage(Locale.t("DIALOG_PAYMENT_FAILED"));
 			dialog.AddButton(Locale.t("LABEL_OK"), onFail);

@@ -63,7 +63,7 @@ public class ScreenTests
 	// Runs frames until the view is on screen and no switch runs.
 	static void Idle(ViewIndex view)
 	{
-		Assert.True(Engine.RunUntil(() => ViewController.currentViewIndex == view && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY, 10f), "not on " + view);
+		Assert.True(Engine.RunUntil(() => ViewController.currentViewIndex == view && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY, 10f), "not on " + view + ": " + ViewController.switchFlowStep + " " + ViewController.currentViewIndex + Dialog() + string.Join("\n", Engine.errors));
 	}
 
 	static void Tap(string name)
@@ -154,6 +154,7 @@ public class ScreenTests
 		Call(done => Game.LuckyDraw("diamond", 2, done, null, false, null));
 		Game.runtimeData.luckyDrawType = Game.RuntimeData.LuckyDrawType.DIAMOND;
 		Game.runtimeData.afterLuckyDrawView = ViewIndex.TEAM_TAB_TEAM;
+		int fresh = Game.runtimeData.lastLuckyDrawCards.Select(c => c.monsterId).Distinct().Count(id => !Game.runtimeData.storedCollectedMonstersId.Contains(id));
 		Open(ViewIndex.SHOP_DRAWCARDS_RESULT);
 		Transform grid = GameObject.Find("Grid").transform;
 		Assert.Equal(2, grid.GetComponentsInChildren<MenuIcon>().Length);
@@ -164,10 +165,10 @@ public class ScreenTests
 		int cardViews = 0;
 		Assert.True(Engine.RunUntil(() => {
 			if (GameObject.Find("TapDetection") != null) { cardViews++; Tap("TapDetection"); }
-			return GameObject.Find("RightButton") != null;
+			return Shown("RightButton") && iTouch.enable;
 		}, 30f));
 		Assert.Equal(Game.runtimeData.lastLuckyDrawCards.Select(c => c.cardId), grid.GetComponentsInChildren<CardIcon>().Select(c => c.card.cardId));
-		Console.WriteLine(string.Join(",", Game.runtimeData.lastLuckyDrawCards.Select(c => c.monsterId + "/" + c.star + "/" + c.rare)) + " views " + cardViews);
+		Assert.Equal(fresh, cardViews);
 
 		// The share offer: the QQ zone share shows the share page, and the screenshot goes to the SDK.
 		Tap("LeftButton");
