@@ -234,4 +234,40 @@ public class ScreenTests
 		Assert.True(Engine.RunUntil(() => left, 5f));
 		Assert.Empty(Engine.errors);
 	}
+
+	[Fact]
+	public void TeamEdit()
+	{
+		User user = Boot();
+		Card[] team = user.currentTeam.cards.Values.ToArray();
+		Card spare = user.inventory.cards.Single(c => !team.Contains(c));
+		Open(ViewIndex.TEAM_SELECTION_MULTI);
+		var view = (Team_SetMultiTeammate_View)ViewController.currentView;
+		Func<Card, GridViewDataCardIcon> icon = card => view.gridPrefab.GetAvailableItems().Single(i => i.Key.card == card).Value;
+		Action<Card> pick = card => { icon(card).cardIcon.SendMessage("OnTap"); Engine.Step(1 / 30f); };
+		Assert.Equal(("L", "3"), (icon(team[0]).addOn.topText_TC.Text, icon(team[2]).addOn.topText_TC.Text));
+		Assert.False(icon(spare).canSelect);
+
+		// A free slot takes the spare card; OK writes the team.
+		pick(team[2]);
+		pick(spare);
+		Tap("RightButton");
+		Idle(ViewIndex.TEAM_TAB_TEAM);
+		Assert.Equal(new[] { team[0], team[1], spare, team[3], team[4] }, user.currentTeam.cards.Values);
+
+		// Over the team cost a card cannot be picked: a tap shows it instead. Back leaves the team as it was.
+		user.teamSize = user.currentTeam.cards.Values.Sum(c => c.size) - 1;
+		Open(ViewIndex.TEAM_SELECTION_MULTI);
+		view = (Team_SetMultiTeammate_View)ViewController.currentView;
+		pick(team[1]);
+		pick(team[2]);
+		Assert.Contains("LABEL_141", icon(team[2]).addOn.midText_TC.Text);
+		Assert.True(Engine.RunUntil(() => Shown("TapDetection"), 5f));
+		Tap("TapDetection");
+		Assert.True(Engine.RunUntil(() => !Shown("CardView_Prefab") && iTouch.enable, 5f));
+		Tap("BackButton");
+		Idle(ViewIndex.TEAM_TAB_TEAM);
+		Assert.Equal(team[1], user.currentTeam.cards[1]);
+		Assert.Empty(Engine.errors);
+	}
 }
