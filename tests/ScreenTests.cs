@@ -12,12 +12,17 @@ public class ScreenTests
 	static ScreenTests()
 	{
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "screen-tests"));
+		url = "http://127.0.0.1:" + FreePort() + "/";
+		Program.Start(new Uri(url).Port);
+	}
+
+	static int FreePort()
+	{
 		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
 		listener.Start();
 		int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
 		listener.Stop();
-		Program.Start(port);
-		url = "http://127.0.0.1:" + port + "/";
+		return port;
 	}
 
 	// A started program signed in with QQ as a new player.
@@ -268,6 +273,89 @@ public class ScreenTests
 		Tap("BackButton");
 		Idle(ViewIndex.TEAM_TAB_TEAM);
 		Assert.Equal(team[1], user.currentTeam.cards[1]);
+		Assert.Empty(Engine.errors);
+	}
+
+	static string Title() => ViewController.titleBar.title_TM.text;
+
+	[Fact]
+	public void Preferences()
+	{
+		Boot();
+		// The manual: topic, section, then the page in a scrolling message.
+		Open(ViewIndex.PREFERENCES_GAME_MANUAL);
+		Tap("ListItem1");
+		Idle(ViewIndex.PREFERENCES_GAME_MANUAL_SUB);
+		Assert.Equal(("HELP_2", "HELP_2_5"), (Title(), GameObject.Find("ListItem4").GetComponent<ScrollMenuOption>().title_TM.text));
+		Tap("ListItem0");
+		Idle(ViewIndex.PREFERENCES_GAME_MANUAL_CONTENT);
+		Assert.Equal(("HELP_2_1", "HELP_2_1_1"), (Title(), ((ScrollMessage)GameObject.FindObjectOfType(typeof(ScrollMessage))).text_TC.Text));
+
+		// Game Center rows sign in to the platform's service first.
+		Open(ViewIndex.PREFERENCES_GAMECENTER);
+		Tap("ListItem0");
+		Assert.True(Social.localUser.authenticated);
+
+		// The server's menu: a sub-menu, and a partner link opened with the Tencent identity.
+		Core.Config.preferenceMenuUrls.Add(new PreferenceMenuItem(BaseJson.Parse<GameJSON.MenuItem>("{\"name\":\"Help\",\"subMenu\":[{\"name\":\"Guides\",\"subMenu\":[{\"name\":\"Forum\",\"url\":\"http://bangbang.qq.com/tos\"}]},{\"name\":\"Site\",\"url\":\"http://example.com/\"}]}")));
+		var data = new View.ViewData();
+		data.setParamObject(Preferences_GenericMenu_View.KEY_MENUITEMS, Core.Config.preferenceMenuUrls[0]);
+		Open(ViewIndex.PREFERENCES_GENERIC_MENU, data);
+		Assert.Equal("Help", Title());
+		Tap("ListItem0");
+		Idle(ViewIndex.PREFERENCES_GENERIC_MENU);
+		Assert.Equal("Guides", Title());
+		Tap("ListItem0");
+		Assert.StartsWith("http://bangbang.qq.com/tos?", Application.lastOpenedURL);
+		Assert.Contains("openid=player1", Application.lastOpenedURL);
+		Core.Config.preferenceMenuUrls.Clear();
+
+		// Without items the menu cannot open.
+		ViewController.SwitchView(ViewIndex.PREFERENCES_GENERIC_MENU);
+		Assert.True(Engine.RunUntil(() => Dialog() == "DIALOG_ACTION_FAIL_TITLE|DIALOG_ACTION_FAIL", 5f));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TencentServices()
+	{
+		User user = Boot();
+		TencentManager tencent = TencentManager.GetInstance();
+		// The SDK's sign-in fields, parsed; a token refresh renews the token and resumes the paused action.
+		TencentLoginData login = tencent.TC_GetLoginData();
+		Assert.Equal(("player1", "desktop_m_qq", "00000000"), (login.openId, login.pf, login.channelId));
+		bool resumed = false;
+		TencentManager.successAction = () => resumed = true;
+		tencent.TC_RefreshToken("qq", TencentManager.STATE_USER_SYNC);
+		Assert.True(Engine.RunUntil(() => resumed, 5f));
+		Assert.NotEqual(login.openKey, tencent.TC_GetLoginData().openKey);
+		TencentManager.successAction = null;
+
+		// The system mail box, and a mail's gift claimed.
+		Call(done => Tencent_Mail.RequestMail(done, null, TencentMailType.REQUEST_SYSTEM_MAIL));
+		Tencent_Mail mail = Assert.Single(MessageManager.GetInstance().mails);
+		Assert.Equal(("Welcome", 3), (mail.title, mail.giftValue));
+		Call(done => Tencent_Mail.ClaimMail(done, null, mail.mailId, login));
+		Assert.Equal((user.diamond + 3, 0), (Game.runtimeData.user.diamond, MessageManager.GetInstance().mails.Count));
+
+		// A screenshot goes to the SDK's share.
+		int shares = Shares();
+		Call(done => Game.TencentShareScreenShot(done, TencentManager.ShareType.TC_NORMAL_SHARE, "Tower"));
+		Assert.True(Engine.RunUntil(() => Shares() == shares + 1, 5f));
+
+		// The heartbeat tells the QQ service who plays, signed with the session hash.
+		var listener = new System.Net.HttpListener();
+		listener.Prefixes.Add("http://127.0.0.1:" + FreePort() + "/");
+		listener.Start();
+		var beat = listener.GetContextAsync();
+		Core.Config.heartbeatQQUrl = listener.Prefixes.First() + "heartbeatCall.php";
+		tencent.StartHeartBeat = true;
+		tencent.CallStartHeartBeat();
+		Assert.True(Engine.RunUntil(() => beat.IsCompleted, 5f));
+		tencent.StopHeartBeat();
+		listener.Stop();
+		Assert.Contains("uid=" + user.uid, beat.Result.Request.Url.Query);
+		Assert.Contains("hash=", beat.Result.Request.Url.Query);
 		Assert.Empty(Engine.errors);
 	}
 }
