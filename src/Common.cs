@@ -83,6 +83,7 @@ public class Common
 	/// </summary>
 	public static void CacheAsPNG(Texture2D texture, string path, string name)
 	{
+		Directory.CreateDirectory(path);
 		File.WriteAllBytes(path + name + ".png", texture.EncodeToPNG());
 	}
 

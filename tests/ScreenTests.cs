@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,7 +12,7 @@ public class ScreenTests
 
 	static ScreenTests()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "screen-tests"));
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(System.IO.Path.GetTempPath(), "screen-tests"));
 		url = "http://127.0.0.1:" + FreePort() + "/";
 		Program.Start(new Uri(url).Port);
 	}
@@ -79,7 +80,7 @@ public class ScreenTests
 		Engine.Step(1 / 30f);
 	}
 
-	static int Shares() => System.IO.Directory.GetFiles(Application.persistentDataPath, "share_*.png").Length;
+	static int Shares() => Directory.GetFiles(Application.persistentDataPath, "share_*.png").Length;
 
 	static string Dialog()
 	{
@@ -356,6 +357,104 @@ public class ScreenTests
 		listener.Stop();
 		Assert.Contains("uid=" + user.uid, beat.Result.Request.Url.Query);
 		Assert.Contains("hash=", beat.Result.Request.Url.Query);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void Ads()
+	{
+		// At start the game connects to Tapjoy with its app id.
+		var log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		Core.Config.Tapjoy_AppId = "tapjoy-app";
+		Boot();
+		Core.Config.Tapjoy_AppId = string.Empty;
+		Console.SetOut(console);
+		Assert.Contains("Tapjoy connected", log.ToString());
+
+		// A new banner is downloaded and cached; the same banner again comes from the cache at once.
+		string image = Path.Combine(Application.persistentDataPath, "ad-" + Guid.NewGuid() + ".png");
+		File.WriteAllBytes(image, new Texture2D(1080, 400).EncodeToPNG());
+		Game.runtimeData.luckyDrawAds = new Game.RuntimeData.LuckyDrawAds { url = new Uri(image).AbsoluteUri, desc1 = "Ten stars!", desc2 = string.Join("\n", Enumerable.Repeat("Lucky draw week.", 20)), drawMonsterIds = new[] { 3, 6, 9, 12, 15, 2, 5 } };
+		AdsBanner banner = ResourcesManager.PrefabLoader.Load<AdsBanner>(ResourcesManager.PrefabLoader.ID.AdsBanner_Prefab);
+		banner.Setup(Game.runtimeData.luckyDrawAds.url);
+		Assert.Equal(Vector3.zero, banner.transform.localScale);
+		Assert.True(Engine.RunUntil(() => banner.transform.localScale == new Vector3(0.5f, 0.5f, 1), 5f));
+		AdsBanner cached = ResourcesManager.PrefabLoader.Load<AdsBanner>(ResourcesManager.PrefabLoader.ID.AdsBanner_Prefab);
+		cached.Setup(Game.runtimeData.luckyDrawAds.url, false);
+		Assert.Equal(new Vector3(0.5f, 0.5f, 1), cached.transform.localScale);
+
+		// Its tap opens the draw's promotion: banner, six of the monsters, and the long text scrolling.
+		banner.SetOnClick();
+		banner.SendMessage("OnTap");
+		Engine.Step(1 / 30f);
+		DrawcardAdsDialog dialog = (DrawcardAdsDialog)GameObject.FindObjectOfType(typeof(DrawcardAdsDialog));
+		Assert.Equal(6, dialog.iconBase_T.childCount);
+		Assert.Equal(Game.runtimeData.luckyDrawAds.desc2, dialog.GetComponentInChildren<ScrollMessage>().text_TC.Text);
+		Assert.Null(GameObject.Find("Desc2"));
+		Tap("Screen");
+		Assert.True(Engine.RunUntil(() => GameObject.FindObjectOfType(typeof(DrawcardAdsDialog)) == null, 5f));
+		File.Delete(image);
+		Assert.Empty(Engine.errors);
+	}
+
+	static T Text<T>(GameObject go) where T : Component
+	{
+		var text = new GameObject("Text");
+		text.transform.parent = go.transform;
+		text.AddComponent<TextMesh>().characterSize = 9;
+		text.AddComponent<MeshRenderer>();
+		text.AddComponent<TextContent>();
+		return go.AddComponent<T>();
+	}
+
+	[Fact]
+	public void Widgets()
+	{
+		Boot();
+		// Badges: hidden at zero, "NEW" below, "99+" above 99, the background as wide as the text.
+		Badge badge = MenuLayer.GetFooter().rewardBadge;
+		badge.SetBadge(0);
+		Assert.False(badge.gameObject.activeSelf);
+		badge.SetBadge(-1);
+		Assert.Equal(("NEW", 5.5f), (badge.number_TC.Text, badge.number_TC.textmesh.characterSize));
+		badge.SetBadge(120);
+		Assert.Equal(("99+", 3 * 9 + 20f), (badge.number_TC.Text, badge.background_9Sprite.dimensions.x));
+		BadgeLarge large = Text<BadgeLarge>(new GameObject("BadgeLarge"));
+		large.tc_Text = large.GetComponentInChildren<TextContent>();
+		large.SetBadge("Sale");
+		Assert.Equal("Sale", large.tc_Text.Text);
+		large.SetBadge(null);
+		Assert.False(large.gameObject.activeSelf);
+
+		// SwapText shows its captions in turn, three seconds each, with their decorations.
+		var marks = new[] { new GameObject("Mark0"), new GameObject("Mark1"), new GameObject("Mark2") };
+		SwapText swap = Text<SwapText>(new GameObject("Swap"));
+		swap.InitText(marks, new[] { "A", "B", "C" }, new Vector3[3]);
+		Engine.RunUntil(() => false, 6.1f);
+		Assert.Equal(("B", false, true), (swap.GetComponentInChildren<TextContent>().Text, marks[0].activeSelf, marks[1].activeSelf));
+		swap.DisplayTextAtIndex(0);
+		Engine.Step(1 / 30f);
+		Assert.Equal("A", swap.GetComponentInChildren<TextContent>().Text);
+
+		// A taller screen than 2:3 gets borders above and below, sized to the screen's width.
+		Environment.SetEnvironmentVariable("UNITY_SCREEN", "720x1280");
+		AndroidBorder border = new GameObject("Camera").AddComponent<Camera>().gameObject.AddComponent<AndroidBorder>();
+		Engine.Step(1 / 30f);
+		Environment.SetEnvironmentVariable("UNITY_SCREEN", null);
+		Assert.Equal((AndroidBorder.BorderType.Vertical, 640f), (border.borderType, border.camera.orthographicSize));
+		Assert.Equal(80 * 720 / 640f, border.GetHeight(), 3);
+
+		// The packed atlas stays loaded while a holder keeps it.
+		Material material = TexManager.GetMaterial(Tex.MultiPlaylIcon.win, badge);
+		Assert.Same(material.mainTexture, Assert.IsType<Texture2D>(TexManager.GetTexture(Tex.MultiPlaylIcon.dead, swap)));
+		TexManager.Release(Tex.MultiPlaylIcon.win, badge);
+		Assert.Same(material, TexManager.GetMaterial(Tex.MultiPlaylIcon.dead, swap));
+		TexManager.Release(Tex.MultiPlaylIcon.dead, swap);
+		Assert.NotSame(material, TexManager.GetMaterial(Tex.MultiPlaylIcon.win, badge));
+		TexManager.ReleaseAll();
+		Assert.Equal(new Vector2(0.7724609f, 0.1826172f), TexManager.GetUV(Tex.MultiPlaylIcon.win)[0]);
 		Assert.Empty(Engine.errors);
 	}
 }
