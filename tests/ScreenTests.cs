@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // The menu screens and services on a started program, against the server and Tencent stand-ins.
-public class ScreenTests
+public class ScreenTests : IDisposable
 {
 	static readonly string url;
 	static int accounts;
@@ -15,6 +15,12 @@ public class ScreenTests
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(System.IO.Path.GetTempPath(), "screen-tests"));
 		url = "http://127.0.0.1:" + FreePort() + "/";
 		Program.Start(new Uri(url).Port);
+	}
+
+	// The account stays behind on the server: later tests start signed out.
+	public void Dispose()
+	{
+		Game.UniqueKey = Core.Config.API_Base_URL = string.Empty;
 	}
 
 	static int FreePort()
@@ -80,7 +86,8 @@ public class ScreenTests
 		Engine.Step(1 / 30f);
 	}
 
-	static int Shares() => Directory.GetFiles(Application.persistentDataPath, "share_*.png").Length;
+	// When the SDK last shared a picture.
+	static DateTime Shared() => Directory.GetFiles(Application.persistentDataPath, "share_*.png").Select(File.GetLastWriteTimeUtc).DefaultIfEmpty().Max();
 
 	static string Dialog()
 	{
@@ -178,9 +185,9 @@ public class ScreenTests
 
 		// The share offer: the QQ zone share shows the share page, and the screenshot goes to the SDK.
 		Tap("LeftButton");
-		int shares = Shares();
+		DateTime shared = Shared();
 		Tap("DialogButton1");
-		Assert.True(Engine.RunUntil(() => Shares() == shares + 1, 10f));
+		Assert.True(Engine.RunUntil(() => Shared() > shared, 10f));
 		Assert.Null(GameObject.Find("LuckyDrawTen_Prefab"));
 		Tap("RightButton");
 		Idle(ViewIndex.TEAM_TAB_TEAM);
@@ -219,14 +226,14 @@ public class ScreenTests
 		// with the QZone overlay.
 		Game.runtimeData.isNewCard = true;
 		bool left = false;
-		int shares = Shares();
+		DateTime shared = Shared();
 		CardViewController.CardGet(gold, () => left = true);
 		Assert.True(Engine.RunUntil(() => Shown("CardGetAnimation_Prefab"), 5f));
 		Assert.True(Engine.RunUntil(() => Shown("CardChangedAnimation_Prefab") && !Shown("CardGetAnimation_Prefab"), 10f));
 		Assert.True(Engine.RunUntil(() => Shown("TapDetection"), 10f));
 		Tap("TapDetection");
 		Assert.True(Engine.RunUntil(() => Shown("QZone") && GameObject.Find("QZone").GetComponent<QZoneShare>().UserUID.Text.Contains("ID: " + user.uid), 5f));
-		Assert.True(Engine.RunUntil(() => left && Shares() == shares + 1, 10f));
+		Assert.True(Engine.RunUntil(() => left && Shared() > shared, 10f));
 
 		// Evolution: the materials in their slots, the new-card animation, then the changed card.
 		Card sprite = user.inventory.cards.First(c => c.monsterId == 1);
@@ -340,9 +347,9 @@ public class ScreenTests
 		Assert.Equal((user.diamond + 3, 0), (Game.runtimeData.user.diamond, MessageManager.GetInstance().mails.Count));
 
 		// A screenshot goes to the SDK's share.
-		int shares = Shares();
+		DateTime shared = Shared();
 		Call(done => Game.TencentShareScreenShot(done, TencentManager.ShareType.TC_NORMAL_SHARE, "Tower"));
-		Assert.True(Engine.RunUntil(() => Shares() == shares + 1, 5f));
+		Assert.True(Engine.RunUntil(() => Shared() > shared, 5f));
 
 		// The heartbeat tells the QQ service who plays, signed with the session hash.
 		var listener = new System.Net.HttpListener();
