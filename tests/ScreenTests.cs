@@ -445,6 +445,22 @@ public class ScreenTests : IDisposable
 		Engine.Step(1 / 30f);
 		Assert.Equal("A", swap.GetComponentInChildren<TextContent>().Text);
 
+		// Texts slide in from the right over a panel sized for them, hold, and leave to the left.
+		var panel = new GameObject("Panel");
+		panel.AddComponent<MeshRenderer>();
+		panel.AddComponent<FlexibleBorder>().cellSize = new Vector2(400, 30);
+		Transform[] lines = { new GameObject("Line0").transform, new GameObject("Line1").transform };
+		lines[1].position = new Vector3(0, -30, 0);
+		foreach (Transform line in lines) line.gameObject.AddComponent<TextMesh>();
+		var slide = new AnimateText_LeftRight();
+		slide.Init(lines, panel.transform, -320, 320);
+		slide.Play(new[] { "Combo x5", "Attack up" });
+		Assert.Equal((new Vector3(400, 60, 1), -15f, "Attack up"), (panel.transform.localScale, panel.transform.position.y, lines[1].GetComponent<TextMesh>().text));
+		Engine.RunUntil(() => false, 1f);
+		Assert.Equal(0f, lines[0].position.x, 1);
+		Engine.RunUntil(() => false, 1.3f);
+		Assert.Equal(-320f, lines[0].position.x, 1);
+
 		// A taller screen than 2:3 gets borders above and below, sized to the screen's width.
 		Environment.SetEnvironmentVariable("UNITY_SCREEN", "720x1280");
 		AndroidBorder border = new GameObject("Camera").AddComponent<Camera>().gameObject.AddComponent<AndroidBorder>();
