@@ -103,16 +103,25 @@ public class ScreenTests : IDisposable
 		Call(done => Quest_Menu_View.GetRewardList(QuestType.REWARD, done));
 		Game.runtimeData.gotoRewardFrom = ViewIndex.TEAM_TAB_TEAM;
 		Open(ViewIndex.SOCIAL_REWARD);
-		var rows = GameObject.FindObjectsOfType(typeof(ScrollMenuOption)).Cast<ScrollMenuOption>().OrderBy(r => r.name).ToList();
-		Assert.Equal(Game.GetSortedReward(Game.runtimeData.rewards, RewardDisplayType.BASIC).Select(r => r.title), rows.Select(r => r.title_TM.text));
+		Func<ScrollMenuOption[]> rows = () => GameObject.FindObjectsOfType(typeof(ScrollMenuOption)).Cast<ScrollMenuOption>().OrderBy(r => r.name).ToArray();
+		Action<string> tapRow = title => Tap(rows().First(r => r.title_TM.text == title).name);
+		Assert.Equal(Game.GetSortedReward(Game.runtimeData.rewards, RewardDisplayType.BASIC).Select(r => r.title), rows().Select(r => r.title_TM.text));
 
 		// Stamina is full: the stamina reward is refused.
-		Tap(rows.First(r => r.title_TM.text == "Daily stamina").name);
+		tapRow("Daily stamina");
 		Assert.Equal("|Your stamina is already full.", Dialog());
 		Tap("DialogButton0");
 
+		// The inventory is full: a card waits for room, here bought with a diamond.
+		Game.runtimeData.user.inventory.size = Game.runtimeData.user.inventory.cards.Count;
+		tapRow("A sun god joins you");
+		Assert.Equal("Your inventory is full. Extend it or sell some cards.|", Dialog());
+		Tap("DialogButton0");
+		Assert.True(Engine.RunUntil(() => !Game.runtimeData.user.inventory.isFull, 5f));
+		Idle(ViewIndex.SOCIAL_REWARD);
+
 		// The coins: a claim with the Tencent pay token, the gold cut-scene, and the list again.
-		Tap(rows.First(r => r.title_TM.text == "Welcome coins").name);
+		tapRow("Welcome coins");
 		Tap("DialogButton0");
 		Assert.True(Engine.RunUntil(() => GameObject.Find("Cutscene") != null, 5f));
 		Assert.Equal("Gold +3000", GameObject.Find("Cutscene").GetComponent<TextMesh>().text);
@@ -128,7 +137,7 @@ public class ScreenTests : IDisposable
 		Tap("SortOption0");
 		Assert.True(Engine.RunUntil(() => GameObject.Find("Cutscene") != null, 5f));
 		Idle(ViewIndex.SOCIAL_REWARD);
-		Assert.Equal(user.diamond + 5, Game.runtimeData.user.diamond);
+		Assert.Equal(user.diamond - 1 + 5, Game.runtimeData.user.diamond);
 		Assert.Empty(Engine.errors);
 	}
 
