@@ -17,7 +17,7 @@ public class Payment
 			else ViewController.SwitchView((ViewIndex)item);
 			return;
 		}
-		TencentManager.GetInstance();
+		TencentManager.GetInstance(); // the SDK answers on its object
 		TencentManager.option = option;
 		TencentManager.successAction = onSuccess;
 		TencentManager.cancelAction = onFail;
