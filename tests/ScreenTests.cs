@@ -100,9 +100,9 @@ public class ScreenTests : IDisposable
 	{
 		User user = Boot();
 		Call(done => Game.DailyUpdate(done));
-		Call(done => Quest_Menu_View.GetRewardList(QuestType.REWARD, done));
-		Game.runtimeData.gotoRewardFrom = ViewIndex.TEAM_TAB_TEAM;
-		Open(ViewIndex.SOCIAL_REWARD);
+		Open(ViewIndex.QUEST_MENU);
+		Tap("ListItem2");
+		Idle(ViewIndex.SOCIAL_REWARD);
 		Func<ScrollMenuOption[]> rows = () => GameObject.FindObjectsOfType(typeof(ScrollMenuOption)).Cast<ScrollMenuOption>().OrderBy(r => r.name).ToArray();
 		Action<string> tapRow = title => Tap(rows().First(r => r.title_TM.text == title).name);
 		Assert.Equal(Game.GetSortedReward(Game.runtimeData.rewards, RewardDisplayType.BASIC).Select(r => r.title), rows().Select(r => r.title_TM.text));
@@ -138,6 +138,8 @@ public class ScreenTests : IDisposable
 		Assert.True(Engine.RunUntil(() => GameObject.Find("Cutscene") != null, 5f));
 		Idle(ViewIndex.SOCIAL_REWARD);
 		Assert.Equal(user.diamond - 1 + 5, Game.runtimeData.user.diamond);
+		Tap("BackButton");
+		Idle(ViewIndex.QUEST_MENU);
 		Assert.Empty(Engine.errors);
 	}
 
