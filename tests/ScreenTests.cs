@@ -12,7 +12,7 @@ public class ScreenTests : IDisposable
 
 	static ScreenTests()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(System.IO.Path.GetTempPath(), "screen-tests"));
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "screen-tests"));
 		url = "http://127.0.0.1:" + FreePort() + "/";
 		Program.Start(new Uri(url).Port);
 	}
@@ -75,7 +75,7 @@ public class ScreenTests : IDisposable
 	// Runs frames until the view is on screen and no switch runs.
 	static void Idle(ViewIndex view)
 	{
-		Assert.True(Engine.RunUntil(() => ViewController.currentViewIndex == view && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY, 10f), "not on " + view + ": " + ViewController.switchFlowStep + " " + ViewController.currentViewIndex + Dialog() + string.Join("\n", Engine.errors));
+		Assert.True(Engine.RunUntil(() => ViewController.currentViewIndex == view && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY, 10f), "not on " + view + ": " + string.Join("\n", Engine.errors));
 	}
 
 	static void Tap(string name)
