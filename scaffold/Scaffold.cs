@@ -200,11 +200,6 @@ public class BlockSomeActiveSkillEA : global::EnemyAttribute
     public BlockSomeActiveSkillEA(int p0, int p1) { }
     public BlockSomeActiveSkillEA() { }
 }
-public class BootLoader
-{
-    public BootLoader() { }
-    public static bool missionCompleted;
-}
 public class BreakRecordAnimation : global::UnityEngine.MonoBehaviour
 {
     public BreakRecordAnimation() { }
@@ -952,12 +947,6 @@ public class KillEnemyByOrderEA : global::EnemyAttribute
     public KillEnemyByOrderEA(bool p0) { }
     public KillEnemyByOrderEA() { }
 }
-public class Landing_TouchScreenToStartView
-{
-    public Landing_TouchScreenToStartView() { }
-    public static global::System.Action onStandBy;
-    public static void StartWithRegister(global::System.Action p0) { throw null; }
-}
 public class LessBloodMoreAttack : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -991,11 +980,6 @@ public class LimitedMoveGemTime : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public LimitedMoveGemTime(float p0) { }
     public LimitedMoveGemTime() { }
-}
-public class LootType
-{
-    public LootType() { }
-    public static global::Loot.Type NORMAL;
 }
 public class LowerGodFinger : global::ActiveSkill
 {
@@ -1605,13 +1589,6 @@ public class SO_ReduceCDEachRound : global::SkillOutcome
 {
     public SO_ReduceCDEachRound(int p0, global::PlayerMonsterGetType p1, int[] p2) { }
     public SO_ReduceCDEachRound() { }
-}
-public class SocialPlatformManager
-{
-    public SocialPlatformManager() { }
-    public static string ImageCachePath;
-    public static global::SocialPlatformManager GetInstance() { throw null; }
-    public dynamic GetUserInfoByUid(int p0) { throw null; }
 }
 public class SouldNotEatLightDark_EA : global::EnemyAttribute
 {
