@@ -7,21 +7,9 @@ using Xunit;
 // The menu screens and services on a started program, against the server and Tencent stand-ins.
 public class ScreenTests : IDisposable
 {
-	static readonly string url;
-	static int accounts;
+	readonly IDisposable run = StartTests.Start();
 
-	static ScreenTests()
-	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "screen-tests"));
-		url = "http://127.0.0.1:" + FreePort() + "/";
-		Program.Start(new Uri(url).Port);
-	}
-
-	// The account stays behind on the server: later tests start signed out.
-	public void Dispose()
-	{
-		Game.UniqueKey = Core.Config.API_Base_URL = string.Empty;
-	}
+	public void Dispose() => run.Dispose();
 
 	static int FreePort()
 	{
@@ -32,30 +20,10 @@ public class ScreenTests : IDisposable
 		return port;
 	}
 
-	// A started program signed in with QQ as a new player.
+	// The started program signed in with QQ as a new player, on the world map.
 	static User Boot()
 	{
-		Engine.Reset();
-		iTouch.enable = true;
-		Core.Config.API_Base_URL = url;
-		Game.UniqueKey = string.Empty;
-		Game.runtimeData = new Game.RuntimeData { registrationType = "qq", registrationSocialUID = "screens-" + ++accounts, registrationSocialName = "Tester" };
-		GameObject coreObject = new GameObject("Core");
-		coreObject.SetActive(false);
-		Core core = coreObject.AddComponent<Core>();
-		core.importGlobalPrefab = Resources.Load("Global/GlobalPrefab", typeof(GlobalPrefab)) as GlobalPrefab;
-		core.menulayer = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Global/MenuLayer"))).GetComponent<MenuLayer>();
-		ViewController vc = core.viewController = new GameObject("ViewController").AddComponent<ViewController>();
-		vc.standByViewsArea_T = new GameObject("StandBy").transform;
-		vc.standByViewsArea_T.position = new Vector3(-5000, 0, 0);
-		vc.overlayLayer_T = new GameObject("Overlay").transform;
-		vc.currentViewLayer_T = new GameObject("Current").transform;
-		vc.cacheObjectsArea_T = new GameObject("Cache").transform;
-		vc.cacheObjectsArea_T.gameObject.SetActive(false);
-		coreObject.SetActive(true);
-		ViewController.dialogBlock = ViewController.block = false;
-		TencentManager.GetInstance().TC_Login(TencentManager.TC_LoginType.QQ, TencentManager.STATE_LOGIN);
-		Call(done => Game.Login(done, false, null));
+		StartTests.SignIn("QQ");
 		return Game.runtimeData.user;
 	}
 
@@ -180,7 +148,7 @@ public class ScreenTests : IDisposable
 		Game.runtimeData.afterLuckyDrawView = ViewIndex.TEAM_TAB_TEAM;
 		int fresh = Game.runtimeData.lastLuckyDrawCards.Select(c => c.monsterId).Distinct().Count(id => !Game.runtimeData.storedCollectedMonstersId.Contains(id));
 		Open(ViewIndex.SHOP_DRAWCARDS_RESULT);
-		Transform grid = GameObject.Find("Grid").transform;
+		Transform grid = GameObject.Find("Cards").transform;
 		Assert.Equal(2, grid.GetComponentsInChildren<MenuIcon>().Length);
 		Assert.Empty(grid.GetComponentsInChildren<CardIcon>());
 
@@ -392,7 +360,7 @@ public class ScreenTests : IDisposable
 		Assert.Contains("Tapjoy connected", log.ToString());
 
 		// A new banner is downloaded and cached; the same banner again comes from the cache at once.
-		string image = Path.Combine(Application.persistentDataPath, "ad-" + Guid.NewGuid() + ".png");
+		string image = Path.Combine(Application.persistentDataPath, "ad.png");
 		File.WriteAllBytes(image, new Texture2D(1080, 400).EncodeToPNG());
 		Game.runtimeData.luckyDrawAds = new Game.RuntimeData.LuckyDrawAds { url = new Uri(image).AbsoluteUri, desc1 = "Ten stars!", desc2 = string.Join("\n", Enumerable.Repeat("Lucky draw week.", 20)), drawMonsterIds = new[] { 3, 6, 9, 12, 15, 2, 5 } };
 		AdsBanner banner = ResourcesManager.PrefabLoader.Load<AdsBanner>(ResourcesManager.PrefabLoader.ID.AdsBanner_Prefab);

@@ -12,11 +12,17 @@ public class StartTests : IDisposable
 
 	public StartTests()
 	{
+		server = Start();
+	}
+
+	/// <summary>A fresh server stand-in, data folder and engine, and the first scene loaded; disposing it ends the run.</summary>
+	internal static IDisposable Start()
+	{
 		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
 		listener.Start();
 		int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
 		listener.Stop();
-		server = Program.Start(port);
+		IDisposable server = Program.Start(port);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "start-tests", Guid.NewGuid().ToString("N")));
 		Environment.SetEnvironmentVariable("TENCENT_APPS_INSTALLED", null);
 		PlayerPrefs.Reload();
@@ -26,17 +32,26 @@ public class StartTests : IDisposable
 		// Each start's view controller listens to the back key; a fresh start listens once.
 		Native.Input.onBackPressed = null;
 		Landing_TouchScreenToStartView.onStandBy = null;
-		ViewController.block = false;
+		ViewController.block = ViewController.dialogBlock = false;
+		iTouch.enable = true;
 		Application.LoadLevel("BootLoader");
+		return new Run(server);
 	}
 
-	public void Dispose()
+	sealed class Run : IDisposable
 	{
-		Engine.Reset();
-		server.Dispose();
-		Directory.Delete(Application.persistentDataPath, true);
-		PlayerPrefs.Reload();
+		readonly IDisposable server;
+		public Run(IDisposable server) => this.server = server;
+		public void Dispose()
+		{
+			Engine.Reset();
+			server.Dispose();
+			Directory.Delete(Application.persistentDataPath, true);
+			PlayerPrefs.Reload();
+		}
 	}
+
+	public void Dispose() => server.Dispose();
 
 	static void Until(Func<bool> condition) => Assert.True(Engine.RunUntil(condition, 30f), "dialog " + DialogTitle() + ", view " + ViewController.currentViewIndex + ", " + string.Join("; ", Engine.errors));
 
@@ -59,7 +74,7 @@ public class StartTests : IDisposable
 	}
 
 	/// <summary>A first start: touch, sign in with QQ or WeChat, register, and read the messages up to the world map.</summary>
-	static void SignIn(string platform)
+	internal static void SignIn(string platform)
 	{
 		UntilView(ViewIndex.LANDING_START);
 		Tap("TouchToStart");
