@@ -19,7 +19,7 @@ public class Quest_Menu_View : ListView
 	public override void Setup(ViewData data = null)
 	{
 		base.Setup(data);
-		_titleName = Locale.t("MENU_77");
+		_titleName = Locale.t("MENU_QUEST");
 		ListViewAdapter adapter = new ListViewAdapter();
 		foreach (QuestType type in Enum.GetValues(typeof(QuestType))) {
 			QuestType questType = type;

@@ -99,7 +99,7 @@ public class ScreenTests : IDisposable
 		// Claim-all: no coins are left; the diamonds are claimed together.
 		Tap("ListButton");
 		Tap("SortOption1");
-		Assert.Equal("LABEL_TC_161|LABEL_TC_162", Dialog());
+		Assert.Equal("Nothing to claim|There is no reward of this kind to claim.", Dialog());
 		Tap("DialogButton0");
 		Tap("ListButton");
 		Tap("SortOption0");
@@ -123,7 +123,7 @@ public class ScreenTests : IDisposable
 
 		// The billing stand-in answers unpaid: a notice, then the shop again with no diamonds given.
 		Tap("ListItem1");
-		Assert.Equal("LABEL_TC_133|LABEL_TC_134", Dialog());
+		Assert.Equal("Buy 30 diamonds and get 33?|The bonus comes with the purchase.", Dialog());
 		Tap("DialogButton0");
 		Assert.True(Engine.RunUntil(() => Dialog() == "|The purchase was not completed.", 5f));
 		Tap("DialogButton0");
@@ -133,7 +133,7 @@ public class ScreenTests : IDisposable
 		Core.Config.disablePurchaseButton = true;
 		new DiamondRequire(() => back = true);
 		Core.Config.disablePurchaseButton = false;
-		Assert.Equal("DIALOG_PAYMENT_NOT_AVAILABLE_TITLE|DIALOG_PAYMENT_NOT_AVAILABLE", Dialog());
+		Assert.Equal("Shop closed|Purchases are not available now.", Dialog());
 		Tap("DialogButton0");
 		Assert.True(back);
 		Assert.Empty(Engine.errors);
@@ -253,7 +253,7 @@ public class ScreenTests : IDisposable
 		view = (Team_SetMultiTeammate_View)ViewController.currentView;
 		pick(team[1]);
 		pick(team[2]);
-		Assert.Contains("LABEL_141", icon(team[2]).addOn.midText_TC.Text);
+		Assert.Contains("Over cost", icon(team[2]).addOn.midText_TC.Text);
 		Assert.True(Engine.RunUntil(() => Shown("TapDetection"), 5f));
 		Tap("TapDetection");
 		Assert.True(Engine.RunUntil(() => !Shown("CardView_Prefab") && iTouch.enable, 5f));
@@ -299,7 +299,7 @@ public class ScreenTests : IDisposable
 
 		// Without items the menu cannot open.
 		ViewController.SwitchView(ViewIndex.PREFERENCES_GENERIC_MENU);
-		Assert.True(Engine.RunUntil(() => Dialog() == "DIALOG_ACTION_FAIL_TITLE|DIALOG_ACTION_FAIL", 5f));
+		Assert.True(Engine.RunUntil(() => Dialog() == "Not available|This cannot be done now.", 5f));
 		Assert.Empty(Engine.errors);
 	}
 
