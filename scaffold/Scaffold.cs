@@ -53,11 +53,6 @@ public class BlockSomeActiveSkillEA : global::EnemyAttribute
     public BlockSomeActiveSkillEA(int p0, int p1) { }
     public BlockSomeActiveSkillEA() { }
 }
-public class BootLoader
-{
-    public BootLoader() { }
-    public static bool missionCompleted;
-}
 public class BreakRecordAnimation : global::UnityEngine.MonoBehaviour
 {
     public BreakRecordAnimation() { }
@@ -128,20 +123,11 @@ public class ChangeToTargetGemAndOther_EA : global::EnemyAttribute
     public ChangeToTargetGemAndOther_EA(int p0, int p1) { }
     public ChangeToTargetGemAndOther_EA() { }
 }
-public class CharacterStoryPanel
-{
-    public CharacterStoryPanel() { }
-}
 public class ChargePlayerSkill_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public ChargePlayerSkill_EA(int p0) { }
     public ChargePlayerSkill_EA() { }
-}
-public enum ClaimRewardAllType
-{
-    COIN,
-    DIAMOND,
 }
 public class CombustionEA : global::EnemyAttribute
 {
@@ -241,19 +227,6 @@ public class EatSomeElementGemCanAttackRuntimeShow : global::EnemyAttribute
     public EatSomeElementGemCanAttackRuntimeShow(int[] p0, int[] p1, int p2, int p3, float p4) { }
     public EatSomeElementGemCanAttackRuntimeShow() { }
 }
-public class EvoluteEffect2
-{
-    public EvoluteEffect2() { }
-    public global::UnityEngine.Animation animation;
-    public dynamic evoulteCard_GO;
-    public float heigth;
-    public global::UnityEngine.Renderer light_R;
-    public dynamic monster_GO;
-    public dynamic scaleBaseMonster_T;
-    public void GetFoodData(int p0) { throw null; }
-    public void SetCardRareUv2(int p0, dynamic p1) { throw null; }
-    public void Setfood_GORender(global::CardIcon[] p0) { throw null; }
-}
 public class ExtraInfoHandler
 {
     public ExtraInfoHandler() { }
@@ -275,11 +248,6 @@ public class FixedShapeEA : global::EnemyAttribute
     public FixedShapeEA(int p0, bool p1, bool p2) { }
     public FixedShapeEA() { }
 }
-public class FlexibleBorder
-{
-    public FlexibleBorder() { }
-    public void Scale(int p0, int p1) { throw null; }
-}
 public class FullyRecoverEachRoundEA : global::EnemyAttribute
 {
     public FullyRecoverEachRoundEA() { }
@@ -289,11 +257,6 @@ public class FullyRecoverEachRoundForAllEA : global::EnemyAttribute
 {
     public FullyRecoverEachRoundForAllEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class GameCenter
-{
-    public GameCenter() { }
-    public static void GameCenter_Auth(global::System.Action p0, bool p1) { throw null; }
 }
 public class GameplayMultiPlayData
 {
@@ -391,11 +354,6 @@ public class IgnorePassiveSkillEA : global::EnemyAttribute
     public IgnorePassiveSkillEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class IMPlatformIcon_Prefab : global::UnityEngine.MonoBehaviour
-{
-    public IMPlatformIcon_Prefab() { }
-    public void Setup(global::UnityEngine.Transform p0) { throw null; }
-}
 public class IncreaseAttackBaseOnPlayerElementEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -432,12 +390,6 @@ public class KillEnemyByOrderEA : global::EnemyAttribute
     public KillEnemyByOrderEA(bool p0) { }
     public KillEnemyByOrderEA() { }
 }
-public class Landing_TouchScreenToStartView
-{
-    public Landing_TouchScreenToStartView() { }
-    public static global::System.Action onStandBy;
-    public static void StartWithRegister(global::System.Action p0) { throw null; }
-}
 public class LevelupAnimation : global::UnityEngine.MonoBehaviour
 {
     public LevelupAnimation() { }
@@ -460,18 +412,6 @@ public class LimitedMoveGemTime : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public LimitedMoveGemTime(float p0) { }
     public LimitedMoveGemTime() { }
-}
-public class LootType
-{
-    public LootType() { }
-    public static global::Loot.Type NORMAL;
-}
-public class LuckyDrawTen_Prefab
-{
-    public LuckyDrawTen_Prefab() { }
-    public void Hide() { throw null; }
-    public void Setup(global::System.Collections.Generic.List<global::Card> p0, global::System.Action p1) { throw null; }
-    public void Show(global::System.Action p0) { throw null; }
 }
 public class MainController
 {
@@ -578,15 +518,6 @@ public class PartySkill
 {
     public PartySkill() { }
 }
-public class Payment
-{
-    public Payment() { }
-    public static void Pay(object p0, global::System.Action p1, global::System.Action p2) { throw null; }
-}
-public enum PLATFORM_ONLY_TYPE
-{
-    PLATFORM_ONLY_VIP,
-}
 public class PlayerHP1WhenBossDead : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -635,18 +566,6 @@ public class Preferences_ChangeName_View
     public Preferences_ChangeName_View() { }
     public static bool autoPopUpKeyboard;
 }
-public class Quest_Menu_View
-{
-    public Quest_Menu_View() { }
-    public static void GetRewardList(global::QuestType p0, global::System.Action p1) { throw null; }
-}
-public enum QuestType
-{
-    MISSION,
-    PROMOTION,
-    REWARD,
-    VIP,
-}
 public class RecoverEachRoundEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -682,11 +601,6 @@ public class RemoveAllPlayerStatusEA : global::EnemyAttribute
     public RemoveAllPlayerStatusEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class RentalCardManager
-{
-    public RentalCardManager() { }
-    public static global::System.Collections.Generic.List<global::CardIcon> rentalCardList;
-}
 public class ResetPuzzle_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -698,11 +612,6 @@ public class RetributeEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public RetributeEA(float p0, int p1, bool p2, bool p3, float p4) { }
     public RetributeEA() { }
-}
-public enum RewardDisplayType
-{
-    DIAMOND_REWARD,
-    BASIC,
 }
 public class SelfExplosion : global::EnemyAttribute
 {
@@ -781,23 +690,6 @@ public class SO_PlayerDamageTakenWhenCalled : global::SkillOutcome
     public SO_PlayerDamageTakenWhenCalled(float p0, bool p1) { }
     public SO_PlayerDamageTakenWhenCalled() { }
 }
-public class SocialPlatformManager
-{
-    public SocialPlatformManager() { }
-    public static string ImageCachePath;
-    public static global::SocialPlatformManager GetInstance() { throw null; }
-    public dynamic GetUserInfoByUid(int p0) { throw null; }
-}
-public enum SortType
-{
-    RARITY,
-    NEW_GET,
-    FAVOUR,
-    ATTRIBUTE,
-    HP,
-    ATTACK,
-    RECOVER,
-}
 public class SouldNotEatLightDark_EA : global::EnemyAttribute
 {
     public SouldNotEatLightDark_EA() { }
@@ -829,25 +721,6 @@ public class Succession_EA : global::EnemyAttribute
 {
     public Succession_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class SuggestTeam_Prefab : global::UnityEngine.MonoBehaviour
-{
-    public SuggestTeam_Prefab() { }
-    public void Setup(string p0, string p1, global::System.Collections.Generic.List<int> p2) { throw null; }
-}
-public class SuggestTeamDesc_Prefab : global::UnityEngine.MonoBehaviour
-{
-    public SuggestTeamDesc_Prefab() { }
-    public void Setup(string p0) { throw null; }
-}
-public class TencentMailGiftType
-{
-    public TencentMailGiftType() { }
-}
-public enum TencentMailType
-{
-    REQUEST_EVENT_MAIL,
-    REQUEST_SYSTEM_MAIL,
 }
 public class ThreeElementsAttribute : global::EnemyAttribute
 {

@@ -1,0 +1,462 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The menu screens and services on a started program, against the server and Tencent stand-ins.
+public class ScreenTests : IDisposable
+{
+	readonly IDisposable run = StartTests.Start();
+
+	public void Dispose() => run.Dispose();
+
+	static int FreePort()
+	{
+		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return port;
+	}
+
+	// The started program signed in with QQ as a new player, on the world map.
+	static User Boot()
+	{
+		StartTests.SignIn("QQ");
+		return Game.runtimeData.user;
+	}
+
+	static void Call(Action<Action> start)
+	{
+		bool done = false;
+		start(() => done = true);
+		Assert.True(Engine.RunUntil(() => done, 10f));
+	}
+
+	static void Open(ViewIndex view, View.ViewData data = null)
+	{
+		ViewController.SwitchView(view, data);
+		Idle(view);
+	}
+
+	// Runs frames until the view is on screen and no switch runs.
+	static void Idle(ViewIndex view)
+	{
+		Assert.True(Engine.RunUntil(() => ViewController.currentViewIndex == view && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY, 10f), "not on " + view + ": " + string.Join("\n", Engine.errors));
+	}
+
+	static void Tap(string name)
+	{
+		GameObject target = GameObject.Find(name);
+		Assert.True(target != null, "no " + name);
+		target.SendMessage("OnTap", null, SendMessageOptions.DontRequireReceiver);
+		Engine.Step(1 / 30f);
+	}
+
+	// When the SDK last shared a picture.
+	static DateTime Shared() => Directory.GetFiles(Application.persistentDataPath, "share_*.png").Select(File.GetLastWriteTimeUtc).DefaultIfEmpty().Max();
+
+	static string Dialog()
+	{
+		GameObject dialog = GameObject.Find("PopUpDialog");
+		return dialog == null ? null : dialog.GetComponent<PopUpDialog>().title_TM.text + "|" + dialog.GetComponent<PopUpDialog>().message_TM.text;
+	}
+
+	[Fact]
+	public void Rewards()
+	{
+		User user = Boot();
+		Call(done => Game.DailyUpdate(done));
+		Open(ViewIndex.QUEST_MENU);
+		Tap("ListItem2");
+		Idle(ViewIndex.SOCIAL_REWARD);
+		Func<ScrollMenuOption[]> rows = () => GameObject.FindObjectsOfType(typeof(ScrollMenuOption)).Cast<ScrollMenuOption>().OrderBy(r => r.name).ToArray();
+		Action<string> tapRow = title => Tap(rows().First(r => r.title_TM.text == title).name);
+		Assert.Equal(Game.GetSortedReward(Game.runtimeData.rewards, RewardDisplayType.BASIC).Select(r => r.title), rows().Select(r => r.title_TM.text));
+
+		// Stamina is full: the stamina reward is refused.
+		tapRow("Daily stamina");
+		Assert.Equal("|Your stamina is already full.", Dialog());
+		Tap("DialogButton0");
+
+		// The inventory is full: a card waits for room, here bought with a diamond.
+		Game.runtimeData.user.inventory.size = Game.runtimeData.user.inventory.cards.Count;
+		tapRow("A sun god joins you");
+		Assert.Equal("Your inventory is full. Extend it or sell some cards.|", Dialog());
+		Tap("DialogButton0");
+		Assert.True(Engine.RunUntil(() => !Game.runtimeData.user.inventory.isFull, 5f));
+		Idle(ViewIndex.SOCIAL_REWARD);
+
+		// The coins: a claim with the Tencent pay token, the gold cut-scene, and the list again.
+		tapRow("Welcome coins");
+		Tap("DialogButton0");
+		Assert.True(Engine.RunUntil(() => GameObject.Find("Cutscene") != null, 5f));
+		Assert.Equal("Gold +3000", GameObject.Find("Cutscene").GetComponent<TextMesh>().text);
+		Idle(ViewIndex.SOCIAL_REWARD);
+		Assert.Equal(user.coin + 3000, Game.runtimeData.user.coin);
+
+		// Claim-all: no coins are left; the diamonds are claimed together.
+		Tap("ListButton");
+		Tap("SortOption1");
+		Assert.Equal("Nothing to claim|There is no reward of this kind to claim.", Dialog());
+		Tap("DialogButton0");
+		Tap("ListButton");
+		Tap("SortOption0");
+		Assert.True(Engine.RunUntil(() => GameObject.Find("Cutscene") != null, 5f));
+		Idle(ViewIndex.SOCIAL_REWARD);
+		Assert.Equal(user.diamond - 1 + 5, Game.runtimeData.user.diamond);
+		Tap("BackButton");
+		Idle(ViewIndex.QUEST_MENU);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void DiamondShop()
+	{
+		User user = Boot();
+		bool back = false;
+		new DiamondRequire(() => back = true);
+		Tap("DialogButton0");
+		Idle(ViewIndex.SHOP_DIAMOND_MENU);
+		Assert.Equal(new[] { "6 diamonds", "30 diamonds", "98 diamonds" }, new[] { 0, 1, 2 }.Select(i => GameObject.Find("ListItem" + i).GetComponent<ScrollMenuOption>().title_TM.text));
+
+		// The billing stand-in answers unpaid: a notice, then the shop again with no diamonds given.
+		Tap("ListItem1");
+		Assert.Equal("Buy 30 diamonds and get 33?|The bonus comes with the purchase.", Dialog());
+		Tap("DialogButton0");
+		Assert.True(Engine.RunUntil(() => Dialog() == "|The purchase was not completed.", 5f));
+		Tap("DialogButton0");
+		Idle(ViewIndex.SHOP_DIAMOND_MENU);
+		Assert.Equal(user.diamond, Game.runtimeData.user.diamond);
+
+		Core.Config.disablePurchaseButton = true;
+		new DiamondRequire(() => back = true);
+		Core.Config.disablePurchaseButton = false;
+		Assert.Equal("Shop closed|Purchases are not available now.", Dialog());
+		Tap("DialogButton0");
+		Assert.True(back);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void DrawResult()
+	{
+		Boot();
+		Call(done => Game.LuckyDraw("diamond", 2, done, null, false, null));
+		Game.runtimeData.luckyDrawType = Game.RuntimeData.LuckyDrawType.DIAMOND;
+		Game.runtimeData.afterLuckyDrawView = ViewIndex.TEAM_TAB_TEAM;
+		int fresh = Game.runtimeData.lastLuckyDrawCards.Select(c => c.monsterId).Distinct().Count(id => !Game.runtimeData.storedCollectedMonstersId.Contains(id));
+		Open(ViewIndex.SHOP_DRAWCARDS_RESULT);
+		Transform grid = GameObject.Find("Cards").transform;
+		Assert.Equal(2, grid.GetComponentsInChildren<MenuIcon>().Length);
+		Assert.Empty(grid.GetComponentsInChildren<CardIcon>());
+
+		// A tap reveals the cards one by one; a new card opens its card view until tapped.
+		Tap("TouchDetection");
+		int cardViews = 0;
+		Assert.True(Engine.RunUntil(() => {
+			if (GameObject.Find("TapDetection") != null) { cardViews++; Tap("TapDetection"); }
+			return Shown("RightButton") && iTouch.enable;
+		}, 30f));
+		Assert.Equal(Game.runtimeData.lastLuckyDrawCards.Select(c => c.cardId), grid.GetComponentsInChildren<CardIcon>().Select(c => c.card.cardId));
+		Assert.Equal(fresh, cardViews);
+
+		// The share offer: the QQ zone share shows the share page, and the screenshot goes to the SDK.
+		Tap("LeftButton");
+		DateTime shared = Shared();
+		Tap("DialogButton1");
+		Assert.True(Engine.RunUntil(() => Shared() > shared, 10f));
+		Assert.Null(GameObject.Find("LuckyDrawTen_Prefab"));
+		Tap("RightButton");
+		Idle(ViewIndex.TEAM_TAB_TEAM);
+		Assert.Empty(Engine.errors);
+	}
+
+	static bool Shown(string name) => GameObject.Find(name) != null;
+
+	[Fact]
+	public void CardViews()
+	{
+		User user = Boot();
+		// The icon of a gold water card: its sprite, its element frame, darkened, see-through.
+		Card gold = new Card(3, 10);
+		CardIcon icon = CardIcon.Create(gold, null);
+		icon.SetFakeBorder(gold.element);
+		Assert.Equal(icon.tk2dIcon_Sprite.GetSpriteIdByName("0003"), icon.tk2dIcon_Sprite.spriteId);
+		Assert.Equal(icon.fakeBorder_Sprite.GetSpriteIdByName("FRAME_WATER"), icon.fakeBorder_Sprite.spriteId);
+		icon.SetDarken(true);
+		Assert.Equal(new Color(0.282f, 0.282f, 0.282f, 1), icon.tk2dIcon_Sprite.color);
+		icon.SetTransparent(true);
+		Assert.Equal(0.6f, icon.tk2dIcon_Sprite.color.a);
+
+		// A long tap pops up the card's details: its frame and a star per star.
+		icon.SendMessage("OnLongTap");
+		Assert.True(Engine.RunUntil(() => Shown("TapDetection"), 5f));
+		CardView view = (CardView)GameObject.FindObjectOfType(typeof(CardView));
+		Assert.Equal(("Sea Dragon", "10", "/ 70"), (view.cardFrame.frameComponents.name_TC.Text, view.cardFrame.frameComponents.lv_TC.Text, view.cardFrame.frameComponents.maxLv_TC.Text));
+		RareStarIcon[] stars = view.GetComponentsInChildren<RareStarIcon>();
+		Assert.Equal(4, stars.Length);
+		Assert.True(stars[0].effectFlash_PS.playOnAwake);
+		Tap("TapDetection");
+		Assert.True(Engine.RunUntil(() => !Shown("CardView_Prefab"), 5f));
+
+		// A new gold card is revealed with the get and change animations; the first tap shares it
+		// with the QZone overlay.
+		Game.runtimeData.isNewCard = true;
+		bool left = false;
+		DateTime shared = Shared();
+		CardViewController.CardGet(gold, () => left = true);
+		Assert.True(Engine.RunUntil(() => Shown("CardGetAnimation_Prefab"), 5f));
+		Assert.True(Engine.RunUntil(() => Shown("CardChangedAnimation_Prefab") && !Shown("CardGetAnimation_Prefab"), 10f));
+		Assert.True(Engine.RunUntil(() => Shown("TapDetection"), 10f));
+		Tap("TapDetection");
+		Assert.True(Engine.RunUntil(() => Shown("QZone") && GameObject.Find("QZone").GetComponent<QZoneShare>().UserUID.Text.Contains("ID: " + user.uid), 5f));
+		Assert.True(Engine.RunUntil(() => left && Shared() > shared, 10f));
+
+		// Evolution: the materials in their slots, the new-card animation, then the changed card.
+		Card sprite = user.inventory.cards.First(c => c.monsterId == 1);
+		Game.runtimeData.monsterEvolveTarget = new Monster(1);
+		left = false;
+		CardViewController.Evolute(sprite, () => left = true);
+		Assert.True(Engine.RunUntil(() => Shown("Food1") && !Shown("Food2"), 5f));
+		Assert.True(Engine.RunUntil(() => Shown("CardNewAnimation_Prefab"), 10f));
+		Assert.True(Engine.RunUntil(() => Shown("TapDetection"), 15f));
+		Tap("TapDetection");
+		Assert.True(Engine.RunUntil(() => left, 5f));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TeamEdit()
+	{
+		User user = Boot();
+		Card[] team = user.currentTeam.cards.Values.ToArray();
+		Card spare = user.inventory.cards.Single(c => !team.Contains(c));
+		Open(ViewIndex.TEAM_SELECTION_MULTI);
+		var view = (Team_SetMultiTeammate_View)ViewController.currentView;
+		Func<Card, GridViewDataCardIcon> icon = card => view.gridPrefab.GetAvailableItems().Single(i => i.Key.card == card).Value;
+		Action<Card> pick = card => { icon(card).cardIcon.SendMessage("OnTap"); Engine.Step(1 / 30f); };
+		Assert.Equal(("L", "3"), (icon(team[0]).addOn.topText_TC.Text, icon(team[2]).addOn.topText_TC.Text));
+		Assert.False(icon(spare).canSelect);
+
+		// A free slot takes the spare card; OK writes the team.
+		pick(team[2]);
+		pick(spare);
+		Tap("RightButton");
+		Idle(ViewIndex.TEAM_TAB_TEAM);
+		Assert.Equal(new[] { team[0], team[1], spare, team[3], team[4] }, user.currentTeam.cards.Values);
+
+		// Over the team cost a card cannot be picked: a tap shows it instead. Back leaves the team as it was.
+		user.teamSize = user.currentTeam.cards.Values.Sum(c => c.size) - 1;
+		Open(ViewIndex.TEAM_SELECTION_MULTI);
+		view = (Team_SetMultiTeammate_View)ViewController.currentView;
+		pick(team[1]);
+		pick(team[2]);
+		Assert.Contains("Over cost", icon(team[2]).addOn.midText_TC.Text);
+		Assert.True(Engine.RunUntil(() => Shown("TapDetection"), 5f));
+		Tap("TapDetection");
+		Assert.True(Engine.RunUntil(() => !Shown("CardView_Prefab") && iTouch.enable, 5f));
+		Tap("BackButton");
+		Idle(ViewIndex.TEAM_TAB_TEAM);
+		Assert.Equal(team[1], user.currentTeam.cards[1]);
+		Assert.Empty(Engine.errors);
+	}
+
+	static string Title() => ViewController.titleBar.title_TM.text;
+
+	[Fact]
+	public void Preferences()
+	{
+		Boot();
+		// The manual: topic, section, then the page in a scrolling message.
+		Open(ViewIndex.PREFERENCES_GAME_MANUAL);
+		Tap("ListItem1");
+		Idle(ViewIndex.PREFERENCES_GAME_MANUAL_SUB);
+		Assert.Equal(("HELP_2", "HELP_2_5"), (Title(), GameObject.Find("ListItem4").GetComponent<ScrollMenuOption>().title_TM.text));
+		Tap("ListItem0");
+		Idle(ViewIndex.PREFERENCES_GAME_MANUAL_CONTENT);
+		Assert.Equal(("HELP_2_1", "HELP_2_1_1"), (Title(), ((ScrollMessage)GameObject.FindObjectOfType(typeof(ScrollMessage))).text_TC.Text));
+
+		// Game Center rows sign in to the platform's service first.
+		Open(ViewIndex.PREFERENCES_GAMECENTER);
+		Tap("ListItem0");
+		Assert.True(Social.localUser.authenticated);
+
+		// The server's menu: a sub-menu, and a partner link opened with the Tencent identity.
+		Core.Config.preferenceMenuUrls.Add(new PreferenceMenuItem(BaseJson.Parse<GameJSON.MenuItem>("{\"name\":\"Help\",\"subMenu\":[{\"name\":\"Guides\",\"subMenu\":[{\"name\":\"Forum\",\"url\":\"http://bangbang.qq.com/tos\"}]},{\"name\":\"Site\",\"url\":\"http://example.com/\"}]}")));
+		var data = new View.ViewData();
+		data.setParamObject(Preferences_GenericMenu_View.KEY_MENUITEMS, Core.Config.preferenceMenuUrls[0]);
+		Open(ViewIndex.PREFERENCES_GENERIC_MENU, data);
+		Assert.Equal("Help", Title());
+		Tap("ListItem0");
+		Idle(ViewIndex.PREFERENCES_GENERIC_MENU);
+		Assert.Equal("Guides", Title());
+		Tap("ListItem0");
+		Assert.StartsWith("http://bangbang.qq.com/tos?", Application.lastOpenedURL);
+		Assert.Contains("openid=player1", Application.lastOpenedURL);
+		Core.Config.preferenceMenuUrls.Clear();
+
+		// Without items the menu cannot open.
+		ViewController.SwitchView(ViewIndex.PREFERENCES_GENERIC_MENU);
+		Assert.True(Engine.RunUntil(() => Dialog() == "Not available|This cannot be done now.", 5f));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TencentServices()
+	{
+		User user = Boot();
+		TencentManager tencent = TencentManager.GetInstance();
+		// The SDK's sign-in fields, parsed; a token refresh renews the token and resumes the paused action.
+		TencentLoginData login = tencent.TC_GetLoginData();
+		Assert.Equal(("player1", "desktop_m_qq", "00000000"), (login.openId, login.pf, login.channelId));
+		bool resumed = false;
+		TencentManager.successAction = () => resumed = true;
+		tencent.TC_RefreshToken("qq", TencentManager.STATE_USER_SYNC);
+		Assert.True(Engine.RunUntil(() => resumed, 5f));
+		Assert.NotEqual(login.openKey, tencent.TC_GetLoginData().openKey);
+		TencentManager.successAction = null;
+
+		// The system mail box, and a mail's gift claimed.
+		Call(done => Tencent_Mail.RequestMail(done, null, TencentMailType.REQUEST_SYSTEM_MAIL));
+		Tencent_Mail mail = Assert.Single(MessageManager.GetInstance().mails);
+		Assert.Equal(("Welcome", 3), (mail.title, mail.giftValue));
+		Call(done => Tencent_Mail.ClaimMail(done, null, mail.mailId, login));
+		Assert.Equal((user.diamond + 3, 0), (Game.runtimeData.user.diamond, MessageManager.GetInstance().mails.Count));
+
+		// A screenshot goes to the SDK's share.
+		DateTime shared = Shared();
+		Call(done => Game.TencentShareScreenShot(done, TencentManager.ShareType.TC_NORMAL_SHARE, "Tower"));
+		Assert.True(Engine.RunUntil(() => Shared() > shared, 5f));
+
+		// The heartbeat tells the QQ service who plays, signed with the session hash.
+		var listener = new System.Net.HttpListener();
+		listener.Prefixes.Add("http://127.0.0.1:" + FreePort() + "/");
+		listener.Start();
+		var beat = listener.GetContextAsync();
+		Core.Config.heartbeatQQUrl = listener.Prefixes.First() + "heartbeatCall.php";
+		tencent.StartHeartBeat = true;
+		tencent.CallStartHeartBeat();
+		Assert.True(Engine.RunUntil(() => beat.IsCompleted, 5f));
+		tencent.StopHeartBeat();
+		listener.Stop();
+		Assert.Contains("uid=" + user.uid, beat.Result.Request.Url.Query);
+		Assert.Contains("hash=", beat.Result.Request.Url.Query);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void Ads()
+	{
+		// At start the game connects to Tapjoy with its app id.
+		var log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		Core.Config.Tapjoy_AppId = "tapjoy-app";
+		Boot();
+		Core.Config.Tapjoy_AppId = string.Empty;
+		Console.SetOut(console);
+		Assert.Contains("Tapjoy connected", log.ToString());
+
+		// A new banner is downloaded and cached; the same banner again comes from the cache at once.
+		string image = Path.Combine(Application.persistentDataPath, "ad.png");
+		File.WriteAllBytes(image, new Texture2D(1080, 400).EncodeToPNG());
+		Game.runtimeData.luckyDrawAds = new Game.RuntimeData.LuckyDrawAds { url = new Uri(image).AbsoluteUri, desc1 = "Ten stars!", desc2 = string.Join("\n", Enumerable.Repeat("Lucky draw week.", 20)), drawMonsterIds = new[] { 3, 6, 9, 12, 15, 2, 5 } };
+		AdsBanner banner = ResourcesManager.PrefabLoader.Load<AdsBanner>(ResourcesManager.PrefabLoader.ID.AdsBanner_Prefab);
+		banner.Setup(Game.runtimeData.luckyDrawAds.url);
+		Assert.Equal(Vector3.zero, banner.transform.localScale);
+		Assert.True(Engine.RunUntil(() => banner.transform.localScale == new Vector3(0.5f, 0.5f, 1), 5f));
+		AdsBanner cached = ResourcesManager.PrefabLoader.Load<AdsBanner>(ResourcesManager.PrefabLoader.ID.AdsBanner_Prefab);
+		cached.Setup(Game.runtimeData.luckyDrawAds.url, false);
+		Assert.Equal(new Vector3(0.5f, 0.5f, 1), cached.transform.localScale);
+
+		// Its tap opens the draw's promotion: banner, six of the monsters, and the long text scrolling.
+		banner.SetOnClick();
+		banner.SendMessage("OnTap");
+		Engine.Step(1 / 30f);
+		DrawcardAdsDialog dialog = (DrawcardAdsDialog)GameObject.FindObjectOfType(typeof(DrawcardAdsDialog));
+		Assert.Equal(6, dialog.iconBase_T.childCount);
+		Assert.Equal(Game.runtimeData.luckyDrawAds.desc2, dialog.GetComponentInChildren<ScrollMessage>().text_TC.Text);
+		Assert.Null(GameObject.Find("Desc2"));
+		Tap("Screen");
+		Assert.True(Engine.RunUntil(() => GameObject.FindObjectOfType(typeof(DrawcardAdsDialog)) == null, 5f));
+		File.Delete(image);
+		Assert.Empty(Engine.errors);
+	}
+
+	static T Text<T>(GameObject go) where T : Component
+	{
+		var text = new GameObject("Text");
+		text.transform.parent = go.transform;
+		text.AddComponent<TextMesh>().characterSize = 9;
+		text.AddComponent<MeshRenderer>();
+		text.AddComponent<TextContent>();
+		return go.AddComponent<T>();
+	}
+
+	[Fact]
+	public void Widgets()
+	{
+		Boot();
+		// Badges: hidden at zero, "NEW" below, "99+" above 99, the background as wide as the text.
+		Badge badge = MenuLayer.GetFooter().rewardBadge;
+		badge.SetBadge(0);
+		Assert.False(badge.gameObject.activeSelf);
+		badge.SetBadge(-1);
+		Assert.Equal(("NEW", 5.5f), (badge.number_TC.Text, badge.number_TC.textmesh.characterSize));
+		badge.SetBadge(120);
+		Assert.Equal(("99+", 3 * 9 + 20f), (badge.number_TC.Text, badge.background_9Sprite.dimensions.x));
+		BadgeLarge large = Text<BadgeLarge>(new GameObject("BadgeLarge"));
+		large.tc_Text = large.GetComponentInChildren<TextContent>();
+		large.SetBadge("Sale");
+		Assert.Equal("Sale", large.tc_Text.Text);
+		large.SetBadge(null);
+		Assert.False(large.gameObject.activeSelf);
+
+		// SwapText shows its captions in turn, three seconds each, with their decorations.
+		var marks = new[] { new GameObject("Mark0"), new GameObject("Mark1"), new GameObject("Mark2") };
+		SwapText swap = Text<SwapText>(new GameObject("Swap"));
+		swap.InitText(marks, new[] { "A", "B", "C" }, new Vector3[3]);
+		Engine.RunUntil(() => false, 6.1f);
+		Assert.Equal(("B", false, true), (swap.GetComponentInChildren<TextContent>().Text, marks[0].activeSelf, marks[1].activeSelf));
+		swap.DisplayTextAtIndex(0);
+		Engine.Step(1 / 30f);
+		Assert.Equal("A", swap.GetComponentInChildren<TextContent>().Text);
+
+		// Texts slide in from the right over a panel sized for them, hold, and leave to the left.
+		var panel = new GameObject("Panel");
+		panel.AddComponent<MeshRenderer>();
+		panel.AddComponent<FlexibleBorder>().cellSize = new Vector2(400, 30);
+		Transform[] lines = { new GameObject("Line0").transform, new GameObject("Line1").transform };
+		lines[1].position = new Vector3(0, -30, 0);
+		foreach (Transform line in lines) line.gameObject.AddComponent<TextMesh>();
+		var slide = new AnimateText_LeftRight();
+		slide.Init(lines, panel.transform, -320, 320);
+		slide.Play(new[] { "Combo x5", "Attack up" });
+		Assert.Equal((new Vector3(400, 60, 1), -15f, "Attack up"), (panel.transform.localScale, panel.transform.position.y, lines[1].GetComponent<TextMesh>().text));
+		Engine.RunUntil(() => false, 1f);
+		Assert.Equal(0f, lines[0].position.x, 1);
+		Engine.RunUntil(() => false, 1.3f);
+		Assert.Equal(-320f, lines[0].position.x, 1);
+
+		// A taller screen than 2:3 gets borders above and below, sized to the screen's width.
+		Environment.SetEnvironmentVariable("UNITY_SCREEN", "720x1280");
+		AndroidBorder border = new GameObject("Camera").AddComponent<Camera>().gameObject.AddComponent<AndroidBorder>();
+		Engine.Step(1 / 30f);
+		Environment.SetEnvironmentVariable("UNITY_SCREEN", null);
+		Assert.Equal((AndroidBorder.BorderType.Vertical, 640f), (border.borderType, border.camera.orthographicSize));
+		Assert.Equal(80 * 720 / 640f, border.GetHeight(), 3);
+
+		// The packed atlas stays loaded while a holder keeps it.
+		Material material = TexManager.GetMaterial(Tex.MultiPlaylIcon.win, badge);
+		Assert.Same(material.mainTexture, Assert.IsType<Texture2D>(TexManager.GetTexture(Tex.MultiPlaylIcon.dead, swap)));
+		TexManager.Release(Tex.MultiPlaylIcon.win, badge);
+		Assert.Same(material, TexManager.GetMaterial(Tex.MultiPlaylIcon.dead, swap));
+		TexManager.Release(Tex.MultiPlaylIcon.dead, swap);
+		Assert.NotSame(material, TexManager.GetMaterial(Tex.MultiPlaylIcon.win, badge));
+		TexManager.ReleaseAll();
+		Assert.Equal(new Vector2(0.7724609f, 0.1826172f), TexManager.GetUV(Tex.MultiPlaylIcon.win)[0]);
+		Assert.Empty(Engine.errors);
+	}
+}
