@@ -1,44 +1,42 @@
 using UnityEngine;
 
 /// <summary>
-/// The evolution effect's parts (its clips "EvolutePross" and "NewEvolutePross" play on its
-/// animation): the monster, the evolved card, the light, and the slots the materials come from.
+/// The evolution scene of the card view: the material cards sit in their slots around the monster
+/// while the clip "EvolutePross" plays, or the evolving card turns in "NewEvolutePross" for a final
+/// evolution.
 /// </summary>
 public class EvoluteEffect2 : MonoBehaviour
 {
-	public GameObject monster_GO, evoulteCard_GO;
-	public Transform scaleBaseMonster_T;
+	static readonly string[] _rareNames = { "Normal", "Normal", "Bronze", "Silver", "Gold", "Platinum" };
+
+	public new Animation animation;
 	public Renderer light_R;
-	/// <summary>The evolving monster's height, in the monster table's units.</summary>
+	public GameObject monster_GO;
+	public Transform scaleBaseMonster_T;
+	public GameObject evoulteCard_GO;
+	public GameObject[] food_GO = new GameObject[0];
+	/// <summary>The evolving monster's height in cells.</summary>
 	public float heigth;
-	public Transform[] food_T;
 
-	int foodCount;
-
-	/// <summary>Shows as many material slots as there are materials.</summary>
+	/// <summary>Shows one material slot per material and hides the others.</summary>
 	public void GetFoodData(int count)
 	{
-		foodCount = Mathf.Min(count, food_T.Length);
-		for (int i = 0; i < food_T.Length; i++)
-			food_T[i].gameObject.SetActive(i < foodCount);
+		for (int i = 0; i < food_GO.Length; i++) food_GO[i].SetActive(i < count);
 	}
 
-	/// <summary>Puts the materials' icons in their slots.</summary>
+	/// <summary>Puts each material's card icon into its slot.</summary>
 	public void Setfood_GORender(CardIcon[] icons)
 	{
-		for (int i = 0; i < foodCount && i < icons.Length; i++)
-		{
-			icons[i].transform.parent = food_T[i];
+		for (int i = 0; i < icons.Length && i < food_GO.Length; i++) {
+			icons[i].transform.parent = food_GO[i].transform;
 			icons[i].transform.localPosition = Vector3.zero;
+			icons[i].transform.localScale = Vector3.one;
 		}
 	}
 
-	/// <summary>The card's frame shows the row of its rarity (Monster.RareType) in the frame texture.</summary>
+	/// <summary>Gives the card the background of its rarity (a Monster.RareType number).</summary>
 	public void SetCardRareUv2(int rare, GameObject card)
 	{
-		int rows = System.Enum.GetValues(typeof(Monster.RareType)).Length;
-		Material material = card.renderer.material;
-		material.mainTextureScale = new Vector2(1, 1f / rows);
-		material.mainTextureOffset = new Vector2(0, (float)rare / rows);
+		card.GetComponent<tk2dSprite>().SetSprite("cardBackground-" + _rareNames[Mathf.Clamp(rare, 0, _rareNames.Length - 1)]);
 	}
 }

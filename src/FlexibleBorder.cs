@@ -1,20 +1,12 @@
 using UnityEngine;
 
-/// <summary>
-/// A background panel measured in whole units: Scale(w, h) makes it w units wide and h lines high,
-/// its scale at start being one unit.
-/// </summary>
+/// <summary>A panel behind lines of text that grows by whole cells of cellSize.</summary>
 public class FlexibleBorder : MonoBehaviour
 {
-	Vector3 unit;
+	public Vector2 cellSize = Vector2.one;
 
-	void Awake()
+	public void Scale(int columns, int rows)
 	{
-		unit = transform.localScale;
-	}
-
-	public void Scale(int width, int height)
-	{
-		transform.localScale = new Vector3(unit.x * width, unit.y * height, unit.z);
+		transform.localScale = new Vector3(cellSize.x * columns, cellSize.y * rows, 1);
 	}
 }

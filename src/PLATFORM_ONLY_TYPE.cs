@@ -1,8 +1,8 @@
 /// <summary>
-/// Where a monster can be had (the monster table's column 48): anywhere, or only for VIPs.
+/// A monster only some players can have (monster table column 48); 0, the default, is a monster for
+/// everyone.
 /// </summary>
 public enum PLATFORM_ONLY_TYPE
 {
-	NONE,
-	PLATFORM_ONLY_VIP
+	PLATFORM_ONLY_VIP = 1,
 }
