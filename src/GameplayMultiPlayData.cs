@@ -23,7 +23,6 @@ public class GameplayMultiPlayData
 	public SingleMultiPlayerInstance[] GetDataInstances()
 	{
 		ProgressController.instance.updatedEvent += ReportProgress;
-		SkillInstance.exitGameplayEvent += () => ProgressController.instance.updatedEvent -= ReportProgress;
 		return uids.Select((uid, i) => new SingleMultiPlayerInstance(uid, i + 1)).ToArray();
 	}
 

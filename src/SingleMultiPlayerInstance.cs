@@ -25,7 +25,8 @@ public class SingleMultiPlayerInstance
 		GameObject go = (GameObject)Object.Instantiate(Resources.Load(PREFAB));
 		go.transform.parent = RestoreGameplay.gameObjectDestoryEachGameT;
 		go.transform.position = new Vector3(GUILibObject.left + 0.02f * GUILibObject.width, -(0.02f + 0.04f * (number - 1)) * GUILibObject.height, GUILib.getLayerZPos(GUIDepthLayer.textLayer));
-		bar = go.GetComponent<ProgressBar>();
+		bar = go.GetComponentInChildren<ProgressBar>();
+		bar.Setup(go.transform, new Rect(0.05f, 0.05f, 1.5f, 0.1f), new Vector2(1.6f, 0.2f));
 		swapText = go.GetComponentInChildren<SwapText>();
 		label = swapText.GetComponent<TextMesh>();
 		effect = go.transform.Find("Effect").GetComponent<TextMesh>();

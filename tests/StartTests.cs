@@ -53,12 +53,12 @@ public class StartTests : IDisposable
 
 	public void Dispose() => server.Dispose();
 
-	static void Until(Func<bool> condition) => Assert.True(Engine.RunUntil(condition, 30f), "dialog " + DialogTitle() + ", view " + ViewController.currentViewIndex + ", " + string.Join("; ", Engine.errors));
+	internal static void Until(Func<bool> condition) => Assert.True(Engine.RunUntil(condition, 30f), "dialog " + DialogTitle() + ", view " + ViewController.currentViewIndex + ", " + string.Join("; ", Engine.errors));
 
 	/// <summary>Waits until the view is on screen and the switch has ended.</summary>
-	static void UntilView(ViewIndex view) => Until(() => ViewController.currentViewIndex == view && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
+	internal static void UntilView(ViewIndex view) => Until(() => ViewController.currentViewIndex == view && ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY);
 
-	static void Tap(string name)
+	internal static void Tap(string name)
 	{
 		GameObject.Find(name).SendMessage("OnTap");
 		Engine.Step(1 / 30f);
@@ -67,7 +67,7 @@ public class StartTests : IDisposable
 	static string DialogTitle() => GameObject.Find("PopUpDialog")?.transform.Find("Title").GetComponent<TextMesh>().text;
 
 	/// <summary>Waits for the dialog of that title and taps its button.</summary>
-	static void Answer(string titleKey, int button)
+	internal static void Answer(string titleKey, int button)
 	{
 		Until(() => DialogTitle() == Locale.t(titleKey));
 		Tap("DialogButton" + button);
