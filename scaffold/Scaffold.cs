@@ -384,39 +384,6 @@ public class MustKillTogetherV2 : global::EnemyAttribute
     public MustKillTogetherV2() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class NewTutorial : global::UnityEngine.MonoBehaviour
-{
-    public NewTutorial() { }
-    public global::VoidDelegate _ShowTutorialNextBattle;
-    public global::UnityEngine.Transform arrowT;
-    public int[] canOnlyMoveThisGem;
-    public global::UnityEngine.Transform fakeFingerT;
-    public bool fakingInput;
-    public string[] helpStrings;
-    public float hintAppearTime;
-    public int numGemMoved;
-    public dynamic puzzleAniSaveElement;
-    public float rightPos;
-    public int step;
-    public int tutorNum;
-    public void AddAnimationFinger(int p0) { throw null; }
-    public void CreateArrow(int p0, global::Arrow.direction p1, int p2) { throw null; }
-    public void DestroyObjects() { throw null; }
-    public void DrawNewPuzzleMaskConvex(int p0, int p1, int p2, int p3, int p4) { throw null; }
-    public void Flash3(global::UnityEngine.Renderer[] p0, bool p1, float p2) { throw null; }
-    public void MyAwake() { throw null; }
-    public global::System.Collections.IEnumerator NextStep(float p0) { throw null; }
-    public void NextStep() { throw null; }
-    public void NextStep(global::ActiveSkill p0) { throw null; }
-    public void passControlToPuzzle() { throw null; }
-    public void passControlToPuzzleAndStillInTutorialMode() { throw null; }
-    public void setTargetGem(int p0, int p1) { throw null; }
-    public void ShowDialog() { throw null; }
-    public virtual void showTutorial() { throw null; }
-    public void UnFlash3() { throw null; }
-    public void updateAniSaveElement() { throw null; }
-    public void UpdatePuzzleAppearance() { throw null; }
-}
 public class OnlyInstantSkillCanDamage_EA : global::EnemyAttribute
 {
     public OnlyInstantSkillCanDamage_EA() { }

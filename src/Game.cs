@@ -260,6 +260,10 @@ public class Game
 		if (user != null)
 		{
 			user.ResetTeam();
+			if (tutorialMode && runtimeData.overrideTeam != null)
+			{
+				OverrideTeam(user);
+			}
 			runtimeData.user = user;
 		}
 	}
@@ -852,13 +856,20 @@ public class Game
 	}
 
 	/// <summary>
-	/// Plays with these cards instead of the saved team (the tutorial's).
+	/// Plays with these cards instead of the saved team (the tutorial's); while the tutorial lasts
+	/// they stay the team of each user the server sends.
 	/// </summary>
 	public static void SetOverrideTeam(Card[] cards)
 	{
+		runtimeData.overrideTeam = cards;
+		OverrideTeam(runtimeData.user);
+	}
+
+	static void OverrideTeam(User user)
+	{
 		for (int i = 0; i < 5; i++)
 		{
-			runtimeData.user.currentTeam.cards[i] = i < cards.Length ? cards[i] : null;
+			user.currentTeam.cards[i] = i < runtimeData.overrideTeam.Length ? runtimeData.overrideTeam[i] : null;
 		}
 	}
 
@@ -1012,6 +1023,7 @@ public class Game
 		public Card monsterUpgradeTarget;
 		public Monster monsterEvolveTarget;
 		public bool teamChanged;
+		public Card[] overrideTeam;
 		public bool isNewCard;
 		public List<GameObject> inventoryCardsPool = new List<GameObject>();
 		public List<GameObject> teamCardsPool = new List<GameObject>();
@@ -1039,8 +1051,8 @@ public class Game
 		public Floor currentFloor;
 		public Wave currentWave;
 		public int currentWaveIndex = -1;
-		public string currentFloorHash;
-		public ViewIndex afterGameplayView;
+		public string currentFloorHash = string.Empty;
+		public ViewIndex afterGameplayView = ViewIndex.WORLDMAP_WORLD_MAP;
 		public DataBeforeGamePlay dataBeforeGamePlay;
 		public GameJSON.FloorClear clearFloorData;
 		public int resultLastStageId;

@@ -500,8 +500,13 @@ public class Labyrinth : MonoBehaviour
 			yield return new WaitForSeconds(delay);
 		while (blockEndWholeRoundCounter > 0)
 			yield return null;
+		// A move that clears the zone still counts toward the skills' cooldowns.
 		if (IsAllEnemyDead())
+		{
+			foreach (PlayerMonsterInstance pm in LevelPlayerMonster)
+				pm.UpdateRound();
 			yield return StartCoroutine(EndBattleZone());
+		}
 		else
 			yield return StartCoroutine(EnemyRound());
 	}

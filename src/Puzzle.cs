@@ -32,6 +32,7 @@ public class Puzzle : MonoBehaviour
 	static readonly List<KeyValuePair<int, Action>> changeTimeFuncs = new List<KeyValuePair<int, Action>>();
 	static readonly List<int>[] fullAttackAmounts = Enumerable.Range(0, 7).Select(i => new List<int>()).ToArray();
 	static int fixedDropCounter;
+	static int[] fixedDropList;
 	static Animate_Vibrate vibrate;
 
 	public PuzzleGem gemPrefab;
@@ -455,34 +456,40 @@ public class Puzzle : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Gems fall into the erased cells of their column and new gems fill it from the top.
+	/// Gems fall into the erased cells of their column and new gems fill it from the top, column by
+	/// column; a fixed drop list is dealt from the board's last cell back to its first.
 	/// </summary>
 	void Drop()
 	{
+		List<int> newCells = new List<int>();
 		for (int x = 0; x < 6; x++)
 		{
 			List<PuzzleGem> column = Enumerable.Range(0, vertLineCount).Select(y => puzzleGems[y * 6 + x]).ToList();
 			List<PuzzleGem> fallen = column.Where(g => g.element == 0).ToList();
 			column.RemoveAll(g => g.element == 0);
-			foreach (PuzzleGem g in fallen)
-			{
-				g.gemLv = 1;
-				g.element = NextDropElement(x, ref g.gemLv);
-				g.DestroyAllAppendIcon();
-				g.isHided = false;
-			}
 			column.InsertRange(0, fallen);
 			for (int y = 0; y < vertLineCount; y++)
 			{
 				puzzleGems[y * 6 + x] = column[y];
 				column[y].Place(y * 6 + x);
-				column[y].UpdateAppearance(0);
 			}
+			newCells.AddRange(Enumerable.Range(0, fallen.Count).Select(y => y * 6 + x));
 		}
+		foreach (int cell in useFixedDrop ? newCells.OrderByDescending(c => c) : (IEnumerable<int>)newCells)
+		{
+			PuzzleGem g = puzzleGems[cell];
+			g.gemLv = 1;
+			g.element = NextDropElement(cell % 6, ref g.gemLv);
+			g.DestroyAllAppendIcon();
+			g.isHided = false;
+		}
+		foreach (PuzzleGem g in puzzleGems)
+			g.UpdateAppearance(0);
 	}
 
 	/// <summary>
-	/// The next gem for a column: a fixed drop list when set, then the gems skills say must drop,
+	/// The next gem for a column: a fixed drop list when set (taken from its end, and from its end
+	/// again when a new list is set), then the gems skills say must drop,
 	/// else a random pick from the drop table, which each drop-chance skill changes in its order.
 	/// </summary>
 	static int NextDropElement(int column, ref int gemLv)
@@ -490,7 +497,12 @@ public class Puzzle : MonoBehaviour
 		DummyData d = protectedData;
 		int[] fixedDrop = d.fixedDropArray.GetArray().Where(e => e > 0).ToArray();
 		if (instance.useFixedDrop && fixedDrop.Length > 0)
-			return fixedDrop[fixedDropCounter++ % fixedDrop.Length];
+		{
+			if (fixedDropList == null || !fixedDrop.SequenceEqual(fixedDropList))
+				fixedDropCounter = 0;
+			fixedDropList = fixedDrop;
+			return fixedDrop[fixedDrop.Length - 1 - fixedDropCounter++ % fixedDrop.Length];
+		}
 		for (int e = 1; e < Element.NUM_ELEMENT; e++)
 		{
 			if (d.mustDropNum1stPriority[e] > 0)

@@ -22,6 +22,70 @@ public class LastPartsTests
 
 	static readonly (int, int)[] bigCombos = { (12, 6), (13, 6), (14, 6), (18, 1), (19, 1), (20, 1), (24, 2), (25, 2), (26, 2) };
 
+	static string BoardElements() => string.Concat(Puzzle.instance.puzzleGems.Select(g => g.element));
+
+	[Fact]
+	public void NewPlayersTutorial()
+	{
+		using (StartTests.Start())
+		{
+			// A new player of a tutorial build: the sign-in leads straight to the world map, whose first step points at the story tower.
+			Game.tutorialMode = true;
+			TutorialController.currentStep = TutorialController.Step.PHASE1_SELECT_TOWER;
+			StartTests.UntilView(ViewIndex.LANDING_START);
+			StartTests.Tap("TouchToStart");
+			StartTests.Tap("QQ");
+			StartTests.Answer("DIALOG_312", 0);
+			StartTests.UntilView(ViewIndex.WORLDMAP_WORLD_MAP);
+			StartTests.Until(() => Arrow.instance != null);
+			StartTests.Tap("Zone_6");
+			// The floor, team and helper of the tutorial's text files; the in-battle tutorial sets the waves.
+			StartTests.Until(() => Tutorial.instance is NewTutorial1v2 && Labyrinth.isDuringBattlePhase);
+			var tutorial = (NewTutorial1v2)Tutorial.instance;
+			Assert.Equal((6, "First Steps", TutorialController.Step.PHASE1_GAMEPLAY), (Game.runtimeData.currentZone.zoneId, Game.runtimeData.currentFloor.name, TutorialController.currentStep));
+			Assert.Equal(new[] { 3, 6, 9, 11, 14, 12 }, Labyrinth.LevelPlayerMonster.Select(m => m.mData.mData.monsterId));
+			Assert.Equal(new[] { 288, 289 }, Labyrinth.BattleZoneEnemy.Select(e => e.mData.mData.monsterId));
+			// A drag is shown on the fixed board, which is then put back for the player; only the shown gem may be taken.
+			StartTests.Answer("TUTORIAL_TC_20", 0);
+			StartTests.Until(() => tutorial.step == 9);
+			Assert.Equal("324133315213526161313416323313", BoardElements());
+			BattleTests.Drag(14, 13, 12);
+			Assert.Equal(9, tutorial.step);
+			// The move clears a column, refilled from the fixed drops (2, 1, 6), and kills the first enemy.
+			BattleTests.Drag(15, 14, 13);
+			Assert.Equal("324133315213562661323416323313", BoardElements());
+			Assert.True(Labyrinth.BattleZoneEnemy[0].isDead && !Labyrinth.BattleZoneEnemy[1].isDead);
+			StartTests.Answer("TUTORIAL_TC_21", 0);
+			StartTests.Until(() => tutorial.step == 16);
+			BattleTests.Drag(14, 15, 16);
+			StartTests.Answer("TUTORIAL_TC_22", 0);
+			StartTests.Until(() => tutorial.step == 27);
+			BattleTests.Drag(3, 4, 5, 11, 17);
+			// The second wave; one swap makes a line of five water gems, whose attack reaches all three.
+			StartTests.Answer("TUTORIAL_TC_24", 0);
+			Assert.Equal(new[] { 77, 79, 81 }, Labyrinth.BattleZoneEnemy.Select(e => e.mData.mData.monsterId));
+			BattleTests.Drag(16, 17);
+			// The third wave: the board waits while the leader's skill, ready now, is used.
+			StartTests.Answer("TUTORIAL_TC_23", 0);
+			Assert.Equal((287, 0), (Labyrinth.BattleZoneEnemy[0].mData.mData.monsterId, Labyrinth.LevelPlayerMonster[0].mData.currentActiveSkillRound));
+			Labyrinth.LevelPlayerMonster[0].SendMessage("OnTap");
+			StartTests.Answer("TUTORIAL_TC_25", 0);
+			// The guardian rises in its true form; after the last words the player has the board to itself.
+			StartTests.Answer("TUTORIAL_TC_26", 0);
+			Assert.Equal((1, 430000f), (Labyrinth.BattleZoneEnemy[0].evolved, Labyrinth.BattleZoneEnemy[0].mData.mCurrentHP));
+			Assert.True(tutorial.step == 40 && !GUILibObject.blockControlMaskC.enabled && !Puzzle.instance.useFixedDrop);
+			// That form is far beyond a new team; worn down to its last HP, it falls to the next combo.
+			Labyrinth.BattleZoneEnemy[0].mData.mCurrentHP = 1;
+			BattleTests.Board(bigCombos);
+			BattleTests.Drag(5, 4);
+			// The victory moves the tutorial on: back on the world map, the story goes on to the name.
+			StartTests.UntilView(ViewIndex.WORLDMAP_WORLD_MAP);
+			StartTests.Until(() => GameObject.Find("PopUpDialog")?.transform.Find("Message").GetComponent<TextMesh>().text == Locale.t("TUTORIAL_TC_7"));
+			Assert.Equal(TutorialController.Step.PHASE2_SELECT_TOWER, TutorialController.currentStep);
+			Assert.Empty(Engine.errors);
+		}
+	}
+
 	[Fact]
 	public void RaceFloorBarsRankAndRestore()
 	{
