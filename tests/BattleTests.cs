@@ -13,17 +13,30 @@ public class BattleTests
 	}
 
 	// Core with its menu layer, then the floor entered with a team of these monsters at level 10 (without their
-	// leader skills, which come with their own issue).
+	// leader skills).
 	static void Enter(int floorId, int zoneId, params int[] monsters)
 	{
+		Enter(floorId, zoneId, null, monsters.Select(m => new Card(m, 10) { leaderSkill = new LeaderSkill(0) }).ToArray());
+	}
+
+	// The same with these cards, the first one leading, and a friend's helper card if given.
+	internal static void Enter(int floorId, int zoneId, Card helper, params Card[] team)
+	{
+		// A battle still going is left first, so that its skills end with it.
+		if (Game.runtimeData != null && Game.runtimeData.inGamePlay)
+		{
+			RestoreGameplay.End(false, true, false);
+			Engine.RunUntil(() => !Game.runtimeData.inGamePlay, 5);
+		}
 		Engine.Reset();
 		RestoreGameplay.isFirstTime = true;
 		Game.restoreOnResume = false;
 		Game.floorDataReady = true;
 		Floor floor = Game.database.floors[floorId];
-		Game.runtimeData = new Game.RuntimeData { user = new User(), currentZone = Game.database.zones[zoneId], currentStage = floor.stage, currentFloor = floor, currentFloorHash = "hash-" + floorId };
-		for (int i = 0; i < monsters.Length; i++)
-			Game.runtimeData.user.currentTeam.cards[i] = new Card(monsters[i], 10) { leaderSkill = new LeaderSkill(0) };
+		Game.runtimeData = new Game.RuntimeData { user = new User(), currentZone = Game.database.zones[zoneId], currentStage = floor.stage, currentFloor = floor, currentFloorHash = "hash-" + floorId,
+			currentSelectedHelper = helper == null ? null : new Helper { helperCard = helper } };
+		for (int i = 0; i < team.Length; i++)
+			Game.runtimeData.user.currentTeam.cards[i] = team[i];
 		var go = new GameObject("Core");
 		go.SetActive(false);
 		var core = go.AddComponent<Core>();
@@ -43,7 +56,7 @@ public class BattleTests
 	}
 
 	// A board without runs (no cell shares its element with its right or lower neighbour), then the cells given.
-	static PuzzleGem[] Board(params (int cell, int element)[] cells)
+	internal static PuzzleGem[] Board(params (int cell, int element)[] cells)
 	{
 		PuzzleGem[] gems = Puzzle.instance.puzzleGems;
 		for (int i = 0; i < 30; i++)
@@ -53,11 +66,17 @@ public class BattleTests
 		return gems;
 	}
 
+	// A member's hit on an enemy with its attack times factor (the combo factor and skills).
+	internal static float Hit(PlayerMonsterInstance pm, EnemyInstance e, float factor)
+	{
+		return Element.CountElementEffectDamage(pm.mData.mAttack * factor, pm.mData.mElement, e.mData.mElement) - e.mData.mDefence;
+	}
+
 	// Checked on every frame of the rounds played by Drag.
-	static Action watch;
+	internal static Action watch;
 
 	// The finger goes down on the first cell, along the others and up on the last; the round is played out.
-	static void Drag(params int[] path)
+	internal static void Drag(params int[] path)
 	{
 		float size = Screen.width / 6f;
 		for (int i = 0; i < path.Length; i++)
@@ -87,9 +106,8 @@ public class BattleTests
 		Drag(27, 26);
 		Assert.Equal((1, 2), (Puzzle.timeGemMovedThisMoveGem, Puzzle.protectedData.comboTextCounter));
 		// Fire hits the wood enemy and water the fire enemy, each 1.5 times for the better element.
-		Func<PlayerMonsterInstance, EnemyInstance, float> hit = (pm, e) => Element.CountElementEffectDamage(pm.mData.mAttack * 1.25f, pm.mData.mElement, e.mData.mElement) - e.mData.mDefence;
-		Assert.Equal(woodEnemy.mData.mMaxHP - hit(fire, woodEnemy), woodEnemy.mData.mCurrentHP, 1);
-		Assert.Equal(fireEnemy.mData.mMaxHP - hit(water, fireEnemy), fireEnemy.mData.mCurrentHP, 1);
+		Assert.Equal(woodEnemy.mData.mMaxHP - Hit(fire, woodEnemy, 1.25f), woodEnemy.mData.mCurrentHP, 1);
+		Assert.Equal(fireEnemy.mData.mMaxHP - Hit(water, fireEnemy, 1.25f), fireEnemy.mData.mCurrentHP, 1);
 		Assert.Equal(woodCD == 1 ? woodEnemy.mData.mTotalReadyRound : woodCD - 1, woodEnemy.mData.mReadyRound);
 		// Moves without combos until the boss of the second wave has hit the team, then big combos to the end.
 		float hp = -1;
