@@ -200,11 +200,6 @@ public class BlockSomeActiveSkillEA : global::EnemyAttribute
     public BlockSomeActiveSkillEA(int p0, int p1) { }
     public BlockSomeActiveSkillEA() { }
 }
-public class BootLoader
-{
-    public BootLoader() { }
-    public static bool missionCompleted;
-}
 public class BreakRecordAnimation : global::UnityEngine.MonoBehaviour
 {
     public BreakRecordAnimation() { }
@@ -983,22 +978,11 @@ public class InstantKill : global::ActiveSkill
     public InstantKill(float p0) { }
     public InstantKill() { }
 }
-public class InventoryRequire
-{
-    public InventoryRequire(global::System.Action p0) { }
-    public InventoryRequire() { }
-}
 public class KillEnemyByOrderEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public KillEnemyByOrderEA(bool p0) { }
     public KillEnemyByOrderEA() { }
-}
-public class Landing_TouchScreenToStartView
-{
-    public Landing_TouchScreenToStartView() { }
-    public static global::System.Action onStandBy;
-    public static void StartWithRegister(global::System.Action p0) { throw null; }
 }
 public class LessBloodMoreAttack : global::ActiveSkill
 {
@@ -1034,11 +1018,6 @@ public class LimitedMoveGemTime : global::EnemyAttribute
     public LimitedMoveGemTime(float p0) { }
     public LimitedMoveGemTime() { }
 }
-public class LootType
-{
-    public LootType() { }
-    public static global::Loot.Type NORMAL;
-}
 public class LowerGodFinger : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1070,10 +1049,6 @@ public class MaxAttackForRacePlayerStatus : global::Status
 {
     public MaxAttackForRacePlayerStatus(int[] p0, ref int p1) { }
     public MaxAttackForRacePlayerStatus() { }
-}
-public class MessageObject
-{
-    public MessageObject() { }
 }
 public class MonsterData
 {
@@ -1470,11 +1445,6 @@ public class RemoveFreezeSkill : global::ActiveSkill
     public RemoveFreezeSkill() { }
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
 }
-public class RentalCardManager
-{
-    public RentalCardManager() { }
-    public static global::System.Collections.Generic.List<global::CardIcon> rentalCardList;
-}
 public class ResetPuzzle_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1513,24 +1483,6 @@ public class RippleStatus : global::Status
 {
     public RippleStatus(int[] p0, ref int p1) { }
     public RippleStatus() { }
-}
-public class RollingMessager
-{
-    public int animMoveLength;
-    public dynamic rmPrefab;
-    public void AnimationInOut(global::RollingMessager.DISPLAY_STATE p0) { throw null; }
-    public void SetBackgroundAlpha(float p0) { throw null; }
-    public void SetLocalPosition(global::UnityEngine.Vector3 p0) { throw null; }
-    public void SetParent(dynamic p0) { throw null; }
-    public void SetRollingSpeed(global::UnityEngine.Vector3 p0) { throw null; }
-    public void SetTextLabelAnchor(global::UnityEngine.TextAnchor p0) { throw null; }
-    public RollingMessager(global::System.Collections.Generic.List<global::MessageObject> p0, dynamic p1, global::UnityEngine.Vector3 p2, bool p3, int p4, dynamic p5, dynamic p6) { }
-    public RollingMessager() { }
-    public enum DISPLAY_STATE
-    {
-        HEADER_IN,
-        FOOTER_IN,
-    }
 }
 public class SaveCombo : global::ActiveSkill
 {
@@ -1708,13 +1660,6 @@ public class SO_ReduceCDEachRound : global::SkillOutcome
     public SO_ReduceCDEachRound(int p0, global::PlayerMonsterGetType p1, int[] p2) { }
     public SO_ReduceCDEachRound() { }
 }
-public class SocialPlatformManager
-{
-    public SocialPlatformManager() { }
-    public static string ImageCachePath;
-    public static global::SocialPlatformManager GetInstance() { throw null; }
-    public dynamic GetUserInfoByUid(int p0) { throw null; }
-}
 public enum SortType
 {
     RARITY,
@@ -1833,42 +1778,6 @@ public class WillNotDisappearTrait : global::EnemyTrait
     public WillNotDisappearTrait() { }
     public void partialActivate(int[] p0) { throw null; }
 }
-public class WorldMap_Bduck
-{
-    public WorldMap_Bduck() { }
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-}
-public class WorldMap_Bottle
-{
-    public WorldMap_Bottle() { }
-    public global::System.Action onTap;
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void Setup() { throw null; }
-}
-public class WorldMap_Cloud_Controller
-{
-    public WorldMap_Cloud_Controller() { }
-    public void FadeTo(float p0) { throw null; }
-    public void Run() { throw null; }
-    public void Setup() { throw null; }
-}
-public class WorldMap_CurrentProgress : global::UnityEngine.MonoBehaviour
-{
-    public WorldMap_CurrentProgress() { }
-    public void OnExit() { throw null; }
-    public void SetCurrentProgressName() { throw null; }
-}
-public class WorldMap_FixedTime_Reward
-{
-    public WorldMap_FixedTime_Reward() { }
-    public global::System.Action onTap;
-    public void ClaimReward() { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void SetActive(bool p0) { throw null; }
-    public void Setup() { throw null; }
-}
 public class WorldMap_GamePlayResult_BetterResult : global::UnityEngine.MonoBehaviour
 {
     public WorldMap_GamePlayResult_BetterResult() { }
@@ -1896,39 +1805,4 @@ public class WorldMap_GamePlayResult_Panel_Result : global::UnityEngine.MonoBeha
     public void SetLevel(int p0, int p1) { throw null; }
     public void SetStage(string p0) { throw null; }
     public void Setup() { throw null; }
-}
-public class WorldMap_Line_Controller
-{
-    public WorldMap_Line_Controller() { }
-    public void FadeTo(float p0) { throw null; }
-    public void Setup() { throw null; }
-    public void Setup(dynamic p0) { throw null; }
-}
-public class WorldMap_Reward
-{
-    public WorldMap_Reward() { }
-    public global::System.Action onTap;
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void Setup() { throw null; }
-}
-public class WorldMap_WorldMap_Name
-{
-    public WorldMap_WorldMap_Name() { }
-    public void Dismiss(object p0) { throw null; }
-    public void ShowName(string p0) { throw null; }
-}
-public class WorldMapZoneButton
-{
-    public WorldMapZoneButton() { }
-    public dynamic cloud_Sprite;
-    public global::UnityEngine.Collider collider;
-    public string highLightSpriteName;
-    public dynamic iconBonus_Vector;
-    public dynamic iconNew_Vector;
-    public dynamic identifier;
-    public global::System.Action<global::UnityEngine.Vector2> onFingerUp;
-    public global::Zone zone;
-    public void CleanEvents() { throw null; }
-    public void CleanFingerUp() { throw null; }
 }
