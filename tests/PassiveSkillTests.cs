@@ -63,6 +63,14 @@ public class PassiveSkillTests
 	[Fact]
 	public void LeaderAndHelperTogether()
 	{
+		// Leader 295 lets two water, fire or wood gems make a combo, helper 411 two light, dark or heart gems; in
+		// their shared group only the leader's runs: a water pair is cleared, the light pair in the bottom row stays.
+		BattleTests.Enter(201, 2, Lead(4, 411), Lead(1, 295));
+		PuzzleGem[] gems = BattleTests.Board((18, 1), (19, 1), (25, 4));
+		BattleTests.Drag(5, 4);
+		Assert.True(Puzzle.protectedData.comboTextCounter > 0);
+		Assert.Equal((4, 4), (gems[24].element, gems[25].element));
+
 		// Leader 445 adds 200 to the recovery of race 4; helper 443 (priority -1000, so it runs after the leader
 		// although a tie starts the helper first) turns the whole recovery of race 4 into attack.
 		BattleTests.Enter(201, 2, Lead(3, 443), Lead(6, 445));
