@@ -22,12 +22,7 @@ public class BattleTests
 	// The same with these cards, the first one leading, and a friend's helper card if given.
 	internal static void Enter(int floorId, int zoneId, Card helper, params Card[] team)
 	{
-		// A battle still going is left first, so that its skills end with it.
-		if (Game.runtimeData != null && Game.runtimeData.inGamePlay)
-		{
-			RestoreGameplay.End(false, true, false);
-			Engine.RunUntil(() => !Game.runtimeData.inGamePlay, 5);
-		}
+		Leave();
 		Engine.Reset();
 		RestoreGameplay.isFirstTime = true;
 		Game.restoreOnResume = false;
@@ -48,6 +43,16 @@ public class BattleTests
 		Core.gamePlayDataReady = true;
 		Core.GamePlayEnter();
 		Assert.True(Engine.RunUntil(() => Game.runtimeData.inGamePlay && Ready(), 20));
+	}
+
+	// A battle still going is left, so that its skills (and their handlers on the static events) end with it.
+	internal static void Leave()
+	{
+		if (Game.runtimeData != null && Game.runtimeData.inGamePlay)
+		{
+			RestoreGameplay.End(false, true, false);
+			Engine.RunUntil(() => !Game.runtimeData.inGamePlay, 5);
+		}
 	}
 
 	static bool Ready()

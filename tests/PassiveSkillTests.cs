@@ -5,8 +5,13 @@ using Xunit;
 
 // Leader and helper passives made by PassiveSkill2.initPassiveSkill from the leaderSkill ids of the cards, in
 // battles entered and played as in BattleTests (floor 201: a fire and a wood enemy; element 1 water, 2 fire).
-public class PassiveSkillTests
+public class PassiveSkillTests : IDisposable
 {
+	public void Dispose()
+	{
+		BattleTests.Leave();
+	}
+
 	static Card Lead(int monster, int skill)
 	{
 		return new Card(monster, 10) { leaderSkill = new LeaderSkill(skill) };
@@ -44,6 +49,7 @@ public class PassiveSkillTests
 		BattleTests.watch = null;
 		Assert.Equal(2.5f, Puzzle.protectedData.timeBarCountDownTime);
 		Assert.True(enhancedWater >= 4);
+		Assert.Empty(Engine.errors);
 
 		// Leader 58 adds 0.75 to the 0.25 of each combo past the first; helper 14 halves the damage fire enemies
 		// deal. A round without combos in which the fire enemy attacks, then two combos.
@@ -70,6 +76,7 @@ public class PassiveSkillTests
 		BattleTests.Drag(5, 4);
 		Assert.True(Puzzle.protectedData.comboTextCounter > 0);
 		Assert.Equal((4, 4), (gems[24].element, gems[25].element));
+		Assert.Empty(Engine.errors);
 
 		// Leader 445 adds 200 to the recovery of race 4; helper 443 (priority -1000, so it runs after the leader
 		// although a tie starts the helper first) turns the whole recovery of race 4 into attack.
