@@ -237,11 +237,6 @@ public class BossTutorial
     public void Set(int p0, int p1, string[] p2) { throw null; }
     public global::System.Collections.IEnumerator showTutorial(int p0) { throw null; }
 }
-public class BreakRecordAnimation : global::UnityEngine.MonoBehaviour
-{
-    public BreakRecordAnimation() { }
-    public void PlayStep1(global::System.Action p0) { throw null; }
-}
 public class BriviriaParticleBank
 {
     public BriviriaParticleBank() { }
@@ -867,13 +862,6 @@ public class GameplayMultiPlayData
     public static global::GameplayMultiPlayData instance;
     public global::SingleMultiPlayerInstance[] GetDataInstances() { throw null; }
 }
-public class GameResult_Prefab
-{
-    public GameResult_Prefab() { }
-    public void Setup(global::GameJSON.FloorClear p0, global::System.Action p1) { throw null; }
-    public void Show(global::System.Action p0) { throw null; }
-    public void Hide() { throw null; }
-}
 public class GodFinger : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1242,11 +1230,6 @@ public class LessHpCanUseControl : global::UnityEngine.MonoBehaviour
 {
     public LessHpCanUseControl() { }
     public void RemoveEffect() { throw null; }
-}
-public class LevelupAnimation : global::UnityEngine.MonoBehaviour
-{
-    public LevelupAnimation() { }
-    public void PlayStep1(global::System.Action p0, string p1, string p2) { throw null; }
 }
 public class LightDarkAttribute : global::EnemyAttribute
 {
@@ -1949,11 +1932,6 @@ public class SelfExplosion : global::EnemyAttribute
     public SelfExplosion(float p0, bool p1, bool p2, bool p3, int p4, bool p5) { }
     public SelfExplosion() { }
 }
-public class ShareWithTA : global::UnityEngine.MonoBehaviour
-{
-    public ShareWithTA() { }
-    public void Setup(global::System.Action p0, global::System.Action p1) { throw null; }
-}
 public class SingleEnemyAbsoluteDamageSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2000,11 +1978,6 @@ public class SkillEffect
     public SkillEffect() { }
     public static global::SkillEffect instance;
     public void UnLoad() { throw null; }
-}
-public class SkillLvUpAnimation : global::UnityEngine.MonoBehaviour
-{
-    public SkillLvUpAnimation() { }
-    public void PlayStep1(global::System.Action p0, global::Card p1, string p2, string p3) { throw null; }
 }
 public class SO_BlockActiveSkillBombBoss : global::SkillOutcome
 {
@@ -2100,16 +2073,6 @@ public class SocialPlatformManager
     public static global::SocialPlatformManager GetInstance() { throw null; }
     public dynamic GetUserInfoByUid(int p0) { throw null; }
 }
-public enum SortType
-{
-    RARITY,
-    NEW_GET,
-    FAVOUR,
-    ATTRIBUTE,
-    HP,
-    ATTACK,
-    RECOVER,
-}
 public class SouldNotEatLightDark_EA : global::EnemyAttribute
 {
     public SouldNotEatLightDark_EA() { }
@@ -2127,20 +2090,6 @@ public class Sound1
     public dynamic skill_changeElement;
     public dynamic skill_multiplyDamage;
     public dynamic useBasicActiveSkill;
-}
-public class StageClearAnimation : global::UnityEngine.MonoBehaviour
-{
-    public StageClearAnimation() { }
-    public void PlayStep1(global::System.Action p0, string p1, string p2) { throw null; }
-}
-public class StepAction
-{
-    public global::IEnumeratorDelegate _autoPlayAction;
-    public bool _isPressToStart;
-    public dynamic _pressSkipAction;
-    public StepAction(bool p0, global::System.Func<global::System.Collections.IEnumerator> p1) { }
-    public StepAction(bool p0, global::System.Func<global::System.Collections.IEnumerator> p1, global::System.Func<global::System.Collections.IEnumerator> p2) { }
-    public StepAction() { }
 }
 public class SubDialogObject
 {
@@ -2289,34 +2238,6 @@ public class WorldMap_FixedTime_Reward
     public void ClaimReward() { throw null; }
     public void FadeOut(float p0) { throw null; }
     public void SetActive(bool p0) { throw null; }
-    public void Setup() { throw null; }
-}
-public class WorldMap_GamePlayResult_BetterResult : global::UnityEngine.MonoBehaviour
-{
-    public WorldMap_GamePlayResult_BetterResult() { }
-    public void OnDestroy() { throw null; }
-    public void Setup(global::GameJSON.RankingUser p0, global::GameJSON.RankingUser p1, int p2, int p3, global::System.Action p4) { throw null; }
-}
-public class WorldMap_GamePlayResult_Panel_Loot : global::UnityEngine.MonoBehaviour
-{
-    public WorldMap_GamePlayResult_Panel_Loot() { }
-    public float OnEnter(int p0, int p1, int p2, int p3, object p4) { throw null; }
-    public void SetMaskedCard(global::System.Collections.Generic.List<global::Loot> p0, global::System.Collections.Generic.List<int> p1) { throw null; }
-    public void Setup() { throw null; }
-    public void ShowMaskedCard(global::System.Action p0, global::System.Collections.Generic.List<int> p1) { throw null; }
-}
-public class WorldMap_GamePlayResult_Panel_Result : global::UnityEngine.MonoBehaviour
-{
-    public WorldMap_GamePlayResult_Panel_Result() { }
-    public int expGain;
-    public void isSpecial() { throw null; }
-    public float OnEnter(int p0, int p1, int p2, int p3, object p4) { throw null; }
-    public void SetExp(dynamic p0, int p1) { throw null; }
-    public void SetExpGain(int p0, int p1) { throw null; }
-    public void SetFloor(string p0) { throw null; }
-    public void SetGoldGain(int p0, int p1, bool p2, int p3) { throw null; }
-    public void SetLevel(int p0, int p1) { throw null; }
-    public void SetStage(string p0) { throw null; }
     public void Setup() { throw null; }
 }
 public class WorldMap_Line_Controller
