@@ -2,11 +2,11 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A player as the server sends it (login, user info and the replies that change the user).
-/// Exp is the total; the level's bounds come with it, so the exp within the level follows.
+/// Exp is the total; the exp within the level follows from the level curve.
 /// </summary>
 public class User
 {
-	public int uid, level, accumulativeLevelExp, levelMinExp, levelMaxExp, coin, diamond, friendPoint;
+	public int uid, level, accumulativeLevelExp, coin, diamond, friendPoint;
 	public int currentStamina, maxStamina, teamSize, teamRoom, friendRoom, helperCardId, newFriendRequest, newReward;
 	public string name = string.Empty, loginType = string.Empty;
 	public bool isVIPUpgraded;
@@ -17,14 +17,23 @@ public class User
 	public List<Helper> friends = new List<Helper>();
 	public DataArray dataArray = new DataArray();
 
+	/// <summary>
+	/// The total exp that reaches a level: 25 * (level - 1) * level. The level's bounds follow the
+	/// level, so a battle result that raises it shows the exp within the new level.
+	/// </summary>
+	public static int LevelToExp(int level)
+	{
+		return 25 * (level - 1) * level;
+	}
+
 	public int currentLevelExp
 	{
-		get { return accumulativeLevelExp - levelMinExp; }
+		get { return accumulativeLevelExp - LevelToExp(level); }
 	}
 
 	public int currentLevelMaxExp
 	{
-		get { return levelMaxExp - levelMinExp; }
+		get { return LevelToExp(level + 1) - LevelToExp(level); }
 	}
 
 	public int totalFriends

@@ -375,7 +375,7 @@ class GameServer
 
 	object UserJson(Player p) => new
 	{
-		p.uid, p.name, loginType = p.type, p.level, accumulativeLevelExp = p.exp, levelMinExp = UserExp(p.level), levelMaxExp = UserExp(p.level + 1),
+		p.uid, p.name, loginType = p.type, p.level, accumulativeLevelExp = p.exp,
 		p.coin, p.diamond, p.friendPoint, currentStamina = p.stamina, maxStamina = MaxStamina(p), teamSize = 40 + 5 * p.level, teamRoom = 1 + p.level / 10,
 		p.friendRoom, p.helperCardId, helperCard = CardOf(p, p.helperCardId), newFriendRequest = p.requests.Count,
 		newReward = p.rewards.Count(r => r.claimed == 0 && !Locked(p, r)), collectedMonsterIds = p.collected,
