@@ -2073,6 +2073,16 @@ public class SocialPlatformManager
     public static global::SocialPlatformManager GetInstance() { throw null; }
     public dynamic GetUserInfoByUid(int p0) { throw null; }
 }
+public enum SortType
+{
+    RARITY,
+    NEW_GET,
+    FAVOUR,
+    ATTRIBUTE,
+    HP,
+    ATTACK,
+    RECOVER,
+}
 public class SouldNotEatLightDark_EA : global::EnemyAttribute
 {
     public SouldNotEatLightDark_EA() { }
