@@ -15,11 +15,6 @@ public class AccumulateAttackToNextRoundASStatus : global::Status
     public AccumulateAttackToNextRoundASStatus(int[] p0, ref int p1) { }
     public AccumulateAttackToNextRoundASStatus() { }
 }
-public class ActiveSkillInfoBox
-{
-    public ActiveSkillInfoBox() { }
-    public static void UnDisplay() { throw null; }
-}
 public class AddBlood : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -133,11 +128,6 @@ public class AlwaysDamageOne_EA : global::EnemyAttribute
     public AlwaysDamageOne_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class AnimateEnemyDamage
-{
-    public AnimateEnemyDamage() { }
-    public void ReInit(float p0, float p1) { throw null; }
-}
 public class AreaDamageAndHealSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -149,14 +139,6 @@ public class AreaDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public AreaDamageSkill(float p0, bool p1) { }
     public AreaDamageSkill() { }
-}
-public class AssetBank
-{
-    public AssetBank() { }
-    public static global::UnityEngine.Object changeElementParticleGO;
-    public static global::UnityEngine.Object enemyHPBarGO;
-    public static global::UnityEngine.Object skillInfoBoxT;
-    public static global::UnityEngine.Object skillInfoBoxT2;
 }
 public class AteGemtoDropAnotherGemAS : global::ActiveSkill
 {
@@ -179,12 +161,6 @@ public class AttackAllPlayerStatus : global::Status
 {
     public AttackAllPlayerStatus(int[] p0, ref int p1) { }
     public AttackAllPlayerStatus() { }
-}
-public class BattleText
-{
-    public BattleText() { }
-    public static global::BattleText instance;
-    public void MyStart() { throw null; }
 }
 public class Block5GemWillDropLv2_EA : global::EnemyAttribute
 {
@@ -229,27 +205,6 @@ public class BootLoader
     public BootLoader() { }
     public static bool missionCompleted;
 }
-public class BossTutorial
-{
-    public BossTutorial() { }
-    public void Destroy() { throw null; }
-    public void Set(int p0, int p1, string[] p2, bool p3) { throw null; }
-    public void Set(int p0, int p1, string[] p2) { throw null; }
-    public global::System.Collections.IEnumerator showTutorial(int p0) { throw null; }
-}
-public class BriviriaParticleBank
-{
-    public BriviriaParticleBank() { }
-    public global::UnityEngine.Object ComboEffect_PS2;
-    public global::UnityEngine.Object comboRing_GO;
-    public dynamic EffectPos_T;
-    public global::UnityEngine.Object HitEffectForRecover;
-    public bool[] InitInGroundMiddleEffect;
-    public bool[] InitInGroundSmallEffect;
-    public static global::BriviriaParticleBank instance;
-    public global::UnityEngine.Object Money_PS;
-    public dynamic trailPoolArray;
-}
 public class BubbleBurst : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -275,11 +230,6 @@ public class BurningStatus : global::Status
 {
     public BurningStatus(int[] p0, ref int p1) { }
     public BurningStatus() { }
-}
-public class CameraMove
-{
-    public CameraMove() { }
-    public static dynamic instance;
 }
 public class CanDamageWith5LessGem : global::EnemyAttribute
 {
@@ -363,11 +313,6 @@ public class ChangeAttackElementAndSingleAttackUpStatus : global::Status
 {
     public ChangeAttackElementAndSingleAttackUpStatus(int[] p0, ref int p1) { }
     public ChangeAttackElementAndSingleAttackUpStatus() { }
-}
-public class ChangeDropChanceObject
-{
-    public ChangeDropChanceObject() { }
-    public void Clear() { throw null; }
 }
 public class ChangeEnemyElement : global::ActiveSkill
 {
@@ -471,11 +416,6 @@ public class ClearStatusToAttack : global::ActiveSkill
     public ClearStatusToAttack(float p0, int p1) { }
     public ClearStatusToAttack() { }
 }
-public class ColorLib
-{
-    public ColorLib() { }
-    public static dynamic transparent;
-}
 public class comboEmblemAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -503,12 +443,6 @@ public class ConsecutiveDropASStatus : global::Status
 {
     public ConsecutiveDropASStatus(int[] p0, ref int p1) { }
     public ConsecutiveDropASStatus() { }
-}
-public class CoroutineControl : global::UnityEngine.MonoBehaviour
-{
-    public CoroutineControl() { }
-    public static global::CoroutineControl instance;
-    public static global::System.Collections.IEnumerator TimeScale(float p0, float p1) { throw null; }
 }
 public class CountAteElementIncreaseAttackAS : global::ActiveSkill
 {
@@ -566,12 +500,6 @@ public class DecreaseEnemyDefenceWhenPlayerLowHP : global::EnemyAttribute
     public DecreaseEnemyDefenceWhenPlayerLowHP() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class DetectGUIButton
-{
-    public DetectGUIButton() { }
-    public bool enabled;
-    public static global::System.Action globalMouseUpEvent;
-}
 public class DialogBoxItem
 {
     public DialogBoxItem() { }
@@ -616,11 +544,6 @@ public class DropHeartToDropOtherASStatus : global::Status
     public DropHeartToDropOtherASStatus(int[] p0, ref int p1) { }
     public DropHeartToDropOtherASStatus() { }
 }
-public class Dungeon150
-{
-    public Dungeon150() { }
-    public void MyStart() { throw null; }
-}
 public class EatEnoughtElementGemCanAttack : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -657,29 +580,11 @@ public class EatSomeElementGemCanAttackRuntimeShow : global::EnemyAttribute
     public EatSomeElementGemCanAttackRuntimeShow(int[] p0, int[] p1, int p2, int p3, float p4) { }
     public EatSomeElementGemCanAttackRuntimeShow() { }
 }
-public class EffectManager
-{
-    public EffectManager() { }
-    public enum EffectType3
-    {
-        Enemy_WeightedElementAndChangeDownGem,
-    }
-}
 public class EmptyActiveSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public EmptyActiveSkill(bool p0) { }
     public EmptyActiveSkill() { }
-}
-public class EnemyAttackEffect
-{
-    public EnemyAttackEffect() { }
-}
-public class EnemyAttackEffectManager
-{
-    public EnemyAttackEffectManager() { }
-    public global::EnemyAttackEffect GetEnemyAttackEffect(int p0) { throw null; }
-    public static global::EnemyAttackEffectManager GetInstance() { throw null; }
 }
 public class EnemyDefenceZeroStatus : global::Status
 {
@@ -835,27 +740,6 @@ public class GameCenter
     public GameCenter() { }
     public static void GameCenter_Auth(global::System.Action p0, bool p1) { throw null; }
 }
-public class GamePlay
-{
-    public GamePlay() { }
-    public global::MitarixAsset mitarixAsset;
-    public global::SkillEffect skillEffect;
-    public static global::GamePlay getInstance() { throw null; }
-}
-public class GamePlayBar : global::UnityEngine.MonoBehaviour
-{
-    public GamePlayBar() { }
-    public dynamic hp_9Sprtie;
-    public global::UnityEngine.Transform myT;
-    public void AlphaChange(float p0) { throw null; }
-    public void ChangeTo(float p0, float p1) { throw null; }
-    public void ChangeToInstantly(float p0) { throw null; }
-    public void Disable() { throw null; }
-    public void Enable() { throw null; }
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void Setup(global::UnityEngine.Rect p0, global::UnityEngine.Vector2 p1) { throw null; }
-}
 public class GameplayMultiPlayData
 {
     public GameplayMultiPlayData() { }
@@ -878,11 +762,6 @@ public class GoodLuckDropASStatus : global::Status
 {
     public GoodLuckDropASStatus(int[] p0, ref int p1) { }
     public GoodLuckDropASStatus() { }
-}
-public class GUI_Button
-{
-    public GUI_Button() { }
-    public bool IsButtonDownNull() { throw null; }
 }
 public class GUILayerEnum
 {
@@ -1017,11 +896,6 @@ public class IMPlatformIcon_Prefab : global::UnityEngine.MonoBehaviour
     public IMPlatformIcon_Prefab() { }
     public void Setup(global::UnityEngine.Transform p0) { throw null; }
 }
-public class InactivatePuzzle
-{
-    public InactivatePuzzle() { }
-    public static void StartLighten() { throw null; }
-}
 public class IncreaseAttackBaseOnPlayerElementEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1091,123 +965,17 @@ public class IncreaseType3PassiveSkillMaxAttackV2Status : global::Status
     public IncreaseType3PassiveSkillMaxAttackV2Status(int[] p0, ref int p1) { }
     public IncreaseType3PassiveSkillMaxAttackV2Status() { }
 }
-public class InputListener
-{
-    public InputListener() { }
-    public bool enabled;
-    public static global::InputListener instance;
-}
 public class InstantKill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public InstantKill(float p0) { }
     public InstantKill() { }
 }
-public class InventoryRequire
-{
-    public InventoryRequire(global::System.Action p0) { }
-    public InventoryRequire() { }
-}
 public class KillEnemyByOrderEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public KillEnemyByOrderEA(bool p0) { }
     public KillEnemyByOrderEA() { }
-}
-public class Labyrinth
-{
-    public Labyrinth() { }
-    public static global::System.Collections.Generic.List<global::EnemyInstance> BattleZoneEnemy;
-    public static int belowThisComboUseOtherComboMultiplier;
-    public static dynamic blockEndWholeRoundCounter;
-    public static int blockHealCounter;
-    public static float comboMultiplierIfBelowCombo;
-    public static bool delayPlayerAttack;
-    public static dynamic dieMonsterCount;
-    public bool enabled;
-    public static dynamic enemyButtonT;
-    public static dynamic flashFactor;
-    public dynamic GameOverT;
-    public static bool haveNextTeam;
-    public static dynamic helperPassiveSkill;
-    public static global::Labyrinth instance;
-    public static bool isDuringBattlePhase;
-    public static dynamic itemAmount_JText;
-    public static dynamic itemArray;
-    public static dynamic leaderPassiveSkill;
-    public static global::System.Collections.Generic.List<global::PlayerMonsterInstance> LevelPlayerMonster;
-    public static dynamic menuC;
-    public static dynamic money_JText;
-    public static dynamic newFaceVirtual3DObj;
-    public static dynamic newHPBar;
-    public static global::UnityEngine.Transform newHPBarT;
-    public static dynamic oldFaceVirtual3DObj;
-    public static dynamic playerHealingDisplayHandler;
-    public static global::PlayerMonsterInstance playerHelper;
-    public static dynamic playerHP_JText;
-    public static global::PlayerMonsterInstance playerLeader;
-    public static global::DummyData protectedData;
-    public int recoverDisplayTime;
-    public static float shadowAlpha;
-    public static dynamic status;
-    public static global::PlayerStatus[] statusBad;
-    public static int statusBadCounter;
-    public static int statusCounter;
-    public static int totalGotItem;
-    public static int totalGotMoney;
-    public static bool useSpBossEffect;
-    public static bool usingFakeEnemy;
-    public static bool usingFakeEnemyLastWave;
-    public static float waitToPerformEnemyAttackTime;
-    public void ActivateTopLeftIcons(global::GameplayMultiPlayController p0) { throw null; }
-    public void AddStatus(object p0, bool p1) { throw null; }
-    public void ApplyEffectToPlayer(float p0) { throw null; }
-    public void ApplyEffectToPlayer(float p0, bool p1) { throw null; }
-    public static void CalculateDisplayKiller() { throw null; }
-    public static void CalculateDisplayKiller(global::EnemyInstance p0) { throw null; }
-    public static void CallMenuFunction() { throw null; }
-    public void DamageAllEnemy(float p0, int p1, global::PlayerMonsterInstance p2, bool p3, bool p4, bool p5) { throw null; }
-    public static void DeActivateAllStatus(bool p0) { throw null; }
-    public void DeActivateTopLeftIcons(global::GameplayMultiPlayController p0) { throw null; }
-    public void DestroyAllEnemy() { throw null; }
-    public static void DoSingleAttackPredit(float p0, global::EnemyInstance p1) { throw null; }
-    public static global::UnityEngine.Transform Draw3DEnemyWithShadow(int p0, float x) { throw null; }
-    public static global::UnityEngine.Transform DrawGUIEnemy(int p0, ref float p1, ref float p2, float p3) { throw null; }
-    public dynamic DropItem(global::EnemyInstance p0) { throw null; }
-    public void EatGem(int p0, int p1, int p2, global::UnityEngine.Vector3 p3, bool p4, float p5, float p6, bool p7) { throw null; }
-    public void EatGem2(int p0, int p1, int p2, global::UnityEngine.Vector3 p3, bool p4, float p5, float p6, int p7, global::System.Collections.Generic.List<int> p8) { throw null; }
-    public void EnemyAttack(global::EnemyInstance p0) { throw null; }
-    public void EnemyDie(global::EnemyInstance p0, bool p1) { throw null; }
-    public void EnemyStartAttack(global::EnemyInstance p0) { throw null; }
-    public void EnterBattleZone(bool p0) { throw null; }
-    public void Evolve(global::EnemyInstance p0) { throw null; }
-    public static int GetBattleZoneEnemyIndexFromOriginalIndex(int p0) { throw null; }
-    public int GetLargerDamageElement(global::EnemyInstance p0, global::PlayerMonsterInstance p1, float p2, int p3, bool p4, bool p5, bool p6, int p7) { throw null; }
-    public global::UnityEngine.Object GetMiddleEffect(int p0, bool p1) { throw null; }
-    public global::UnityEngine.Object GetSmallEffect(int p0, bool p1, bool p2) { throw null; }
-    public static global::UnityEngine.Transform GetStatusIconT(global::AddXBaseOnEnemyKillPlayerStatus p0) { throw null; }
-    public static bool HaveEnemyLeft(global::EnemyInstance p0) { throw null; }
-    public static bool haveThisIndexAlive(int p0) { throw null; }
-    public void HealPlayer(int p0, bool p1) { throw null; }
-    public static bool IsAllEnemyDead() { throw null; }
-    public void MagicBallHit(global::MagicBall p0) { throw null; }
-    public void MagicBallHitEnemyAttackEnemy(global::MagicBall p0) { throw null; }
-    public void MagicBallHitOnPlayer(global::MagicBall p0) { throw null; }
-    public void MyStart() { throw null; }
-    public void ReadyPlayer(global::Card[] p0, int[] p1) { throw null; }
-    public static void Reset() { throw null; }
-    public void StartGame() { throw null; }
-    public void UnDisplayAttackHint() { throw null; }
-    public static void UnlockAllTarget() { throw null; }
-    public static void UnlockTarget(global::EnemyInstance p0) { throw null; }
-}
-public class LabyrinthCamera
-{
-    public LabyrinthCamera() { }
-    public static global::UnityEngine.Transform myT;
-    public static global::UnityEngine.Transform parent;
-    public static dynamic thisCamera;
-    public static void ResetPos() { throw null; }
 }
 public class Landing_TouchScreenToStartView
 {
@@ -1225,11 +993,6 @@ public class LessBloodMoreAttackStatus : global::Status
 {
     public LessBloodMoreAttackStatus(int[] p0, ref int p1) { }
     public LessBloodMoreAttackStatus() { }
-}
-public class LessHpCanUseControl : global::UnityEngine.MonoBehaviour
-{
-    public LessHpCanUseControl() { }
-    public void RemoveEffect() { throw null; }
 }
 public class LightDarkAttribute : global::EnemyAttribute
 {
@@ -1286,15 +1049,6 @@ public class MaxAttackForRacePlayerStatus : global::Status
     public MaxAttackForRacePlayerStatus(int[] p0, ref int p1) { }
     public MaxAttackForRacePlayerStatus() { }
 }
-public class MessageObject
-{
-    public MessageObject() { }
-}
-public class MingParticleBank
-{
-    public MingParticleBank() { }
-    public static global::MingParticleBank instance;
-}
 public class MonsterData
 {
     public MonsterData(int p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, int p8) { }
@@ -1334,10 +1088,6 @@ public class MoreMoveGemTimeMoreEnemyAttack : global::EnemyAttribute
     public MoreMoveGemTimeMoreEnemyAttack(float p0, float p1) { }
     public MoreMoveGemTimeMoreEnemyAttack() { }
 }
-public class MotionBlur
-{
-    public MotionBlur() { }
-}
 public class MovingGemBossSkill : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1371,17 +1121,6 @@ public class MustKillTogetherV2 : global::EnemyAttribute
 {
     public MustKillTogetherV2() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class MyTerrain : global::UnityEngine.MonoBehaviour
-{
-    public MyTerrain() { }
-    public static dynamic instance;
-    public static float moveSpeed;
-    public static global::UnityEngine.Transform myT;
-    public static float oMoveSpeed;
-    public static float timePerMove;
-    public virtual void Create() { throw null; }
-    public virtual void MoveToNextPoint() { throw null; }
 }
 public class NearMonsterAttackUpAS : global::ActiveSkill
 {
@@ -1500,35 +1239,6 @@ public class PlayerHP1WhenBossDead : global::EnemyAttribute
     public PlayerHP1WhenBossDead(bool p0, bool p1) { }
     public PlayerHP1WhenBossDead() { }
 }
-public class PlayerMonsterInstance : global::UnityEngine.MonoBehaviour
-{
-    public void Destroy() { throw null; }
-    public PlayerMonsterInstance() { }
-    public int _team;
-    public global::ActiveSkill activeSkill;
-    public int arrayIndex;
-    public global::UnityEngine.GameObject borderEffectGO;
-    public dynamic considerEnemyDefence;
-    public dynamic freezeCDCountDown;
-    public global::PlayerMonsterData mData;
-    public global::UnityEngine.Transform myT;
-    public dynamic onOffActiveSkillT;
-    public int[] overrideActiveSkillCD;
-    public dynamic overrideActiveSkills;
-    public dynamic overrideNormalSkills;
-    public dynamic playerCanUseSkill;
-    public global::UnityEngine.Renderer playerMonsterR;
-    public void DisableOverrideSkillEffect() { throw null; }
-    public void EnableOverrideSkillEffect() { throw null; }
-    public void GainPower(float p0) { throw null; }
-    public dynamic GetMonsterEffectProperty() { throw null; }
-    public void JumpDigital() { throw null; }
-    public void Load(int[] p0, ref int p1) { throw null; }
-    public void MakeCDZeroWithEffect() { throw null; }
-    public void ReadyTheSkill() { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
-    public void UsePassiveSkill() { throw null; }
-}
 public class PoisonActiveSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1586,99 +1296,6 @@ public class Preferences_ChangeName_View
 {
     public Preferences_ChangeName_View() { }
     public static bool autoPopUpKeyboard;
-}
-public class ProgressBarController
-{
-    public ProgressBarController() { }
-    public static global::ProgressBarController instance;
-    public global::SingleMultiPlayerInstance[] sortedMultiPlayerDatas;
-    public static void CreateSingleton(global::SingleMultiPlayerInstance[] p0) { throw null; }
-    public void UpdateProgress() { throw null; }
-}
-public class Puzzle
-{
-    public Puzzle() { }
-    public int additionalCombo;
-    public static dynamic allPuzzleGems;
-    public static dynamic blockExtraRound;
-    public static dynamic blockGameOverAniCounter;
-    public bool blockHaveMoved;
-    public static global::ChangeDropChanceObject changeDropChanceObject;
-    public static bool duringMoveGem;
-    public static bool duringPuzzleRound;
-    public static dynamic fakeCurrentGem;
-    public static dynamic gemAnimationFake1;
-    public static bool[] haveActualErasedEachRound;
-    public static bool[] haveActualErasedLv2EachRound;
-    public static bool[] haveErasedEachRound;
-    public static bool[] haveErasedLv2EachRound;
-    public static bool haveNonIntPointMove;
-    public static global::Puzzle instance;
-    public static bool isFirstFrameAfterMoveGem;
-    public static bool isTempDisableCanNextStep;
-    public dynamic lockComboDamageMultiplier;
-    public static int numOfNonCheatingMove;
-    public static int numOfPuzzleGem;
-    public static global::DummyData protectedData;
-    public static global::Puzzle protectedInstance;
-    public global::PuzzleGem[] puzzleGems;
-    public static dynamic puzzleWorldWidth;
-    public static dynamic timeBar;
-    public static int timeChangedPosThisMoveGem;
-    public static int timeGemMovedThisMoveGem;
-    public bool useFixedDrop;
-    public static int vertLineCount;
-    public static global::ChangeDropChanceObject ActivateChangeDropChanceSkill(global::SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0 p0, global::SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1 p1, int p2) { throw null; }
-    public static void AddChangePuzzleTimeFunc(global::System.Action p0, int p1) { throw null; }
-    public static void AddElementMapping(int p0, int[] p1) { throw null; }
-    public static void AddNewFullAttackGemAmount(int p0, int p1) { throw null; }
-    public static global::System.Collections.IEnumerator AniAppear(bool p0) { throw null; }
-    public static global::System.Collections.IEnumerator AniAppear() { throw null; }
-    public static void boardVibrate() { throw null; }
-    public static void DeActivateChangeDropChanceSkill(global::ChangeDropChanceObject p0) { throw null; }
-    public static void disable() { throw null; }
-    public static void enable() { throw null; }
-    public static void EndNewTimeBar() { throw null; }
-    public void endPlayerRoundFromTimeBar(object p0) { throw null; }
-    public void FakeButtonDownFunctionFromTutorial() { throw null; }
-    public static int FullAttackGemAmount(int p0) { throw null; }
-    public static void Load(int[] p0, ref int p1) { throw null; }
-    public void MyStart() { throw null; }
-    public void RandomiseAllElements() { throw null; }
-    public static void RemoveChangePuzzleTimeFunc(global::System.Action p0) { throw null; }
-    public static void RemoveFullAttackGemAmount(int p0, int p1) { throw null; }
-    public static void Reset() { throw null; }
-    public static void ResetPuzzleImmediate() { throw null; }
-    public static void Save(int[] p0, ref int p1) { throw null; }
-    public static void SetBsoardVibrate() { throw null; }
-    public static void SkillChangeElement(int[] p0, int p1, bool p2, int p3, int p4) { throw null; }
-    public static void SkillChangeElement(int[] p0, int p1, bool p2, int p3) { throw null; }
-    public static void SkillChangeLV(int[] p0, int p1, int p2) { throw null; }
-}
-public class PuzzleGem
-{
-    public PuzzleGem() { }
-    public dynamic cannotBeChangedBySkill;
-    public int element;
-    public int gemLv;
-    public bool isHided;
-    public global::UnityEngine.Renderer myR;
-    public global::UnityEngine.Transform myT;
-    public static dynamic positions;
-    public void AddBlock() { throw null; }
-    public void AppendIcon(global::UnityEngine.Material p0, int p1, global::UnityEngine.Vector3 p2, global::UnityEngine.Vector3 p3, global::UnityEngine.Vector3 p4) { throw null; }
-    public void changeElement(dynamic p0) { throw null; }
-    public void DestroyAppendIcon(int p0) { throw null; }
-    public void DisableIcon() { throw null; }
-    public void DisableIcon(float p0) { throw null; }
-    public void EnableIcon() { throw null; }
-    public static dynamic findXPos(int p0) { throw null; }
-    public static dynamic findYPos(int p0) { throw null; }
-    public dynamic GetAppendIconT(int p0) { throw null; }
-    public bool HaveAppendIcon() { throw null; }
-    public bool HaveThisAppendIcon(int p0) { throw null; }
-    public void RemoveBlock() { throw null; }
-    public void UpdateAppearance(int p0) { throw null; }
 }
 public class Quest_Menu_View
 {
@@ -1794,10 +1411,6 @@ public class ReducePlayerRaceAttackEA : global::EnemyAttribute
     public ReducePlayerRaceAttackEA(int p0) { }
     public ReducePlayerRaceAttackEA() { }
 }
-public class Remove_GameOver
-{
-    public Remove_GameOver() { }
-}
 public class RemoveAllCDAndDamage : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1875,24 +1488,6 @@ public class RippleStatus : global::Status
     public RippleStatus(int[] p0, ref int p1) { }
     public RippleStatus() { }
 }
-public class RollingMessager
-{
-    public int animMoveLength;
-    public dynamic rmPrefab;
-    public void AnimationInOut(global::RollingMessager.DISPLAY_STATE p0) { throw null; }
-    public void SetBackgroundAlpha(float p0) { throw null; }
-    public void SetLocalPosition(global::UnityEngine.Vector3 p0) { throw null; }
-    public void SetParent(dynamic p0) { throw null; }
-    public void SetRollingSpeed(global::UnityEngine.Vector3 p0) { throw null; }
-    public void SetTextLabelAnchor(global::UnityEngine.TextAnchor p0) { throw null; }
-    public RollingMessager(global::System.Collections.Generic.List<global::MessageObject> p0, dynamic p1, global::UnityEngine.Vector3 p2, bool p3, int p4, dynamic p5, dynamic p6) { }
-    public RollingMessager() { }
-    public enum DISPLAY_STATE
-    {
-        HEADER_IN,
-        FOOTER_IN,
-    }
-}
 public class SaveCombo : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1904,7 +1499,6 @@ public class SaveComboStatus : global::Status
     public SaveComboStatus(int[] p0, ref int p1) { }
     public SaveComboStatus() { }
 }
-public delegate void SaveDelegate(int[] p0, ref int p1);
 public class SaverPower : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1972,12 +1566,6 @@ public class SingleMultipleDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public SingleMultipleDamageSkill(int p0, int p1, float p2) { }
     public SingleMultipleDamageSkill() { }
-}
-public class SkillEffect
-{
-    public SkillEffect() { }
-    public static global::SkillEffect instance;
-    public void UnLoad() { throw null; }
 }
 public class SO_BlockActiveSkillBombBoss : global::SkillOutcome
 {
@@ -2088,19 +1676,6 @@ public class SouldNotEatLightDark_EA : global::EnemyAttribute
     public SouldNotEatLightDark_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class Sound1
-{
-    public Sound1() { }
-    public dynamic dropMoney;
-    public dynamic gameStart;
-    public static global::Sound1 instance;
-    public dynamic middleAttackEffect;
-    public dynamic mitigateDefenceEachRound;
-    public dynamic monsterDie;
-    public dynamic skill_changeElement;
-    public dynamic skill_multiplyDamage;
-    public dynamic useBasicActiveSkill;
-}
 public class SubDialogObject
 {
     public SubDialogObject() { }
@@ -2135,8 +1710,6 @@ public class SuggestTeamDesc_Prefab : global::UnityEngine.MonoBehaviour
     public SuggestTeamDesc_Prefab() { }
     public void Setup(string p0) { throw null; }
 }
-public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0(ref int[] p0, int p1);
-public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1(ref int[] p0, int p1);
 public class TencentMailGiftType
 {
     public TencentMailGiftType() { }
@@ -2161,23 +1734,6 @@ public class TurnEnemyStatus : global::Status
 {
     public TurnEnemyStatus(int[] p0, ref int p1) { }
     public TurnEnemyStatus() { }
-}
-public class Tutorial
-{
-    public Tutorial() { }
-    public static global::BossTutorial instance;
-    public static global::BossTutorial instance2;
-    public static global::UnityEngine.GameObject maskGO;
-}
-public class UpdateControl
-{
-    public UpdateControl() { }
-    public static global::VoidDelegate myEvent;
-    public static void EmptyEvent() { throw null; }
-}
-public class UpdateTextAni : global::UnityEngine.MonoBehaviour
-{
-    public UpdateTextAni() { }
 }
 public class UseActiveSkillByHp : global::ActiveSkill
 {
@@ -2204,84 +1760,8 @@ public class UseHPToDamageSkill : global::ActiveSkill
     public UseHPToDamageSkill(float p0, float p1, int p2, bool p3, bool p4) { }
     public UseHPToDamageSkill() { }
 }
-public delegate void VoidDelegateEI(global::EnemyInstance p0);
-public class VoidDelegateRefFloatPI
-{
-    public VoidDelegateRefFloatPI() { }
-}
 public class WillNotDisappearTrait : global::EnemyTrait
 {
     public WillNotDisappearTrait() { }
     public void partialActivate(int[] p0) { throw null; }
-}
-public class WorldMap_Bduck
-{
-    public WorldMap_Bduck() { }
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-}
-public class WorldMap_Bottle
-{
-    public WorldMap_Bottle() { }
-    public global::System.Action onTap;
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void Setup() { throw null; }
-}
-public class WorldMap_Cloud_Controller
-{
-    public WorldMap_Cloud_Controller() { }
-    public void FadeTo(float p0) { throw null; }
-    public void Run() { throw null; }
-    public void Setup() { throw null; }
-}
-public class WorldMap_CurrentProgress : global::UnityEngine.MonoBehaviour
-{
-    public WorldMap_CurrentProgress() { }
-    public void OnExit() { throw null; }
-    public void SetCurrentProgressName() { throw null; }
-}
-public class WorldMap_FixedTime_Reward
-{
-    public WorldMap_FixedTime_Reward() { }
-    public global::System.Action onTap;
-    public void ClaimReward() { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void SetActive(bool p0) { throw null; }
-    public void Setup() { throw null; }
-}
-public class WorldMap_Line_Controller
-{
-    public WorldMap_Line_Controller() { }
-    public void FadeTo(float p0) { throw null; }
-    public void Setup() { throw null; }
-    public void Setup(dynamic p0) { throw null; }
-}
-public class WorldMap_Reward
-{
-    public WorldMap_Reward() { }
-    public global::System.Action onTap;
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void Setup() { throw null; }
-}
-public class WorldMap_WorldMap_Name
-{
-    public WorldMap_WorldMap_Name() { }
-    public void Dismiss(object p0) { throw null; }
-    public void ShowName(string p0) { throw null; }
-}
-public class WorldMapZoneButton
-{
-    public WorldMapZoneButton() { }
-    public dynamic cloud_Sprite;
-    public global::UnityEngine.Collider collider;
-    public string highLightSpriteName;
-    public dynamic iconBonus_Vector;
-    public dynamic iconNew_Vector;
-    public dynamic identifier;
-    public global::System.Action<global::UnityEngine.Vector2> onFingerUp;
-    public global::Zone zone;
-    public void CleanEvents() { throw null; }
-    public void CleanFingerUp() { throw null; }
 }
