@@ -11,8 +11,8 @@ public class ResultTests
 		return (child == null ? t : t.Find(child)).GetComponent<TextMesh>().text;
 	}
 
-	// Until the BootLoader scene and the world map's prefab are in main: Core with its view controller, menu layer and
-	// global prefabs as the boot builds them; the empty view stands in for the world map.
+	// Until the BootLoader scene is in main: Core with its view controller, menu layer and global prefabs as the boot
+	// builds them.
 	static void Boot()
 	{
 		var coreObject = new GameObject("Core");
@@ -26,7 +26,7 @@ public class ResultTests
 		core.viewController.overlayLayer_T = area("OverlayViews");
 		core.viewController.currentViewLayer_T = area("CurrentView");
 		core.viewController.cacheObjectsArea_T = area("CachedObjects");
-		core.viewController.preloadedView = new ViewController.PreloadedView { worldMap_worldMap = Resources.Load("General/Empty_VP") as GameObject };
+		core.viewController.preloadedView = new ViewController.PreloadedView { worldMap_worldMap = Resources.Load("WorldMap/WorldMap_VP") as GameObject };
 		coreObject.SetActive(true);
 	}
 
