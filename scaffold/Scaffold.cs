@@ -200,11 +200,6 @@ public class BlockSomeActiveSkillEA : global::EnemyAttribute
     public BlockSomeActiveSkillEA(int p0, int p1) { }
     public BlockSomeActiveSkillEA() { }
 }
-public class BootLoader
-{
-    public BootLoader() { }
-    public static bool missionCompleted;
-}
 public class BubbleBurst : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -977,12 +972,6 @@ public class KillEnemyByOrderEA : global::EnemyAttribute
     public KillEnemyByOrderEA(bool p0) { }
     public KillEnemyByOrderEA() { }
 }
-public class Landing_TouchScreenToStartView
-{
-    public Landing_TouchScreenToStartView() { }
-    public static global::System.Action onStandBy;
-    public static void StartWithRegister(global::System.Action p0) { throw null; }
-}
 public class LessBloodMoreAttack : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1011,11 +1000,6 @@ public class LimitedMoveGemTime : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public LimitedMoveGemTime(float p0) { }
     public LimitedMoveGemTime() { }
-}
-public class LootType
-{
-    public LootType() { }
-    public static global::Loot.Type NORMAL;
 }
 public class LowerGodFinger : global::ActiveSkill
 {
@@ -1444,11 +1428,6 @@ public class RemoveFreezeSkill : global::ActiveSkill
     public RemoveFreezeSkill() { }
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
 }
-public class RentalCardManager
-{
-    public RentalCardManager() { }
-    public static global::System.Collections.Generic.List<global::CardIcon> rentalCardList;
-}
 public class ResetPuzzle_EA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1653,13 +1632,6 @@ public class SO_ReduceCDEachRound : global::SkillOutcome
 {
     public SO_ReduceCDEachRound(int p0, global::PlayerMonsterGetType p1, int[] p2) { }
     public SO_ReduceCDEachRound() { }
-}
-public class SocialPlatformManager
-{
-    public SocialPlatformManager() { }
-    public static string ImageCachePath;
-    public static global::SocialPlatformManager GetInstance() { throw null; }
-    public dynamic GetUserInfoByUid(int p0) { throw null; }
 }
 public enum SortType
 {
