@@ -11,25 +11,6 @@ public class ResultTests
 		return (child == null ? t : t.Find(child)).GetComponent<TextMesh>().text;
 	}
 
-	// Until the BootLoader scene is in main: Core with its view controller, menu layer and global prefabs as the boot
-	// builds them.
-	static void Boot()
-	{
-		var coreObject = new GameObject("Core");
-		coreObject.SetActive(false);
-		Core core = coreObject.AddComponent<Core>();
-		core.importGlobalPrefab = Resources.Load("Global/GlobalPrefab", typeof(GlobalPrefab)) as GlobalPrefab;
-		core.menulayer = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Global/MenuLayer"))).GetComponent<MenuLayer>();
-		core.viewController = new GameObject("ViewController").AddComponent<ViewController>();
-		Func<string, Transform> area = name => { var t = new GameObject(name).transform; t.parent = core.viewController.transform; return t; };
-		core.viewController.standByViewsArea_T = area("StandByViews");
-		core.viewController.overlayLayer_T = area("OverlayViews");
-		core.viewController.currentViewLayer_T = area("CurrentView");
-		core.viewController.cacheObjectsArea_T = area("CachedObjects");
-		core.viewController.preloadedView = new ViewController.PreloadedView { worldMap_worldMap = Resources.Load("WorldMap/WorldMap_VP") as GameObject };
-		coreObject.SetActive(true);
-	}
-
 	[Fact]
 	public void ResultStepsRunOnTapsToWorldMap()
 	{
@@ -40,10 +21,12 @@ public class ResultTests
 		using (Program.Start(port))
 		{
 			Engine.Reset();
+			ViewController.dialogBlock = false;	// no dialog is left from an earlier test's scene
 			Core.Config.API_Base_URL = "http://127.0.0.1:" + port + "/";
 			Game.UniqueKey = string.Empty;
 			Game.runtimeData = new Game.RuntimeData { registrationType = "qq", registrationSocialUID = "result-" + port, registrationSocialName = "Tester" };
-			Boot();
+			Application.LoadLevel("BootLoader");
+			Assert.True(Engine.RunUntil(() => BootLoader.missionCompleted, 10f));
 			bool done = false;
 			Game.Login(() => done = true, false, null);
 			Assert.True(Engine.RunUntil(() => done, 10f));
