@@ -384,10 +384,6 @@ public class ChangeToTargetGemAndOther_EA : global::EnemyAttribute
     public ChangeToTargetGemAndOther_EA(int p0, int p1) { }
     public ChangeToTargetGemAndOther_EA() { }
 }
-public class CharacterStoryPanel
-{
-    public CharacterStoryPanel() { }
-}
 public class ChargePlayerSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -399,11 +395,6 @@ public class ChargePlayerSkill_EA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public ChargePlayerSkill_EA(int p0) { }
     public ChargePlayerSkill_EA() { }
-}
-public enum ClaimRewardAllType
-{
-    COIN,
-    DIAMOND,
 }
 public class ClearStatusToAttack : global::ActiveSkill
 {
@@ -620,19 +611,6 @@ public class EraseMiddleRowAndAddDamage : global::ActiveSkill
     public EraseMiddleRowAndAddDamage() { }
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
 }
-public class EvoluteEffect2
-{
-    public EvoluteEffect2() { }
-    public global::UnityEngine.Animation animation;
-    public dynamic evoulteCard_GO;
-    public float heigth;
-    public global::UnityEngine.Renderer light_R;
-    public dynamic monster_GO;
-    public dynamic scaleBaseMonster_T;
-    public void GetFoodData(int p0) { throw null; }
-    public void SetCardRareUv2(int p0, dynamic p1) { throw null; }
-    public void Setfood_GORender(global::CardIcon[] p0) { throw null; }
-}
 public class ExtendAttackAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -693,11 +671,6 @@ public class FixedShapeEA : global::EnemyAttribute
     public FixedShapeEA(int p0, bool p1, bool p2) { }
     public FixedShapeEA() { }
 }
-public class FlexibleBorder
-{
-    public FlexibleBorder() { }
-    public void Scale(int p0, int p1) { throw null; }
-}
 public class FreeMoveGem_Status : global::Status
 {
     public FreeMoveGem_Status(int[] p0, ref int p1) { }
@@ -729,11 +702,6 @@ public class FullyRecoverEachRoundForAllEA : global::EnemyAttribute
 {
     public FullyRecoverEachRoundForAllEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class GameCenter
-{
-    public GameCenter() { }
-    public static void GameCenter_Auth(global::System.Action p0, bool p1) { throw null; }
 }
 public class GameplayMultiPlayData
 {
@@ -886,11 +854,6 @@ public class IgnorePassiveSkillEA : global::EnemyAttribute
     public IgnorePassiveSkillEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class IMPlatformIcon_Prefab : global::UnityEngine.MonoBehaviour
-{
-    public IMPlatformIcon_Prefab() { }
-    public void Setup(global::UnityEngine.Transform p0) { throw null; }
-}
 public class IncreaseAttackBaseOnPlayerElementEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1006,13 +969,6 @@ public class LowerGodFinger : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public LowerGodFinger(float p0) { }
     public LowerGodFinger() { }
-}
-public class LuckyDrawTen_Prefab
-{
-    public LuckyDrawTen_Prefab() { }
-    public void Hide() { throw null; }
-    public void Setup(global::System.Collections.Generic.List<global::Card> p0, global::System.Action p1) { throw null; }
-    public void Show(global::System.Action p0) { throw null; }
 }
 public class MainController
 {
@@ -1208,15 +1164,6 @@ public class PartySkill
 {
     public PartySkill() { }
 }
-public class Payment
-{
-    public Payment() { }
-    public static void Pay(object p0, global::System.Action p1, global::System.Action p2) { throw null; }
-}
-public enum PLATFORM_ONLY_TYPE
-{
-    PLATFORM_ONLY_VIP,
-}
 public class PlayerHP1WhenBossDead : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
@@ -1280,18 +1227,6 @@ public class Preferences_ChangeName_View
 {
     public Preferences_ChangeName_View() { }
     public static bool autoPopUpKeyboard;
-}
-public class Quest_Menu_View
-{
-    public Quest_Menu_View() { }
-    public static void GetRewardList(global::QuestType p0, global::System.Action p1) { throw null; }
-}
-public enum QuestType
-{
-    MISSION,
-    PROMOTION,
-    REWARD,
-    VIP,
 }
 public class RandaomChangePuzzleElement : global::ActiveSkill
 {
@@ -1450,11 +1385,6 @@ public class ReturnAttackAndHpOverPercentNoDieState : global::Status
 {
     public ReturnAttackAndHpOverPercentNoDieState(int[] p0, ref int p1) { }
     public ReturnAttackAndHpOverPercentNoDieState() { }
-}
-public enum RewardDisplayType
-{
-    DIAMOND_REWARD,
-    BASIC,
 }
 public class Ripple : global::ActiveSkill
 {
@@ -1633,16 +1563,6 @@ public class SO_ReduceCDEachRound : global::SkillOutcome
     public SO_ReduceCDEachRound(int p0, global::PlayerMonsterGetType p1, int[] p2) { }
     public SO_ReduceCDEachRound() { }
 }
-public enum SortType
-{
-    RARITY,
-    NEW_GET,
-    FAVOUR,
-    ATTRIBUTE,
-    HP,
-    ATTACK,
-    RECOVER,
-}
 public class SouldNotEatLightDark_EA : global::EnemyAttribute
 {
     public SouldNotEatLightDark_EA() { }
@@ -1671,25 +1591,6 @@ public class SuckBloodEachTurnEnemyStatus : global::Status
 {
     public SuckBloodEachTurnEnemyStatus(int[] p0, ref int p1) { }
     public SuckBloodEachTurnEnemyStatus() { }
-}
-public class SuggestTeam_Prefab : global::UnityEngine.MonoBehaviour
-{
-    public SuggestTeam_Prefab() { }
-    public void Setup(string p0, string p1, global::System.Collections.Generic.List<int> p2) { throw null; }
-}
-public class SuggestTeamDesc_Prefab : global::UnityEngine.MonoBehaviour
-{
-    public SuggestTeamDesc_Prefab() { }
-    public void Setup(string p0) { throw null; }
-}
-public class TencentMailGiftType
-{
-    public TencentMailGiftType() { }
-}
-public enum TencentMailType
-{
-    REQUEST_EVENT_MAIL,
-    REQUEST_SYSTEM_MAIL,
 }
 public class ThreeElementsAttribute : global::EnemyAttribute
 {

@@ -182,7 +182,7 @@ namespace UnityEngine
 			return go;
 		}
 
-		static void Apply(Component c, JsonElement fields, Transform[] roots, bool template)
+		static void Apply(object c, JsonElement fields, Transform[] roots, bool template)
 		{
 			foreach (var f in fields.EnumerateObject())
 			{
@@ -221,6 +221,13 @@ namespace UnityEngine
 			if (t == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1);
 			if (t == typeof(Rect)) return new Rect(n[0], n[1], n[2], n[3]);
 			if (t.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(t, v.GetString()) : Enum.ToObject(t, v.GetInt32());
+			// A [Serializable] class of the game (it may hold references) is described by its fields, as a component is.
+			if (v.ValueKind == JsonValueKind.Object && t.IsClass && t.IsSerializable && t.Namespace?.StartsWith("System") != true)
+			{
+				object o = Activator.CreateInstance(t, true);
+				Apply(o, v, roots, template);
+				return o;
+			}
 			return v.Deserialize(t, new JsonSerializerOptions { IncludeFields = true });
 		}
 
@@ -399,6 +406,13 @@ namespace UnityEngine
 
 	public static class Social
 	{
+		/// <summary>The device's player: signing in always succeeds (the account is the machine's own).</summary>
+		public static SocialPlatforms.ILocalUser localUser { get; } = new LocalUser();
+		class LocalUser : SocialPlatforms.ILocalUser
+		{
+			public bool authenticated { get; private set; }
+			public void Authenticate(Action<bool> callback) { authenticated = true; callback(true); }
+		}
 		public static void ShowAchievementsUI() => Debug.Log("Social: achievements shown");
 		public static void ShowLeaderboardUI() => Debug.Log("Social: leaderboard shown");
 	}
@@ -455,5 +469,14 @@ namespace UnityEngine
 		public static string operatingSystem => Environment.OSVersion.VersionString;
 		public static int systemMemorySize => (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes >> 20);
 		public static string deviceUniqueIdentifier => Convert.ToHexString(System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + Environment.UserName))).ToLowerInvariant();
+	}
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ILocalUser
+	{
+		bool authenticated { get; }
+		void Authenticate(System.Action<bool> callback);
 	}
 }
