@@ -53,11 +53,6 @@ public class BlockSomeActiveSkillEA : global::EnemyAttribute
     public BlockSomeActiveSkillEA(int p0, int p1) { }
     public BlockSomeActiveSkillEA() { }
 }
-public class BreakRecordAnimation : global::UnityEngine.MonoBehaviour
-{
-    public BreakRecordAnimation() { }
-    public void PlayStep1(global::System.Action p0) { throw null; }
-}
 public class BuildData
 {
     public BuildData() { }
@@ -264,13 +259,6 @@ public class GameplayMultiPlayData
     public static global::GameplayMultiPlayData instance;
     public global::SingleMultiPlayerInstance[] GetDataInstances() { throw null; }
 }
-public class GameResult_Prefab
-{
-    public GameResult_Prefab() { }
-    public void Setup(global::GameJSON.FloorClear p0, global::System.Action p1) { throw null; }
-    public void Show(global::System.Action p0) { throw null; }
-    public void Hide() { throw null; }
-}
 public class GUILayerEnum
 {
     public GUILayerEnum() { }
@@ -389,11 +377,6 @@ public class KillEnemyByOrderEA : global::EnemyAttribute
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public KillEnemyByOrderEA(bool p0) { }
     public KillEnemyByOrderEA() { }
-}
-public class LevelupAnimation : global::UnityEngine.MonoBehaviour
-{
-    public LevelupAnimation() { }
-    public void PlayStep1(global::System.Action p0, string p1, string p2) { throw null; }
 }
 public class LightDarkAttribute : global::EnemyAttribute
 {
@@ -619,11 +602,6 @@ public class SelfExplosion : global::EnemyAttribute
     public SelfExplosion(float p0, bool p1, bool p2, bool p3, int p4, bool p5) { }
     public SelfExplosion() { }
 }
-public class ShareWithTA : global::UnityEngine.MonoBehaviour
-{
-    public ShareWithTA() { }
-    public void Setup(global::System.Action p0, global::System.Action p1) { throw null; }
-}
 public class SingleMultiPlayerInstance
 {
     public float averageCombo;
@@ -646,11 +624,6 @@ public class SingleMultiPlayerInstance
     public void SetProgress(float p0) { throw null; }
     public SingleMultiPlayerInstance(int p0, int p1) { }
     public SingleMultiPlayerInstance() { }
-}
-public class SkillLvUpAnimation : global::UnityEngine.MonoBehaviour
-{
-    public SkillLvUpAnimation() { }
-    public void PlayStep1(global::System.Action p0, global::Card p1, string p2, string p3) { throw null; }
 }
 public class SO_BlockActiveSkillBombBoss : global::SkillOutcome
 {
@@ -695,20 +668,6 @@ public class SouldNotEatLightDark_EA : global::EnemyAttribute
     public SouldNotEatLightDark_EA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
-public class StageClearAnimation : global::UnityEngine.MonoBehaviour
-{
-    public StageClearAnimation() { }
-    public void PlayStep1(global::System.Action p0, string p1, string p2) { throw null; }
-}
-public class StepAction
-{
-    public global::IEnumeratorDelegate _autoPlayAction;
-    public bool _isPressToStart;
-    public dynamic _pressSkipAction;
-    public StepAction(bool p0, global::System.Func<global::System.Collections.IEnumerator> p1) { }
-    public StepAction(bool p0, global::System.Func<global::System.Collections.IEnumerator> p1, global::System.Func<global::System.Collections.IEnumerator> p2) { }
-    public StepAction() { }
-}
 public class SubDialogObject
 {
     public SubDialogObject() { }
@@ -731,32 +690,4 @@ public class WillNotDisappearTrait : global::EnemyTrait
 {
     public WillNotDisappearTrait() { }
     public void partialActivate(int[] p0) { throw null; }
-}
-public class WorldMap_GamePlayResult_BetterResult : global::UnityEngine.MonoBehaviour
-{
-    public WorldMap_GamePlayResult_BetterResult() { }
-    public void OnDestroy() { throw null; }
-    public void Setup(global::GameJSON.RankingUser p0, global::GameJSON.RankingUser p1, int p2, int p3, global::System.Action p4) { throw null; }
-}
-public class WorldMap_GamePlayResult_Panel_Loot : global::UnityEngine.MonoBehaviour
-{
-    public WorldMap_GamePlayResult_Panel_Loot() { }
-    public float OnEnter(int p0, int p1, int p2, int p3, object p4) { throw null; }
-    public void SetMaskedCard(global::System.Collections.Generic.List<global::Loot> p0, global::System.Collections.Generic.List<int> p1) { throw null; }
-    public void Setup() { throw null; }
-    public void ShowMaskedCard(global::System.Action p0, global::System.Collections.Generic.List<int> p1) { throw null; }
-}
-public class WorldMap_GamePlayResult_Panel_Result : global::UnityEngine.MonoBehaviour
-{
-    public WorldMap_GamePlayResult_Panel_Result() { }
-    public int expGain;
-    public void isSpecial() { throw null; }
-    public float OnEnter(int p0, int p1, int p2, int p3, object p4) { throw null; }
-    public void SetExp(dynamic p0, int p1) { throw null; }
-    public void SetExpGain(int p0, int p1) { throw null; }
-    public void SetFloor(string p0) { throw null; }
-    public void SetGoldGain(int p0, int p1, bool p2, int p3) { throw null; }
-    public void SetLevel(int p0, int p1) { throw null; }
-    public void SetStage(string p0) { throw null; }
-    public void Setup() { throw null; }
 }
