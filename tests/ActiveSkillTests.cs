@@ -8,14 +8,9 @@ using Xunit;
 // it, and tapping the member casts it.
 public class ActiveSkillTests
 {
-	static ActiveSkillTests()
-	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "active-skill-tests"));
-	}
-
 	static EnemyInstance[] Enemies()
 	{
-		return Labyrinth.BattleZoneEnemy.Where(e => !e.isDead).ToArray();
+		return Labyrinth.BattleZoneEnemy.Where(e => e != null && !e.isDead).ToArray();
 	}
 
 	static bool Ready()
@@ -32,6 +27,9 @@ public class ActiveSkillTests
 			Engine.RunUntil(() => !Game.runtimeData.inGamePlay, 5);
 		}
 		Engine.Reset();
+		// A fresh saved-data folder: no battle saved by an earlier test is restored.
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "active-skill-tests", Guid.NewGuid().ToString("N")));
+		PlayerPrefs.Reload();
 		RestoreGameplay.isFirstTime = true;
 		Game.restoreOnResume = false;
 		Game.floorDataReady = true;
