@@ -107,12 +107,6 @@ public class AddGodAttackAndAllDefence : global::PassiveSkill2
     public AddGodAttackAndAllDefence(int p0, float p1, float p2) { }
     public AddGodAttackAndAllDefence() { }
 }
-public class AddMoveGemTimeEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public AddMoveGemTimeEA(float p0) { }
-    public AddMoveGemTimeEA() { }
-}
 public class AddSpecificElementDamage : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -131,11 +125,6 @@ public class AddSpecificElementDamageStatus : global::Status
     public AddSpecificElementDamageStatus(int[] p0, ref int p1) { }
     public AddSpecificElementDamageStatus() { }
 }
-public class AllDamage1ExceptRecover : global::EnemyAttribute
-{
-    public AllDamage1ExceptRecover() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
 public class AllElementAlsoActAsMonsterElement : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -152,17 +141,6 @@ public class AllEnemyAbsoluteDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public AllEnemyAbsoluteDamageSkill(float p0, bool p1, bool p2) { }
     public AllEnemyAbsoluteDamageSkill() { }
-}
-public class AlterElementDamageEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public AlterElementDamageEA(float p0, float p1) { }
-    public AlterElementDamageEA() { }
-}
-public class AlwaysDamageOne_EA : global::EnemyAttribute
-{
-    public AlwaysDamageOne_EA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
 public class Ani
 {
@@ -345,21 +323,11 @@ public class BetterElementAttackUPPS : global::PassiveSkill2
     public BetterElementAttackUPPS(int p0, float p1, float p2) { }
     public BetterElementAttackUPPS() { }
 }
-public class Block5GemWillDropLv2_EA : global::EnemyAttribute
-{
-    public Block5GemWillDropLv2_EA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
 public class BlockActiveSkillEA : global::EnemyAttribute
 {
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
     public BlockActiveSkillEA(int p0, int p1) { }
     public BlockActiveSkillEA() { }
-}
-public class BlockDamageUntilAttack : global::EnemyAttribute
-{
-    public BlockDamageUntilAttack() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
 public class BlockEnemeyAttributeAS : global::ActiveSkill
 {
@@ -462,65 +430,16 @@ public class CameraMove
     public CameraMove() { }
     public static dynamic instance;
 }
-public class CanDamageWith5LessGem : global::EnemyAttribute
-{
-    public CanDamageWith5LessGem() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class CanDamageWith5MoreGem : global::EnemyAttribute
-{
-    public CanDamageWith5MoreGem() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class CanDamageWithOppositeElementOnly : global::EnemyAttribute
-{
-    public CanDamageWithOppositeElementOnly() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class CanDamageWithOppositeElementOnlyV2 : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public CanDamageWithOppositeElementOnlyV2(bool p0) { }
-    public CanDamageWithOppositeElementOnlyV2() { }
-}
-public class CannotDamageIfHasChild : global::EnemyAttribute
-{
-    public CannotDamageIfHasChild() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class CannotDamageWithLv2Gem : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public CannotDamageWithLv2Gem(bool p0) { }
-    public CannotDamageWithLv2Gem() { }
-}
 public class CannotRecoverStatus : global::Status
 {
     public CannotRecoverStatus(int[] p0, ref int p1) { }
     public CannotRecoverStatus() { }
-}
-public class CanOnlyBeAttackedWhenPlayerNotFullHP : global::EnemyAttribute
-{
-    public CanOnlyBeAttackedWhenPlayerNotFullHP() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class CanOnlyDamageIfBelowHP : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public CanOnlyDamageIfBelowHP(float p0) { }
-    public CanOnlyDamageIfBelowHP() { }
 }
 public class CanSurviveWhenHPOver : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public CanSurviveWhenHPOver(float p0) { }
     public CanSurviveWhenHPOver() { }
-}
-public class CanSurviveWhenHPOverEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public CanSurviveWhenHPOverEA(float p0, bool p1, float p2) { }
-    public CanSurviveWhenHPOverEA() { }
 }
 public class Change3ElementToLv2_AS : global::ActiveSkill
 {
@@ -603,12 +522,6 @@ public class ChangePuzzleElementActiveSkill2 : global::ActiveSkill
     public ChangePuzzleElementActiveSkill2(int p0, int p1, bool p2) { }
     public ChangePuzzleElementActiveSkill2() { }
 }
-public class ChangePuzzleGem_EA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public ChangePuzzleGem_EA(int p0, int p1, bool p2, int p3) { }
-    public ChangePuzzleGem_EA() { }
-}
 public class ChangePuzzleGemBaseOnCD : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -632,12 +545,6 @@ public class ChangePuzzleLvActiveSkill : global::ActiveSkill
     public ChangePuzzleLvActiveSkill(object p0) { }
     public ChangePuzzleLvActiveSkill() { }
 }
-public class ChangeToTargetGemAndOther_EA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public ChangeToTargetGemAndOther_EA(int p0, int p1) { }
-    public ChangeToTargetGemAndOther_EA() { }
-}
 public class CharacterStoryPanel
 {
     public CharacterStoryPanel() { }
@@ -647,12 +554,6 @@ public class ChargePlayerSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public ChargePlayerSkill(bool isNumCombo) { }
     public ChargePlayerSkill() { }
-}
-public class ChargePlayerSkill_EA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public ChargePlayerSkill_EA(int p0) { }
-    public ChargePlayerSkill_EA() { }
 }
 public class Checksum
 {
@@ -685,12 +586,6 @@ public class comboEmblemASStatus : global::Status
 {
     public comboEmblemASStatus(int[] p0, ref int p1) { }
     public comboEmblemASStatus() { }
-}
-public class CombustionEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public CombustionEA(float p0, bool p1) { }
-    public CombustionEA() { }
 }
 public class Common
 {
@@ -754,12 +649,6 @@ public class CountAteElementIncreaseAttackStatus : global::Status
     public CountAteElementIncreaseAttackStatus(int[] p0, ref int p1) { }
     public CountAteElementIncreaseAttackStatus() { }
 }
-public class CountHitAttackEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public CountHitAttackEA(int p0) { }
-    public CountHitAttackEA() { }
-}
 public class CountMenberElementIncreaseAttackAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -814,29 +703,11 @@ public class CutsceneAnimationController
     public static void CreateVip(int p0) { throw null; }
     public static void CreateVip(int p0, global::System.Action p1) { throw null; }
 }
-public class DamageSelf_EA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public DamageSelf_EA(int p0, bool p1) { }
-    public DamageSelf_EA() { }
-}
 public class DamageUpByRaceHP : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public DamageUpByRaceHP(int p0, float p1, float p2) { }
     public DamageUpByRaceHP() { }
-}
-public class DamageWithFixedComboA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public DamageWithFixedComboA(int p0, int p1, float p2, float p3, float p4, float p5, float p6, bool p7) { }
-    public DamageWithFixedComboA() { }
-}
-public class DamageWithFixedComboV2A : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public DamageWithFixedComboV2A(int p0, int p1, float p2, float p3, float p4, float p5, float p6, bool p7, bool p8) { }
-    public DamageWithFixedComboV2A() { }
 }
 public class DarkSpaceEA : global::EnemyAttribute
 {
@@ -970,42 +841,6 @@ public class Dungeon150
 {
     public Dungeon150() { }
     public void MyStart() { throw null; }
-}
-public class EatEnoughtElementGemCanAttack : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public EatEnoughtElementGemCanAttack(int p0, int p1, int p2) { }
-    public EatEnoughtElementGemCanAttack() { }
-}
-public class EatGemHealEnemy : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public EatGemHealEnemy(int p0, float p1, float p2, float p3) { }
-    public EatGemHealEnemy() { }
-}
-public class EatGemHurtPlayer : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public EatGemHurtPlayer(int p0, float p1, float p2, float p3) { }
-    public EatGemHurtPlayer() { }
-}
-public class EatGemLessMoveTime : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public EatGemLessMoveTime(int p0, float p1, float p2) { }
-    public EatGemLessMoveTime() { }
-}
-public class EatSomeElementGemCanAttack : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public EatSomeElementGemCanAttack(int[] p0, int[] p1, int p2, int p3, float p4) { }
-    public EatSomeElementGemCanAttack() { }
-}
-public class EatSomeElementGemCanAttackRuntimeShow : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public EatSomeElementGemCanAttackRuntimeShow(int[] p0, int[] p1, int p2, int p3, float p4) { }
-    public EatSomeElementGemCanAttackRuntimeShow() { }
 }
 public class EffectManager
 {
@@ -1181,18 +1016,6 @@ public class FingerGestures : global::UnityEngine.MonoBehaviour
 {
     public FingerGestures() { }
     public static global::FingerGestures instance;
-}
-public class FixedComboSimple : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public FixedComboSimple(int p0, bool p1, bool p2, bool p3) { }
-    public FixedComboSimple() { }
-}
-public class FixedShapeEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public FixedShapeEA(int p0, bool p1, bool p2) { }
-    public FixedShapeEA() { }
 }
 public class FlexibleBorder
 {
@@ -1724,12 +1547,6 @@ public class GUILibObject
     public static void DisableGUIButton() { throw null; }
     public static void EnableGUIButton() { throw null; }
 }
-public class HaveEnoughElementAttack_EA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public HaveEnoughElementAttack_EA(int p0) { }
-    public HaveEnoughElementAttack_EA() { }
-}
 public class HealEachTurn : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1746,12 +1563,6 @@ public class HealEveryTurn : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public HealEveryTurn(float p0) { }
     public HealEveryTurn() { }
-}
-public class HealPlayerHP_EA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public HealPlayerHP_EA(float p0, int p1) { }
-    public HealPlayerHP_EA() { }
 }
 public class heartEmblemAS : global::ActiveSkill
 {
@@ -1770,23 +1581,6 @@ public class Helper
     public int anonymous;
     public int uid;
 }
-public class HideAllGemWhenEndMoveGem : global::EnemyAttribute
-{
-    public HideAllGemWhenEndMoveGem() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class HideAllGemWhenStartMoveGem : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public HideAllGemWhenStartMoveGem(bool p0, bool p1) { }
-    public HideAllGemWhenStartMoveGem() { }
-}
-public class HidedGemEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public HidedGemEA(float p0, int p1) { }
-    public HidedGemEA() { }
-}
 public class HideEnemy_EA : global::EnemyAttribute
 {
     public HideEnemy_EA() { }
@@ -1797,23 +1591,6 @@ public class HideGem_ExtraAS : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public HideGem_ExtraAS(int p0) { }
     public HideGem_ExtraAS() { }
-}
-public class HideGemsWhenDead : global::EnemyAttribute
-{
-    public HideGemsWhenDead() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class HpFullChargeAndPowerUpIfDie_EA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public HpFullChargeAndPowerUpIfDie_EA(float p0, int p1) { }
-    public HpFullChargeAndPowerUpIfDie_EA() { }
-}
-public class HPPercentAttackEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public HPPercentAttackEA(float p0, int p1, bool p2) { }
-    public HPPercentAttackEA() { }
 }
 public class HuetPlayer : global::PassiveSkill2
 {
@@ -1951,11 +1728,6 @@ public class IgnoreAllEnemyDefece_PS : global::PassiveSkill2
     public IgnoreAllEnemyDefece_PS() { }
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
 }
-public class IgnorePassiveSkillEA : global::EnemyAttribute
-{
-    public IgnorePassiveSkillEA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
 public class iMonoBehaviour : global::UnityEngine.MonoBehaviour
 {
     public iMonoBehaviour() { }
@@ -1990,18 +1762,6 @@ public class IncreaseAttackAccordingToRaceNum : global::PassiveSkill2
     public IncreaseAttackAccordingToRaceNum(float p0, int p1, int p2) { }
     public IncreaseAttackAccordingToRaceNum() { }
 }
-public class IncreaseAttackBaseOnPlayerElementEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public IncreaseAttackBaseOnPlayerElementEA(int p0, float p1, float p2) { }
-    public IncreaseAttackBaseOnPlayerElementEA() { }
-}
-public class IncreaseAttackBaseOnPlayerRaceEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public IncreaseAttackBaseOnPlayerRaceEA(int p0, float p1, float p2, float p3) { }
-    public IncreaseAttackBaseOnPlayerRaceEA() { }
-}
 public class IncreaseAttackFixedRecoverBasedOnRace : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -2035,24 +1795,6 @@ public class IncreaseAttackIfHighGemNum : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public IncreaseAttackIfHighGemNum(int p0, float p1, bool p2, bool p3, int p4, bool p5, float p6) { }
     public IncreaseAttackIfHighGemNum() { }
-}
-public class IncreaseAttackWhenLowHP_StraightCurve_EA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public IncreaseAttackWhenLowHP_StraightCurve_EA(float p0, float p1) { }
-    public IncreaseAttackWhenLowHP_StraightCurve_EA() { }
-}
-public class IncreaseAttackWhenLowHPEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public IncreaseAttackWhenLowHPEA(bool p0, float p1, bool p2) { }
-    public IncreaseAttackWhenLowHPEA() { }
-}
-public class IncreaseAttackWhenLowHPEA_V3 : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public IncreaseAttackWhenLowHPEA_V3(float[] p0, float[] p1, float p2, bool p3) { }
-    public IncreaseAttackWhenLowHPEA_V3() { }
 }
 public class IncreaseDamageBasedOnHPAndElement : global::PassiveSkill2
 {
@@ -2219,12 +1961,6 @@ public class JText : global::UnityEngine.MonoBehaviour
     public global::UnityEngine.Transform myT;
     public string text;
 }
-public class KillEnemyByOrderEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public KillEnemyByOrderEA(bool p0) { }
-    public KillEnemyByOrderEA() { }
-}
 public class Labyrinth
 {
     public Labyrinth() { }
@@ -2346,24 +2082,6 @@ public class LevelupAnimation : global::UnityEngine.MonoBehaviour
 {
     public LevelupAnimation() { }
     public void PlayStep1(global::System.Action p0, string p1, string p2) { throw null; }
-}
-public class LightDarkAttribute : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public LightDarkAttribute(bool p0) { }
-    public LightDarkAttribute() { }
-}
-public class LimitBaseAttackEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public LimitBaseAttackEA(float p0) { }
-    public LimitBaseAttackEA() { }
-}
-public class LimitedMoveGemTime : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public LimitedMoveGemTime(float p0) { }
-    public LimitedMoveGemTime() { }
 }
 public class ListPrefab
 {
@@ -2588,12 +2306,6 @@ public class MonsterData
     public MonsterData(int p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, int p8) { }
     public MonsterData() { }
 }
-public class MoreAttackTimeMoreDamage : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public MoreAttackTimeMoreDamage(bool p0) { }
-    public MoreAttackTimeMoreDamage() { }
-}
 public class MoreBloodMoreAttackAs : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2616,12 +2328,6 @@ public class MoreDropComboMoreComboDamageStatus : global::Status
     public MoreDropComboMoreComboDamageStatus(int[] p0, ref int p1) { }
     public MoreDropComboMoreComboDamageStatus() { }
 }
-public class MoreMoveGemTimeMoreEnemyAttack : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public MoreMoveGemTimeMoreEnemyAttack(float p0, float p1) { }
-    public MoreMoveGemTimeMoreEnemyAttack() { }
-}
 public class MoreTimeMoreAttack : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -2638,12 +2344,6 @@ public class MoveGemManyTimes : global::PassiveSkill2
     public MoveGemManyTimes(int p0) { }
     public MoveGemManyTimes() { }
 }
-public class MovingGemBossSkill : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public MovingGemBossSkill(float p0, bool p1, int p2) { }
-    public MovingGemBossSkill() { }
-}
 public class MParser
 {
     public MParser() { }
@@ -2655,12 +2355,6 @@ public class MultiActiveSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public MultiActiveSkill(global::ActiveSkill[] p0, bool p1, bool[] p2) { }
     public MultiActiveSkill() { }
-}
-public class MultiAttackEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public MultiAttackEA(int p0) { }
-    public MultiAttackEA() { }
 }
 public class MultiEnemyAttributeEA : global::EnemyAttribute
 {
@@ -2795,27 +2489,6 @@ public class OneMonsterAttackUpStatus : global::Status
     public OneMonsterAttackUpStatus(int[] p0, ref int p1) { }
     public OneMonsterAttackUpStatus() { }
 }
-public class OnlyInstantSkillCanDamage_EA : global::EnemyAttribute
-{
-    public OnlyInstantSkillCanDamage_EA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class OnlyLv2CanDamage : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public OnlyLv2CanDamage(bool p0) { }
-    public OnlyLv2CanDamage() { }
-}
-public class OnlySameElementLv2CanDamage : global::EnemyAttribute
-{
-    public OnlySameElementLv2CanDamage() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class OverrideBossElement_EA : global::EnemyAttribute
-{
-    public OverrideBossElement_EA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
 public class Owl
 {
     public Owl() { }
@@ -2936,12 +2609,6 @@ public class PoisonActiveSkill : global::ActiveSkill
     public PoisonActiveSkill(int p0, float p1, int p2) { }
     public PoisonActiveSkill() { }
 }
-public class PoisonEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public PoisonEA(float p0, bool p1) { }
-    public PoisonEA() { }
-}
 public class PoisonEAStatus : global::Status
 {
     public PoisonEAStatus(int[] p0, ref int p1) { }
@@ -2961,32 +2628,6 @@ public class PowerUpIfHadnotAttack : global::PassiveSkill2
 public class PreEmptive_BlockPlayerSkill : global::EnemyAttribute
 {
     public PreEmptive_BlockPlayerSkill() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class PreEmptive1HPEA : global::EnemyAttribute
-{
-    public PreEmptive1HPEA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class PreEmptiveChargePlayerSkill_EA : global::EnemyAttribute
-{
-    public PreEmptiveChargePlayerSkill_EA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class PreEmptiveHealPlayerHP_EA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public PreEmptiveHealPlayerHP_EA(float p0) { }
-    public PreEmptiveHealPlayerHP_EA() { }
-}
-public class PreEmptiveResetPuzzle_EA : global::EnemyAttribute
-{
-    public PreEmptiveResetPuzzle_EA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class PreEmptiveStrikeEA : global::EnemyAttribute
-{
-    public PreEmptiveStrikeEA() { }
     public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
 public class Preferences_ChangeName_View
@@ -3307,11 +2948,6 @@ public class RemoveAllPlayerSkillEA : global::EnemyAttribute
     public RemoveAllPlayerSkillEA(int p0) { }
     public RemoveAllPlayerSkillEA() { }
 }
-public class RemoveAllPlayerStatusEA : global::EnemyAttribute
-{
-    public RemoveAllPlayerStatusEA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
 public class RemoveEnemyAttributeAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -3328,23 +2964,11 @@ public class RentalCardManager
     public RentalCardManager() { }
     public static global::System.Collections.Generic.List<global::CardIcon> rentalCardList;
 }
-public class ResetPuzzle_EA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public ResetPuzzle_EA(int p0) { }
-    public ResetPuzzle_EA() { }
-}
 public class RetributeAll : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public RetributeAll(int p0, float p1) { }
     public RetributeAll() { }
-}
-public class RetributeEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public RetributeEA(float p0, int p1, bool p2, bool p3, float p4) { }
-    public RetributeEA() { }
 }
 public class RetributeOne : global::PassiveSkill2
 {
@@ -3533,12 +3157,6 @@ public class SelectionGridView
     public dynamic selectedIds;
     public SelectionGridView(bool p0, int p1, bool p2, int[] p3) { }
     public SelectionGridView() { }
-}
-public class SelfExplosion : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public SelfExplosion(float p0, bool p1, bool p2, bool p3, int p4, bool p5) { }
-    public SelfExplosion() { }
 }
 public class ShaderLib
 {
@@ -3810,11 +3428,6 @@ public enum SortType
     ATTACK,
     RECOVER,
 }
-public class SouldNotEatLightDark_EA : global::EnemyAttribute
-{
-    public SouldNotEatLightDark_EA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
 public class Sound1
 {
     public Sound1() { }
@@ -3929,11 +3542,6 @@ public class TextContent : global::UnityEngine.MonoBehaviour
     public void Commit() { throw null; }
     public void SetColorText(string p0, global::UnityEngine.Color p1) { throw null; }
     public void SetColorText(string p0, int p1, int p2, int p3, int p4) { throw null; }
-}
-public class ThreeElementsAttribute : global::EnemyAttribute
-{
-    public ThreeElementsAttribute() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
 public class tk2dBaseSprite
 {
