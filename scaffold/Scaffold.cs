@@ -323,12 +323,6 @@ public class BetterElementAttackUPPS : global::PassiveSkill2
     public BetterElementAttackUPPS(int p0, float p1, float p2) { }
     public BetterElementAttackUPPS() { }
 }
-public class BlockActiveSkillEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public BlockActiveSkillEA(int p0, int p1) { }
-    public BlockActiveSkillEA() { }
-}
 public class BlockEnemeyAttributeAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -339,17 +333,6 @@ public class BlockEnemeyAttributePlayerStatus : global::Status
 {
     public BlockEnemeyAttributePlayerStatus(int[] p0, ref int p1) { }
     public BlockEnemeyAttributePlayerStatus() { }
-}
-public class BlockEnemyStatusEA : global::EnemyAttribute
-{
-    public BlockEnemyStatusEA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class BlockSomeActiveSkillEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public BlockSomeActiveSkillEA(int p0, int p1) { }
-    public BlockSomeActiveSkillEA() { }
 }
 public class BootLoader
 {
@@ -709,11 +692,6 @@ public class DamageUpByRaceHP : global::PassiveSkill2
     public DamageUpByRaceHP(int p0, float p1, float p2) { }
     public DamageUpByRaceHP() { }
 }
-public class DarkSpaceEA : global::EnemyAttribute
-{
-    public DarkSpaceEA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
 public class DataCardIcon
 {
     public global::Card card;
@@ -737,11 +715,6 @@ public class DecreaseDamageAccordingToHPV2 : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public DecreaseDamageAccordingToHPV2(float p0) { }
     public DecreaseDamageAccordingToHPV2() { }
-}
-public class DecreaseEnemyDefenceWhenPlayerLowHP : global::EnemyAttribute
-{
-    public DecreaseEnemyDefenceWhenPlayerLowHP() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
 public class DecreaseTimeAddAttack : global::PassiveSkill2
 {
@@ -804,11 +777,6 @@ public class DialogType
 {
     public DialogType() { }
     public static dynamic STORY;
-}
-public class DisablePassiveSkillEA : global::EnemyAttribute
-{
-    public DisablePassiveSkillEA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
 public class DisneyPictureRandom
 {
@@ -1094,16 +1062,6 @@ public class FreezeEnemyAndChangeElementStatus : global::Status
 {
     public FreezeEnemyAndChangeElementStatus(int[] p0, ref int p1) { }
     public FreezeEnemyAndChangeElementStatus() { }
-}
-public class FullyRecoverEachRoundEA : global::EnemyAttribute
-{
-    public FullyRecoverEachRoundEA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class FullyRecoverEachRoundForAllEA : global::EnemyAttribute
-{
-    public FullyRecoverEachRoundForAllEA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
 public class Game
 {
@@ -1580,11 +1538,6 @@ public class Helper
     public Helper() { }
     public int anonymous;
     public int uid;
-}
-public class HideEnemy_EA : global::EnemyAttribute
-{
-    public HideEnemy_EA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
 public class HideGem_ExtraAS : global::ActiveSkill
 {
@@ -2375,16 +2328,6 @@ public class MustDropLv2GemV2 : global::PassiveSkill2
     public MustDropLv2GemV2(int p0, int p1, bool p2) { }
     public MustDropLv2GemV2() { }
 }
-public class MustKillTogether : global::EnemyAttribute
-{
-    public MustKillTogether() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
-public class MustKillTogetherV2 : global::EnemyAttribute
-{
-    public MustKillTogetherV2() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-}
 public class MyTerrain : global::UnityEngine.MonoBehaviour
 {
     public MyTerrain() { }
@@ -2533,12 +2476,6 @@ public enum PLATFORM_ONLY_TYPE
 {
     PLATFORM_ONLY_VIP,
 }
-public class PlayerHP1WhenBossDead : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public PlayerHP1WhenBossDead(bool p0, bool p1) { }
-    public PlayerHP1WhenBossDead() { }
-}
 public class PlayerMonsterInstance : global::UnityEngine.MonoBehaviour
 {
     public void Destroy() { throw null; }
@@ -2624,11 +2561,6 @@ public class PowerUpIfHadnotAttack : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public PowerUpIfHadnotAttack(float p0, global::PassiveSkill2.GroupId p1) { }
     public PowerUpIfHadnotAttack() { }
-}
-public class PreEmptive_BlockPlayerSkill : global::EnemyAttribute
-{
-    public PreEmptive_BlockPlayerSkill() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
 public class Preferences_ChangeName_View
 {
@@ -2824,12 +2756,6 @@ public class RecoverChangeToAttack : global::PassiveSkill2
     public RecoverChangeToAttack(int p0, int p1, int p2) { }
     public RecoverChangeToAttack() { }
 }
-public class RecoverEachRoundEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public RecoverEachRoundEA(float p0, bool p1, bool p2, float p3) { }
-    public RecoverEachRoundEA() { }
-}
 public class RecoverHpByDamageRace : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -2886,18 +2812,6 @@ public class ReduceEnemyDefenceStatus : global::Status
     public ReduceEnemyDefenceStatus(int[] p0, ref int p1) { }
     public ReduceEnemyDefenceStatus() { }
 }
-public class ReducePlayerAttackExceptElementEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public ReducePlayerAttackExceptElementEA(int p0, float p1) { }
-    public ReducePlayerAttackExceptElementEA() { }
-}
-public class ReducePlayerAttackExceptRaceEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public ReducePlayerAttackExceptRaceEA(int p0, float p1) { }
-    public ReducePlayerAttackExceptRaceEA() { }
-}
 public class ReducePlayerDamageTaken : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2914,12 +2828,6 @@ public class ReducePlayerDamageTakenStatus : global::Status
 {
     public ReducePlayerDamageTakenStatus(int[] p0, ref int p1) { }
     public ReducePlayerDamageTakenStatus() { }
-}
-public class ReducePlayerRaceAttackEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public ReducePlayerRaceAttackEA(int p0) { }
-    public ReducePlayerRaceAttackEA() { }
 }
 public class ReduceSpecificElementDamage : global::PassiveSkill2
 {
@@ -2941,12 +2849,6 @@ public class RemoveAllCDAndDamageStatus : global::Status
 {
     public RemoveAllCDAndDamageStatus(int[] p0, ref int p1) { }
     public RemoveAllCDAndDamageStatus() { }
-}
-public class RemoveAllPlayerSkillEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public RemoveAllPlayerSkillEA(int p0) { }
-    public RemoveAllPlayerSkillEA() { }
 }
 public class RemoveEnemyAttributeAS : global::ActiveSkill
 {
@@ -3296,14 +3198,6 @@ public class SO_AugmentComboEffect : global::SkillOutcome
     public SO_AugmentComboEffect(float[] p0) { }
     public SO_AugmentComboEffect() { }
 }
-public class SO_BlockActiveSkillBombBoss : global::SkillOutcome
-{
-    public SO_BlockActiveSkillBombBoss() { }
-}
-public class SO_BossAllDamage1ExceptRecover : global::SkillOutcome
-{
-    public SO_BossAllDamage1ExceptRecover() { }
-}
 public class SO_cannotChangeDropChane
 {
     public SO_cannotChangeDropChane() { }
@@ -3312,10 +3206,6 @@ public class SO_ChanceToResetCDImmediately : global::SkillOutcome
 {
     public SO_ChanceToResetCDImmediately(float p0) { }
     public SO_ChanceToResetCDImmediately() { }
-}
-public class SO_ChangeAllGemBombBoss : global::SkillOutcome
-{
-    public SO_ChangeAllGemBombBoss() { }
 }
 public class SO_ChangeEatGemMinNum : global::SkillOutcome
 {
@@ -3327,22 +3217,9 @@ public class SO_ChangeEatGemMinNum : global::SkillOutcome
     public SO_ChangeEatGemMinNum(int p0, int p1, int p2, int p3, int p4) { }
     public SO_ChangeEatGemMinNum() { }
 }
-public class SO_ChangeHeartToAbsorbBombSpecialBoss : global::SkillOutcome
-{
-    public SO_ChangeHeartToAbsorbBombSpecialBoss(int p0, float p1, float p2) { }
-    public SO_ChangeHeartToAbsorbBombSpecialBoss() { }
-}
-public class SO_DamagePlayerBombBoss : global::SkillOutcome
-{
-    public SO_DamagePlayerBombBoss() { }
-}
 public class SO_ForceFullAttack : global::SkillOutcome
 {
     public SO_ForceFullAttack() { }
-}
-public class SO_GemCannotBeChangedBombBoss : global::SkillOutcome
-{
-    public SO_GemCannotBeChangedBombBoss() { }
 }
 public class SO_HaveErasedBombGemBoss : global::SkillOutcome
 {
@@ -3353,10 +3230,6 @@ public class SO_HaveErasedBombGemBoss : global::SkillOutcome
     protected virtual void _FreezeAction() { throw null; }
     protected virtual void _UnFreezeAction() { throw null; }
     public void InfectAll() { throw null; }
-}
-public class SO_HealBossBombBoss : global::SkillOutcome
-{
-    public SO_HealBossBombBoss() { }
 }
 public class SO_HealEachTurn : global::SkillOutcome
 {
@@ -3373,10 +3246,6 @@ public class SO_IncreaseRaceAbility : global::SkillOutcome
     public SO_IncreaseRaceAbility(int[] p0, float p1, float p2) { }
     public SO_IncreaseRaceAbility() { }
 }
-public class SO_LuciferBoss : global::SkillOutcome
-{
-    public SO_LuciferBoss() { }
-}
 public class SO_PlayerDamageTakenPerRound : global::SkillOutcome
 {
     public SO_PlayerDamageTakenPerRound(float p0) { }
@@ -3386,11 +3255,6 @@ public class SO_PlayerDamageTakenRate : global::SkillOutcome
 {
     public SO_PlayerDamageTakenRate(float p0) { }
     public SO_PlayerDamageTakenRate() { }
-}
-public class SO_PlayerDamageTakenWhenCalled : global::SkillOutcome
-{
-    public SO_PlayerDamageTakenWhenCalled(float p0, bool p1) { }
-    public SO_PlayerDamageTakenWhenCalled() { }
 }
 public class SO_ReduceCDEachRound : global::SkillOutcome
 {
@@ -3486,11 +3350,6 @@ public class SubDialogObject
     public static void AddText(string p0, float p1, float p2) { throw null; }
     public static void AddYSpace(float p0) { throw null; }
     public static dynamic GetResultAndClear() { throw null; }
-}
-public class Succession_EA : global::EnemyAttribute
-{
-    public Succession_EA() { }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
 }
 public class SuckBloodEachTurnBaseOnEnemy : global::ActiveSkill
 {
