@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The hooks the boss rules share on top of NewEnemyAttribute: the hits this enemy takes, the
-/// damage it deals, its attacks, the combos erased since the drag began and the whole-round tick.
+/// damage it deals, its attacks, the combos erased since the drag began, the whole-round tick and
+/// its death.
 /// counter is the rule's one saved value. A blocked enemyAttributeType keeps Take, AttackFactor,
 /// Attack and Act from acting.
 /// </summary>
@@ -31,6 +32,7 @@ public abstract class BossRuleEA : NewEnemyAttribute
 		SkillInstance.eatComboEvent += EatFunc;
 		SkillInstance.startMoveGemEvent += StartMove;
 		SkillInstance.endWholeRoundEvent += Round;
+		_enemyInstance.dieEvent += DieFunc;
 		if (every == 0 && RestoreGameplay.useNewEnemy && !Blocked)
 			Act();
 	}
@@ -43,6 +45,7 @@ public abstract class BossRuleEA : NewEnemyAttribute
 		SkillInstance.eatComboEvent -= EatFunc;
 		SkillInstance.startMoveGemEvent -= StartMove;
 		SkillInstance.endWholeRoundEvent -= Round;
+		_enemyInstance.dieEvent -= DieFunc;
 		if (oriTotalReadyRound >= 0)
 			_enemyInstance.mData.mTotalReadyRound = oriTotalReadyRound;
 	}
@@ -100,6 +103,13 @@ public abstract class BossRuleEA : NewEnemyAttribute
 	}
 
 	protected virtual void Act()
+	{
+	}
+
+	/// <summary>
+	/// Runs when the enemy dies for good (not when it evolves), after the rule has switched off.
+	/// </summary>
+	protected virtual void Died()
 	{
 	}
 
@@ -173,6 +183,12 @@ public abstract class BossRuleEA : NewEnemyAttribute
 	{
 		if (enemyInstance == _enemyInstance && !Blocked)
 			Attack(ref enemyStillPerformAttack, ref overrideDamage, ref additionalSeparateTime);
+	}
+
+	void DieFunc(EnemyInstance enemyInstance)
+	{
+		if (!enemyInstance.mData.haveEvolution && !Blocked)
+			Died();
 	}
 
 	void EatFunc(int numEaten, int numEatenLv2, int element, Vector3 pos, PuzzleGem[] eatenGem, ref float percent, ref float additonalPercentToMagnitude)

@@ -6,31 +6,23 @@ public class HideGemsWhenDead : HideAllGemWhenStartMoveGem
 {
 	public HideGemsWhenDead() : base(true, false)
 	{
+		hideOnStart = false;
 	}
 
-	protected override void _Activate()
+	protected override void Died()
 	{
-		_enemyInstance.dieEvent += DieFunc;
-	}
-
-	protected override void _DeActivate()
-	{
-		_enemyInstance.dieEvent -= DieFunc;
-	}
-
-	void DieFunc(EnemyInstance enemyInstance)
-	{
-		if (enemyInstance.mData.haveEvolution)
-			return;
-		// The curse outlives the enemy, so it holds its own subscriptions until the round ends.
+		// The curse outlives the rule, so it holds its own subscriptions until the round ends.
+		hideOnStart = true;
 		SkillInstance.startMoveGemEvent += StartMove;
 		SkillInstance.endWholeRoundEvent += Round;
 	}
 
 	protected override void Round()
 	{
+		ShowGems(true);
+		if (!hideOnStart)
+			return;
 		SkillInstance.startMoveGemEvent -= StartMove;
 		SkillInstance.endWholeRoundEvent -= Round;
-		ShowGems(true);
 	}
 }

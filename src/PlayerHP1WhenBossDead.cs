@@ -13,21 +13,9 @@ public class PlayerHP1WhenBossDead : BossRuleEA
 		_resetSkills = resetSkills;
 	}
 
-	protected override void _Activate()
+	protected override void Died()
 	{
-		base._Activate();
-		_enemyInstance.dieEvent += DieFunc;
-	}
-
-	protected override void _DeActivate()
-	{
-		base._DeActivate();
-		_enemyInstance.dieEvent -= DieFunc;
-	}
-
-	void DieFunc(EnemyInstance enemyInstance)
-	{
-		if (_enemyInstance.mData.haveEvolution || (_onlyByGemAttack && !Puzzle.duringPuzzleRound))
+		if (_onlyByGemAttack && !Puzzle.duringPuzzleRound)
 			return;
 		if (PlayerData.mCurrentHP > 1f)
 			Labyrinth.instance.ApplyEffectToPlayer(1f - PlayerData.mCurrentHP);

@@ -12,6 +12,7 @@ public class SelfExplosion : BossRuleEA
 	readonly bool _explodeOnDeath;
 	readonly int _attackRound;
 	readonly bool _hpAsDamage;
+	bool exploded;
 
 	public SelfExplosion(float damage, bool dieAfterExplosion, bool ignoreDefence, bool explodeOnDeath, int attackRound, bool hpAsDamage)
 	{
@@ -29,32 +30,25 @@ public class SelfExplosion : BossRuleEA
 		base._Activate();
 		if (_attackRound > 0)
 			SetAttackRound(_attackRound);
-		if (_explodeOnDeath)
-			_enemyInstance.dieEvent += DieFunc;
-	}
-
-	protected override void _DeActivate()
-	{
-		base._DeActivate();
-		_enemyInstance.dieEvent -= DieFunc;
 	}
 
 	void Explode()
 	{
-		HurtPlayer(_hpAsDamage ? _enemyInstance.mData.mCurrentHP : _damage, _ignoreDefence);
+		HurtPlayer(_hpAsDamage ? UnityEngine.Mathf.Max(_enemyInstance.mData.mCurrentHP, 0f) : _damage, _ignoreDefence);
 	}
 
 	protected override void Attack(ref bool enemyStillPerformAttack, ref float overrideDamage, ref float additionalSeparateTime)
 	{
 		enemyStillPerformAttack = false;
 		Explode();
+		exploded = _dieAfterExplosion;
 		if (_dieAfterExplosion)
 			HurtSelf(_enemyInstance.mData.mCurrentHP);
 	}
 
-	void DieFunc(EnemyInstance enemyInstance)
+	protected override void Died()
 	{
-		if (!Blocked && !_enemyInstance.mData.haveEvolution)
+		if (_explodeOnDeath && !exploded)
 			Explode();
 	}
 }

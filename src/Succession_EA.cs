@@ -3,19 +3,7 @@
 /// </summary>
 public class Succession_EA : BossRuleEA
 {
-	protected override void _Activate()
-	{
-		base._Activate();
-		_enemyInstance.dieEvent += DieFunc;
-	}
-
-	protected override void _DeActivate()
-	{
-		base._DeActivate();
-		_enemyInstance.dieEvent -= DieFunc;
-	}
-
-	void DieFunc(EnemyInstance enemyInstance)
+	protected override void Died()
 	{
 		System.Collections.Generic.List<EnemyInstance> heirs = Labyrinth.BattleZoneEnemy.FindAll(e => e != _enemyInstance && Alive(e));
 		for (int i = 0; i < heirs.Count; i++)
