@@ -1,23 +1,23 @@
 /// <summary>
-/// While the erased-bomb freeze lasts every living enemy heals a tenth of its maximum HP at the
-/// start of each enemy round.
+/// While the erased-bomb freeze lasts every living enemy heals a tenth of its maximum HP when the
+/// round ends.
 /// </summary>
 public class SO_HealBossBombBoss : SO_HaveErasedBombGemBoss
 {
 	protected override void _FreezeAction()
 	{
-		SkillInstance.startProcessEnemyRoundEvent += StartProcessEnemyRoundFunc;
+		SkillInstance.endWholeRoundEvent += HealAll;
 	}
 
 	protected override void _UnFreezeAction()
 	{
-		SkillInstance.startProcessEnemyRoundEvent -= StartProcessEnemyRoundFunc;
+		SkillInstance.endWholeRoundEvent -= HealAll;
 	}
 
-	void StartProcessEnemyRoundFunc()
+	void HealAll()
 	{
-		for (int i = 0; i < Labyrinth.BattleZoneEnemy.Count; i++)
-			if (!Labyrinth.BattleZoneEnemy[i].isDead)
-				Labyrinth.BattleZoneEnemy[i].Heal(0.1f * Labyrinth.BattleZoneEnemy[i].mData.mMaxHP);
+		foreach (EnemyInstance enemy in Labyrinth.BattleZoneEnemy)
+			if (!enemy.isDead)
+				enemy.Heal(0.1f * enemy.mData.mMaxHP);
 	}
 }
