@@ -142,87 +142,10 @@ public class AllEnemyAbsoluteDamageSkill : global::ActiveSkill
     public AllEnemyAbsoluteDamageSkill(float p0, bool p1, bool p2) { }
     public AllEnemyAbsoluteDamageSkill() { }
 }
-public class Ani
-{
-    public Ani() { }
-    public void CreateEnd(float p0, global::AniEndAction p1, global::VoidDelegateT p2) { throw null; }
-    public void End() { throw null; }
-}
-public enum AniEndAction
-{
-    destroyGO,
-    destroyScript,
-    disableGO,
-    disableR,
-    disableScript,
-    doNothing,
-}
-public class AniLib
-{
-    public AniLib() { }
-    public static dynamic OneScale;
-    public static void Alpha_AniCurve(object p0, global::UnityEngine.Keyframe p1, global::UnityEngine.Keyframe p2, global::UnityEngine.Keyframe p3, global::UnityEngine.Keyframe p4) { throw null; }
-    public static global::Ani ColorOnce_ConstVelocity(object p0, float p1, float p2) { throw null; }
-    public static global::Ani ColorOnce_ConstVelocity(global::UnityEngine.Transform p0, float p1) { throw null; }
-    public static global::Ani Position_AniCurve(global::UnityEngine.Transform p0, global::UnityEngine.Keyframe[] p1, global::UnityEngine.Keyframe[] p2, global::UnityEngine.Keyframe[] p3) { throw null; }
-    public static global::Ani PositionOnce_Accelerate(global::UnityEngine.Transform p0, global::UnityEngine.Vector3 p1, float p2, global::UnityEngine.Vector3 p3) { throw null; }
-    public static void PositionX_AniCurve(global::UnityEngine.Transform p0, global::UnityEngine.Keyframe p1, global::UnityEngine.Keyframe p2, global::UnityEngine.Keyframe p3, global::UnityEngine.Keyframe p4) { throw null; }
-    public static global::Ani RotateOnce_ConstVelocity(global::UnityEngine.Transform p0, global::UnityEngine.Vector3 p1) { throw null; }
-    public static void RotateX_AniCurve(global::UnityEngine.Transform p0, global::UnityEngine.Keyframe p1, global::UnityEngine.Keyframe p2, global::UnityEngine.Keyframe p3, global::UnityEngine.Keyframe p4) { throw null; }
-}
-public class Animate_Alpha : global::UnityEngine.MonoBehaviour
-{
-    public Animate_Alpha() { }
-    public void init(float[] p0, float p1, dynamic p2, float p3, dynamic p4, object p5) { throw null; }
-}
-public class Animate_AlphaVertex : global::UnityEngine.MonoBehaviour
-{
-    public Animate_AlphaVertex() { }
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void SetAlpha(int p0) { throw null; }
-}
-public class Animate_Color : global::UnityEngine.MonoBehaviour
-{
-    public Animate_Color() { }
-    public global::Animate_Color init(global::UnityEngine.Color[] p0, float p1, dynamic p2, float p3, dynamic p4, object p5, int animateId) { throw null; }
-    public void init(global::UnityEngine.Color[] p0, int p1, dynamic p2, int p3, dynamic p4) { throw null; }
-    public void reInit(float p0, float p1, dynamic p2, object p3) { throw null; }
-}
-public class Animate_Transform : global::UnityEngine.MonoBehaviour
-{
-    public Animate_Transform() { }
-    public void Init(global::UnityEngine.Vector3[] p0, float p1, dynamic p2, int p3, dynamic p4, object p5) { throw null; }
-}
-public class Animate_TransformTarget : global::UnityEngine.MonoBehaviour
-{
-    public Animate_TransformTarget() { }
-    public void Init(global::UnityEngine.Vector3 p0, global::UnityEngine.Vector3 p1, int p2, dynamic p3, object p4) { throw null; }
-}
-public class Animate_Vibrate : global::UnityEngine.MonoBehaviour
-{
-    public Animate_Vibrate() { }
-    public float distanceScale;
-    public float timeScale;
-    public void init(float p0, int p1, float p2, float p3, dynamic p4) { throw null; }
-    public global::Animate_Vibrate init(float p0, int p1, float p2, float p3, dynamic p4, object p5) { throw null; }
-    public void reInit() { throw null; }
-}
 public class AnimateEnemyDamage
 {
     public AnimateEnemyDamage() { }
     public void ReInit(float p0, float p1) { throw null; }
-}
-public class AnimateOnce_Alpha : global::UnityEngine.MonoBehaviour
-{
-    public AnimateOnce_Alpha() { }
-    public void init(float p0, float p1, dynamic p2, global::System.Action<global::UnityEngine.Transform> p3) { throw null; }
-    public dynamic init(int p0, float p1) { throw null; }
-}
-public class AnimateScaleOnce_Spring
-{
-    public AnimateScaleOnce_Spring() { }
-    public global::Ani Init(global::UnityEngine.Transform p0, int p1, int p2, int p3, float p4, dynamic p5, dynamic p6) { throw null; }
 }
 public class AreaDamageAndHealSkill : global::ActiveSkill
 {
@@ -306,10 +229,6 @@ public class AugmentOppositeElementDamage : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public AugmentOppositeElementDamage(int p0, float p1) { }
     public AugmentOppositeElementDamage() { }
-}
-public class BaseJson
-{
-    public BaseJson() { }
 }
 public class BattleText
 {
@@ -480,13 +399,6 @@ public class ChangeEnemyElementStatus : global::Status
     public ChangeEnemyElementStatus(int[] p0, ref int p1) { }
     public ChangeEnemyElementStatus() { }
 }
-public class ChangeGemElementActiveSkillParent : global::ActiveSkill
-{
-    public ChangeGemElementActiveSkillParent() { }
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public virtual bool CheckCanUse() { throw null; }
-    public dynamic GetPuzzleGemIndex() { throw null; }
-}
 public class ChangeMostElementGemSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -538,11 +450,6 @@ public class ChargePlayerSkill : global::ActiveSkill
     public ChargePlayerSkill(bool isNumCombo) { }
     public ChargePlayerSkill() { }
 }
-public class Checksum
-{
-    public Checksum() { }
-    public static string GetHash(string p0, string p1) { throw null; }
-}
 public enum ClaimRewardAllType
 {
     COIN,
@@ -569,28 +476,6 @@ public class comboEmblemASStatus : global::Status
 {
     public comboEmblemASStatus(int[] p0, ref int p1) { }
     public comboEmblemASStatus() { }
-}
-public class Common
-{
-    public Common() { }
-    public static void CacheAsPNG(global::UnityEngine.Texture2D p0, string p1, string p2) { throw null; }
-    public static string ColorText(string p0, global::UnityEngine.Color p1) { throw null; }
-    public static void CreateGameMenuMask(global::UnityEngine.Rect p0) { throw null; }
-    public static void CreateGameMenuMask(global::UnityEngine.Rect p0, bool p1) { throw null; }
-    public static dynamic DownloadImageByWWW(string p0, global::UnityEngine.Vector2 p1, string p2, string p3, global::System.Action<global::UnityEngine.Texture2D> p4) { throw null; }
-    public static global::UnityEngine.Texture2D GetCachedImage(string p0, global::UnityEngine.Vector2 p1) { throw null; }
-    public static dynamic getDateTime(dynamic p0) { throw null; }
-    public static dynamic GetIndexOf(dynamic p0, int p1) { throw null; }
-    public static string GetRemainingTimeString(int p0, bool p1) { throw null; }
-    public static dynamic GetSortingTypeName(global::SortType p0) { throw null; }
-    public static long getTimeStamp() { throw null; }
-    public static void iTweenTo(global::UnityEngine.GameObject p0, float p1, global::System.Action<float> p2, global::System.Action p3, global::iTween.EaseType p4) { throw null; }
-    public static void iTweenTo(global::UnityEngine.GameObject p0, float p1, float p2, global::System.Action<dynamic> p3, global::System.Action p4, global::iTween.EaseType p5) { throw null; }
-    public static void iTweenTo(global::UnityEngine.GameObject p0, float p1, global::System.Action<dynamic> p2, global::System.Action p3) { throw null; }
-    public static dynamic number(int p0) { throw null; }
-    public static string Race2SmallSprite(global::Monster.RacialType p0) { throw null; }
-    public static dynamic ReplaceMessage(dynamic p0) { throw null; }
-    public static global::tk2dSpriteCollectionData SetSpriteCollectionData(global::tk2dSpriteCollectionData p0, global::UnityEngine.Texture2D p1, global::UnityEngine.Transform p2) { throw null; }
 }
 public class ConsecutiveDropAS : global::ActiveSkill
 {
@@ -643,15 +528,6 @@ public class CountMenberElementIncreaseAttackStatus : global::Status
     public CountMenberElementIncreaseAttackStatus(int[] p0, ref int p1) { }
     public CountMenberElementIncreaseAttackStatus() { }
 }
-public class CreateRect
-{
-    public CreateRect() { }
-    public static global::UnityEngine.Mesh tmpMesh;
-    public static global::UnityEngine.Renderer tmpR;
-    public static dynamic Create(float p0, float p1, object p2, global::Float4 p3, int p4) { throw null; }
-    public static global::UnityEngine.GameObject Create(object p0, object p1, object p2, object p3) { throw null; }
-    public static global::UnityEngine.GameObject Create(float p0, object p1, object p2) { throw null; }
-}
 public class CriticalHit : global::PassiveSkill2
 {
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
@@ -665,12 +541,6 @@ public class CriticalHitByAteElementGem : global::PassiveSkill2
     public CriticalHitByAteElementGem(float p0, float p1, int p2) { }
     public CriticalHitByAteElementGem(float p0, float p1, int p2, int[] p3) { }
     public CriticalHitByAteElementGem() { }
-}
-public class CurveMode
-{
-    public CurveMode() { }
-    public static dynamic linear;
-    public static dynamic pulse;
 }
 public class CutsceneAnimationController
 {
@@ -727,10 +597,6 @@ public class DecreaseTimeAddAttackV2 : global::PassiveSkill2
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
     public DecreaseTimeAddAttackV2(float p0, float p1, float p2) { }
     public DecreaseTimeAddAttackV2() { }
-}
-public class DestroyMeshOnDisable : global::UnityEngine.MonoBehaviour
-{
-    public DestroyMeshOnDisable() { }
 }
 public class DetectGUIButton
 {
@@ -835,10 +701,6 @@ public class EmptyPassiveSkill : global::PassiveSkill2
     public EmptyPassiveSkill() { }
     public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
 }
-public class EmptyScript : global::UnityEngine.MonoBehaviour
-{
-    public EmptyScript() { }
-}
 public class EnemyAttackEffect
 {
     public EnemyAttackEffect() { }
@@ -860,35 +722,10 @@ public class EnemyDefenceZeroStatus_AS : global::ActiveSkill
     public EnemyDefenceZeroStatus_AS(int p0, int p1) { }
     public EnemyDefenceZeroStatus_AS() { }
 }
-public class EnemyStatus : global::Status
-{
-    public EnemyStatus() { }
-    public int alreadyCombinedNum;
-    public int grouping;
-    public global::IconIndex iconIndex;
-    public int id;
-    public int lv;
-    public int maxCanCombineNum;
-    public string turnLeftDisplay;
-    public void Activate(global::EnemyInstance p0) { throw null; }
-    public void Activate2(global::EnemyInstance p0) { throw null; }
-    public void Combine(global::EnemyStatus p0) { throw null; }
-    public void DeActivate() { throw null; }
-    public bool FunctionCalledEachEndRound(global::EnemyInstance p0) { throw null; }
-    public static bool operator ==(global::EnemyStatus a, global::Status b) { throw null; }
-    public static bool operator !=(global::EnemyStatus a, global::Status b) { throw null; }
-}
 public class EnemyStatusActiveSkill
 {
     public EnemyStatusActiveSkill() { }
     public static int blockedEnemyStatusActiveSkill;
-}
-public class EnemyTrait
-{
-    public EnemyTrait() { }
-    public static dynamic initEnemyTrait;
-    public void Load(int[] p0, global::EnemyInstance p1) { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
 }
 public class EraseGemAndDamage : global::ActiveSkill
 {
@@ -980,11 +817,6 @@ public class ExtraInfoHandler
     public void DisplayText(string p0) { throw null; }
     public void UnDisplayText() { throw null; }
 }
-public class FingerGestures : global::UnityEngine.MonoBehaviour
-{
-    public FingerGestures() { }
-    public static global::FingerGestures instance;
-}
 public class FlexibleBorder
 {
     public FlexibleBorder() { }
@@ -1005,41 +837,6 @@ public class FloatInterface
     public FloatInterface() { }
     public float Value;
     public static implicit operator global::FloatInterface(float v) { throw null; }
-}
-public class Floor
-{
-    public global::Stage backUpStage;
-    public dynamic bossMusic;
-    public string[] bossScript;
-    public string[] endScript;
-    public int floorId;
-    public bool isNoRetry;
-    public string name;
-    public dynamic nextFloor;
-    public global::Stage stage;
-    public string[] startScript;
-    public global::System.Collections.Generic.List<global::Wave> waves;
-    public Floor(dynamic p0) { }
-    public Floor() { }
-}
-public class FloorAttribute
-{
-    public FloorAttribute() { }
-    public static bool blockForceGameOver;
-    public static bool cannotRetry;
-    public static dynamic currentFloorAttribute;
-    public virtual void Activate() { throw null; }
-    public virtual void ActivateFromRestore(int[] saveArray, ref int saveArrayCounter) { throw null; }
-    public virtual void Save(int[] saveArray, ref int saveArrayCounter) { throw null; }
-}
-public class FloorAttributeController
-{
-    public FloorAttributeController() { }
-    public static void Activate() { throw null; }
-    public static void Init() { throw null; }
-    public static void Reset() { throw null; }
-    public static void RestoreFloorAttribute(int[] p0, ref int p1) { throw null; }
-    public static void SaveFloorAttribute(int[] p0, ref int p1) { throw null; }
 }
 public class FreeMoveGem_Status : global::Status
 {
@@ -1062,253 +859,6 @@ public class FreezeEnemyAndChangeElementStatus : global::Status
 {
     public FreezeEnemyAndChangeElementStatus(int[] p0, ref int p1) { }
     public FreezeEnemyAndChangeElementStatus() { }
-}
-public class Game
-{
-    public Game() { }
-    public static bool DailyUpdateAvailable;
-    public static dynamic database;
-    public static bool floorDataReady;
-    public static bool getSevenDaysMessage;
-    public static bool isNewbieTeamMode;
-    public global::System.Action onSocialAuthFailed;
-    public global::System.Action<string, global::System.Collections.Generic.Dictionary<string, string>> onSocialAuthSuccess;
-    public static bool restoreOnResume;
-    public static global::Game.RuntimeData runtimeData;
-    public static bool tutorialMode;
-    public static string UniqueKey;
-    public static void CheckExists(string p0, global::System.Action onUniqueKeyExists, global::System.Action<dynamic, string> onUniqueKeyNotExists, global::System.Action onFailed, global::System.Action onCanceled) { throw null; }
-    public static void ClaimAllReward(global::ClaimRewardAllType p0, global::QuestType p1, global::TencentLoginData p2, global::System.Action<int> p3) { throw null; }
-    public static void ClaimReward(int p0, global::System.Action<int, bool, int> p1, bool p2, global::TencentLoginData p3) { throw null; }
-    public static void ClearCurrentFloor(global::System.Action p0, bool p1, global::TencentLoginData p2) { throw null; }
-    public static void ClearCurrentFloor(global::System.Action p0) { throw null; }
-    public static void Connect(global::Game.LoginType p0) { throw null; }
-    public static void DailyUpdate(global::System.Action p0) { throw null; }
-    public static void EnterCurrentFloor(global::System.Action p0, global::TencentLoginData p1) { throw null; }
-    public static void ExtendBox(global::System.Action p0, global::System.Action p1, int p2, bool p3, global::TencentLoginData p4) { throw null; }
-    public static void ExtendFriend(global::System.Action p0, global::System.Action p1, bool p2, global::TencentLoginData p3) { throw null; }
-    public static void FailCurrentFloor(string p0) { throw null; }
-    public static dynamic GetFilteredInventory() { throw null; }
-    public static void GetFriendRequests(global::System.Action p0) { throw null; }
-    public static void GetFriends(global::System.Action p0, global::TencentLoginData p1) { throw null; }
-    public static global::Game getInstance() { throw null; }
-    public static void GetRewardList(global::System.Action p0, object p1, global::QuestType p2) { throw null; }
-    public static void GetRewardList(global::System.Action p0) { throw null; }
-    public static global::System.Collections.Generic.List<global::Reward> GetSortedReward(dynamic p0, global::RewardDisplayType p1) { throw null; }
-    public static void InitSocial() { throw null; }
-    public static void InitTapjoy() { throw null; }
-    public static string LoadTextFromFile(string p0) { throw null; }
-    public static void Login(global::System.Action p0, bool p1, global::TencentLoginData p2) { throw null; }
-    public static void LuckyDraw(string p0, int p1, global::System.Action p2, global::System.Action p3, bool p4, global::TencentLoginData p5) { throw null; }
-    public static void MaterialLuckyDraw(string p0, global::System.Action p1, global::System.Action p2, bool p3, global::TencentLoginData p4, string p5, int p6, int p7) { throw null; }
-    public void MoveToNextWave() { throw null; }
-    public static void NetworkCompleted() { throw null; }
-    public static void NetworkCompleted(object p0) { throw null; }
-    public static void NetworkWaiting() { throw null; }
-    public static void Purchase(global::PurchaseOption p0, global::System.Action p1, global::System.Action p2, global::System.Action<int> p3) { throw null; }
-    public static void RecoverStamina(global::RecoverStaminaInfo p0, global::System.Action p1, global::System.Action p2, bool p3, global::TencentLoginData p4) { throw null; }
-    public static void RegisterForRemoteNotifcation() { throw null; }
-    public static void RemoveFriend(global::System.Collections.Generic.List<int> p0, global::System.Action p1) { throw null; }
-    public static void RequestBindingKey(string p0, global::System.Action<string> p1, global::System.Action p2, global::System.Action p3, string p4, string p5, string p6) { throw null; }
-    public static void ResetSorting() { throw null; }
-    public static void RetryCurrentFloor(global::System.Action p0, global::System.Action p1, bool p2, global::TencentLoginData p3) { throw null; }
-    public static void SendFriendRequestInBackground(int p0) { throw null; }
-    public static void SetCurrentWaveIndex(int p0) { throw null; }
-    public static void SetCurrentZone(int p0) { throw null; }
-    public static void SetGamePlayData(string p0, bool p1) { throw null; }
-    public static void SetGamePlayDungeon(global::System.Collections.Generic.List<global::Int3> p0, global::System.Collections.Generic.List<string> p1) { throw null; }
-    public static void SetGamePlayOverrideData(string p0, bool p1) { throw null; }
-    public static void SetHelperList(string[] p0) { throw null; }
-    public static void SetOverrideTeam(global::Card[] p0) { throw null; }
-    public static void SetSevenDaysRewardMessage(bool p0, global::System.Action p1) { throw null; }
-    public static void SetStar() { throw null; }
-    public static void SetViewed() { throw null; }
-    public static void SortInventory(global::SortType p0, global::SortCardsFor p1) { throw null; }
-    public static void TapjoyConnect() { throw null; }
-    public static void TencentClaimMailItem(global::System.Action p0, global::System.Action p1, global::TencentLoginData p2, int p3) { throw null; }
-    public static void TencentRequestMail(global::System.Action p0, global::System.Action p1, string p2) { throw null; }
-    public static void TencentShareCard(global::System.Action p0, global::Card p1, global::UnityEngine.GameObject p2) { throw null; }
-    public static void TencentShareScreenShot(global::System.Action p0, global::TencentManager.ShareType p1, string p2) { throw null; }
-    public static void TencentTellTA(int p0, string p1) { throw null; }
-    public static void TencentTellTA(int p0, string p1, string p2) { throw null; }
-    public static void Logout() { throw null; }
-    public static void TencentTLog(string p0, string p1) { throw null; }
-    public static void UpgradeMonster(global::System.Action p0, string p1) { throw null; }
-    public static void UserInfoUpdated() { throw null; }
-    public class Config
-    {
-        public Config() { }
-        public static string luckydrawAdsURL;
-        public static bool socialFeedOn;
-    }
-    public enum LoginType
-    {
-        Tencent_QQ,
-        Tencent_WeChat,
-        Tencent_GUEST,
-        Device,
-        Facebook,
-        Twitter,
-        Weibo,
-    }
-    public class RuntimeData
-    {
-        public RuntimeData() { }
-        public global::System.Array activeAttackNumMax;
-        public global::ViewIndex afterGameplayView;
-        public global::ViewIndex afterLuckyDrawView;
-        public dynamic appleBanned;
-        public bool askForNotification;
-        public dynamic availableZones;
-        public int bottleClickedCount;
-        public int[] cardCD;
-        public dynamic clearFloorData;
-        public global::Floor currentFloor;
-        public string currentFloorHash;
-        public string currentGamePlayTeamData;
-        public global::User currentSelectedHelper;
-        public dynamic currentSortingType;
-        public global::Stage currentStage;
-        public global::Wave currentWave;
-        public int currentWaveIndex;
-        public global::Zone currentZone;
-        public dynamic dailyMessage;
-        public global::Game.RuntimeData.DataBeforeGamePlay dataBeforeGamePlay;
-        public global::DiamondRequire diamondRequire;
-        public int dieTime;
-        public int eatGemRound;
-        public int[] enemyAttackCountPerWave;
-        public int[] enemyDamageTakenPerWave;
-        public bool enterFromGiftBox;
-        public bool enterGameplayLoadingFlag;
-        public global::System.Array fullAttackCount;
-        public dynamic fullScreenAdsText;
-        public string fullScreenAdsUrl;
-        public string gamePlayData;
-        public string gamePlayDecreaseCD;
-        public int gamePlayError;
-        public global::System.Collections.Generic.List<global::Loot> gamePlayLoot;
-        public string gamePlayOverrideData;
-        public float gameplayTime;
-        public bool gameShare_isWin;
-        public int gameShareWaveNum;
-        public global::ViewIndex gotoRewardFrom;
-        public dynamic helpers;
-        public bool inGamePlay;
-        public int[] InstantSkillDamage;
-        public global::System.Collections.Generic.List<global::UnityEngine.GameObject> inventoryCardsPool;
-        public bool isNewCard;
-        public bool isRewardResult;
-        public bool isUserNameValid;
-        public global::System.Collections.Generic.List<global::Card> lastLuckyDrawCards;
-        public global::Card lastLuckyDrawExtraCard;
-        public global::System.Collections.Generic.List<global::Card> levelUpCards;
-        public dynamic luckyDrawAds;
-        public dynamic luckyDrawMessage;
-        public global::Game.RuntimeData.LuckyDrawType luckyDrawType;
-        public string manual_ContentTitle;
-        public int manual_Sub_Type;
-        public string manual_SubTitle;
-        public dynamic materialMonstersCount;
-        public int maxAttack;
-        public int maxAttackPerRoundDuringBossWave;
-        public int maxCombo;
-        public int maxComboMultiplier;
-        public int[] maxComboPerWave;
-        public int maxDamageFor1Round;
-        public int maxDamageFor1Round_MemberIndex;
-        public int maxDamageTaken;
-        public int[] maxDamageTakenPerWave;
-        public int maxDamageToEnemy;
-        public int maxHP;
-        public global::System.Array maxNormalDamageDealByPlayer;
-        public int maxNormalDamageDealByPlayerInt;
-        public int[] maxPlayerAttackPerWave;
-        public int maxRecoverHP;
-        public int maxWholeTeamDamageFor1Round;
-        public int minDamageTaken;
-        public int minDamageToEnemy;
-        public int minHP;
-        public int minNormalDamageDealByPlayer;
-        public float[] minPlayerHPPerWave;
-        public int minRecoverHP;
-        public int monsterAttackTime;
-        public global::Monster monsterEvolveTarget;
-        public int monsterNum;
-        public global::Card monsterUpgradeTarget;
-        public int numOfEqualPointMoveGem;
-        public int numOfStraightLineMoveGem;
-        public int numOfTotalCombo;
-        public int numOfwave;
-        public int[] playerAttackTimes;
-        public int playerDamageTakenCount;
-        public int playerHPWhenExitGameplay;
-        public global::System.Collections.Generic.Dictionary<int, global::PurchaseOption> purchaseOptions;
-        public global::QuestType questType;
-        public global::System.Collections.Generic.List<global::RecoverStaminaInfo> recoverStaminaInfos;
-        public string registrationSocialName;
-        public string registrationSocialSecret;
-        public string registrationSocialToken;
-        public string registrationSocialUID;
-        public string registrationType;
-        public int restoreCount;
-        public dynamic resultLastStageId;
-        public int retryTime;
-        public global::RewardDisplayType rewardDisplayType;
-        public dynamic rewards;
-        public string scrollText;
-        public global::SelectionGridView selectionGridView;
-        public bool shouldShare;
-        public bool showFullScreenAdsAgain;
-        public bool showMaxComboAtk;
-        public bool showMessage;
-        public string SkillUsedTime;
-        public dynamic stageMessage;
-        public string stageMessageCustom;
-        public global::System.Collections.Generic.List<int> storedCollectedMonstersId;
-        public dynamic teamCardIds;
-        public global::System.Collections.Generic.List<global::UnityEngine.GameObject> teamCardsPool;
-        public bool teamChanged;
-        public int totalDamageCountToEnemy;
-        public int totalDamageTaken;
-        public int totalDamageToEnemy;
-        public int totalEnemyInitHP;
-        public int totalEnemyNum;
-        public global::System.Array totalNormalDamageDealByPlayer;
-        public int totalRecoverCount;
-        public int totalRecoverHP;
-        public global::System.Array totalSkillDamageDealByPlayer;
-        public global::User user;
-        public global::System.Collections.Generic.List<int> userBookmarkCards;
-        public dynamic userJson;
-        public global::VipInformation userVipInformation;
-        public global::System.Collections.Generic.List<int> viewedCardId;
-        public int waveMovedTime;
-        public bool IsGuestMode() { throw null; }
-        public enum AplleBannedType
-        {
-            NewCardShare,
-            AllTenDrawShare,
-            FloorCompleteShare,
-        }
-        public class DataBeforeGamePlay
-        {
-            public DataBeforeGamePlay() { }
-            public dynamic collectedMonstersId;
-            public global::Floor floor;
-            public global::Helper helper;
-            public bool showMaxComboAtk;
-            public global::Stage stage;
-            public global::User user;
-        }
-        public enum LuckyDrawType
-        {
-            DIAMOND,
-            FRIEND,
-            MATERIAL,
-            NONE,
-        }
-    }
 }
 public class GameCenter
 {
@@ -1349,30 +899,6 @@ public class GameResult_Prefab
     public void Show(global::System.Action p0) { throw null; }
     public void Hide() { throw null; }
 }
-public class GameStateManager
-{
-    public GameStateManager() { }
-    public static void Flush(bool p0) { throw null; }
-}
-public class GenericEA : global::EnemyAttribute
-{
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public GenericEA(global::IconIndex p0, object p1, object p2) { }
-    public GenericEA() { }
-}
-public class GenericPS : global::PassiveSkill2
-{
-    public global::SkillCondition[] _skillCondition;
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public GenericPS(object p0, object effectGroupID) { }
-    public GenericPS(object p0) { }
-    public GenericPS(object p0, object p1, object p2, object p3) { }
-    public GenericPS(global::SC_NumTurnPassed_M p0, global::SO_IncreaseAbility p1, global::PassiveSkill2.Type type) { }
-    public GenericPS(global::SC_AteGemElemnt p0, global::SO_IncreaseAbility p1) { }
-    public GenericPS(global::SO_ChangeEatGemMinNum p0, global::SO_cannotChangeDropChane p1, global::PassiveSkill2.GroupId effectGroupID) { }
-    public GenericPS(global::SO_IncreaseAttackByNumGem p0, global::PassiveSkill2.Type type) { }
-    public GenericPS() { }
-}
 public class GlobalPrefab : global::GlobalPrefabTOS
 {
     public GlobalPrefab() { }
@@ -1411,17 +937,6 @@ public class GoodLuckDropASStatus : global::Status
     public GoodLuckDropASStatus(int[] p0, ref int p1) { }
     public GoodLuckDropASStatus() { }
 }
-public class Google
-{
-    public Google() { }
-    public class Analytics
-    {
-        public Analytics() { }
-        public static string domain;
-        public static string trackingCode;
-        public static void logPageView(string p0) { throw null; }
-    }
-}
 public class GridViewDataCardIcon : global::iMonoBehaviour
 {
     public GridViewDataCardIcon() { }
@@ -1438,17 +953,6 @@ public class GUI_Button
 {
     public GUI_Button() { }
     public bool IsButtonDownNull() { throw null; }
-}
-public class GUI3DLib
-{
-    public GUI3DLib() { }
-    public static dynamic theCamera;
-    public static void addGO(float p0, float p1, global::UnityEngine.Transform p2) { throw null; }
-    public static global::UnityEngine.Transform addGO(float p0, float p1, float p2, float p3, global::UnityEngine.Transform p4) { throw null; }
-    public static global::UnityEngine.Transform addGOByWidth(float p0, float p1, float p2, float p3, global::UnityEngine.Transform p4) { throw null; }
-    public static void addPic(float p0, float p1, float p2, float p3, global::UnityEngine.Material p4, global::Float4 p5) { throw null; }
-    public static void changeDepth(float p0) { throw null; }
-    public static void ResetCamera() { throw null; }
 }
 public class GUILayerEnum
 {
@@ -1532,12 +1036,6 @@ public class heartEmblemASStatus : global::Status
 {
     public heartEmblemASStatus(int[] p0, ref int p1) { }
     public heartEmblemASStatus() { }
-}
-public class Helper
-{
-    public Helper() { }
-    public int anonymous;
-    public int uid;
 }
 public class HideGem_ExtraAS : global::ActiveSkill
 {
@@ -1875,37 +1373,6 @@ public class iTouch
     public static global::System.Action onGlobalFingerUp;
     public static bool IsInputAvailable() { throw null; }
 }
-public class iTween
-{
-    public iTween() { }
-    public static dynamic Hash(string p0, object p1, string p2, float p3, string p4, object p5, string p6, object p7, string p8, object p9) { throw null; }
-    public static dynamic Hash(string p0, float p1, string p2, float p3, string p4, float p5, string p6, global::iTween.EaseType p7, string p8, global::System.Action<object> p9, string p10, global::System.Action<object> p11) { throw null; }
-    public static dynamic Hash(string p0, object p1, string p2, object p3, string p4, object p5, string p6, object p7) { throw null; }
-    public static dynamic Hash(string p0, float p1, string p2, float p3) { throw null; }
-    public static dynamic Hash(string p0, float p1, string p2, object p3, string p4, float p5) { throw null; }
-    public static void MoveTo(global::UnityEngine.GameObject p0, dynamic p1) { throw null; }
-    public static void Pause(global::UnityEngine.GameObject p0) { throw null; }
-    public static void Resume(global::UnityEngine.GameObject p0) { throw null; }
-    public static void RotateBy(global::UnityEngine.GameObject p0, dynamic p1) { throw null; }
-    public static void ScaleTo(global::UnityEngine.GameObject p0, dynamic p1) { throw null; }
-    public static void ScaleTo(global::UnityEngine.GameObject p0, global::UnityEngine.Vector3 p1, float p2) { throw null; }
-    public static void Stop(global::UnityEngine.GameObject p0) { throw null; }
-    public static void ValueTo(global::UnityEngine.GameObject p0, dynamic p1) { throw null; }
-    public enum EaseType
-    {
-        easeInSine,
-        easeInOutBack,
-        linear,
-        easeOutExpo,
-        easeInExpo,
-        easeOutBack,
-        easeOutCirc,
-    }
-    public enum LoopType
-    {
-        pingPong,
-    }
-}
 public class JText : global::UnityEngine.MonoBehaviour
 {
     public JText() { }
@@ -2067,21 +1534,6 @@ public class ListViewAdapter
     public void Add(global::Reward p0) { throw null; }
     public void Add(global::PurchaseOption p0, global::System.Action p1) { throw null; }
 }
-public class Locale
-{
-    public Locale() { }
-    public static dynamic Get(string p0) { throw null; }
-    public static string plural(long p0, string p1, string p2) { throw null; }
-    public static string plural(long p0, string p1) { throw null; }
-    public static string t(string p0) { throw null; }
-    public static string t(string p0, string p1, object p2, string p3, int p4) { throw null; }
-    public static string t(string p0, string p1, int p2) { throw null; }
-    public static string t(string p0, object[] p1) { throw null; }
-}
-public class Login
-{
-    public Login() { }
-}
 public class LootType
 {
     public LootType() { }
@@ -2107,21 +1559,6 @@ public class MainController
     {
         public Flag() { }
     }
-}
-public class MaterialLib
-{
-    public MaterialLib() { }
-    public static global::UnityEngine.Material gamePlayMat;
-    public static global::UnityEngine.Material gamePlayMatWithColor;
-    public static dynamic lv1GemUV;
-    public static global::UnityEngine.Material puzzleMat;
-    public static dynamic shadowHeight;
-    public static dynamic shadowHeightGamePlay;
-    public static global::UnityEngine.Material shadowMatWithColor;
-    public static dynamic shadowUV;
-    public static dynamic shadowWidth;
-    public static dynamic shadowWidthGamePlay;
-    public static void Reset() { throw null; }
 }
 public class MaxAttackForRaceAS : global::ActiveSkill
 {
@@ -2223,15 +1660,6 @@ public class MenuTitleBarSize
     public MenuTitleBarSize() { }
     public void Setup(string p0, string p1) { throw null; }
 }
-public class MessageManager
-{
-    public MessageManager() { }
-    public string mailPrivateMessage;
-    public dynamic noticeInterval;
-    public dynamic playInterval;
-    public global::System.Collections.Generic.List<global::MessageObject> rollingMessageList;
-    public static global::MessageManager GetInstance() { throw null; }
-}
 public class MessageObject
 {
     public MessageObject() { }
@@ -2247,12 +1675,6 @@ public class MNotificationController
     public static global::MNotificationController Instance() { throw null; }
     public void PostNotification(global::OBDEZA.MNotificationIndex p0, string p1, string p2) { throw null; }
     public void PostNotification(global::OBDEZA.MNotificationIndex p0, global::WorldMap_WorldMap_View p1) { throw null; }
-}
-public class ModifyMesh
-{
-    public ModifyMesh() { }
-    public static void ChangePivotPoint(global::UnityEngine.Mesh p0, object p1) { throw null; }
-    public static dynamic ReverseTriangleFace(dynamic p0) { throw null; }
 }
 public class MonsterData
 {
@@ -2297,24 +1719,11 @@ public class MoveGemManyTimes : global::PassiveSkill2
     public MoveGemManyTimes(int p0) { }
     public MoveGemManyTimes() { }
 }
-public class MParser
-{
-    public MParser() { }
-    public static int ParseToInt(ref dynamic p0, int p1) { throw null; }
-    public static int ParseToInt(ref string p0) { throw null; }
-}
 public class MultiActiveSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public MultiActiveSkill(global::ActiveSkill[] p0, bool p1, bool[] p2) { }
     public MultiActiveSkill() { }
-}
-public class MultiEnemyAttributeEA : global::EnemyAttribute
-{
-    public global::EnemyAttribute[] _enemyAttributes;
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public MultiEnemyAttributeEA(object p0, global::IconIndex p1) { }
-    public MultiEnemyAttributeEA() { }
 }
 public class MultipleDamageSkill : global::ActiveSkill
 {
@@ -2355,16 +1764,6 @@ public class NearMonsterAttackUpStatus : global::Status
 {
     public NearMonsterAttackUpStatus(int[] p0, ref int p1) { }
     public NearMonsterAttackUpStatus() { }
-}
-public class NewEnemyAttribute : global::EnemyAttribute
-{
-    public NewEnemyAttribute() { }
-    public global::EnemyInstance _enemyInstance;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    public override void Activate(global::EnemyInstance enemyInstance) { throw null; }
-    public virtual void Load(int[] saveArray) { throw null; }
-    public virtual void Save(int[] saveArray, ref int saveArrayCounter) { throw null; }
 }
 public class NewTutorial : global::UnityEngine.MonoBehaviour
 {
@@ -2415,11 +1814,6 @@ public class NotDropElementASStatus : global::Status
 {
     public NotDropElementASStatus(int[] p0, ref int p1) { }
     public NotDropElementASStatus() { }
-}
-public class Notification
-{
-    public Notification() { }
-    public static void Listen() { throw null; }
 }
 public class OneMonsterAttackUpAS : global::ActiveSkill
 {
@@ -2504,41 +1898,6 @@ public class PlayerMonsterInstance : global::UnityEngine.MonoBehaviour
     public void ReadyTheSkill() { throw null; }
     public void Save(int[] p0, ref int p1) { throw null; }
     public void UsePassiveSkill() { throw null; }
-}
-public class PlayerMonsterSkillOutcome : global::SkillOutcome
-{
-    public dynamic _caster;
-    public dynamic availablePlayerMonsterInstance;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    public void Set(dynamic p0) { throw null; }
-    public PlayerMonsterSkillOutcome(global::PlayerMonsterGetType p0, int[] p1) { }
-    public PlayerMonsterSkillOutcome() { }
-}
-public class PlayerStatus : global::Status
-{
-    public PlayerStatus() { }
-    public global::PlayerMonsterInstance _playerMonsterInstance;
-    public int canCombineNum;
-    public bool forceEndStatus;
-    public int grouping;
-    public global::IconIndex iconIndex;
-    public int id;
-    public int turnLeft;
-    public virtual void Activate() { throw null; }
-    public virtual void DeActivate() { throw null; }
-    public virtual void Save(int[] saveArray, ref int saveArrayCounter) { throw null; }
-}
-public class PlayerStatusActiveSkill : global::ActiveSkill
-{
-    public PlayerStatusActiveSkill() { }
-    public int _canCombineNum;
-    public int _grouping;
-    public int _id;
-    public int _numOfTurn;
-    public int extraSkillIcon;
-    public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
-    public virtual bool CheckCanUse() { throw null; }
 }
 public class PoisonActiveSkill : global::ActiveSkill
 {
@@ -2762,11 +2121,6 @@ public class RecoverHpByDamageRace : global::PassiveSkill2
     public RecoverHpByDamageRace(int p0, float p1, float p2, bool p3, bool p4) { }
     public RecoverHpByDamageRace() { }
 }
-public class RecoverStaminaInfo
-{
-    public RecoverStaminaInfo() { }
-    public int type;
-}
 public class RecoverWhenAttack : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2967,12 +2321,12 @@ public class SC_AteNumColor : global::SkillCondition
     public SC_AteNumColor(int p0, bool p1, bool p2) { }
     public SC_AteNumColor() { }
 }
-public class SC_NumComboAte
+public class SC_NumComboAte : global::SkillCondition
 {
     public SC_NumComboAte(int p0, bool p1, bool p2, bool p3) { }
     public SC_NumComboAte() { }
 }
-public class SC_NumTurnPassed_M
+public class SC_NumTurnPassed_M : global::SkillCondition
 {
     public void Charge(int p0) { throw null; }
     public SC_NumTurnPassed_M(int p0, bool p1, bool p2, int p3) { }
@@ -3060,20 +2414,6 @@ public class SelectionGridView
     public SelectionGridView(bool p0, int p1, bool p2, int[] p3) { }
     public SelectionGridView() { }
 }
-public class ShaderLib
-{
-    public ShaderLib() { }
-    public static global::ShaderLib instance;
-    public static global::UnityEngine.Shader monsterDieShader;
-    public static global::UnityEngine.Shader monsterFlashShader;
-    public static global::UnityEngine.Shader monsterShader;
-    public static global::UnityEngine.Shader normalShader;
-    public static dynamic pureCoverShader;
-    public global::UnityEngine.Shader shapeShader;
-    public global::UnityEngine.Shader tex_A_Shader;
-    public global::UnityEngine.Shader Tex2WithAlphaMapWithLerpShape;
-    public dynamic vertexTex2Side;
-}
 public class ShareWithTA : global::UnityEngine.MonoBehaviour
 {
     public ShareWithTA() { }
@@ -3141,24 +2481,6 @@ public class SingleMultipleDamageSkill : global::ActiveSkill
     public SingleMultipleDamageSkill(int p0, int p1, float p2) { }
     public SingleMultipleDamageSkill() { }
 }
-public class SkillCondition : global::SC_NumTurnPassed_M
-{
-    public SkillCondition() { }
-    public bool haveConditionUpdatedEvent;
-    public dynamic type;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    protected virtual void _PreActivate() { throw null; }
-    protected virtual void _PreDeActivate() { throw null; }
-    public void Activate(global::PlayerMonsterInstance p0) { throw null; }
-    protected virtual void AddToConditionUpdateEvent(global::VoidDelegate del) { throw null; }
-    public void DeActivate() { throw null; }
-    public virtual bool IsValid() { throw null; }
-    public void Load(int[] p0, ref int p1) { throw null; }
-    protected virtual void RemoveToConditionUpdateEvent(global::VoidDelegate del) { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
-    public static implicit operator global::SkillCondition(global::SkillCondition[] v) { throw null; }
-}
 public class SkillEffect
 {
     public SkillEffect() { }
@@ -3169,22 +2491,6 @@ public class SkillLvUpAnimation : global::UnityEngine.MonoBehaviour
 {
     public SkillLvUpAnimation() { }
     public void PlayStep1(global::System.Action p0, global::Card p1, string p2, string p3) { throw null; }
-}
-public class SkillOutcome
-{
-    public SkillOutcome() { }
-    public global::PlayerMonsterInstance _caster;
-    public dynamic _enemyAttribute;
-    public global::EnemyInstance _enemyInstance;
-    public global::SkillCondition _skillCondition;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    public bool _isValidDelegate() { throw null; }
-    public void Activate(global::SkillCondition p0, object p1) { throw null; }
-    public void Activate(global::SkillCondition p0, object p1, object p2) { throw null; }
-    public void DeActivate() { throw null; }
-    public void Load(int[] p0, ref int p1) { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
 }
 public class SkillValue
 {
@@ -3198,7 +2504,7 @@ public class SO_AugmentComboEffect : global::SkillOutcome
     public SO_AugmentComboEffect(float[] p0) { }
     public SO_AugmentComboEffect() { }
 }
-public class SO_cannotChangeDropChane
+public class SO_cannotChangeDropChane : global::SkillOutcome
 {
     public SO_cannotChangeDropChane() { }
 }
@@ -3220,16 +2526,6 @@ public class SO_ChangeEatGemMinNum : global::SkillOutcome
 public class SO_ForceFullAttack : global::SkillOutcome
 {
     public SO_ForceFullAttack() { }
-}
-public class SO_HaveErasedBombGemBoss : global::SkillOutcome
-{
-    public SO_HaveErasedBombGemBoss() { }
-    public dynamic bossSkill;
-    protected virtual void _Activate() { throw null; }
-    protected virtual void _DeActivate() { throw null; }
-    protected virtual void _FreezeAction() { throw null; }
-    protected virtual void _UnFreezeAction() { throw null; }
-    public void InfectAll() { throw null; }
 }
 public class SO_HealEachTurn : global::SkillOutcome
 {
@@ -3311,24 +2607,6 @@ public class SpecificElementMonstersEatenSpecificGem : global::PassiveSkill2
     public SpecificElementMonstersEatenSpecificGem(int[] p0, float p1) { }
     public SpecificElementMonstersEatenSpecificGem() { }
 }
-public class Stage
-{
-    public string name;
-    public global::Stage.Scene scene;
-    public dynamic stageId;
-    public global::Stage.Type type;
-    public Stage(dynamic p0) { }
-    public Stage() { }
-    public enum Scene
-    {
-        DUNGEON,
-    }
-    public enum Type
-    {
-        UNLIMITED,
-        NORMAL,
-    }
-}
 public class StageClearAnimation : global::UnityEngine.MonoBehaviour
 {
     public StageClearAnimation() { }
@@ -3378,10 +2656,6 @@ public class SV_NumMoveGem : global::SkillValue
 }
 public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0(ref int[] p0, int p1);
 public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1(ref int[] p0, int p1);
-public class Team
-{
-    public Team() { }
-}
 public class TencentMailGiftType
 {
     public TencentMailGiftType() { }
@@ -3401,46 +2675,6 @@ public class TextContent : global::UnityEngine.MonoBehaviour
     public void Commit() { throw null; }
     public void SetColorText(string p0, global::UnityEngine.Color p1) { throw null; }
     public void SetColorText(string p0, int p1, int p2, int p3, int p4) { throw null; }
-}
-public class tk2dBaseSprite
-{
-    public tk2dBaseSprite() { }
-    public global::UnityEngine.Renderer renderer;
-}
-public class tk2dSlicedSprite : global::UnityEngine.MonoBehaviour
-{
-    public tk2dSlicedSprite() { }
-    public global::UnityEngine.Color color;
-    public global::UnityEngine.Vector2 dimensions;
-}
-public class tk2dSprite : global::UnityEngine.MonoBehaviour
-{
-    public tk2dSprite() { }
-    public dynamic color;
-    public bool FlipX;
-    public bool FlipY;
-    public global::UnityEngine.Vector3 scale;
-    public int spriteId;
-    public static global::UnityEngine.GameObject CreateFromTexture(global::UnityEngine.Texture2D p0, dynamic p1, global::UnityEngine.Rect p2, global::UnityEngine.Vector2 p3) { throw null; }
-    public int GetSpriteIdByName(string p0) { throw null; }
-    public void SetSprite(global::tk2dSpriteCollectionData p0, object p1) { throw null; }
-    public void SetSprite(string p0) { throw null; }
-}
-public class tk2dSpriteCollectionData
-{
-    public tk2dSpriteCollectionData() { }
-}
-public class tk2dSpriteCollectionSize
-{
-    public tk2dSpriteCollectionSize() { }
-    public static dynamic ForResolution(float p0, float p1, float p2) { throw null; }
-}
-public class tk2dTextMesh : global::UnityEngine.MonoBehaviour
-{
-    public tk2dTextMesh() { }
-    public global::UnityEngine.Color color;
-    public string text;
-    public void Commit() { throw null; }
 }
 public class TopDialogBuilder
 {
@@ -3545,17 +2779,6 @@ public class UpdateTextAni
 {
     public UpdateTextAni() { }
 }
-public class URLBuilder
-{
-    public URLBuilder() { }
-    public static string BuildQuery(global::System.Collections.Generic.Dictionary<string, object> p0, bool p1) { throw null; }
-}
-public class URLRequest
-{
-    public dynamic WithParam(global::System.Collections.Generic.Dictionary<string, object> p0, global::System.Collections.Generic.Dictionary<string, object> p1) { throw null; }
-    public URLRequest(string p0) { }
-    public URLRequest() { }
-}
 public class UseActiveSkillByHp : global::ActiveSkill
 {
     public global::GenericPlayerStatusAS[] activeSkillArray;
@@ -3580,35 +2803,6 @@ public class UseHPToDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public UseHPToDamageSkill(float p0, float p1, int p2, bool p3, bool p4) { }
     public UseHPToDamageSkill() { }
-}
-public class User
-{
-    public User() { }
-    public dynamic accumulativeLevelExp;
-    public dynamic coin;
-    public dynamic collectedMonsterIds;
-    public dynamic currentLevelExp;
-    public int currentLevelMaxExp;
-    public int currentStamina;
-    public dynamic currentTeam;
-    public int diamond;
-    public int friendPoint;
-    public dynamic friends;
-    public global::Card helperCard;
-    public int helperCardId;
-    public dynamic inventory;
-    public bool isFriendsFull;
-    public bool isVIPUpgraded;
-    public int level;
-    public int maxStamina;
-    public string name;
-    public int newFriendRequest;
-    public int newReward;
-    public dynamic teamRoom;
-    public int teamSize;
-    public dynamic totalFriends;
-    public int uid;
-    public void ResetTeam() { throw null; }
 }
 public class View : global::UnityEngine.MonoBehaviour
 {
@@ -3652,28 +2846,13 @@ public class VoidDelegateRefFloatPI
 {
     public VoidDelegateRefFloatPI() { }
 }
-public class Watchdog
-{
-    public Watchdog() { }
-    public static dynamic GetTimeStamp() { throw null; }
-    public static void Log(string p0) { throw null; }
-    public static void LogError(string p0) { throw null; }
-    public static void LogWarning(string p0) { throw null; }
-    public static void ReadTimer(string p0) { throw null; }
-    public static void SetTimer(string p0) { throw null; }
-}
-public class Wave
-{
-    public Wave() { }
-    public global::System.Collections.Generic.List<global::Enemy> enemies;
-}
 public class WebView
 {
     public WebView() { }
     public static void Close() { throw null; }
     public static bool isShowing() { throw null; }
 }
-public class WillNotDisappearTrait
+public class WillNotDisappearTrait : global::EnemyTrait
 {
     public WillNotDisappearTrait() { }
     public void partialActivate(int[] p0) { throw null; }
@@ -3777,210 +2956,6 @@ public class WorldMapZoneButton
     public void CleanEvents() { throw null; }
     public void CleanFingerUp() { throw null; }
 }
-public class Zone
-{
-    public bool isAvailable;
-    public bool isStoryZone;
-    public string name;
-    public global::Zone.Type type;
-    public int zoneId;
-    public Zone(int p0) { }
-    public Zone() { }
-    public enum Type
-    {
-        NONE,
-        SPECIAL,
-        STORY,
-        NORMAL,
-    }
-}
-namespace GameJSON
-{
-    public class Card
-    {
-        public Card() { }
-        public int cardId;
-        public int created;
-        public int exp;
-        public int level;
-        public int monsterId;
-        public int skillLevel;
-    }
-    public class Enemy
-    {
-        public Enemy() { }
-        public global::Enemy.Characteristic characteristic;
-        public global::GameJSON.Enemy child;
-        public dynamic extras;
-        public int level;
-        public global::GameJSON.LootItem lootItem;
-        public int monsterId;
-    }
-    public class FloorClear
-    {
-        public FloorClear() { }
-        public global::GameJSON.FloorClear.Data data;
-        public class Data
-        {
-            public bool breakRecord;
-            public int coinGain;
-            public int diamonds;
-            public int expGain;
-            public int friendpoint;
-            public bool isPassThrough;
-            public bool isQQVip;
-            public global::GameJSON.LootItem[] loots;
-            public global::GameJSON.RankingUser passThroughUser;
-            public global::GameJSON.RankingUser[] passThroughUserList;
-            public int qqVipCoinGain;
-            public global::GameJSON.RankingUser selfUser;
-            public bool stageClear;
-            public int previousRanking;
-        }
-    }
-    public class Guild
-    {
-        public Guild() { }
-    }
-    public class LootItem
-    {
-        public LootItem() { }
-        public int amount;
-        public global::GameJSON.Card card;
-        public int itemId;
-        public string type;
-    }
-    public class MenuItem
-    {
-        public MenuItem() { }
-        public string name;
-        public global::GameJSON.MenuItem[] subMenu;
-        public string url;
-        public bool useWebview;
-    }
-    public class Monster
-    {
-        public Monster() { }
-        public string appearFloor;
-        public int attackDuration;
-        public int attribute;
-        public int baseKillCoin;
-        public int baseMergeExp;
-        public int baseSellCoin;
-        public string displayLabel;
-        public int evolveCoin;
-        public int evolveMonsterId;
-        public int expType;
-        public global::Monster.Flag flags;
-        public string footerDescription;
-        public int groupId;
-        public float height;
-        public int incEnemyAttack;
-        public int incEnemyDefense;
-        public int incEnemyHP;
-        public int incKillCoin;
-        public int incMergeExp;
-        public int incSellCoin;
-        public bool isUltimateEvolvable;
-        public int leaderSkill;
-        public int levelType;
-        public int maxCardAttack;
-        public int maxCardHP;
-        public int maxCardRecover;
-        public int maxLevel;
-        public int minCardAttack;
-        public int minCardHP;
-        public int minCardRecover;
-        public int minEnemyAttack;
-        public int minEnemyDefense;
-        public int minEnemyHP;
-        public int monsterId;
-        public int monsterId1;
-        public int monsterId2;
-        public int monsterId3;
-        public int monsterId4;
-        public int monsterId5;
-        public global::GameJSON.NormalSkill normalSkill;
-        public global::PLATFORM_ONLY_TYPE platformOnlyType;
-        public global::Monster.RareType rare;
-        public int seriesId;
-        public int shadowOffsetX;
-        public int shadowOffsetY;
-        public int shadowType;
-        public int size;
-        public int star;
-        public string suggestTeam;
-        public global::Monster.RacialType type;
-        public float width;
-    }
-    public class NormalSkill
-    {
-        public NormalSkill() { }
-        public int maxCoolDown;
-        public int maxLevel;
-        public int minCoolDown;
-        public int normalSkillId;
-    }
-    public class PurchaseOption
-    {
-        public PurchaseOption() { }
-        public int bonus;
-        public string bonusTitle;
-        public string currencySymbol;
-        public int diamonds;
-        public int itemId;
-        public dynamic price;
-        public string productIdentifier;
-        public string title;
-    }
-    public class RankingUser
-    {
-        public int uid;
-        public RankingUser(global::GameJSON.RankingUser p0) { }
-        public RankingUser() { }
-    }
-    public class Reward
-    {
-        public Reward() { }
-        public string category;
-        public int claimed;
-        public int displayOrder;
-        public dynamic endTimestamp;
-        public dynamic extraValue;
-        public bool isLocked;
-        public int lockedCurrent;
-        public int lockedTarget;
-        public int rewardId;
-        public global::Reward.Type rewardType;
-        public dynamic rewardValue;
-        public int startTimestamp;
-        public string title;
-    }
-    public class SevenDaysListData
-    {
-        public SevenDaysListData() { }
-        public global::GameJSON.SevenDaysListData.Data data;
-        public class Data
-        {
-            public string heading;
-            public int currentDay;
-            public global::GameJSON.SevenDaysRewards[] rewards;
-        }
-    }
-    public class SevenDaysRewards
-    {
-        public SevenDaysRewards() { }
-        public int extraValue;
-        public string rewardHeading;
-        public dynamic rewardMonsterExpire;
-        public dynamic rewardMonsterId;
-        public dynamic rewardMonsterLv;
-        public dynamic rewardMonsterSLv;
-        public global::Reward.Type rewardType;
-        public int rewardValue;
-        public string title;
-    }
-}
 namespace Native
 {
     public class AdsManager
@@ -3992,17 +2967,6 @@ namespace Native
     {
         public Input() { }
         public static global::System.Action onBackPressed;
-    }
-    public class SystemInformation
-    {
-        public SystemInformation() { }
-        public static dynamic DeviceModel;
-        public static bool IsLowEndDevice;
-        public static dynamic LocalKey;
-        public static dynamic Platform;
-        public static dynamic PlatformVersion;
-        public static dynamic SummaryJSON;
-        public static void OnApplicationStart() { throw null; }
     }
 }
 namespace ResourcesManager
@@ -4068,14 +3032,5 @@ namespace ResourcesManager
         public TextureLoader() { }
         public static global::UnityEngine.Texture2D Load(global::Card p0) { throw null; }
         public static void Reset() { throw null; }
-    }
-}
-namespace TOS
-{
-    public class Common
-    {
-        public Common() { }
-        public static T CreateObject<T>(string p0) { throw null; }
-        public static dynamic GetMainThemeBgmId() { throw null; }
     }
 }
