@@ -2852,11 +2852,6 @@ public class WebView
     public static void Close() { throw null; }
     public static bool isShowing() { throw null; }
 }
-public class WillNotDisappearTrait : global::EnemyTrait
-{
-    public WillNotDisappearTrait() { }
-    public void partialActivate(int[] p0) { throw null; }
-}
 public class WorldMap_Bduck
 {
     public WorldMap_Bduck() { }
