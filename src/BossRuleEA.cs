@@ -3,9 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The hooks the boss rules share on top of NewEnemyAttribute: the hits this enemy takes, the
 /// damage it deals, its attacks, the combos erased since the drag began, the whole-round tick and
-/// its death.
-/// counter is the rule's one saved value. A blocked enemyAttributeType keeps Take, AttackFactor,
-/// Attack and Act from acting.
+/// its death. counter is the rule's one saved value. A blocked enemyAttributeType keeps Take,
+/// AttackFactor, Attack, Act and Died from acting.
 /// </summary>
 public abstract class BossRuleEA : NewEnemyAttribute
 {
