@@ -15,17 +15,6 @@ public class AccumulateAttackToNextRoundASStatus : global::Status
     public AccumulateAttackToNextRoundASStatus(int[] p0, ref int p1) { }
     public AccumulateAttackToNextRoundASStatus() { }
 }
-public class ActiveSkillInfoBox
-{
-    public ActiveSkillInfoBox() { }
-    public static void UnDisplay() { throw null; }
-}
-public class AddAttack_moveGemTime : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddAttack_moveGemTime(float p0, float p1) { }
-    public AddAttack_moveGemTime() { }
-}
 public class AddBlood : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -54,12 +43,6 @@ public class AddEatGemAttackStatus : global::Status
 {
     public AddEatGemAttackStatus(int[] p0, ref int p1) { }
     public AddEatGemAttackStatus() { }
-}
-public class AddElementAttackIfContinueEatGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddElementAttackIfContinueEatGem(int p0, float p1, int p2, int p3) { }
-    public AddElementAttackIfContinueEatGem() { }
 }
 public class AddEnemyCD : global::ActiveSkill
 {
@@ -95,25 +78,6 @@ public class AddEnemyCDStatus : global::Status
     public AddEnemyCDStatus(int[] p0, ref int p1) { }
     public AddEnemyCDStatus() { }
 }
-public class AddExtraFullAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddExtraFullAttack(float p0, bool p1, bool p2) { }
-    public AddExtraFullAttack() { }
-}
-public class AddGodAttackAndAllDefence : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddGodAttackAndAllDefence(int p0, float p1, float p2) { }
-    public AddGodAttackAndAllDefence() { }
-}
-public class AddSpecificElementDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AddSpecificElementDamage(int p0, float p1, int p2) { }
-    public AddSpecificElementDamage(int p0, float p1, int p2, float p3) { }
-    public AddSpecificElementDamage() { }
-}
 public class AddSpecificElementDamage_AS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -142,11 +106,6 @@ public class AllEnemyAbsoluteDamageSkill : global::ActiveSkill
     public AllEnemyAbsoluteDamageSkill(float p0, bool p1, bool p2) { }
     public AllEnemyAbsoluteDamageSkill() { }
 }
-public class AnimateEnemyDamage
-{
-    public AnimateEnemyDamage() { }
-    public void ReInit(float p0, float p1) { throw null; }
-}
 public class AreaDamageAndHealSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -158,31 +117,6 @@ public class AreaDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public AreaDamageSkill(float p0, bool p1) { }
     public AreaDamageSkill() { }
-}
-public class Arrow : global::UnityEngine.MonoBehaviour
-{
-    public Arrow() { }
-    public static global::Arrow instance;
-    public static global::Arrow Create(global::UnityEngine.Vector3 p0, global::Arrow.direction p1, int p2, bool p3) { throw null; }
-    public static global::Arrow Create(global::UnityEngine.Vector3 p0, global::Arrow.direction p1) { throw null; }
-    public void Kill() { throw null; }
-    public void PlayAnimation() { throw null; }
-    public void PlaySmallAnimation() { throw null; }
-    public enum direction
-    {
-        LEFT,
-        RIGHT,
-        DOWN,
-        UP,
-    }
-}
-public class AssetBank
-{
-    public AssetBank() { }
-    public static global::UnityEngine.Object changeElementParticleGO;
-    public static global::UnityEngine.Object enemyHPBarGO;
-    public static global::UnityEngine.Object skillInfoBoxT;
-    public static global::UnityEngine.Object skillInfoBoxT2;
 }
 public class AteGemtoDropAnotherGemAS : global::ActiveSkill
 {
@@ -206,42 +140,6 @@ public class AttackAllPlayerStatus : global::Status
     public AttackAllPlayerStatus(int[] p0, ref int p1) { }
     public AttackAllPlayerStatus() { }
 }
-public class AudioController
-{
-    public AudioController() { }
-    public static dynamic bgm;
-    public static dynamic sfx;
-}
-public class AugmentComboEffect : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AugmentComboEffect(float p0) { }
-    public AugmentComboEffect() { }
-}
-public class AugmentDamageWhenSingleEnemy : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AugmentDamageWhenSingleEnemy(float p0) { }
-    public AugmentDamageWhenSingleEnemy() { }
-}
-public class AugmentOppositeElementDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public AugmentOppositeElementDamage(int p0, float p1) { }
-    public AugmentOppositeElementDamage() { }
-}
-public class BattleText
-{
-    public BattleText() { }
-    public static global::BattleText instance;
-    public void MyStart() { throw null; }
-}
-public class BetterElementAttackUPPS : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public BetterElementAttackUPPS(int p0, float p1, float p2) { }
-    public BetterElementAttackUPPS() { }
-}
 public class BlockEnemeyAttributeAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -258,31 +156,10 @@ public class BootLoader
     public BootLoader() { }
     public static bool missionCompleted;
 }
-public class BossTutorial
-{
-    public BossTutorial() { }
-    public void Destroy() { throw null; }
-    public void Set(int p0, int p1, string[] p2, bool p3) { throw null; }
-    public void Set(int p0, int p1, string[] p2) { throw null; }
-    public global::System.Collections.IEnumerator showTutorial(int p0) { throw null; }
-}
 public class BreakRecordAnimation : global::UnityEngine.MonoBehaviour
 {
     public BreakRecordAnimation() { }
     public void PlayStep1(global::System.Action p0) { throw null; }
-}
-public class BriviriaParticleBank
-{
-    public BriviriaParticleBank() { }
-    public global::UnityEngine.Object ComboEffect_PS2;
-    public global::UnityEngine.Object comboRing_GO;
-    public dynamic EffectPos_T;
-    public global::UnityEngine.Object HitEffectForRecover;
-    public bool[] InitInGroundMiddleEffect;
-    public bool[] InitInGroundSmallEffect;
-    public static global::BriviriaParticleBank instance;
-    public global::UnityEngine.Object Money_PS;
-    public dynamic trailPoolArray;
 }
 public class BubbleBurst : global::ActiveSkill
 {
@@ -299,11 +176,6 @@ public class BuildData
 {
     public BuildData() { }
 }
-public class BundleManager
-{
-    public BundleManager() { }
-    public static void Init() { throw null; }
-}
 public class Burning : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -315,33 +187,10 @@ public class BurningStatus : global::Status
     public BurningStatus(int[] p0, ref int p1) { }
     public BurningStatus() { }
 }
-public class Button : global::iMonoBehaviour
-{
-    public Button() { }
-    public global::UnityEngine.Collider collider;
-    public bool enableHover;
-    public bool enableLongTap;
-    public global::System.Action onLongTap;
-    public global::System.Action onTap;
-    public void CleanEvents() { throw null; }
-    public void CleanLongTap() { throw null; }
-    public void SetActive(bool p0) { throw null; }
-}
-public class CameraMove
-{
-    public CameraMove() { }
-    public static dynamic instance;
-}
 public class CannotRecoverStatus : global::Status
 {
     public CannotRecoverStatus(int[] p0, ref int p1) { }
     public CannotRecoverStatus() { }
-}
-public class CanSurviveWhenHPOver : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public CanSurviveWhenHPOver(float p0) { }
-    public CanSurviveWhenHPOver() { }
 }
 public class Change3ElementToLv2_AS : global::ActiveSkill
 {
@@ -371,11 +220,6 @@ public class ChangeAttackElementAndSingleAttackUpStatus : global::Status
 {
     public ChangeAttackElementAndSingleAttackUpStatus(int[] p0, ref int p1) { }
     public ChangeAttackElementAndSingleAttackUpStatus() { }
-}
-public class ChangeDropChanceObject
-{
-    public ChangeDropChanceObject() { }
-    public void Clear() { throw null; }
 }
 public class ChangeEnemyElement : global::ActiveSkill
 {
@@ -461,11 +305,6 @@ public class ClearStatusToAttack : global::ActiveSkill
     public ClearStatusToAttack(float p0, int p1) { }
     public ClearStatusToAttack() { }
 }
-public class ColorLib
-{
-    public ColorLib() { }
-    public static dynamic transparent;
-}
 public class comboEmblemAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -487,24 +326,6 @@ public class ConsecutiveDropASStatus : global::Status
 {
     public ConsecutiveDropASStatus(int[] p0, ref int p1) { }
     public ConsecutiveDropASStatus() { }
-}
-public class ContainerObject : global::UnityEngine.MonoBehaviour
-{
-    public ContainerObject() { }
-    public void ForceOut() { throw null; }
-    public void OnEnter(int p0, int p1) { throw null; }
-    public void OnEnter() { throw null; }
-    public float OnEnter(float p0, float p1, float p2, float p3) { throw null; }
-    public void OnExit(int p0, int p1) { throw null; }
-    public void OnExit() { throw null; }
-    public float OnExit(float p0, float p1, float p2, float p3) { throw null; }
-    public void SetActive(bool p0) { throw null; }
-}
-public class CoroutineControl : global::UnityEngine.MonoBehaviour
-{
-    public CoroutineControl() { }
-    public static global::CoroutineControl instance;
-    public static global::System.Collections.IEnumerator TimeScale(float p0, float p1) { throw null; }
 }
 public class CountAteElementIncreaseAttackAS : global::ActiveSkill
 {
@@ -528,82 +349,6 @@ public class CountMenberElementIncreaseAttackStatus : global::Status
     public CountMenberElementIncreaseAttackStatus(int[] p0, ref int p1) { }
     public CountMenberElementIncreaseAttackStatus() { }
 }
-public class CriticalHit : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public CriticalHit(float p0, float p1) { }
-    public CriticalHit(float p0, float p1, bool p2) { }
-    public CriticalHit() { }
-}
-public class CriticalHitByAteElementGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public CriticalHitByAteElementGem(float p0, float p1, int p2) { }
-    public CriticalHitByAteElementGem(float p0, float p1, int p2, int[] p3) { }
-    public CriticalHitByAteElementGem() { }
-}
-public class CutsceneAnimationController
-{
-    public CutsceneAnimationController() { }
-    public static void CreateDiamondCompensation(int p0, object p1) { throw null; }
-    public static void CreateDiamondReward(int p0, global::System.Action p1) { throw null; }
-    public static void CreateFriendPoint(int p0, object p1) { throw null; }
-    public static void CreateFriendSlot(object p0) { throw null; }
-    public static void CreateGold(int p0, global::System.Action p1) { throw null; }
-    public static void CreateInventory(object p0) { throw null; }
-    public static void CreateStamina(bool p0, object p1) { throw null; }
-    public static void CreateTCHelper(object p0) { throw null; }
-    public static void CreateVip(int p0) { throw null; }
-    public static void CreateVip(int p0, global::System.Action p1) { throw null; }
-}
-public class DamageUpByRaceHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DamageUpByRaceHP(int p0, float p1, float p2) { }
-    public DamageUpByRaceHP() { }
-}
-public class DataCardIcon
-{
-    public global::Card card;
-    public global::DataCardIcon.Type type;
-    public void SetInitAction(global::System.Action<global::DataCardIcon, global::GridViewDataCardIcon> p0) { throw null; }
-    public DataCardIcon(global::Card p0) { }
-    public DataCardIcon() { }
-    public enum Type
-    {
-        INVENTORY_CARD,
-    }
-}
-public class DecreaseDamageAccordingToHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseDamageAccordingToHP(float p0) { }
-    public DecreaseDamageAccordingToHP() { }
-}
-public class DecreaseDamageAccordingToHPV2 : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseDamageAccordingToHPV2(float p0) { }
-    public DecreaseDamageAccordingToHPV2() { }
-}
-public class DecreaseTimeAddAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseTimeAddAttack(float p0, float p1, float p2) { }
-    public DecreaseTimeAddAttack() { }
-}
-public class DecreaseTimeAddAttackV2 : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public DecreaseTimeAddAttackV2(float p0, float p1, float p2) { }
-    public DecreaseTimeAddAttackV2() { }
-}
-public class DetectGUIButton
-{
-    public DetectGUIButton() { }
-    public bool enabled;
-    public static global::System.Action globalMouseUpEvent;
-}
 public class DialogBoxItem
 {
     public DialogBoxItem() { }
@@ -615,34 +360,6 @@ public class DialogBoxItem
     public void DeActivate_Alpha() { throw null; }
     public void Destroy_Alpha() { throw null; }
     public void finishCreation(bool p0) { throw null; }
-}
-public class DialogBuilder
-{
-    public DialogBuilder() { }
-    public bool AlignCenter;
-    public float fontScale_title;
-    public float lineSpacing_message;
-    public void AddButton(string p0, global::System.Action p1) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2, bool p3) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2, bool p3, float p4, bool p5, int p6, bool p7, bool p8) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2, bool p3, float p4) { throw null; }
-    public void AddButton(string p0, global::System.Action p1, bool p2, bool p3, float p4, bool p5, int p6) { throw null; }
-    public void AddLinearSubView_V(dynamic p0) { throw null; }
-    public void AddOneShotButton(string p0, string p1, global::System.Action p2, bool p3, bool p4) { throw null; }
-    public void AddSubView(global::UnityEngine.GameObject p0) { throw null; }
-    public static void Hide() { throw null; }
-    public void SetMessage(string p0) { throw null; }
-    public void SetScrollText(dynamic p0, bool p1) { throw null; }
-    public void SetTitle(string p0) { throw null; }
-    public void Show() { throw null; }
-    public void Show(bool parsed) { throw null; }
-    public void Show(dynamic type) { throw null; }
-}
-public class DialogType
-{
-    public DialogType() { }
-    public static dynamic STORY;
 }
 public class DisneyPictureRandom
 {
@@ -671,45 +388,11 @@ public class DropHeartToDropOtherASStatus : global::Status
     public DropHeartToDropOtherASStatus(int[] p0, ref int p1) { }
     public DropHeartToDropOtherASStatus() { }
 }
-public class Dungeon150
-{
-    public Dungeon150() { }
-    public void MyStart() { throw null; }
-}
-public class EffectManager
-{
-    public EffectManager() { }
-    public enum EffectType3
-    {
-        Enemy_WeightedElementAndChangeDownGem,
-    }
-}
-public class ElementAlsoActAsHeart : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ElementAlsoActAsHeart(int p0) { }
-    public ElementAlsoActAsHeart() { }
-}
 public class EmptyActiveSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public EmptyActiveSkill(bool p0) { }
     public EmptyActiveSkill() { }
-}
-public class EmptyPassiveSkill : global::PassiveSkill2
-{
-    public EmptyPassiveSkill() { }
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-}
-public class EnemyAttackEffect
-{
-    public EnemyAttackEffect() { }
-}
-public class EnemyAttackEffectManager
-{
-    public EnemyAttackEffectManager() { }
-    public global::EnemyAttackEffect GetEnemyAttackEffect(int p0) { throw null; }
-    public static global::EnemyAttackEffectManager GetInstance() { throw null; }
 }
 public class EnemyDefenceZeroStatus : global::Status
 {
@@ -797,12 +480,6 @@ public class ExtraFullAttack : global::ActiveSkill
     public ExtraFullAttack(int p0, int p1, float p2) { }
     public ExtraFullAttack() { }
 }
-public class ExtraFullAttackBasedOnEnemyHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ExtraFullAttackBasedOnEnemyHP(float p0, float p1) { }
-    public ExtraFullAttackBasedOnEnemyHP() { }
-}
 public class ExtraFullAttackStatus : global::Status
 {
     public ExtraFullAttackStatus(int[] p0, ref int p1) { }
@@ -821,22 +498,6 @@ public class FlexibleBorder
 {
     public FlexibleBorder() { }
     public void Scale(int p0, int p1) { throw null; }
-}
-public class FloatBaseOnRace : global::FloatInterface
-{
-    public FloatBaseOnRace(float p0, int p1, float p2) { }
-    public FloatBaseOnRace() { }
-}
-public class FloatConst : global::FloatInterface
-{
-    public FloatConst(float p0) { }
-    public FloatConst() { }
-}
-public class FloatInterface
-{
-    public FloatInterface() { }
-    public float Value;
-    public static implicit operator global::FloatInterface(float v) { throw null; }
 }
 public class FreeMoveGem_Status : global::Status
 {
@@ -865,27 +526,6 @@ public class GameCenter
     public GameCenter() { }
     public static void GameCenter_Auth(global::System.Action p0, bool p1) { throw null; }
 }
-public class GamePlay
-{
-    public GamePlay() { }
-    public global::MitarixAsset mitarixAsset;
-    public global::SkillEffect skillEffect;
-    public static global::GamePlay getInstance() { throw null; }
-}
-public class GamePlayBar : global::UnityEngine.MonoBehaviour
-{
-    public GamePlayBar() { }
-    public dynamic hp_9Sprtie;
-    public global::UnityEngine.Transform myT;
-    public void AlphaChange(float p0) { throw null; }
-    public void ChangeTo(float p0, float p1) { throw null; }
-    public void ChangeToInstantly(float p0) { throw null; }
-    public void Disable() { throw null; }
-    public void Enable() { throw null; }
-    public void FadeIn(float p0) { throw null; }
-    public void FadeOut(float p0) { throw null; }
-    public void Setup(global::UnityEngine.Rect p0, global::UnityEngine.Vector2 p1) { throw null; }
-}
 public class GameplayMultiPlayData
 {
     public GameplayMultiPlayData() { }
@@ -898,27 +538,6 @@ public class GameResult_Prefab
     public void Setup(global::GameJSON.FloorClear p0, global::System.Action p1) { throw null; }
     public void Show(global::System.Action p0) { throw null; }
     public void Hide() { throw null; }
-}
-public class GlobalPrefab : global::GlobalPrefabTOS
-{
-    public GlobalPrefab() { }
-    public dynamic CardIcon;
-    public global::UnityEngine.Object GridViewDataCardIcon;
-    public global::UnityEngine.Object MenuBackButton;
-    public global::UnityEngine.Object menuBtn_Left;
-    public global::UnityEngine.Object menuBtn_Right;
-    public global::UnityEngine.Object MenuTitleBar;
-    public dynamic MenuTitleBarSize;
-    public dynamic ScrollMenuOptionAccountInfo;
-    public global::UnityEngine.GameObject ScrollMenuOptionBuyDiamond;
-    public global::UnityEngine.Object ScrollMenuOptionHelper;
-    public global::UnityEngine.GameObject ScrollMenuOptionReward;
-    public dynamic ScrollMenuOptionWithIcon;
-}
-public class GlobalPrefabTOS
-{
-    public GlobalPrefabTOS() { }
-    public global::UnityEngine.GameObject ScrollMenuOptionBasic;
 }
 public class GodFinger : global::ActiveSkill
 {
@@ -937,77 +556,10 @@ public class GoodLuckDropASStatus : global::Status
     public GoodLuckDropASStatus(int[] p0, ref int p1) { }
     public GoodLuckDropASStatus() { }
 }
-public class GridViewDataCardIcon : global::iMonoBehaviour
-{
-    public GridViewDataCardIcon() { }
-    public dynamic addOn;
-    public bool canSelect;
-    public bool enable;
-    public void Dim(bool p0) { throw null; }
-    public void Init(global::DataCardIcon p0) { throw null; }
-    public void Reset() { throw null; }
-    public void Setup() { throw null; }
-    public void Transparent(bool p0) { throw null; }
-}
-public class GUI_Button
-{
-    public GUI_Button() { }
-    public bool IsButtonDownNull() { throw null; }
-}
 public class GUILayerEnum
 {
     public GUILayerEnum() { }
     public static int BOSSDESCRIPTION;
-}
-public class GUILib
-{
-    public GUILib() { }
-    public static void addButton(float p0, float p1, float p2, float p3, object p4, object p5, object p6, object p7) { throw null; }
-    public static global::UnityEngine.Transform addGO(int p0, float p1, float p2, float p3, global::UnityEngine.Transform p4) { throw null; }
-    public static void addJText(float p0, int p1, float p2, string p3, float p4, global::UnityEngine.TextAnchor p5) { throw null; }
-    public static global::UnityEngine.Transform addJText(float p0, float p1, int p2, string p3, float p4) { throw null; }
-    public static dynamic addPic(float p0, float p1, float p2, float p3, object p4) { throw null; }
-    public static void addPic(float p0, float p1, float p2, float p3, global::UnityEngine.Material p4, object p5) { throw null; }
-    public static global::UnityEngine.Transform addPicRelateToWidth(int p0, int p1, float p2, global::UnityEngine.Material p3, dynamic p4) { throw null; }
-    public static global::UnityEngine.Transform addText(float p0, float p1, float p2, float p3, string p4, float p5) { throw null; }
-    public static global::UnityEngine.Transform addText(float p0, float p1, float p2, float p3, string p4, float p5, global::UnityEngine.TextAnchor p6) { throw null; }
-    public static void beginGroup(float p0, float p1, float p2, float p3) { throw null; }
-    public static global::UnityEngine.Vector3 cameraPosToGUICameraPos(global::UnityEngine.Vector3 p0) { throw null; }
-    public static dynamic DrawMask(int p0, float p1, float p2, float p3, float p4) { throw null; }
-    public static void endGroup() { throw null; }
-    public static void endGUILayer() { throw null; }
-    public static void endUseGUIShader() { throw null; }
-    public static float getLayerZPos(object p0) { throw null; }
-    public static void startGUILayer(int p0) { throw null; }
-    public static void startUsePureColorShader() { throw null; }
-}
-public class GUILibObject
-{
-    public GUILibObject() { }
-    public static int _enableGUIButtonCounter;
-    public static dynamic blockControlMaskC;
-    public static dynamic bottom;
-    public static dynamic cameraPos;
-    public static int currentGUILayer;
-    public static global::UnityEngine.Shader currentGUIShader;
-    public static global::DetectGUIButton detectGUIButton;
-    public static dynamic guiCamera;
-    public static float height;
-    public static dynamic left;
-    public static dynamic leftInPixel;
-    public static dynamic right;
-    public static global::UnityEngine.GameObject tmpGO;
-    public static global::JText tmpJText;
-    public static global::UnityEngine.Renderer tmpR;
-    public static dynamic tmpT;
-    public static global::UnityEngine.TextMesh tmpTextMesh;
-    public static dynamic topInPixel;
-    public static dynamic wholeScreenHeightInPixel;
-    public static float width;
-    public static dynamic widthInPixel;
-    public static dynamic widthToHeight;
-    public static void DisableGUIButton() { throw null; }
-    public static void EnableGUIButton() { throw null; }
 }
 public class HealEachTurn : global::ActiveSkill
 {
@@ -1019,12 +571,6 @@ public class HealEachTurnStatus : global::Status
 {
     public HealEachTurnStatus(int[] p0, ref int p1) { }
     public HealEachTurnStatus() { }
-}
-public class HealEveryTurn : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public HealEveryTurn(float p0) { }
-    public HealEveryTurn() { }
 }
 public class heartEmblemAS : global::ActiveSkill
 {
@@ -1042,12 +588,6 @@ public class HideGem_ExtraAS : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public HideGem_ExtraAS(int p0) { }
     public HideGem_ExtraAS() { }
-}
-public class HuetPlayer : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public HuetPlayer(float p0) { }
-    public HuetPlayer() { }
 }
 public class HurtPlayerAS : global::ActiveSkill
 {
@@ -1088,136 +628,10 @@ public class iBuildSetting
         PRODUCTION,
     }
 }
-public class Icon : global::UnityEngine.MonoBehaviour
-{
-    public Icon() { }
-    public global::IconIndex iconIndex;
-    public global::UnityEngine.Renderer iconRenderer;
-    public static dynamic Create(global::UnityEngine.Transform p0, global::IconIndex p1, global::IconAnchor p2) { throw null; }
-    public void SetIcon(global::IconIndex p0) { throw null; }
-    public void SetPosition(int p0, int p1, float p2) { throw null; }
-}
-public enum IconIndex
-{
-    NONE,
-    ICON081,
-    ICON078,
-    ICON162,
-    ICON201,
-    ICON151,
-    ICON196,
-    ICON205,
-    ICON197,
-    ICON202,
-    ICON161,
-    ICON_VIP_EXCLUSIVE,
-    ICON119,
-    ICON179,
-    ICON172,
-    ICON177,
-    ICON175,
-    ICON170,
-    ICON173,
-    ICON178,
-    ICON171,
-    ICON176,
-    ICON174,
-    ICON169,
-    ICON118,
-    ICON204,
-    ICON121,
-    ICON167,
-    ICON052,
-    ICON001,
-    ICON027,
-    ICON012,
-    ICON028,
-    ICON020,
-    ICON102,
-    ICON026,
-    ICON206,
-    ICON208,
-    ICON056,
-    ICON054,
-    ICON055,
-    ICON057,
-    ICON053,
-    ICON080,
-    ICON034,
-    ICON033,
-    ICON035,
-    ICON032,
-    ICON036,
-    ICON154,
-    ICON086,
-    ICON085,
-    ICON030,
-    ICON064,
-    ICON065,
-    ICON066,
-    ICON067,
-    ICON068,
-    ICON069,
-    ICON163,
-    ICON164,
-    ICON185,
-    ICON183,
-    ICON181,
-    ICON184,
-    ICON182,
-    ICON180,
-    ICON079,
-    ICON153,
-    ICON015,
-    ICON010,
-    ICON011,
-    ICON200,
-    ICON116,
-}
-public class IgnoreAllEnemyDefece_PS : global::PassiveSkill2
-{
-    public IgnoreAllEnemyDefece_PS() { }
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-}
-public class iMonoBehaviour : global::UnityEngine.MonoBehaviour
-{
-    public iMonoBehaviour() { }
-    public global::UnityEngine.Vector3 GetLocalPositionOf(global::UnityEngine.Transform p0) { throw null; }
-    public void SetActive(bool p0) { throw null; }
-}
 public class IMPlatformIcon_Prefab : global::UnityEngine.MonoBehaviour
 {
     public IMPlatformIcon_Prefab() { }
     public void Setup(global::UnityEngine.Transform p0) { throw null; }
-}
-public class InactivatePuzzle
-{
-    public InactivatePuzzle() { }
-    public static void StartLighten() { throw null; }
-}
-public class IncreaseAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttack(float p0) { }
-    public IncreaseAttack() { }
-}
-public class IncreaseAttackAccordingToHP : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackAccordingToHP(float p0, float p1) { }
-    public IncreaseAttackAccordingToHP() { }
-}
-public class IncreaseAttackAccordingToRaceNum : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackAccordingToRaceNum(float p0, int p1, int p2) { }
-    public IncreaseAttackAccordingToRaceNum() { }
-}
-public class IncreaseAttackFixedRecoverBasedOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackFixedRecoverBasedOnRace(int p0, float p1, int p2) { }
-    public IncreaseAttackFixedRecoverBasedOnRace() { }
 }
 public class IncreaseAttackIfContinueCombo : global::ActiveSkill
 {
@@ -1241,60 +655,6 @@ public class IncreaseAttackIfContinueDamageWithSameElementStatus : global::Statu
     public IncreaseAttackIfContinueDamageWithSameElementStatus(int[] p0, ref int p1) { }
     public IncreaseAttackIfContinueDamageWithSameElementStatus() { }
 }
-public class IncreaseAttackIfHighGemNum : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseAttackIfHighGemNum(int p0, float p1, bool p2, bool p3, int p4, bool p5, float p6) { }
-    public IncreaseAttackIfHighGemNum() { }
-}
-public class IncreaseDamageBasedOnHPAndElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseDamageBasedOnHPAndElement(float p0, float p1) { }
-    public IncreaseDamageBasedOnHPAndElement() { }
-}
-public class IncreaseHPBasedOnElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseHPBasedOnElement(int p0, float p1) { }
-    public IncreaseHPBasedOnElement() { }
-}
-public class IncreaseHPBasedOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseHPBasedOnRace(int p0, float p1) { }
-    public IncreaseHPBasedOnRace() { }
-}
-public class IncreaseRaceAttackBasedOnNumElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRaceAttackBasedOnNumElement(int[] p0, float p1, float p2, int p3) { }
-    public IncreaseRaceAttackBasedOnNumElement() { }
-}
-public class IncreaseRecoverAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverAttack(float p0) { }
-    public IncreaseRecoverAttack() { }
-}
-public class IncreaseRecoverAttackBaseOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverAttackBaseOnRace(int p0, float p1) { }
-    public IncreaseRecoverAttackBaseOnRace() { }
-}
-public class IncreaseRecoverBasedOnElement : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverBasedOnElement(int p0, float p1) { }
-    public IncreaseRecoverBasedOnElement() { }
-}
-public class IncreaseRecoverBasedOnRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseRecoverBasedOnRace(int p0, float p1) { }
-    public IncreaseRecoverBasedOnRace() { }
-}
 public class IncreaseSelfDamageAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1306,23 +666,11 @@ public class IncreaseSelfDamageASStatus : global::Status
     public IncreaseSelfDamageASStatus(int[] p0, ref int p1) { }
     public IncreaseSelfDamageASStatus() { }
 }
-public class IncreaseSpecificRaceDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public IncreaseSpecificRaceDamage(int p0, float p1, float p2) { }
-    public IncreaseSpecificRaceDamage() { }
-}
 public class IncreaseType3PassiveSkillMaxAttackV2Status : global::Status
 {
     public IncreaseType3PassiveSkillMaxAttackV2Status(int p0, int p1, int p2, int p3, int p4, global::PlayerMonsterInstance p5) { }
     public IncreaseType3PassiveSkillMaxAttackV2Status(int[] p0, ref int p1) { }
     public IncreaseType3PassiveSkillMaxAttackV2Status() { }
-}
-public class InputListener
-{
-    public InputListener() { }
-    public bool enabled;
-    public static global::InputListener instance;
 }
 public class InstantKill : global::ActiveSkill
 {
@@ -1330,151 +678,10 @@ public class InstantKill : global::ActiveSkill
     public InstantKill(float p0) { }
     public InstantKill() { }
 }
-public class Inventory_Selection_View : global::UnityEngine.MonoBehaviour
-{
-    public Inventory_Selection_View() { }
-    public string _rightBtnName;
-    public global::UnityEngine.Rect _scrollAreaRect;
-    public string _titleName;
-    public global::MenuTitleBarSize _titleSize;
-    public dynamic gridPrefab;
-    public global::MenuTitleBar titleBar;
-    protected virtual global::System.Collections.Generic.List<global::DataCardIcon> _CreateDataCardList() { throw null; }
-    protected virtual global::System.Collections.Generic.List<global::SortType> _GetAvailableSortType() { throw null; }
-    protected virtual global::SortType _GetCurrentSortType() { throw null; }
-    protected virtual void _MultiSelected(global::DataCardIcon data, global::GridViewDataCardIcon prefab) { throw null; }
-    protected virtual void _SetAvailableSortType(global::SortType sortType) { throw null; }
-    protected virtual bool _ShowFilter() { throw null; }
-    protected virtual void _SingleSelected(global::DataCardIcon data, global::GridViewDataCardIcon prefab) { throw null; }
-    public virtual void BackPressed() { throw null; }
-    public virtual float GetStoredPosition() { throw null; }
-    public virtual void OnItemInit(global::DataCardIcon data, global::GridViewDataCardIcon prefab) { throw null; }
-    public virtual void RightPressed() { throw null; }
-    public virtual void SetStoredPosition(float i) { throw null; }
-    public virtual void Setup(global::View.ViewData data) { throw null; }
-    public virtual bool ShouldExitScene() { throw null; }
-    public virtual void WillEnter() { throw null; }
-}
-public class InventoryFilter
-{
-    public InventoryFilter() { }
-    public static void Clear(bool p0) { throw null; }
-}
 public class InventoryRequire
 {
     public InventoryRequire(global::System.Action p0) { }
     public InventoryRequire() { }
-}
-public class iTouch
-{
-    public iTouch() { }
-    public static bool enable;
-    public static global::System.Action<global::UnityEngine.Vector2> onGlobalFingerDown;
-    public static global::System.Action onGlobalFingerUp;
-    public static bool IsInputAvailable() { throw null; }
-}
-public class JText : global::UnityEngine.MonoBehaviour
-{
-    public JText() { }
-    public int fixedColor;
-    public global::UnityEngine.Renderer myR;
-    public global::UnityEngine.Transform myT;
-    public string text;
-}
-public class Labyrinth
-{
-    public Labyrinth() { }
-    public static global::System.Collections.Generic.List<global::EnemyInstance> BattleZoneEnemy;
-    public static int belowThisComboUseOtherComboMultiplier;
-    public static dynamic blockEndWholeRoundCounter;
-    public static int blockHealCounter;
-    public static float comboMultiplierIfBelowCombo;
-    public static bool delayPlayerAttack;
-    public static dynamic dieMonsterCount;
-    public bool enabled;
-    public static dynamic enemyButtonT;
-    public static dynamic flashFactor;
-    public dynamic GameOverT;
-    public static bool haveNextTeam;
-    public static dynamic helperPassiveSkill;
-    public static global::Labyrinth instance;
-    public static bool isDuringBattlePhase;
-    public static dynamic itemAmount_JText;
-    public static dynamic itemArray;
-    public static dynamic leaderPassiveSkill;
-    public static global::System.Collections.Generic.List<global::PlayerMonsterInstance> LevelPlayerMonster;
-    public static dynamic menuC;
-    public static dynamic money_JText;
-    public static dynamic newFaceVirtual3DObj;
-    public static dynamic newHPBar;
-    public static global::UnityEngine.Transform newHPBarT;
-    public static dynamic oldFaceVirtual3DObj;
-    public static dynamic playerHealingDisplayHandler;
-    public static global::PlayerMonsterInstance playerHelper;
-    public static dynamic playerHP_JText;
-    public static global::PlayerMonsterInstance playerLeader;
-    public static global::DummyData protectedData;
-    public int recoverDisplayTime;
-    public static float shadowAlpha;
-    public static dynamic status;
-    public static global::PlayerStatus[] statusBad;
-    public static int statusBadCounter;
-    public static int statusCounter;
-    public static int totalGotItem;
-    public static int totalGotMoney;
-    public static bool useSpBossEffect;
-    public static bool usingFakeEnemy;
-    public static bool usingFakeEnemyLastWave;
-    public static float waitToPerformEnemyAttackTime;
-    public void ActivateTopLeftIcons(global::GameplayMultiPlayController p0) { throw null; }
-    public void AddStatus(object p0, bool p1) { throw null; }
-    public void ApplyEffectToPlayer(float p0) { throw null; }
-    public void ApplyEffectToPlayer(float p0, bool p1) { throw null; }
-    public static void CalculateDisplayKiller() { throw null; }
-    public static void CalculateDisplayKiller(global::EnemyInstance p0) { throw null; }
-    public static void CallMenuFunction() { throw null; }
-    public void DamageAllEnemy(float p0, int p1, global::PlayerMonsterInstance p2, bool p3, bool p4, bool p5) { throw null; }
-    public static void DeActivateAllStatus(bool p0) { throw null; }
-    public void DeActivateTopLeftIcons(global::GameplayMultiPlayController p0) { throw null; }
-    public void DestroyAllEnemy() { throw null; }
-    public static void DoSingleAttackPredit(float p0, global::EnemyInstance p1) { throw null; }
-    public static global::UnityEngine.Transform Draw3DEnemyWithShadow(int p0, float x) { throw null; }
-    public static global::UnityEngine.Transform DrawGUIEnemy(int p0, ref float p1, ref float p2, float p3) { throw null; }
-    public dynamic DropItem(global::EnemyInstance p0) { throw null; }
-    public void EatGem(int p0, int p1, int p2, global::UnityEngine.Vector3 p3, bool p4, float p5, float p6, bool p7) { throw null; }
-    public void EatGem2(int p0, int p1, int p2, global::UnityEngine.Vector3 p3, bool p4, float p5, float p6, int p7, global::System.Collections.Generic.List<int> p8) { throw null; }
-    public void EnemyAttack(global::EnemyInstance p0) { throw null; }
-    public void EnemyDie(global::EnemyInstance p0, bool p1) { throw null; }
-    public void EnemyStartAttack(global::EnemyInstance p0) { throw null; }
-    public void EnterBattleZone(bool p0) { throw null; }
-    public void Evolve(global::EnemyInstance p0) { throw null; }
-    public static int GetBattleZoneEnemyIndexFromOriginalIndex(int p0) { throw null; }
-    public int GetLargerDamageElement(global::EnemyInstance p0, global::PlayerMonsterInstance p1, float p2, int p3, bool p4, bool p5, bool p6, int p7) { throw null; }
-    public global::UnityEngine.Object GetMiddleEffect(int p0, bool p1) { throw null; }
-    public global::UnityEngine.Object GetSmallEffect(int p0, bool p1, bool p2) { throw null; }
-    public static global::UnityEngine.Transform GetStatusIconT(global::AddXBaseOnEnemyKillPlayerStatus p0) { throw null; }
-    public static bool HaveEnemyLeft(global::EnemyInstance p0) { throw null; }
-    public static bool haveThisIndexAlive(int p0) { throw null; }
-    public void HealPlayer(int p0, bool p1) { throw null; }
-    public static bool IsAllEnemyDead() { throw null; }
-    public void MagicBallHit(global::MagicBall p0) { throw null; }
-    public void MagicBallHitEnemyAttackEnemy(global::MagicBall p0) { throw null; }
-    public void MagicBallHitOnPlayer(global::MagicBall p0) { throw null; }
-    public void MyStart() { throw null; }
-    public void ReadyPlayer(global::Card[] p0, int[] p1) { throw null; }
-    public static void Reset() { throw null; }
-    public void StartGame() { throw null; }
-    public void UnDisplayAttackHint() { throw null; }
-    public static void UnlockAllTarget() { throw null; }
-    public static void UnlockTarget(global::EnemyInstance p0) { throw null; }
-}
-public class LabyrinthCamera
-{
-    public LabyrinthCamera() { }
-    public static global::UnityEngine.Transform myT;
-    public static global::UnityEngine.Transform parent;
-    public static dynamic thisCamera;
-    public static void ResetPos() { throw null; }
 }
 public class Landing_TouchScreenToStartView
 {
@@ -1493,46 +700,10 @@ public class LessBloodMoreAttackStatus : global::Status
     public LessBloodMoreAttackStatus(int[] p0, ref int p1) { }
     public LessBloodMoreAttackStatus() { }
 }
-public class LessHpCanUseControl : global::UnityEngine.MonoBehaviour
-{
-    public LessHpCanUseControl() { }
-    public void RemoveEffect() { throw null; }
-}
 public class LevelupAnimation : global::UnityEngine.MonoBehaviour
 {
     public LevelupAnimation() { }
     public void PlayStep1(global::System.Action p0, string p1, string p2) { throw null; }
-}
-public class ListPrefab
-{
-    public ListPrefab() { }
-    public static global::ListPrefab Create(global::UnityEngine.Transform p0, global::System.Action<float> p1) { throw null; }
-    public void Setup(global::ListViewAdapter p0, global::UnityEngine.GameObject p1, float p2) { throw null; }
-}
-public class ListView : global::View
-{
-    public ListView() { }
-    public string _titleName;
-    public global::ListPrefab listPrefab;
-    public global::System.Action onSwitchingView;
-    public global::MenuTitleBar titleBar;
-    public global::ViewIndex viewIdentifier;
-    public virtual void BackPressed() { throw null; }
-    public virtual float OnEnter() { throw null; }
-    public virtual void OnEnterDidFinish() { throw null; }
-    public virtual void OnItemTapped(object data, global::ScrollMenuOption listOption) { throw null; }
-    public virtual void Setup(global::View.ViewData data) { throw null; }
-    public virtual void SetupTitleBar() { throw null; }
-    public virtual void SetupTutorial() { throw null; }
-    public virtual bool ShouldEnterScene() { throw null; }
-    public virtual void WillEnter() { throw null; }
-}
-public class ListViewAdapter
-{
-    public ListViewAdapter() { }
-    public void Add(global::ScrollMenuOptionBasic.Content p0, global::System.Action p1) { throw null; }
-    public void Add(global::Reward p0) { throw null; }
-    public void Add(global::PurchaseOption p0, global::System.Action p1) { throw null; }
 }
 public class LootType
 {
@@ -1571,110 +742,9 @@ public class MaxAttackForRacePlayerStatus : global::Status
     public MaxAttackForRacePlayerStatus(int[] p0, ref int p1) { }
     public MaxAttackForRacePlayerStatus() { }
 }
-public class MenuButton_Prefab : global::UnityEngine.MonoBehaviour
-{
-    public MenuButton_Prefab() { }
-}
-public class MenuIcon : global::UnityEngine.MonoBehaviour
-{
-    public MenuIcon() { }
-    public bool isNew;
-    public dynamic texture_Sprite;
-    public static global::MenuIcon Create(global::MenuIcon.IconType p0) { throw null; }
-    public static global::MenuIcon Create(global::MenuIcon.IconType p0, object p1, bool p2) { throw null; }
-    public void playSparkAnimation(global::System.Action p0) { throw null; }
-    public enum IconType
-    {
-        REWARD_CARDS,
-        REWARD2_COIN1,
-        REWARD2_COIN2,
-        REWARD2_COIN3,
-        REWARD2_DIAMOND1,
-        REWARD2_DIAMOND2,
-        REWARD2_DIAMOND3,
-        REWARD2_FRIENDPOINT,
-        REWARD_STAMINA,
-        REWARD_EXTEND_FRIEND_SLOT,
-        REWARD_EXTEND_BOX,
-        NONE,
-        FRIEND_CONFIRM,
-        PRESENT_BOX,
-        BINDING_NORMAL,
-        BINDING_EMAIL,
-        BINDING_FACEBOOK,
-        BINDING_TWITTER,
-        BINDING_SINA,
-        CARD_BRONZE,
-        CARD_SILVER,
-        CARD_GOLD,
-        CARD_PLATINUM,
-        CARD_NORMAL,
-    }
-}
-public class MenuLayer
-{
-    public MenuLayer() { }
-    public static global::UnityEngine.Transform cardViewLayer_T;
-    public static bool dataUpdateBlock;
-    public static global::UnityEngine.Transform dialogLayer_T;
-    public static bool isShownUI;
-    public static void BlockFooter(dynamic p0) { throw null; }
-    public static void DisableMenuBackground() { throw null; }
-    public static void EnableMenuBackground() { throw null; }
-    public static global::UnityEngine.MonoBehaviour GetBaseCamera() { throw null; }
-    public static dynamic getCamera() { throw null; }
-    public static dynamic GetFooter() { throw null; }
-    public static dynamic GetHeader() { throw null; }
-    public static void KillTutorMask() { throw null; }
-    public static void OnEnterUI() { throw null; }
-    public static void OnEnterUI(global::System.Action p0) { throw null; }
-    public static void Overlay(bool p0) { throw null; }
-    public static void OverlayFadeIn(global::System.Action p0) { throw null; }
-    public static void OverlayFadeOut(global::System.Action p0) { throw null; }
-    public static void OverlayFadeOut() { throw null; }
-    public static void SetCamera(bool p0) { throw null; }
-    public void Setup() { throw null; }
-    public static float WalkInHeader() { throw null; }
-    public static void WalkOutUI(global::System.Action p0) { throw null; }
-}
-public class MenuTitleBar : global::UnityEngine.MonoBehaviour
-{
-    public MenuTitleBar() { }
-    public void SetGoTopAction(object p0) { throw null; }
-    public void Setup(string p0) { throw null; }
-    public void OnEnter() { throw null; }
-    public void SetButtonTitle(string p0) { throw null; }
-    public void EnableButton(string p0, global::MenuTitleBar.ButtonType p1, global::System.Action p2) { throw null; }
-    public enum ButtonType
-    {
-        LIST,
-    }
-}
-public class MenuTitleBarBackButton : global::UnityEngine.MonoBehaviour
-{
-    public MenuTitleBarBackButton() { }
-    public void Setup() { throw null; }
-}
-public class MenuTitleBarSize
-{
-    public MenuTitleBarSize() { }
-    public void Setup(string p0, string p1) { throw null; }
-}
 public class MessageObject
 {
     public MessageObject() { }
-}
-public class MingParticleBank
-{
-    public MingParticleBank() { }
-    public static global::MingParticleBank instance;
-}
-public class MNotificationController
-{
-    public MNotificationController() { }
-    public static global::MNotificationController Instance() { throw null; }
-    public void PostNotification(global::OBDEZA.MNotificationIndex p0, string p1, string p2) { throw null; }
-    public void PostNotification(global::OBDEZA.MNotificationIndex p0, global::WorldMap_WorldMap_View p1) { throw null; }
 }
 public class MonsterData
 {
@@ -1703,22 +773,6 @@ public class MoreDropComboMoreComboDamageStatus : global::Status
     public MoreDropComboMoreComboDamageStatus(int[] p0, ref int p1) { }
     public MoreDropComboMoreComboDamageStatus() { }
 }
-public class MoreTimeMoreAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public MoreTimeMoreAttack(float[] p0) { }
-    public MoreTimeMoreAttack() { }
-}
-public class MotionBlur
-{
-    public MotionBlur() { }
-}
-public class MoveGemManyTimes : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public MoveGemManyTimes(int p0) { }
-    public MoveGemManyTimes() { }
-}
 public class MultiActiveSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1730,29 +784,6 @@ public class MultipleDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public MultipleDamageSkill(int p0, int p1) { }
     public MultipleDamageSkill() { }
-}
-public class MustDropLv2GemV2 : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public MustDropLv2GemV2(int p0, int p1, bool p2) { }
-    public MustDropLv2GemV2() { }
-}
-public class MyTerrain : global::UnityEngine.MonoBehaviour
-{
-    public MyTerrain() { }
-    public static dynamic instance;
-    public static float moveSpeed;
-    public static global::UnityEngine.Transform myT;
-    public static float oMoveSpeed;
-    public static float timePerMove;
-    public virtual void Create() { throw null; }
-    public virtual void MoveToNextPoint() { throw null; }
-}
-public class NativePlugins
-{
-    public NativePlugins() { }
-    public static void OpenUrl(string p0, global::System.Action p1) { throw null; }
-    public static void OpenUrl(string p0, global::System.Action p1, int p2, int p3) { throw null; }
 }
 public class NearMonsterAttackUpAS : global::ActiveSkill
 {
@@ -1798,12 +829,6 @@ public class NewTutorial : global::UnityEngine.MonoBehaviour
     public void updateAniSaveElement() { throw null; }
     public void UpdatePuzzleAppearance() { throw null; }
 }
-public class NoAttackAddDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public NoAttackAddDamage(int[] p0, global::PassiveSkill2.GroupId p1) { }
-    public NoAttackAddDamage() { }
-}
 public class NotDropElementAS : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1825,26 +850,6 @@ public class OneMonsterAttackUpStatus : global::Status
 {
     public OneMonsterAttackUpStatus(int[] p0, ref int p1) { }
     public OneMonsterAttackUpStatus() { }
-}
-public class Owl
-{
-    public Owl() { }
-    public static global::Owl instance;
-    public static void Create(bool p0) { throw null; }
-    public static void Create() { throw null; }
-    public static void CreateOnce() { throw null; }
-    public void Kill() { throw null; }
-}
-public class Pair<T>
-{
-    public Pair(global::PassiveSkill2.GroupId p0, global::PassiveSkill2.GroupId p1) { }
-    public Pair() { }
-}
-public class Pairs<T>
-{
-    public bool Contains(T p0, T p1) { throw null; }
-    public Pairs(global::Pair<global::PassiveSkill2.GroupId> p0, global::Pair<global::PassiveSkill2.GroupId> p1, global::Pair<global::PassiveSkill2.GroupId> p2) { }
-    public Pairs() { }
 }
 public class ParryPlayerStatus : global::Status
 {
@@ -1870,35 +875,6 @@ public enum PLATFORM_ONLY_TYPE
 {
     PLATFORM_ONLY_VIP,
 }
-public class PlayerMonsterInstance : global::UnityEngine.MonoBehaviour
-{
-    public void Destroy() { throw null; }
-    public PlayerMonsterInstance() { }
-    public int _team;
-    public global::ActiveSkill activeSkill;
-    public int arrayIndex;
-    public global::UnityEngine.GameObject borderEffectGO;
-    public dynamic considerEnemyDefence;
-    public dynamic freezeCDCountDown;
-    public global::PlayerMonsterData mData;
-    public global::UnityEngine.Transform myT;
-    public dynamic onOffActiveSkillT;
-    public int[] overrideActiveSkillCD;
-    public dynamic overrideActiveSkills;
-    public dynamic overrideNormalSkills;
-    public dynamic playerCanUseSkill;
-    public global::UnityEngine.Renderer playerMonsterR;
-    public void DisableOverrideSkillEffect() { throw null; }
-    public void EnableOverrideSkillEffect() { throw null; }
-    public void GainPower(float p0) { throw null; }
-    public dynamic GetMonsterEffectProperty() { throw null; }
-    public void JumpDigital() { throw null; }
-    public void Load(int[] p0, ref int p1) { throw null; }
-    public void MakeCDZeroWithEffect() { throw null; }
-    public void ReadyTheSkill() { throw null; }
-    public void Save(int[] p0, ref int p1) { throw null; }
-    public void UsePassiveSkill() { throw null; }
-}
 public class PoisonActiveSkill : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1915,147 +891,10 @@ public class PoisonStatus : global::Status
     public PoisonStatus(int[] p0, ref int p1) { }
     public PoisonStatus() { }
 }
-public class PowerUpIfHadnotAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public PowerUpIfHadnotAttack(float p0, global::PassiveSkill2.GroupId p1) { }
-    public PowerUpIfHadnotAttack() { }
-}
 public class Preferences_ChangeName_View
 {
     public Preferences_ChangeName_View() { }
     public static bool autoPopUpKeyboard;
-}
-public class PresetAnimation
-{
-    public PresetAnimation() { }
-    public static bool enable;
-    public class TextToggle
-    {
-        public TextToggle() { }
-        public static void Start(global::TextContent p0, string p1, string p2) { throw null; }
-    }
-}
-public class PresetDialog
-{
-    public PresetDialog() { }
-    public class Create
-    {
-        public Create() { }
-        public static dynamic BattleResult_AddFriendsFull(global::System.Action p0) { throw null; }
-        public static dynamic Core_Daily_Update(global::System.Action p0) { throw null; }
-        public static void Payment_Not_Available(global::System.Action p0) { throw null; }
-        public static void ShowCustomStageMessage(string p0, global::System.Action p1) { throw null; }
-        public static void Social_Login_Account_Exists(global::System.Action proceedAction) { throw null; }
-        public static void TencentNotAuthorize(global::ViewIndex p0) { throw null; }
-        public static void UserNameInvalid(global::System.Action p0) { throw null; }
-        public static dynamic WorldMap_Quit_App_Confirm(global::System.Action p0) { throw null; }
-    }
-    public class Show
-    {
-        public Show() { }
-        public static void Action_Fail(global::ViewIndex p0) { throw null; }
-    }
-}
-public class ProgressBar : global::UnityEngine.MonoBehaviour
-{
-    public ProgressBar() { }
-    public void AlphaChange(int p0) { throw null; }
-    public void ChangeTo(float p0, bool retain, float finalLength) { throw null; }
-    public void Setup(global::UnityEngine.Transform p0, global::UnityEngine.Rect p1, global::UnityEngine.Vector2 p2) { throw null; }
-}
-public class ProgressBarController
-{
-    public ProgressBarController() { }
-    public static global::ProgressBarController instance;
-    public global::SingleMultiPlayerInstance[] sortedMultiPlayerDatas;
-    public static void CreateSingleton(global::SingleMultiPlayerInstance[] p0) { throw null; }
-    public void UpdateProgress() { throw null; }
-}
-public class Puzzle
-{
-    public Puzzle() { }
-    public int additionalCombo;
-    public static dynamic allPuzzleGems;
-    public static dynamic blockExtraRound;
-    public static dynamic blockGameOverAniCounter;
-    public bool blockHaveMoved;
-    public static global::ChangeDropChanceObject changeDropChanceObject;
-    public static bool duringMoveGem;
-    public static bool duringPuzzleRound;
-    public static dynamic fakeCurrentGem;
-    public static dynamic gemAnimationFake1;
-    public static bool[] haveActualErasedEachRound;
-    public static bool[] haveActualErasedLv2EachRound;
-    public static bool[] haveErasedEachRound;
-    public static bool[] haveErasedLv2EachRound;
-    public static bool haveNonIntPointMove;
-    public static global::Puzzle instance;
-    public static bool isFirstFrameAfterMoveGem;
-    public static bool isTempDisableCanNextStep;
-    public dynamic lockComboDamageMultiplier;
-    public static int numOfNonCheatingMove;
-    public static int numOfPuzzleGem;
-    public static global::DummyData protectedData;
-    public static global::Puzzle protectedInstance;
-    public global::PuzzleGem[] puzzleGems;
-    public static dynamic puzzleWorldWidth;
-    public static dynamic timeBar;
-    public static int timeChangedPosThisMoveGem;
-    public static int timeGemMovedThisMoveGem;
-    public bool useFixedDrop;
-    public static int vertLineCount;
-    public static global::ChangeDropChanceObject ActivateChangeDropChanceSkill(global::SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0 p0, global::SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1 p1, int p2) { throw null; }
-    public static void AddChangePuzzleTimeFunc(global::System.Action p0, int p1) { throw null; }
-    public static void AddElementMapping(int p0, int[] p1) { throw null; }
-    public static void AddNewFullAttackGemAmount(int p0, int p1) { throw null; }
-    public static global::System.Collections.IEnumerator AniAppear(bool p0) { throw null; }
-    public static global::System.Collections.IEnumerator AniAppear() { throw null; }
-    public static void boardVibrate() { throw null; }
-    public static void DeActivateChangeDropChanceSkill(global::ChangeDropChanceObject p0) { throw null; }
-    public static void disable() { throw null; }
-    public static void enable() { throw null; }
-    public static void EndNewTimeBar() { throw null; }
-    public void endPlayerRoundFromTimeBar(object p0) { throw null; }
-    public void FakeButtonDownFunctionFromTutorial() { throw null; }
-    public static int FullAttackGemAmount(int p0) { throw null; }
-    public static void Load(int[] p0, ref int p1) { throw null; }
-    public void MyStart() { throw null; }
-    public void RandomiseAllElements() { throw null; }
-    public static void RemoveChangePuzzleTimeFunc(global::System.Action p0) { throw null; }
-    public static void RemoveFullAttackGemAmount(int p0, int p1) { throw null; }
-    public static void Reset() { throw null; }
-    public static void ResetPuzzleImmediate() { throw null; }
-    public static void Save(int[] p0, ref int p1) { throw null; }
-    public static void SetBsoardVibrate() { throw null; }
-    public static void SkillChangeElement(int[] p0, int p1, bool p2, int p3, int p4) { throw null; }
-    public static void SkillChangeElement(int[] p0, int p1, bool p2, int p3) { throw null; }
-    public static void SkillChangeLV(int[] p0, int p1, int p2) { throw null; }
-}
-public class PuzzleGem
-{
-    public PuzzleGem() { }
-    public dynamic cannotBeChangedBySkill;
-    public int element;
-    public int gemLv;
-    public bool isHided;
-    public global::UnityEngine.Renderer myR;
-    public global::UnityEngine.Transform myT;
-    public static dynamic positions;
-    public void AddBlock() { throw null; }
-    public void AppendIcon(global::UnityEngine.Material p0, int p1, global::UnityEngine.Vector3 p2, global::UnityEngine.Vector3 p3, global::UnityEngine.Vector3 p4) { throw null; }
-    public void changeElement(dynamic p0) { throw null; }
-    public void DestroyAppendIcon(int p0) { throw null; }
-    public void DisableIcon() { throw null; }
-    public void DisableIcon(float p0) { throw null; }
-    public void EnableIcon() { throw null; }
-    public static dynamic findXPos(int p0) { throw null; }
-    public static dynamic findYPos(int p0) { throw null; }
-    public dynamic GetAppendIconT(int p0) { throw null; }
-    public bool HaveAppendIcon() { throw null; }
-    public bool HaveThisAppendIcon(int p0) { throw null; }
-    public void RemoveBlock() { throw null; }
-    public void UpdateAppearance(int p0) { throw null; }
 }
 public class Quest_Menu_View
 {
@@ -2068,12 +907,6 @@ public enum QuestType
     PROMOTION,
     REWARD,
     VIP,
-}
-public class RaceAttackBasedOnOtherRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RaceAttackBasedOnOtherRace(int p0, int p1, float p2, float p3, float p4) { }
-    public RaceAttackBasedOnOtherRace() { }
 }
 public class RandaomChangePuzzleElement : global::ActiveSkill
 {
@@ -2103,46 +936,16 @@ public class RecoverAndCanSurviveWhenHPOverStatus : global::Status
     public RecoverAndCanSurviveWhenHPOverStatus(int[] p0, ref int p1) { }
     public RecoverAndCanSurviveWhenHPOverStatus() { }
 }
-public class RecoverByGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverByGem(int p0, int p1, int p2) { }
-    public RecoverByGem() { }
-}
-public class RecoverChangeToAttack : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverChangeToAttack(int p0, int p1, int p2) { }
-    public RecoverChangeToAttack() { }
-}
-public class RecoverHpByDamageRace : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverHpByDamageRace(int p0, float p1, float p2, bool p3, bool p4) { }
-    public RecoverHpByDamageRace() { }
-}
 public class RecoverWhenAttack : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public RecoverWhenAttack(int p0, float p1, int p2) { }
     public RecoverWhenAttack() { }
 }
-public class RecoverWhenAttacked : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RecoverWhenAttacked(float p0) { }
-    public RecoverWhenAttacked() { }
-}
 public class RecoverWhenAttackStatus : global::Status
 {
     public RecoverWhenAttackStatus(int[] p0, ref int p1) { }
     public RecoverWhenAttackStatus() { }
-}
-public class ReduceDamageBasedOnNumGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ReduceDamageBasedOnNumGem(float p0, float p1, int p2) { }
-    public ReduceDamageBasedOnNumGem() { }
 }
 public class ReduceDragonDamage_AS : global::ActiveSkill
 {
@@ -2183,16 +986,6 @@ public class ReducePlayerDamageTakenStatus : global::Status
     public ReducePlayerDamageTakenStatus(int[] p0, ref int p1) { }
     public ReducePlayerDamageTakenStatus() { }
 }
-public class ReduceSpecificElementDamage : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public ReduceSpecificElementDamage(int p0, float p1) { }
-    public ReduceSpecificElementDamage() { }
-}
-public class Remove_GameOver
-{
-    public Remove_GameOver() { }
-}
 public class RemoveAllCDAndDamage : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2219,24 +1012,6 @@ public class RentalCardManager
 {
     public RentalCardManager() { }
     public static global::System.Collections.Generic.List<global::CardIcon> rentalCardList;
-}
-public class RetributeAll : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RetributeAll(int p0, float p1) { }
-    public RetributeAll() { }
-}
-public class RetributeOne : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RetributeOne(int p0, float p1) { }
-    public RetributeOne() { }
-}
-public class RetributeOpposite : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public RetributeOpposite(float p0) { }
-    public RetributeOpposite() { }
 }
 public class ReturnAttackAndHpOverPercentNoDie : global::ActiveSkill
 {
@@ -2294,7 +1069,6 @@ public class SaveComboStatus : global::Status
     public SaveComboStatus(int[] p0, ref int p1) { }
     public SaveComboStatus() { }
 }
-public delegate void SaveDelegate(int[] p0, ref int p1);
 public class SaverPower : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -2306,11 +1080,6 @@ public class SaverPowerStatus : global::Status
     public SaverPowerStatus(int[] p0, ref int p1) { }
     public SaverPowerStatus() { }
 }
-public class SC_AteGemElemnt : global::SkillCondition
-{
-    public SC_AteGemElemnt(int p0, int p1, bool p2, bool p3) { }
-    public SC_AteGemElemnt() { }
-}
 public class SC_AteGemIndex
 {
     public SC_AteGemIndex(int p0, bool isAllMet) { }
@@ -2321,124 +1090,10 @@ public class SC_AteNumColor : global::SkillCondition
     public SC_AteNumColor(int p0, bool p1, bool p2) { }
     public SC_AteNumColor() { }
 }
-public class SC_NumComboAte : global::SkillCondition
-{
-    public SC_NumComboAte(int p0, bool p1, bool p2, bool p3) { }
-    public SC_NumComboAte() { }
-}
-public class SC_NumTurnPassed_M : global::SkillCondition
-{
-    public void Charge(int p0) { throw null; }
-    public SC_NumTurnPassed_M(int p0, bool p1, bool p2, int p3) { }
-    public SC_NumTurnPassed_M() { }
-}
-public class SC_TeamOnlyHaveRaceElement : global::SkillCondition
-{
-    public SC_TeamOnlyHaveRaceElement(int[] p0) { }
-    public SC_TeamOnlyHaveRaceElement() { }
-}
-public class ScrollBar : global::UnityEngine.MonoBehaviour
-{
-    public ScrollBar() { }
-    public static void FadeOut() { throw null; }
-}
-public class ScrollMenuOption : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMenuOption() { }
-}
-public class ScrollMenuOptionAccountInfo : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMenuOptionAccountInfo() { }
-    public void Init(global::ScrollMenuOptionAccountInfo.Content p0) { throw null; }
-    public class Content
-    {
-        public Content(dynamic p0, dynamic p1, dynamic p2, dynamic p3, dynamic p4) { }
-        public Content() { }
-    }
-}
-public class ScrollMenuOptionBasic
-{
-    public ScrollMenuOptionBasic() { }
-    public class Content
-    {
-        public Content(string p0) { }
-        public Content(string p0, bool p1) { }
-        public Content() { }
-    }
-}
-public class ScrollMenuOptionHelper : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMenuOptionHelper() { }
-    public void Init(global::ScrollMenuOptionHelper.Content p0) { throw null; }
-    public class Content
-    {
-        public Content(global::Helper p0, global::SortType p1, global::ScrollMenuOptionHelper.Content.Type p2, bool p3) { }
-        public Content() { }
-        public enum Type
-        {
-            REQUEST,
-            FRIEND,
-        }
-    }
-}
-public class ScrollMenuOptionWithIcon : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMenuOptionWithIcon() { }
-    public global::System.Action onTap;
-    public void Init(global::ScrollMenuOptionWithIcon.Content p0) { throw null; }
-    public class Content
-    {
-        public Content(string p0, global::MenuIcon.IconType p1, bool p2) { }
-        public Content() { }
-    }
-}
-public class ScrollMessage : global::UnityEngine.MonoBehaviour
-{
-    public ScrollMessage() { }
-    public dynamic container;
-    public float lineLenght;
-    public global::ScrollBar scrollBar;
-    public dynamic scrollCamera;
-    public dynamic sprite;
-    public static global::ScrollMessage Create() { throw null; }
-    public static global::ScrollMessage CreateBig() { throw null; }
-    public void OnEnter(float p0) { throw null; }
-    public void OnExit(float p0) { throw null; }
-    public void Setup(dynamic p0, bool isShowTip, bool isShowEndMsg, bool isStopScroll) { throw null; }
-    public void Setup(string p0, bool p1, bool p2, bool p3, object p4, bool p5) { throw null; }
-}
-public class SelectionGridView
-{
-    public bool isSelectedAll;
-    public dynamic selectedIds;
-    public SelectionGridView(bool p0, int p1, bool p2, int[] p3) { }
-    public SelectionGridView() { }
-}
 public class ShareWithTA : global::UnityEngine.MonoBehaviour
 {
     public ShareWithTA() { }
     public void Setup(global::System.Action p0, global::System.Action p1) { throw null; }
-}
-public class PopUpDialog
-{
-    public PopUpDialog() { }
-    public static void ModifyButton(int p0, bool p1, string p2) { throw null; }
-}
-public class SimplePopUpDialog
-{
-    public SimplePopUpDialog() { }
-    public void Show(string p0, string p1, global::UnityEngine.Transform p2) { throw null; }
-}
-public class SimplePopUpDialog_WithObject : global::SimplePopUpDialog
-{
-    public SimplePopUpDialog_WithObject() { }
-    public void Show(string p0, string p1, global::System.Collections.Generic.List<global::UnityEngine.GameObject> p2, global::UnityEngine.Transform p3) { throw null; }
-}
-public class SingleButton_Prefab : global::iMonoBehaviour
-{
-    public SingleButton_Prefab() { }
-    public global::System.Action onTap;
-    public dynamic title_TM;
 }
 public class SingleEnemyAbsoluteDamageSkill : global::ActiveSkill
 {
@@ -2481,32 +1136,10 @@ public class SingleMultipleDamageSkill : global::ActiveSkill
     public SingleMultipleDamageSkill(int p0, int p1, float p2) { }
     public SingleMultipleDamageSkill() { }
 }
-public class SkillEffect
-{
-    public SkillEffect() { }
-    public static global::SkillEffect instance;
-    public void UnLoad() { throw null; }
-}
 public class SkillLvUpAnimation : global::UnityEngine.MonoBehaviour
 {
     public SkillLvUpAnimation() { }
     public void PlayStep1(global::System.Action p0, global::Card p1, string p2, string p3) { throw null; }
-}
-public class SkillValue
-{
-    public SkillValue() { }
-    public void Activate() { throw null; }
-    public void DeActivate() { throw null; }
-    public dynamic GetValue() { throw null; }
-}
-public class SO_AugmentComboEffect : global::SkillOutcome
-{
-    public SO_AugmentComboEffect(float[] p0) { }
-    public SO_AugmentComboEffect() { }
-}
-public class SO_cannotChangeDropChane : global::SkillOutcome
-{
-    public SO_cannotChangeDropChane() { }
 }
 public class SO_ChanceToResetCDImmediately : global::SkillOutcome
 {
@@ -2564,20 +1197,6 @@ public class SocialPlatformManager
     public static global::SocialPlatformManager GetInstance() { throw null; }
     public dynamic GetUserInfoByUid(int p0) { throw null; }
 }
-public class SortingOptions
-{
-    public SortingOptions() { }
-    public static bool isShown;
-    public static void DestoryList() { throw null; }
-    public static void Prompt(bool p0) { throw null; }
-    public static void Dismiss(global::System.Action p0) { throw null; }
-    public static void Setup(global::System.Collections.Generic.List<global::SortingOptions.Option> p0) { throw null; }
-    public class Option
-    {
-        public Option(string p0, global::System.Action p1, float p2) { }
-        public Option() { }
-    }
-}
 public enum SortType
 {
     RARITY,
@@ -2587,25 +1206,6 @@ public enum SortType
     HP,
     ATTACK,
     RECOVER,
-}
-public class Sound1
-{
-    public Sound1() { }
-    public dynamic dropMoney;
-    public dynamic gameStart;
-    public static global::Sound1 instance;
-    public dynamic middleAttackEffect;
-    public dynamic mitigateDefenceEachRound;
-    public dynamic monsterDie;
-    public dynamic skill_changeElement;
-    public dynamic skill_multiplyDamage;
-    public dynamic useBasicActiveSkill;
-}
-public class SpecificElementMonstersEatenSpecificGem : global::PassiveSkill2
-{
-    public override void Activate(global::PlayerMonsterInstance caster) { throw null; }
-    public SpecificElementMonstersEatenSpecificGem(int[] p0, float p1) { }
-    public SpecificElementMonstersEatenSpecificGem() { }
 }
 public class StageClearAnimation : global::UnityEngine.MonoBehaviour
 {
@@ -2650,12 +1250,6 @@ public class SuggestTeamDesc_Prefab : global::UnityEngine.MonoBehaviour
     public SuggestTeamDesc_Prefab() { }
     public void Setup(string p0) { throw null; }
 }
-public class SV_NumMoveGem : global::SkillValue
-{
-    public SV_NumMoveGem() { }
-}
-public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_0(ref int[] p0, int p1);
-public delegate void SynthDelegate_Puzzle_ActivateChangeDropChanceSkill_1(ref int[] p0, int p1);
 public class TencentMailGiftType
 {
     public TencentMailGiftType() { }
@@ -2664,23 +1258,6 @@ public enum TencentMailType
 {
     REQUEST_EVENT_MAIL,
     REQUEST_SYSTEM_MAIL,
-}
-public class TextContent : global::UnityEngine.MonoBehaviour
-{
-    public TextContent() { }
-    public bool autoLineBreak;
-    public float lineLength;
-    public string Text;
-    public global::UnityEngine.TextMesh textmesh;
-    public void Commit() { throw null; }
-    public void SetColorText(string p0, global::UnityEngine.Color p1) { throw null; }
-    public void SetColorText(string p0, int p1, int p2, int p3, int p4) { throw null; }
-}
-public class TopDialogBuilder
-{
-    public void Show() { throw null; }
-    public TopDialogBuilder(string p0, string p1, string p2) { }
-    public TopDialogBuilder() { }
 }
 public class TurnEnemy : global::ActiveSkill
 {
@@ -2692,92 +1269,6 @@ public class TurnEnemyStatus : global::Status
 {
     public TurnEnemyStatus(int[] p0, ref int p1) { }
     public TurnEnemyStatus() { }
-}
-public class Tutorial
-{
-    public Tutorial() { }
-    public static global::BossTutorial instance;
-    public static global::BossTutorial instance2;
-    public static global::UnityEngine.GameObject maskGO;
-}
-public class TutorialController
-{
-    public TutorialController() { }
-    public static global::TutorialController.Step currentStep;
-    public static dynamic currentStepIndex;
-    public static bool isShownAnnouncement;
-    public static bool isTutorialMode;
-    public static void Continue() { throw null; }
-    public static void StepBack(int p0) { throw null; }
-    public enum Step
-    {
-        PHASE3_INVENTORY_AFTER_ANIM,
-        PHASE4_LUCKYDRAW_MENU_AFTER_ANIM,
-        PHASE1_GAMEPLAY,
-        PHASE1_PLAY_RESULT,
-        PHASE4_LUCKYDRAW_MENU,
-        PHASE2_GAMEPLAY,
-        PHASE5_REWARD,
-        PHASE5_SELECT_WORLDMAP,
-        PHASE_SPECIAL_BOSS1,
-        PHASE_SPECIAL_BOSS38,
-        PHASE_SPECIAL_BOSS2,
-        PHASE_SPECIAL_BOSS3,
-        PHASE_SPECIAL_BOSS4,
-        PHASE_SPECIAL_BOSS5,
-        PHASE_SPECIAL_BOSS6,
-        PHASE_SPECIAL_BOSS7,
-        PHASE_SPECIAL_BOSS8,
-        PHASE_SPECIAL_BOSS9,
-        PHASE_SPECIAL_BOSS10,
-        PHASE_SPECIAL_BOSS11,
-        PHASE_SPECIAL_BOSS12,
-        PHASE_SPECIAL_BOSS13,
-        PHASE_SPECIAL_BOSS14,
-        PHASE_SPECIAL_BOSS15,
-        PHASE_SPECIAL_BOSS16,
-        PHASE_SPECIAL_BOSS17,
-        PHASE_SPECIAL_BOSS18,
-        PHASE_SPECIAL_BOSS19,
-        PHASE_SPECIAL_BOSS20,
-        PHASE_SPECIAL_BOSS21,
-        PHASE_SPECIAL_BOSS22,
-        PHASE_SPECIAL_BOSS23,
-        PHASE_SPECIAL_BOSS24,
-        PHASE_SPECIAL_BOSS25,
-        PHASE_SPECIAL_BOSS26,
-        PHASE_SPECIAL_BOSS27,
-        PHASE_SPECIAL_BOSS28,
-        PHASE_SPECIAL_BOSS29,
-        PHASE_SPECIAL_BOSS30,
-        PHASE_SPECIAL_BOSS31,
-        PHASE_SPECIAL_BOSS32,
-        PHASE_SPECIAL_BOSS33,
-        PHASE_SPECIAL_BOSS34,
-        PHASE_SPECIAL_BOSS35,
-        PHASE_SPECIAL_BOSS36,
-        PHASE_SPECIAL_BOSS37,
-        PHASE4_SELECT_SHOP,
-        PHASE5_SELECT_BOX,
-        PHASE4_1_CHOOSE_HELPER,
-        PHASE1_SELECT_TOWER,
-        PHASE2_STORY,
-        PHASE2_SELECT_TOWER,
-        PHASE3_SELECT_INVENTORY,
-        PHASE3_EVOLVE,
-        PHASE6_SELECT_TOWER,
-        PHASE4_1_SELECT_HELPER,
-    }
-}
-public class UpdateControl
-{
-    public UpdateControl() { }
-    public static global::VoidDelegate myEvent;
-    public static void EmptyEvent() { throw null; }
-}
-public class UpdateTextAni
-{
-    public UpdateTextAni() { }
 }
 public class UseActiveSkillByHp : global::ActiveSkill
 {
@@ -2803,54 +1294,6 @@ public class UseHPToDamageSkill : global::ActiveSkill
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
     public UseHPToDamageSkill(float p0, float p1, int p2, bool p3, bool p4) { }
     public UseHPToDamageSkill() { }
-}
-public class View : global::UnityEngine.MonoBehaviour
-{
-    public View() { }
-    public string _leftBtnName;
-    public string _rightBtnName;
-    public string _titleName;
-    public dynamic backBtn;
-    public dynamic blockFooter;
-    public bool isRequireUI;
-    public dynamic menuBtn_L;
-    public dynamic menuBtn_R;
-    public global::UnityEngine.Texture2D[] texturesUnloadWhenDestory;
-    public global::MenuTitleBar titleBar;
-    public global::ViewIndex viewIdentifier;
-    public global::ViewIndex viewIndex;
-    public virtual void BackPressed() { throw null; }
-    public virtual void LeftPressed() { throw null; }
-    public virtual float OnEnter() { throw null; }
-    public virtual void OnEnterDidFinish() { throw null; }
-    public virtual float OnExit() { throw null; }
-    public virtual void OnExitDidFinish() { throw null; }
-    public virtual void RightPressed() { throw null; }
-    public virtual void Setup(global::View.ViewData data) { throw null; }
-    public virtual void SetupTutorial() { throw null; }
-    public virtual bool ShouldEnterScene() { throw null; }
-    public bool ShouldExitScene() { throw null; }
-    public void SwitchingView() { throw null; }
-    public void WillEnter() { throw null; }
-    public void WillExit() { throw null; }
-    public class ViewData
-    {
-        public ViewData() { }
-        public global::ViewIndex backViewIndex;
-        public T paramObject<T>(string p0) { throw null; }
-        public void setParamObject(string p0, global::PreferenceMenuItem p1) { throw null; }
-    }
-}
-public delegate void VoidDelegateEI(global::EnemyInstance p0);
-public class VoidDelegateRefFloatPI
-{
-    public VoidDelegateRefFloatPI() { }
-}
-public class WebView
-{
-    public WebView() { }
-    public static void Close() { throw null; }
-    public static bool isShowing() { throw null; }
 }
 public class WorldMap_Bduck
 {
@@ -2950,82 +1393,4 @@ public class WorldMapZoneButton
     public global::Zone zone;
     public void CleanEvents() { throw null; }
     public void CleanFingerUp() { throw null; }
-}
-namespace Native
-{
-    public class AdsManager
-    {
-        public AdsManager() { }
-        public static void HideAds() { throw null; }
-    }
-    public class Input
-    {
-        public Input() { }
-        public static global::System.Action onBackPressed;
-    }
-}
-namespace ResourcesManager
-{
-    public class DLCManager
-    {
-        public DLCManager() { }
-        public static void CheckForUpdates() { throw null; }
-    }
-    public class PatchManager
-    {
-        public PatchManager() { }
-        public static global::System.Action onFinish;
-        public static global::ResourcesManager.PatchManager.Status status;
-        public static void Start(global::System.Action p0) { throw null; }
-        public static void SwitchMode(global::ResourcesManager.PatchManager.Mode p0) { throw null; }
-        public enum Mode
-        {
-            NORMAL,
-        }
-        public enum Status
-        {
-            IDLE,
-            FAILED,
-            BEGIN,
-            WAITING,
-            PROGRESSING,
-            DONE,
-        }
-    }
-    public class PrefabLoader
-    {
-        public PrefabLoader() { }
-        public static T Load<T>(global::ResourcesManager.PrefabLoader.ID p0, global::UnityEngine.Transform p1) { throw null; }
-        public static T Load<T>(global::ResourcesManager.PrefabLoader.ID p0) { throw null; }
-        public enum ID
-        {
-            DrawcardAdsDialog_Prefab,
-            SimplePopUpDialog_WithObject_Prefab,
-            SuggestTeam_Prefab,
-            SuggestTeamDesc_Prefab,
-            SimplePopUpDialog_Prefab,
-            CardViewBase_Prefab,
-            CardView_Prefab,
-            CardGetAnimation_Prefab,
-            CardChangedAnimation_Prefab,
-            CardViewRareStar_Prefab,
-            CardNewAnimation_Prefab,
-            EvolutionAnimation_Prefab,
-            AdsBanner_Prefab,
-            IMPlatformIcon_Prefab,
-            LuckyDrawTen_Prefab,
-            GameResult_Prefab,
-            BetterRanking_Prefab,
-            WorldMapReward_Prefab,
-            WorldMapFixedTimeReward_Prefab,
-            WorldMapBottle_Prefab,
-            DialogShareTA_Prefab,
-        }
-    }
-    public class TextureLoader
-    {
-        public TextureLoader() { }
-        public static global::UnityEngine.Texture2D Load(global::Card p0) { throw null; }
-        public static void Reset() { throw null; }
-    }
 }
