@@ -39,11 +39,7 @@ public class FixedShapeEA : BossRuleEA
 			return;
 		bool[] cell = new bool[Puzzle.numOfPuzzleGem];
 		for (int i = 0; i < numEaten; i++)
-		{
-			int index = System.Array.IndexOf(Puzzle.protectedInstance.puzzleGems, eatenGem[i]);
-			if (index >= 0)
-				cell[index] = true;
-		}
+			cell[eatenGem[i].index] = true;
 		for (int start = 0; start < cell.Length; start++)
 		{
 			bool all = true;

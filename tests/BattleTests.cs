@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // Battles entered through Core.GamePlayEnter on floors of the data, played with scripted finger paths on the board.
-public class BattleTests
+public partial class BattleTests
 {
 	static BattleTests()
 	{
