@@ -151,11 +151,6 @@ public class BlockEnemeyAttributePlayerStatus : global::Status
     public BlockEnemeyAttributePlayerStatus(int[] p0, ref int p1) { }
     public BlockEnemeyAttributePlayerStatus() { }
 }
-public class BootLoader
-{
-    public BootLoader() { }
-    public static bool missionCompleted;
-}
 public class BreakRecordAnimation : global::UnityEngine.MonoBehaviour
 {
     public BreakRecordAnimation() { }
@@ -678,12 +673,6 @@ public class InstantKill : global::ActiveSkill
     public InstantKill(float p0) { }
     public InstantKill() { }
 }
-public class Landing_TouchScreenToStartView
-{
-    public Landing_TouchScreenToStartView() { }
-    public static global::System.Action onStandBy;
-    public static void StartWithRegister(global::System.Action p0) { throw null; }
-}
 public class LessBloodMoreAttack : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -699,11 +688,6 @@ public class LevelupAnimation : global::UnityEngine.MonoBehaviour
 {
     public LevelupAnimation() { }
     public void PlayStep1(global::System.Action p0, string p1, string p2) { throw null; }
-}
-public class LootType
-{
-    public LootType() { }
-    public static global::Loot.Type NORMAL;
 }
 public class LowerGodFinger : global::ActiveSkill
 {
@@ -999,11 +983,6 @@ public class RemoveFreezeSkill : global::ActiveSkill
     public RemoveFreezeSkill() { }
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
 }
-public class RentalCardManager
-{
-    public RentalCardManager() { }
-    public static global::System.Collections.Generic.List<global::CardIcon> rentalCardList;
-}
 public class ReturnAttackAndHpOverPercentNoDie : global::ActiveSkill
 {
     public override void Activate(global::PlayerMonsterInstance playerMonster) { throw null; }
@@ -1162,13 +1141,6 @@ public class SO_ReduceCDEachRound : global::SkillOutcome
 {
     public SO_ReduceCDEachRound(int p0, global::PlayerMonsterGetType p1, int[] p2) { }
     public SO_ReduceCDEachRound() { }
-}
-public class SocialPlatformManager
-{
-    public SocialPlatformManager() { }
-    public static string ImageCachePath;
-    public static global::SocialPlatformManager GetInstance() { throw null; }
-    public dynamic GetUserInfoByUid(int p0) { throw null; }
 }
 public enum SortType
 {
