@@ -78,15 +78,17 @@ public partial class BattleTests : IDisposable
 		Assert.Empty(Engine.errors);
 	}
 
-	// The fire enemy turns from dark to light after a round (entry 7); the wood enemy's retribution (entry 17) is
-	// blocked and the team takes nothing back for its hit. The turn and the trait the battle gives an enemy that
-	// stays after defeat come back with a restored save.
+	// The fire enemy turns from dark to light after a round (entry 7) and carries a poison (skill 46) for three
+	// rounds; the wood enemy's retribution (entry 17) is blocked, so the team takes nothing back for its hit. The
+	// turn, the poison's rounds left and the trait the battle gives an enemy that stays after defeat come back
+	// with a restored save.
 	[Fact]
 	public void BossStateRestored()
 	{
 		EnterWithBosses(7, 17);
 		EnemyAttribute.AddBlockEnemeyAttributeType(EnemyAttributeType.retribute);
 		EnemyInstance fireEnemy = Labyrinth.BattleZoneEnemy[0], woodEnemy = Labyrinth.BattleZoneEnemy[1];
+		fireEnemy.AddStatus(new PoisonStatus(3, 46, Labyrinth.LevelPlayerMonster[0]));
 		woodEnemy.trait = EnemyTrait.initEnemyTrait[0]();
 		woodEnemy.trait.Activate(woodEnemy);
 		Assert.Equal(Element.ELEMENTS.DARK, fireEnemy.mData.mElement);
@@ -94,9 +96,10 @@ public partial class BattleTests : IDisposable
 		Board((24, 2), (25, 2), (27, 2));
 		Drag(27, 26);
 		Assert.True(woodEnemy.mData.mCurrentHP < woodEnemy.mData.mMaxHP);
-		Assert.Equal((Element.ELEMENTS.LIGHT, hp), (fireEnemy.mData.mElement, PlayerData.mCurrentHP));
+		Assert.Equal((Element.ELEMENTS.LIGHT, hp, 2), (fireEnemy.mData.mElement, PlayerData.mCurrentHP, fireEnemy.GetStatus(46).turnLeft));
 		Resume(Game.runtimeData.gamePlayData);
-		Assert.Equal(Element.ELEMENTS.LIGHT, Labyrinth.BattleZoneEnemy[0].mData.mElement);
+		Assert.True(Engine.RunUntil(() => Labyrinth.BattleZoneEnemy[0].HaveStatus(46), 1));
+		Assert.Equal((Element.ELEMENTS.LIGHT, 2), (Labyrinth.BattleZoneEnemy[0].mData.mElement, Labyrinth.BattleZoneEnemy[0].GetStatus(46).turnLeft));
 		Assert.IsType<WillNotDisappearTrait>(Labyrinth.BattleZoneEnemy[1].trait);
 		Assert.True(Labyrinth.BattleZoneEnemy[1].willNotDisappearAfterDead);
 		Assert.Empty(Engine.errors);
