@@ -117,11 +117,6 @@ public class PartySkill
 {
     public PartySkill() { }
 }
-public class Preferences_ChangeName_View
-{
-    public Preferences_ChangeName_View() { }
-    public static bool autoPopUpKeyboard;
-}
 public class SingleMultiPlayerInstance
 {
     public float averageCombo;
