@@ -33,7 +33,7 @@ public class AddMoveGemTimeAndAttack : PassiveSkill2
 	public override void DeActivate( PlayerMonsterInstance caster )
 	{
 		SkillInstance.performPlayerAttackEvent -= PerformPlayerAttackFunc;
-		SkillInstance.endWholeRoundEvent -= EndWholeRoundFunc;
+		Puzzle.RemoveChangePuzzleTimeFunc( EndWholeRoundFunc );
 
 		AlreadyHaveThisGroupID( false );
 	}
