@@ -12,14 +12,6 @@ public class LastPartsTests
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "last-parts-tests"));
 	}
 
-	// A battle still going is left, so that its skills and the race end with it.
-	static void Leave()
-	{
-		if (Game.runtimeData.inGamePlay)
-			RestoreGameplay.End(false, true, false);
-		Engine.RunUntil(() => !Game.runtimeData.inGamePlay, 5);
-	}
-
 	static readonly (int, int)[] bigCombos = { (12, 6), (13, 6), (14, 6), (18, 1), (19, 1), (20, 1), (24, 2), (25, 2), (26, 2) };
 
 	static string BoardElements() => string.Concat(Puzzle.instance.puzzleGems.Select(g => g.element));
@@ -126,7 +118,7 @@ public class LastPartsTests
 		finally
 		{
 			GameplayMultiPlayData.instance = null;
-			Leave();
+			BattleTests.Leave();
 		}
 	}
 }
