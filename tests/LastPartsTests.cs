@@ -20,6 +20,7 @@ public class LastPartsTests
 	public void NewPlayersTutorial()
 	{
 		using (StartTests.Start())
+		try
 		{
 			// A new player of a tutorial build: the sign-in leads straight to the world map, whose first step points at the story tower.
 			Game.tutorialMode = true;
@@ -75,6 +76,12 @@ public class LastPartsTests
 			StartTests.Until(() => GameObject.Find("PopUpDialog")?.transform.Find("Message").GetComponent<TextMesh>().text == Locale.t("TUTORIAL_TC_7"));
 			Assert.Equal(TutorialController.Step.PHASE2_SELECT_TOWER, TutorialController.currentStep);
 			Assert.Empty(Engine.errors);
+		}
+		finally
+		{
+			Game.tutorialMode = false;
+			TutorialController.currentStep = 0;
+			BattleTests.Leave();
 		}
 	}
 

@@ -34,6 +34,7 @@ public class StartTests : IDisposable
 		Landing_TouchScreenToStartView.onStandBy = null;
 		ViewController.block = ViewController.dialogBlock = false;
 		iTouch.enable = true;
+		RestoreGameplay.isFirstTime = true;
 		Application.LoadLevel("BootLoader");
 		return new Run(server);
 	}
