@@ -163,6 +163,15 @@ public class Game
 		{
 			Watchdog.LogWarning("Tapjoy connect failed: " + message);
 		}
+
+		// The device may end a paused game: a battle going on is written to storage.
+		void OnApplicationPause(bool pause)
+		{
+			if (pause && runtimeData.inGamePlay)
+			{
+				GameStateManager.Flush(false);
+			}
+		}
 	}
 
 	// A hidden object that lives across scenes runs the game's own routines.
@@ -423,11 +432,15 @@ public class Game
 		Action<GameJSON.Login> done = reply =>
 		{
 			SetSession(reply.data);
-			GameStateManager.Load();
+			bool resume = GameStateManager.Load() && restoreOnResume;
 			Request<GameJSON.DiamondPurshaceOptions>("shop/options", options =>
 			{
 				runtimeData.purchaseOptions = options.data.diamonds.Select(o => new PurchaseOption(o)).ToDictionary(o => o.itemId);
 				onSuccess();
+				if (resume)
+				{
+					hiddenRunner.StartCoroutine(ResumeKeptBattle());
+				}
 			}, null);
 		};
 		object[] parameters = { "type", runtimeData.registrationType, "socialId", runtimeData.registrationSocialUID, "name", runtimeData.registrationSocialName, "openId", OpenId(useLoginData, loginData) };
@@ -439,6 +452,22 @@ public class Game
 		{
 			Request<GameJSON.Login>("user/login", done, null, parameters);
 		}
+	}
+
+	/// <summary>
+	/// A battle kept from a run cut short is entered again once the login has led to the world map.
+	/// </summary>
+	static IEnumerator ResumeKeptBattle()
+	{
+		while (ViewController.currentViewIndex != ViewIndex.WORLDMAP_WORLD_MAP || ViewController.switchFlowStep != ViewController.SwitchFlowStep.STAND_BY)
+		{
+			yield return null;
+		}
+		ViewController.SwitchView(() =>
+		{
+			Core.gamePlayDataReady = true;
+			Core.GamePlayEnter();
+		});
 	}
 
 	/// <summary>

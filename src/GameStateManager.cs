@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -47,6 +48,7 @@ public class GameStateManager
 		Game.restoreOnResume = state.restoreOnResume;
 		data.currentFloor = floor;
 		data.currentStage = floor.stage;
+		data.currentZone = Game.database.zones.Values.First(z => z.stages.Contains(floor.stage));
 		data.currentFloorHash = state.floorHash;
 		data.gamePlayData = state.gamePlayData;
 		data.gamePlayDecreaseCD = state.gamePlayDecreaseCD;

@@ -86,6 +86,48 @@ public class LastPartsTests
 	}
 
 	[Fact]
+	public void InterruptedBattleResumedAtTheNextStart()
+	{
+		using (StartTests.Start())
+		try
+		{
+			StartTests.SignIn("QQ");
+			// The first floor entered as its view enters it: the server's waves and hash, then the battle.
+			Floor floor = Game.database.floors[101];
+			(Game.runtimeData.currentZone, Game.runtimeData.currentStage, Game.runtimeData.currentFloor) = (Game.database.zones[1], floor.stage, floor);
+			Game.EnterCurrentFloor(() => ViewController.SwitchView(() => { Core.gamePlayDataReady = true; Core.GamePlayEnter(); }), null);
+			StartTests.Until(() => Game.runtimeData.inGamePlay && BattleTests.Ready());
+			BattleTests.Board((24, 2), (25, 2), (26, 2));
+			BattleTests.Drag(5, 4);
+			string state = BattleTests.State();
+			// The device sends the game to the background and ends it; started again, the account signs in and its
+			// battle is back as it was.
+			Engine.ApplicationPause(true);
+			StartTests.Boot();
+			StartTests.UntilView(ViewIndex.LANDING_START);
+			StartTests.Tap("TouchToStart");
+			StartTests.Tap("QQ");
+			StartTests.Answer("DIALOG_ACCOUNT_EXISTS_TITLE", 0);
+			StartTests.Answer("DIALOG_24", 0);
+			StartTests.Answer("DIALOG_146", 1);
+			StartTests.Until(() => Game.runtimeData.inGamePlay && BattleTests.Ready());
+			Assert.Equal(state, BattleTests.State());
+			// And it can be finished: won with big combos, the floor is cleared with the server and the kept battle forgotten.
+			for (int round = 0; round < 20 && Game.runtimeData.inGamePlay; round++)
+			{
+				BattleTests.Board(bigCombos);
+				BattleTests.Drag(5, 4);
+			}
+			StartTests.Until(() => Game.runtimeData.clearFloorData != null && !Game.restoreOnResume && !PlayerPrefs.HasKey("GAME_STATE"));
+			Assert.Empty(Engine.errors);
+		}
+		finally
+		{
+			BattleTests.Leave();
+		}
+	}
+
+	[Fact]
 	public void RaceFloorBarsRankAndRestore()
 	{
 		// The local player (uid 0) races two others, whose progress the race reports.

@@ -25,10 +25,18 @@ public class StartTests : IDisposable
 		IDisposable server = Program.Start(port);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "start-tests", Guid.NewGuid().ToString("N")));
 		Environment.SetEnvironmentVariable("TENCENT_APPS_INSTALLED", null);
+		Core.Config.API_Base_URL = "http://127.0.0.1:" + port + "/";
+		Boot();
+		return new Run(server);
+	}
+
+	/// <summary>The program started (again) on this device: what it kept read back, a fresh engine, the first scene loaded.</summary>
+	internal static void Boot()
+	{
 		PlayerPrefs.Reload();
 		Engine.Reset();
-		Core.Config.API_Base_URL = "http://127.0.0.1:" + port + "/";
 		Game.runtimeData = new Game.RuntimeData();
+		Game.restoreOnResume = Game.floorDataReady = false;
 		// Each start's view controller listens to the back key; a fresh start listens once.
 		Native.Input.onBackPressed = null;
 		Landing_TouchScreenToStartView.onStandBy = null;
@@ -36,7 +44,6 @@ public class StartTests : IDisposable
 		iTouch.enable = true;
 		RestoreGameplay.isFirstTime = true;
 		Application.LoadLevel("BootLoader");
-		return new Run(server);
 	}
 
 	sealed class Run : IDisposable

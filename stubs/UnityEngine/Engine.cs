@@ -50,6 +50,13 @@ namespace UnityEngine
 		public static void UnitySendMessage(string objectName, string methodName, string message) =>
 			RunOnMainThread(() => GameObject.Find(objectName)?.SendMessage(methodName, message, SendMessageOptions.DontRequireReceiver));
 
+		/// <summary>The application goes to the background (true) or comes back (false): every active behaviour hears
+		/// OnApplicationPause, as on a device.</summary>
+		public static void ApplicationPause(bool pause)
+		{
+			foreach (var mb in Behaviours().Where(b => b.isActiveAndEnabled && !b.destroyed).ToList()) CallMessage(mb, "OnApplicationPause", pause);
+		}
+
 		// ---- lifecycle ----
 
 		static MethodInfo Method(Type type, string name)
