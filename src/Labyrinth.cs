@@ -208,6 +208,8 @@ public class Labyrinth : MonoBehaviour
 			cards = ((IEnumerable<Card>)Game.runtimeData.user.currentTeam.cards.Values).ToArray();
 		Card helper = Game.runtimeData.currentSelectedHelper != null ? Game.runtimeData.currentSelectedHelper.helperCard : null;
 		PlayerData playerData = new PlayerData(cards, helper, overridePic);
+		// The members of a team being replaced are still on screen, though no longer listed.
+		List<PlayerMonsterInstance> oldTeam = FindObjectsOfType(typeof(PlayerMonsterInstance)).Cast<PlayerMonsterInstance>().OrderBy(pm => pm.arrayIndex).ToList();
 		LevelPlayerMonster.Clear();
 		List<PlayerMonsterData> members = playerData.mTeamMember.Where(m => m != null).ToList();
 		if (playerData.mTeamHelper != null)
@@ -219,6 +221,17 @@ public class Labyrinth : MonoBehaviour
 			pm.Init(members[i], i, members[i] == playerData.mTeamHelper ? 5 : i);
 			LevelPlayerMonster.Add(pm);
 		}
+		// A team swapped in during the battle rises into the places of the old one, which sinks away
+		// (a fused team appears through its own effect instead).
+		if (overridePic == null && oldTeam.Count > 0)
+			for (int i = 0; i < Mathf.Max(oldTeam.Count, LevelPlayerMonster.Count); i++)
+			{
+				Transform oldFace = i < oldTeam.Count ? oldTeam[i].myT : null, newFace = i < LevelPlayerMonster.Count ? LevelPlayerMonster[i].myT : null;
+				Vector3 place = (newFace ?? oldFace).position;
+				oldFaceVirtual3DObj.Add(oldFace);
+				newFaceVirtual3DObj.Add(newFace);
+				new ChangeTeamAnimation(oldFace, newFace, place - new Vector3(0, 0.8f, 0), place + new Vector3(0, 0, 20), 0.1f * i);
+			}
 		playerLeader = LevelPlayerMonster.Count > 0 && playerData.mTeamMember[0] != null ? LevelPlayerMonster[0] : null;
 		playerHelper = playerData.mTeamHelper != null ? LevelPlayerMonster[LevelPlayerMonster.Count - 1] : null;
 		PlayerData.InitMaxHP();
@@ -705,7 +718,11 @@ public class Labyrinth : MonoBehaviour
 		Transform face = DrawGUIEnemy(enemy.monsterId, ref w, ref h, 1f);
 		face.position = new Vector3(e.centerX * GUILibObject.width, -e.centerY * GUILibObject.height, GUILib.getLayerZPos(GUIDepthLayer.monsterFace));
 		face.gameObject.AddComponent<BoxCollider>();
-		face.gameObject.AddComponent<Button>().onTap = () => LockTarget(e);
+		Button button = face.gameObject.AddComponent<Button>();
+		button.onTap = () => LockTarget(e);
+		// Held, the face tells the enemy's name, element, defence and attribute.
+		button.enableLongTap = true;
+		button.onLongTap = () => EnemyAttributeDescription.Display(e);
 		e.ReInit(data, face, x);
 		e.predictHP = data.mCurrentHP;
 		data.primaryElement = data.mElement;

@@ -150,11 +150,11 @@ public partial class BattleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// The battle's state as saved: board, team HP, enemies' whole HP and countdowns, statuses and skill cooldowns.
+	// The battle's state as saved: board, team HP, the standing enemies' whole HP and countdowns, statuses and skill cooldowns.
 	internal static string State()
 	{
 		return string.Join(",", Puzzle.instance.puzzleGems.Select(g => g.element * 10 + g.gemLv)) + " hp " + PlayerData.mCurrentHP
-			+ " enemies " + string.Join(" ", Labyrinth.BattleZoneEnemy.Select(e => (int)e.mData.mCurrentHP + "/" + e.mData.mReadyRound))
+			+ " enemies " + string.Join(" ", Labyrinth.BattleZoneEnemy.Where(e => !e.isDead).Select(e => (int)e.mData.mCurrentHP + "/" + e.mData.mReadyRound))
 			+ " status " + string.Join(" ", Labyrinth.status.Take(Labyrinth.statusCounter).Select(s => s.id + "/" + s.turnLeft))
 			+ " cd " + string.Join(" ", Labyrinth.LevelPlayerMonster.Select(m => m.mData.currentActiveSkillRound));
 	}

@@ -128,6 +128,61 @@ public class LastPartsTests
 	}
 
 	[Fact]
+	public void BattlePiecesJoined()
+	{
+		try
+		{
+			// Held down, the boss's face brings up its description; the finger lifted, it goes.
+			BattleTests.Enter(102, 1, 4, 1, 7, 10, 13);
+			while (Game.runtimeData.currentWaveIndex == 0)
+			{
+				BattleTests.Board(bigCombos);
+				BattleTests.Drag(5, 4);
+			}
+			StartTests.Answer("The sea dragon wakes.", 0);
+			Input.touches = new[] { new Touch { phase = TouchPhase.Stationary } };
+			Labyrinth.BattleZoneEnemy[0].monsterFaceT.SendMessage("OnLongTap");
+			Func<string> shown = () => string.Join("|", UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Where(t => t.renderer != null && t.renderer.enabled).Select(t => t.text));
+			Engine.RunUntil(() => false, 0.5f);
+			Assert.Contains("|Sea Dragon|" + Locale.t("LABEL_447") + ": 80|", shown());
+			Input.touches = new[] { new Touch { phase = TouchPhase.Ended } };
+			Engine.Step(1 / 30f);
+			Input.touches = new Touch[0];
+			Engine.RunUntil(() => false, 0.5f);
+			Assert.DoesNotContain("Sea Dragon", shown());
+
+			// A team swapped in rises into the old one's places, which sinks away.
+			PlayerMonsterInstance[] oldTeam = Labyrinth.LevelPlayerMonster.ToArray();
+			Vector3 leaderPlace = oldTeam[0].myT.position;
+			SkillInstance.ClearAllSkills();
+			SkillInstance.ReInitSkills(new[] { new Card(2, 10), new Card(5, 10) });
+			Engine.RunUntil(() => false, 0.5f);
+			Assert.True(Labyrinth.LevelPlayerMonster[0].myT.position.y < leaderPlace.y && oldTeam[0] != null);
+			Engine.RunUntil(() => false, 1.5f);
+			Assert.True(oldTeam.All(pm => pm == null) && Labyrinth.LevelPlayerMonster[0].myT.position == leaderPlace);
+			Assert.Equal(new[] { 2, 5 }, Labyrinth.LevelPlayerMonster.Select(pm => pm.mData.mData.monsterId));
+
+			// The Sea Dragon fuses with the Water Knight (the combined skill of the data): the cut-in of the monsters
+			// plays, the team is rebuilt with the new monster, whose icon the cut-in's energy lights.
+			BattleTests.Enter(101, 1, 3, 2, 4, 7);
+			PlayerMonsterInstance dragon = Labyrinth.LevelPlayerMonster[0], knight = Labyrinth.LevelPlayerMonster[1];
+			dragon.activeSkill = new MonstersIntegrationAS(0, 21);
+			dragon.mData.currentActiveSkillRound = 0;
+			dragon.SendMessage("OnTap");
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(CutInGroup)).Length == 5, 1));
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType(typeof(CutInChangeToIconEffect)) != null, 10));
+			Assert.True(Engine.RunUntil(() => dragon == null && knight == null && MixMonstersAnimation.instance == null, 5));
+			Assert.Equal(new[] { 3, 4, 7 }, Labyrinth.LevelPlayerMonster.Select(pm => pm.mData.mData.monsterId));
+			Assert.True(Labyrinth.LevelPlayerMonster.All(pm => pm.playerMonsterR.enabled) && GUILibObject._enableGUIButtonCounter >= 0);
+			Assert.Empty(Engine.errors);
+		}
+		finally
+		{
+			BattleTests.Leave();
+		}
+	}
+
+	[Fact]
 	public void RaceFloorBarsRankAndRestore()
 	{
 		// The local player (uid 0) races two others, whose progress the race reports.
