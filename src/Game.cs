@@ -446,6 +446,8 @@ public class Game
 		object[] parameters = { "type", runtimeData.registrationType, "socialId", runtimeData.registrationSocialUID, "name", runtimeData.registrationSocialName, "openId", OpenId(useLoginData, loginData) };
 		if (string.IsNullOrEmpty(UniqueKey))
 		{
+			// A tutorial build (the setting GAME_TUTORIAL) takes each new account through the tutorial.
+			tutorialMode = Environment.GetEnvironmentVariable("GAME_TUTORIAL") == "1";
 			Request<GameJSON.Register>("user/register", done, null, parameters);
 		}
 		else

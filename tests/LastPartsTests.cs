@@ -23,8 +23,7 @@ public class LastPartsTests
 		try
 		{
 			// A new player of a tutorial build: the sign-in leads straight to the world map, whose first step points at the story tower.
-			Game.tutorialMode = true;
-			TutorialController.currentStep = TutorialController.Step.PHASE1_SELECT_TOWER;
+			Environment.SetEnvironmentVariable("GAME_TUTORIAL", "1");
 			StartTests.UntilView(ViewIndex.LANDING_START);
 			StartTests.Tap("TouchToStart");
 			StartTests.Tap("QQ");
@@ -79,6 +78,7 @@ public class LastPartsTests
 		}
 		finally
 		{
+			Environment.SetEnvironmentVariable("GAME_TUTORIAL", null);
 			Game.tutorialMode = false;
 			TutorialController.currentStep = 0;
 			BattleTests.Leave();
