@@ -21,36 +21,14 @@ public class ActiveSkillTests
 	// The team's skills are these entries with this cooldown; the enemies get HP to outlast every skill.
 	static void Enter(int cooldown, params int[] skills)
 	{
-		if (Game.runtimeData != null && Game.runtimeData.inGamePlay)
-		{
-			RestoreGameplay.End(false, true, false);
-			Engine.RunUntil(() => !Game.runtimeData.inGamePlay, 5);
-		}
-		Engine.Reset();
 		// A fresh saved-data folder: no battle saved by an earlier test is restored.
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "active-skill-tests", Guid.NewGuid().ToString("N")));
 		PlayerPrefs.Reload();
-		RestoreGameplay.isFirstTime = true;
-		Game.restoreOnResume = false;
-		Game.floorDataReady = true;
-		Floor floor = Game.database.floors[101];
-		Game.runtimeData = new Game.RuntimeData { user = new User(), currentZone = Game.database.zones[1], currentStage = floor.stage, currentFloor = floor, currentFloorHash = "hash-101" };
-		for (int i = 0; i < skills.Length; i++)
-			Game.runtimeData.user.currentTeam.cards[i] = new Card(new[] { 4, 1, 7, 10, 13 }[i], 10)
-			{
-				leaderSkill = new LeaderSkill(0),
-				normalSkill = new NormalSkill(new[] { skills[i].ToString(), cooldown.ToString(), cooldown.ToString(), "1" })
-			};
-		var go = new GameObject("Core");
-		go.SetActive(false);
-		var core = go.AddComponent<Core>();
-		core.viewController = go.AddComponent<ViewController>();
-		core.menulayer = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Global/MenuLayer"))).GetComponent<MenuLayer>();
-		core.importGlobalPrefab = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Global/GlobalPrefab"))).GetComponent<GlobalPrefab>();
-		go.SetActive(true);
-		Engine.Step(1 / 30f);
-		Core.gamePlayDataReady = true;
-		Core.GamePlayEnter();
+		BattleTests.Enter(101, 1, null, skills.Select((skill, i) => new Card(new[] { 4, 1, 7, 10, 13 }[i], 10)
+		{
+			leaderSkill = new LeaderSkill(0),
+			normalSkill = new NormalSkill(new[] { skill.ToString(), cooldown.ToString(), cooldown.ToString(), "1" })
+		}).ToArray());
 		Assert.True(Engine.RunUntil(Ready, 20));
 		Engine.RunUntil(() => false, 0.5f);
 		foreach (EnemyInstance e in Enemies())
