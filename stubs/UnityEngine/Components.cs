@@ -31,9 +31,6 @@ namespace UnityEngine
 			set { shared = value; instanced = true; }
 		}
 		public Material[] materials { get => new[] { material }; set => material = value.FirstOrDefault(); }
-		public Material[] sharedMaterials { get => new[] { shared }; set => sharedMaterial = value.FirstOrDefault(); }
-		public int sortingOrder;
-		public bool isVisible => enabled && gameObject.activeInHierarchy;
 
 		public Bounds bounds
 		{
@@ -97,8 +94,6 @@ namespace UnityEngine
 	{
 		public float orthographicSize = 5, fieldOfView = 60, depth, nearClipPlane = 0.3f, farClipPlane = 1000;
 		public bool orthographic = true;
-		public int cullingMask = -1;
-		public Color backgroundColor;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public float far { get => farClipPlane; set => farClipPlane = value; }
 		public float aspect => (float)Screen.width / Screen.height;
@@ -128,7 +123,6 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public bool playAutomatically = true;
 		public string clip = "Default";
 		public bool isPlaying => states.Values.Any(s => s.enabled);
 		public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState { name = name };
@@ -136,7 +130,6 @@ namespace UnityEngine
 		public bool Play(string name) { foreach (var s in states.Values) s.enabled = false; var st = this[name]; st.enabled = true; st.time = 0; return true; }
 		public void Stop() { foreach (var s in states.Values) s.enabled = false; }
 		public void Stop(string name) => this[name].enabled = false;
-		public bool IsPlaying(string name) => states.TryGetValue(name, out var s) && s.enabled;
 	}
 
 	public class ParticleSystem : Component
@@ -149,7 +142,6 @@ namespace UnityEngine
 		public void Stop() => isPlaying = false;
 		public void Pause() => isPlaying = false;
 		public void Clear() => particleCount = 0;
-		public void Emit(int count) => particleCount += count;
 	}
 
 	public struct Particle
@@ -161,10 +153,8 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true;
 		public Particle[] particles = new Particle[0];
 		public int particleCount => particles.Length;
-		public void ClearParticles() => particles = new Particle[0];
 	}
 
 	public class TextMesh : Component
@@ -197,7 +187,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
 		public Shader shader;
-		public int renderQueue;
 		public Material(Shader shader) { this.shader = shader; name = shader?.name; }
 		public Material(Material source)
 		{
@@ -212,7 +201,6 @@ namespace UnityEngine
 		public Vector2 mainTextureScale { get => Get("_MainTex_Scale", Vector2.one); set => props["_MainTex_Scale"] = value; }
 
 		T Get<T>(string key, T fallback) => props.TryGetValue(key, out var v) ? (T)v : fallback;
-		public bool HasProperty(string name) => props.ContainsKey(name);
 		public Color GetColor(string name) => Get(name, Color.white);
 		public void SetColor(string name, Color c) => props[name] = c;
 		public float GetFloat(string name) => Get(name, 0f);
@@ -221,15 +209,12 @@ namespace UnityEngine
 		public void SetTexture(string name, Texture t) => props[name] = t;
 		public Vector2 GetTextureOffset(string name) => Get(name + "_Offset", Vector2.zero);
 		public void SetTextureOffset(string name, Vector2 offset) => props[name + "_Offset"] = offset;
-		public void SetTextureScale(string name, Vector2 scale) => props[name + "_Scale"] = scale;
 		public void SetMatrix(string name, Matrix4x4 m) => props[name] = m;
-		public void SetVector(string name, Vector4 v) => props[name] = v;
 	}
 
 	public class Texture : Object
 	{
 		public int width, height;
-		public int anisoLevel;
 	}
 
 	public class Texture2D : Texture
@@ -247,8 +232,6 @@ namespace UnityEngine
 
 		public Color GetPixel(int x, int y) => pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
-		public Color[] GetPixels() => (Color[])pixels.Clone();
-		public void SetPixels(Color[] colors) => pixels = (Color[])colors.Clone();
 		public void Apply() { }
 		public void Resize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; }
 

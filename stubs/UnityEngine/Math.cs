@@ -48,7 +48,6 @@ namespace UnityEngine
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDelta)
@@ -68,12 +67,6 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Vector3 v && x == v.x && y == v.y && z == v.z;
 		public override int GetHashCode() => HashCode.Combine(x, y, z);
 		public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
-	}
-
-	public struct Vector4
-	{
-		public float x, y, z, w;
-		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 	}
 
 	public struct Quaternion
@@ -116,23 +109,6 @@ namespace UnityEngine
 			float yaw = Mathf.Atan2(f.x, f.z) * Mathf.Rad2Deg;
 			float pitch = -Mathf.Asin(Mathf.Clamp(f.y, -1, 1)) * Mathf.Rad2Deg;
 			return Euler(pitch, yaw, 0);
-		}
-
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-			if (dot < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); dot = -dot; }
-			float wa = 1 - t, wb = t;
-			if (dot < 0.9995f)
-			{
-				float th = Mathf.Acos(dot), s = Mathf.Sin(th);
-				wa = Mathf.Sin((1 - t) * th) / s;
-				wb = Mathf.Sin(t * th) / s;
-			}
-			var q = new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-			float m = Mathf.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
@@ -193,12 +169,6 @@ namespace UnityEngine
 	{
 		public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
 		public static Matrix4x4 identity => new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
-		public static Matrix4x4 TRS(Vector3 t, Quaternion q, Vector3 s)
-		{
-			Vector3 c0 = q * new Vector3(s.x, 0, 0), c1 = q * new Vector3(0, s.y, 0), c2 = q * new Vector3(0, 0, s.z);
-			return new Matrix4x4 { m00 = c0.x, m10 = c0.y, m20 = c0.z, m01 = c1.x, m11 = c1.y, m21 = c1.z, m02 = c2.x, m12 = c2.y, m22 = c2.z, m03 = t.x, m13 = t.y, m23 = t.z, m33 = 1 };
-		}
-		public Vector3 MultiplyPoint(Vector3 p) => new Vector3(m00 * p.x + m01 * p.y + m02 * p.z + m03, m10 * p.x + m11 * p.y + m12 * p.z + m13, m20 * p.x + m21 * p.y + m22 * p.z + m23);
 	}
 
 	public struct Bounds

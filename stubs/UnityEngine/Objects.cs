@@ -25,7 +25,6 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Object x ? this == x : o == null && IsNull(this);
 		public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 		public override string ToString() => name + " (" + GetType().Name + ")";
-		public int GetInstanceID() => GetHashCode();
 
 		public static void Destroy(Object obj) => Engine.Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
@@ -80,10 +79,6 @@ namespace UnityEngine
 			bool was = activeInHierarchy;
 			activeSelfValue = value;
 			if (was != activeInHierarchy) Engine.ActivationChanged(this, !was);
-		}
-		public void SetActiveRecursively(bool value)
-		{
-			foreach (Transform t in transform.GetComponentsInChildren<Transform>(true)) t.gameObject.SetActive(value);
 		}
 
 		internal void Attach(Component c)
@@ -141,7 +136,6 @@ namespace UnityEngine
 			}
 			return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) => Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 	}
 
 	public class Component : Object
@@ -232,7 +226,6 @@ namespace UnityEngine
 			Vector3 v = Quaternion.Inverse(localRot) * (p - localPos);
 			return new Vector3(Div(v.x, localScl.x), Div(v.y, localScl.y), Div(v.z, localScl.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
 		public void Translate(Vector3 v) => Translate(v, Space.Self);
 		public void Translate(Vector3 v, Space relativeTo) => position += relativeTo == Space.Self ? rotation * v : v;
@@ -251,7 +244,6 @@ namespace UnityEngine
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-		public void DetachChildren() { foreach (var c in children.ToList()) c.parent = null; }
 		public bool IsChildOf(Transform t) => this == t || (parentT != null && parentT.IsChildOf(t));
 
 		public Transform Find(string path)
@@ -264,7 +256,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) => Find(path);
 
 		internal IEnumerable<Transform> SelfAndDescendants()
 		{
@@ -322,13 +313,11 @@ namespace UnityEngine
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal readonly List<Engine.Invocation> invocations = new List<Engine.Invocation>();
 
-		public static void print(object message) => Debug.Log(message);
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 		public Coroutine StartCoroutine(string methodName, object value) =>
 			Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName, value), methodName);
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 		public void StopCoroutine(string methodName) { foreach (var c in coroutines.Where(c => c.methodName == methodName)) c.done = true; }
 		public void StopCoroutine(IEnumerator routine) { foreach (var c in coroutines.Where(c => c.stack.Contains(routine))) c.done = true; }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
@@ -338,6 +327,5 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => invocations.Add(new Engine.Invocation { method = methodName, at = Time.time + time, repeat = repeatRate });
 		public void CancelInvoke() => invocations.Clear();
 		public void CancelInvoke(string methodName) => invocations.RemoveAll(i => i.method == methodName);
-		public bool IsInvoking(string methodName) => invocations.Any(i => i.method == methodName);
 	}
 }

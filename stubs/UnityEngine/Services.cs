@@ -30,17 +30,13 @@ namespace UnityEngine
 		public static string persistentDataPath => Directory.CreateDirectory(Setting("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-data"))).FullName;
 		public static string temporaryCachePath => Directory.CreateDirectory(Path.Combine(persistentDataPath, "cache")).FullName;
 		public static RuntimePlatform platform => RuntimePlatform.Android;
-		public static bool isEditor => false;
 		public static string loadedLevelName { get; private set; } = "";
-		public static bool isLoadingLevel => Engine.pendingLevel != null;
 		static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 
 		/// <summary>The last URL the game asked the device to open.</summary>
 		public static string lastOpenedURL;
 
 		public static void LoadLevel(string name) => Queue(name, false);
-		public static void LoadLevelAdditive(string name) => Queue(name, true);
-		public static AsyncOperation LoadLevelAsync(string name) => Queue(name, false);
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) => Queue(name, true);
 
 		// Like the engine, a level loads at the end of the current frame.
@@ -248,15 +244,12 @@ namespace UnityEngine
 		static string Get(string key, char kind) => Values.TryGetValue(key, out var v) && v[0] == kind ? v.Substring(2) : null;
 		static void Set(string key, char kind, string value) { Values[key] = kind + ":" + value; Save(); }
 
-		public static int GetInt(string key, int defaultValue = 0) => Get(key, 'i') is string s ? int.Parse(s) : defaultValue;
 		public static float GetFloat(string key, float defaultValue = 0) => Get(key, 'f') is string s ? float.Parse(s, System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
-		public static void SetInt(string key, int value) => Set(key, 'i', value.ToString());
 		public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
 		public static void SetString(string key, string value) => Set(key, 's', value);
 		public static bool HasKey(string key) => Values.ContainsKey(key);
 		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save() => System.IO.File.WriteAllText(File, JsonSerializer.Serialize(Values));
 
 		/// <summary>Forgets what was read, so that the file is read again (a new start of the program).</summary>
@@ -268,8 +261,6 @@ namespace UnityEngine
 		static int[] Size => (Environment.GetEnvironmentVariable("UNITY_SCREEN") ?? "640x960").Split('x').Select(int.Parse).ToArray();
 		public static int width => Size[0];
 		public static int height => Size[1];
-		public static float dpi => 326;
-		public static bool fullScreen;
 	}
 
 	public static class Debug
@@ -277,7 +268,6 @@ namespace UnityEngine
 		public static void Log(object message) => Console.WriteLine(message);
 		public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
 		public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-		public static void LogException(Exception e) => LogError(e);
 	}
 
 	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
@@ -295,11 +285,8 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 		public static Touch[] touches = new Touch[0];
 		public static int touchCount => touches.Length;
-		public static Vector3 mousePosition;
-		public static bool multiTouchEnabled = true;
 		public static Touch GetTouch(int index) => touches[index];
 		public static bool GetKeyDown(KeyCode key) => pressed.Contains(key);
-		public static bool GetKey(KeyCode key) => pressed.Contains(key);
 
 		/// <summary>The device's part: a key pressed during the next frame.</summary>
 		public static void PressKey(KeyCode key) => pressed.Add(key);
