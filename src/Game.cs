@@ -274,6 +274,10 @@ public class Game
 				OverrideTeam(user);
 			}
 			runtimeData.user = user;
+			if (MenuLayer.isShownUI)
+			{
+				MenuLayer.WalkInHeader();
+			}
 		}
 	}
 

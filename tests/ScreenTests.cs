@@ -95,6 +95,8 @@ public class ScreenTests : IDisposable
 		Assert.Equal("Gold +3000", GameObject.Find("Cutscene").GetComponent<TextMesh>().text);
 		Idle(ViewIndex.SOCIAL_REWARD);
 		Assert.Equal(user.coin + 3000, Game.runtimeData.user.coin);
+		// The header shows the user as the server last sent it.
+		Assert.Equal((user.coin + 3000).ToString(), MenuLayer.GetHeader().gold_TM.text);
 
 		// Claim-all: no coins are left; the diamonds are claimed together.
 		Tap("ListButton");
@@ -106,6 +108,7 @@ public class ScreenTests : IDisposable
 		Assert.True(Engine.RunUntil(() => GameObject.Find("Cutscene") != null, 5f));
 		Idle(ViewIndex.SOCIAL_REWARD);
 		Assert.Equal(user.diamond - 1 + 5, Game.runtimeData.user.diamond);
+		Assert.Equal((user.diamond - 1 + 5).ToString(), MenuLayer.GetHeader().diamond_TM.text);
 		Tap("BackButton");
 		Idle(ViewIndex.QUEST_MENU);
 		Assert.Empty(Engine.errors);
