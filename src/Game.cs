@@ -82,6 +82,7 @@ public class Game
 	static DateTime lastDailyUpdate;
 	static GameObject waitingIndicator;
 	static Runner runner;
+	static ViewIndex shownView;
 	static readonly Action<int, string> LogOnly = (code, error) => Watchdog.LogWarning(error);
 
 	// The dungeon layout of the battle in progress.
@@ -164,6 +165,15 @@ public class Game
 			Watchdog.LogWarning("Tapjoy connect failed: " + message);
 		}
 
+		// The last view on screen, where the OK of a server error returns when no view is left.
+		void Update()
+		{
+			if (ViewController.currentViewIndex != ViewIndex.None && ViewController.currentViewIndex != ViewIndex.EMPTY_VIEW)
+			{
+				shownView = ViewController.currentViewIndex;
+			}
+		}
+
 		// The device may end a paused game: a battle going on is written to storage.
 		void OnApplicationPause(bool pause)
 		{
@@ -232,7 +242,13 @@ public class Game
 		NetworkCompleted();
 		DialogBuilder dialog = new DialogBuilder();
 		dialog.SetMessage(error);
-		dialog.AddButton(Locale.t("LABEL_OK"), null);
+		dialog.AddButton(Locale.t("LABEL_OK"), () =>
+		{
+			if (ViewController.currentViewIndex == ViewIndex.None)
+			{
+				ViewController.SwitchView(shownView);
+			}
+		});
 		dialog.Show();
 	}
 

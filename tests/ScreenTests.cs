@@ -98,6 +98,13 @@ public class ScreenTests : IDisposable
 		// The header shows the user as the server last sent it.
 		Assert.Equal((user.coin + 3000).ToString(), MenuLayer.GetHeader().gold_TM.text);
 
+		// Claimed again, it is refused with the server's message; its OK leads back to the list.
+		tapRow("Welcome coins");
+		Tap("DialogButton0");
+		Assert.True(Engine.RunUntil(() => Dialog() == "|This reward has already been claimed.", 5f));
+		Tap("DialogButton0");
+		Idle(ViewIndex.SOCIAL_REWARD);
+
 		// Claim-all: no coins are left; the diamonds are claimed together.
 		Tap("ListButton");
 		Tap("SortOption1");
