@@ -2,8 +2,9 @@
 // (com.tencent.tmgp.zentatix.tos.GameActivity), reached through AndroidJavaClass.CallStatic. Like the activity it
 // answers by UnitySendMessage to the "TencentManager" object, with '|'-separated URL-escaped fields.
 // Sign-in is local: the identity comes from the setting TENCENT_OPENID (default "player1"); QQ and WeChat count
-// as installed unless TENCENT_APPS_INSTALLED lists otherwise (e.g. "qq"); app id and key come from TENCENT_APP_ID
-// and TENCENT_APP_KEY. Purchase answers unpaid (result "1") unless a test sets PurchaseResult.
+// as installed unless TENCENT_APPS_INSTALLED lists otherwise (e.g. "qq"), and one not installed refuses the sign-in;
+// app id and key come from TENCENT_APP_ID and TENCENT_APP_KEY. Purchase answers unpaid (result "1") unless a test
+// sets PurchaseResult.
 using System;
 using System.IO;
 using System.Linq;
@@ -28,6 +29,12 @@ public static class GameActivity
 
 	static void SignIn(string type, string state)
 	{
+		// The SDK's flags for an app not installed: QQ 1004, WeChat 2000.
+		if (type != "guest" && Installed(type) != 0)
+		{
+			Send("GetLoginDataCallBack", Pack("", "", "", "", "", "", "", "", type == "qq" ? "1004" : "2000", state));
+			return;
+		}
 		string openId = Setting("TENCENT_OPENID", "player1");
 		login = new[] { openId, Token(), "desktop_m_" + type, Token(), Token(), type == "wechat" ? "wc_actoken" : "kp_actoken", type == "wechat" ? "hy_gameid" : "openid", Setting("TENCENT_CHANNEL", "00000000") };
 		Send("GetLoginDataCallBack", Pack(login.Concat(new[] { "0", state }).ToArray()));
