@@ -105,8 +105,10 @@ public class PlayerMonsterInstance : MonoBehaviour
 			RestoreGameplay.skillUsedPerWave[Labyrinth.protectedData.currentWaveIndex1][_team]++;
 		SkillInstance.UseSkillEvent(skill);
 		skill.Activate(this);
-		foreach (PlayerMonsterInstance pm in casters)
-			pm.StartCooldown();
+		// An on/off skill stays ready, so that the next tap switches it off.
+		if (skill.activeSkillType != 1)
+			foreach (PlayerMonsterInstance pm in casters)
+				pm.StartCooldown();
 		Puzzle.isTempDisableCanNextStep = false;
 		StartCoroutine(EndUseSkill(skill));
 	}

@@ -144,6 +144,19 @@ public class ActiveSkillTests
 	}
 
 	[Fact]
+	public void OnOffSkillSwitchesOffOnceReady()
+	{
+		// 138 with a cooldown of one round: once ready, one tap switches it on and the next off.
+		Enter(1, 138);
+		Round();
+		Tap(0);
+		Assert.Equal(-1500f, HitOf1000());
+		Tap(0);
+		Assert.Equal(-1000f, HitOf1000());
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void CooldownRefusesTheCast()
 	{
 		// 1: hit all enemies, with 5 rounds of cooldown still to run.
