@@ -130,20 +130,23 @@ public class Common
 
 	/// <summary>
 	/// The tutorial's mask: it blocks touches everywhere but the hole (menu coordinates, 640x960
-	/// from the top left), and shows dimmed when dim. A new mask replaces the last;
+	/// from the top left), and shows dimmed when dim. It lies in the menu layer's tutorial mask
+	/// layer, over the views and under the dialogs; a new mask replaces the last;
 	/// MenuLayer.KillTutorMask removes it.
 	/// </summary>
 	public static void CreateGameMenuMask(Rect hole, bool dim = true)
 	{
 		UnityEngine.Object.Destroy(GameObject.Find("GameMenuMask"));
 		GameObject mask = new GameObject("GameMenuMask");
+		mask.transform.parent = MenuLayer.tutorMaskLayer_T;
+		mask.transform.localPosition = Vector3.zero;
 		mask.AddComponent<MeshRenderer>().enabled = dim;
 		Rect[] blocks = { new Rect(0, 0, 640, hole.yMin), new Rect(0, hole.yMax, 640, 960 - hole.yMax), new Rect(0, hole.yMin, hole.xMin, hole.height), new Rect(hole.xMax, hole.yMin, 640 - hole.xMax, hole.height) };
 		foreach (Rect r in blocks.Where(b => b.width > 0 && b.height > 0))
 		{
 			GameObject block = new GameObject("Block");
 			block.transform.parent = mask.transform;
-			block.transform.localPosition = new Vector3(r.center.x - 320, 480 - r.center.y, 0);
+			block.transform.localPosition = new Vector3(r.center.x, -r.center.y, 0);
 			block.AddComponent<BoxCollider>().size = new Vector3(r.width, r.height, 1);
 		}
 	}

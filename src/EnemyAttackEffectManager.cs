@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Each monster's attack effect, made once per monster id.
+/// Each monster's attack effect, made once per monster id; none where the monster has no effect prefab.
 /// </summary>
 public class EnemyAttackEffectManager
 {
@@ -20,7 +20,7 @@ public class EnemyAttackEffectManager
 	{
 		EnemyAttackEffect effect;
 		if (!effects.TryGetValue(monsterId, out effect))
-			effects[monsterId] = effect = new EnemyAttackEffect { path = "EnemyAttackEffect/" + monsterId };
+			effects[monsterId] = effect = Resources.Load("EnemyAttackEffect/" + monsterId) == null ? null : new EnemyAttackEffect { path = "EnemyAttackEffect/" + monsterId };
 		return effect;
 	}
 }

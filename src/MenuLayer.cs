@@ -62,6 +62,7 @@ public class MenuLayer : MonoBehaviour
 
 	public static Transform dialogLayer_T;
 	public static Transform cardViewLayer_T;
+	public static Transform tutorMaskLayer_T;
 	public static bool isShownUI;
 	/// <summary>Set while a battle result is pending, so menu data is not refreshed meanwhile.</summary>
 	public static bool dataUpdateBlock;
@@ -73,6 +74,7 @@ public class MenuLayer : MonoBehaviour
 		_instance = this;
 		dialogLayer_T = dialogLayer;
 		cardViewLayer_T = cardViewLayer;
+		tutorMaskLayer_T = tutorMaskLayer;
 		isShownUI = false;
 		header.gameObject.SetActive(false);
 		footer.gameObject.SetActive(false);

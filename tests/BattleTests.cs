@@ -42,7 +42,7 @@ public partial class BattleTests
 		Engine.Step(1 / 30f);
 		Core.gamePlayDataReady = true;
 		Core.GamePlayEnter();
-		Assert.True(Engine.RunUntil(() => Game.runtimeData.inGamePlay && Ready(), 20));
+		Assert.True(Engine.RunUntil(() => Game.runtimeData.inGamePlay && TouchScreen.Ready(), 20));
 	}
 
 	// A battle still going is left, so that its skills (and their handlers on the static events) end with it.
@@ -53,11 +53,6 @@ public partial class BattleTests
 			RestoreGameplay.End(false, true, false);
 			Engine.RunUntil(() => !Game.runtimeData.inGamePlay, 5);
 		}
-	}
-
-	internal static bool Ready()
-	{
-		return Labyrinth.isDuringBattlePhase && !Puzzle.duringPuzzleRound && Labyrinth.BattleZoneEnemy.Any(e => !e.isDead) || !Game.runtimeData.inGamePlay;
 	}
 
 	// A board without runs (no cell shares its element with its right or lower neighbour), then the cells given.
@@ -80,21 +75,10 @@ public partial class BattleTests
 	// Checked on every frame of the rounds played by Drag.
 	internal static Action watch;
 
-	// The finger goes down on the first cell, along the others and up on the last; the round is played out.
+	// The finger along the cells as the host's drag line hands it over; the round is played out.
 	internal static void Drag(params int[] path)
 	{
-		float size = Screen.width / 6f;
-		for (int i = 0; i < path.Length; i++)
-		{
-			Vector2 at = new Vector2((path[i] % 6 + 0.5f) * size, (4 - path[i] / 6 + 0.5f) * size);
-			Input.touches = new[] { new Touch { phase = i == 0 ? TouchPhase.Began : TouchPhase.Moved, position = at } };
-			Engine.Step(1 / 30f);
-		}
-		Input.touches = new[] { new Touch { phase = TouchPhase.Ended } };
-		Engine.Step(1 / 30f);
-		Input.touches = new Touch[0];
-		Engine.RunUntil(() => Puzzle.duringPuzzleRound, 1);
-		Assert.True(Engine.RunUntil(() => { watch?.Invoke(); return Ready(); }, 30));
+		Assert.True(TouchScreen.Drag(path, watch));
 	}
 
 	[Fact]
@@ -168,7 +152,7 @@ public partial class BattleTests
 		Game.runtimeData.gamePlayData = save;
 		Core.gamePlayDataReady = true;
 		Core.GamePlayEnter();
-		Assert.True(Engine.RunUntil(() => Game.runtimeData.inGamePlay && Ready(), 20));
+		Assert.True(Engine.RunUntil(() => Game.runtimeData.inGamePlay && TouchScreen.Ready(), 20));
 	}
 
 	[Fact]

@@ -96,7 +96,7 @@ public class LastPartsTests
 			Floor floor = Game.database.floors[101];
 			(Game.runtimeData.currentZone, Game.runtimeData.currentStage, Game.runtimeData.currentFloor) = (Game.database.zones[1], floor.stage, floor);
 			Game.EnterCurrentFloor(() => ViewController.SwitchView(() => { Core.gamePlayDataReady = true; Core.GamePlayEnter(); }), null);
-			StartTests.Until(() => Game.runtimeData.inGamePlay && BattleTests.Ready());
+			StartTests.Until(() => Game.runtimeData.inGamePlay && TouchScreen.Ready());
 			BattleTests.Board((24, 2), (25, 2), (26, 2));
 			BattleTests.Drag(5, 4);
 			string state = BattleTests.State();
@@ -110,7 +110,7 @@ public class LastPartsTests
 			StartTests.Answer("DIALOG_ACCOUNT_EXISTS_TITLE", 0);
 			StartTests.Answer("DIALOG_24", 0);
 			StartTests.Answer("DIALOG_146", 1);
-			StartTests.Until(() => Game.runtimeData.inGamePlay && BattleTests.Ready());
+			StartTests.Until(() => Game.runtimeData.inGamePlay && TouchScreen.Ready());
 			Assert.Equal(state, BattleTests.State());
 			// And it can be finished: won with big combos, the floor is cleared with the server and the kept battle forgotten.
 			for (int round = 0; round < 20 && Game.runtimeData.inGamePlay; round++)

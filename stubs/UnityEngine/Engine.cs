@@ -313,6 +313,7 @@ namespace UnityEngine
 
 		internal static Object Clone(Object original)
 		{
+			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
 			if (source == null) return original is Material m ? new Material(m) : original;
 			var map = new Dictionary<object, object>();

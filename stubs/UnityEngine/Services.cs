@@ -97,19 +97,20 @@ namespace UnityEngine
 		}
 
 		// Art is not shipped: a blank object of the asked type stands in. An untyped load of art takes its type from
-		// the list "placeholders.txt" (lines "path Type"), else it is a game object.
+		// the list "placeholders.txt" (lines "path Type"), else it is a game object. A game object that has neither a
+		// description nor a line there does not exist.
 		static Object Placeholder(string path, Type type)
 		{
-			if (type == typeof(Object))
+			if (artTypes == null)
 			{
-				if (artTypes == null)
-				{
-					string list = Path.Combine(root, "placeholders.txt");
-					artTypes = File.Exists(list) ? File.ReadAllLines(list).Select(l => l.Trim()).Where(l => l.Length > 0 && l.Contains(' '))
-						.ToDictionary(l => l.Substring(0, l.LastIndexOf(' ')), l => l.Substring(l.LastIndexOf(' ') + 1)) : new Dictionary<string, string>();
-				}
-				type = artTypes.TryGetValue(path, out var t) ? Engine.FindType(t) : typeof(GameObject);
+				string list = Path.Combine(root, "placeholders.txt");
+				artTypes = File.Exists(list) ? File.ReadAllLines(list).Select(l => l.Trim()).Where(l => l.Length > 0 && l.Contains(' '))
+					.ToDictionary(l => l.Substring(0, l.LastIndexOf(' ')), l => l.Substring(l.LastIndexOf(' ') + 1)) : new Dictionary<string, string>();
 			}
+			bool art = artTypes.TryGetValue(path, out var t);
+			if (type == typeof(Object))
+				type = art ? Engine.FindType(t) : typeof(GameObject);
+			if (!art && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))) return null;
 			string name = Path.GetFileName(path);
 			if (typeof(Texture).IsAssignableFrom(type)) return new Texture2D(4, 4) { name = name };
 			if (type == typeof(Material)) return new Material(Shader.Find("Diffuse")) { name = name };
