@@ -1108,7 +1108,7 @@ public class Labyrinth : MonoBehaviour
 	/// <summary>
 	/// Every enemy of the zone is down: the next wave, or victory after the last one.
 	/// </summary>
-	IEnumerator EndBattleZone()
+	public IEnumerator EndBattleZone()
 	{
 		EndRoundState();
 		bool skip = false;

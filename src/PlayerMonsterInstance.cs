@@ -118,6 +118,12 @@ public class PlayerMonsterInstance : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		SkillInstance.EndUseSkillEvent(skill, this);
 		Labyrinth.CalculateDisplayKiller();
+		// A skill that leaves no enemy standing ends the zone as a round would.
+		if (Labyrinth.isDuringBattlePhase && !Puzzle.duringPuzzleRound && Labyrinth.IsAllEnemyDead())
+		{
+			Puzzle.ResetPuzzleImmediate();
+			Labyrinth.instance.StartCoroutine(Labyrinth.instance.EndBattleZone());
+		}
 	}
 
 	void StartCooldown()

@@ -157,6 +157,18 @@ public class ActiveSkillTests
 	}
 
 	[Fact]
+	public void SkillLeavingNoEnemyEndsTheZone()
+	{
+		// 1 hits all enemies, here left with 1 HP: the next wave comes as after a round.
+		Enter(0, 1);
+		foreach (EnemyInstance e in Enemies())
+			e.mData.mCurrentHP = 1;
+		Tap(0);
+		Assert.True(Engine.RunUntil(() => Game.runtimeData.currentWaveIndex == 1 && Ready(), 20));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void CooldownRefusesTheCast()
 	{
 		// 1: hit all enemies, with 5 rounds of cooldown still to run.
