@@ -147,6 +147,12 @@ public class PlayerMonsterInstance : MonoBehaviour
 		ShowCD();
 	}
 
+	// Skills and the tutorial set the cooldown directly: the number shown follows it.
+	void Update()
+	{
+		ShowCD();
+	}
+
 	void ShowCD()
 	{
 		cdText.text = mData.currentActiveSkillRound > 0 ? mData.currentActiveSkillRound.ToString() : string.Empty;
