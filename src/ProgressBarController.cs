@@ -6,18 +6,22 @@ using System.Linq;
 public class ProgressBarController
 {
 	public static ProgressBarController instance;
-	public SingleMultiPlayerInstance[] sortedMultiPlayerDatas;
 	SingleMultiPlayerInstance[] players;
+
+	// The order of the racers' current progress, which the bars show.
+	public SingleMultiPlayerInstance[] sortedMultiPlayerDatas
+	{
+		get { return players.OrderBy(p => p.progress).ToArray(); }
+	}
 
 	public static void CreateSingleton(SingleMultiPlayerInstance[] players)
 	{
-		instance = new ProgressBarController { players = players, sortedMultiPlayerDatas = players };
+		instance = new ProgressBarController { players = players };
 		SkillInstance.exitGameplayEvent += () => instance = null;
 	}
 
 	public void UpdateProgress()
 	{
-		sortedMultiPlayerDatas = players.OrderBy(p => p.progress).ToArray();
 		foreach (SingleMultiPlayerInstance p in players)
 			p.SetProgress(p.progress);
 	}
