@@ -153,7 +153,9 @@ public class Labyrinth : MonoBehaviour
 	/// </summary>
 	public void StartGame()
 	{
-		protectedData.totalBattleZone = Game.runtimeData.currentFloor.waves.Count - 1;
+		// The number of zones; the index is the wave's (0 the first) until the team sets out for it, and from then on
+		// counts the zone from 1, as the progress, the terrain, the camera and the restore read it.
+		protectedData.totalBattleZone = Game.runtimeData.currentFloor.waves.Count;
 		protectedData.currentBattleZoneIndex = Game.runtimeData.currentWaveIndex;
 		ActiveSkill.InitActiveSkill();
 		if (MyTerrain.instance == null)
@@ -190,6 +192,7 @@ public class Labyrinth : MonoBehaviour
 
 	void MoveToNextZone()
 	{
+		protectedData.currentBattleZoneIndex = Game.runtimeData.currentWaveIndex + 1;
 		if (MyTerrain.instance != null)
 			MyTerrain.instance.MoveToNextPoint();
 		else
@@ -664,6 +667,7 @@ public class Labyrinth : MonoBehaviour
 		bool restore = !RestoreGameplay.useNewEnemy && RestoreGameplay.tmpEnemyInfo != null && RestoreGameplay.tmpEnemyInfo.Length > 0;
 		DestroyAllEnemy();
 		protectedData.currentWaveIndex1 = Game.runtimeData.currentWaveIndex;
+		protectedData.currentBattleZoneIndex = Game.runtimeData.currentWaveIndex + 1;
 		List<Enemy> enemies = Game.runtimeData.currentWave.enemies;
 		float[] xs = EnemyData.GetEnemyXPosS();
 		enemyButtonT = new Transform[enemies.Count];
@@ -1125,7 +1129,6 @@ public class Labyrinth : MonoBehaviour
 		DestroyAllEnemy();
 		Game.getInstance().MoveToNextWave();
 		RestoreGameplay.waveMovedTime++;
-		protectedData.currentBattleZoneIndex = Game.runtimeData.currentWaveIndex;
 		RestoreGameplay.SaveGame();
 		MoveToNextZone();
 	}

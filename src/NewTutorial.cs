@@ -55,7 +55,7 @@ public abstract class NewTutorial : Tutorial
 
 	void ShowTutorialNextBattle()
 	{
-		if (Labyrinth.protectedData.currentBattleZoneIndex != tutorNum)
+		if (Labyrinth.protectedData.currentBattleZoneIndex != tutorNum + 1)
 			return;
 		SkillInstance.enterBattleZoneEvent -= _ShowTutorialNextBattle;
 		NextStep();

@@ -191,6 +191,7 @@ public class LastPartsTests
 		{
 			BattleTests.Enter(101, 1, 4, 1, 7, 10, 13);
 			GameplayMultiPlayController race = GameplayMultiPlayController.instance;
+			Assert.Equal(0f, ProgressController.instance.progress);
 			race.UpdateProgress(7, 0.9f);
 			race.UpdateProgress(8, 0.01f);
 			while (Game.runtimeData.currentWaveIndex == 0)
@@ -206,7 +207,8 @@ public class LastPartsTests
 			BattleTests.Drag(5, 4);
 			SingleMultiPlayerInstance self = race._multiPlayerInstances[0];
 			float progress = ProgressController.instance.progress;
-			Assert.InRange(progress, 0.02f, 0.5f);
+			// The second wave of two: half the floor and the share of the wave's HP taken.
+			Assert.InRange(progress, 0.52f, 0.99f);
 			Assert.Equal(progress, self.progress);
 			Assert.Equal(new[] { 8, 0, 7 }, ProgressBarController.instance.sortedMultiPlayerDatas.Select(p => p.uid));
 			Assert.Equal(1.5f * progress, self.bar.fill_T.localScale.x, 3);
@@ -217,6 +219,14 @@ public class LastPartsTests
 			Engine.RunUntil(() => false, 0.3f);
 			Assert.Equal(progress, GameplayMultiPlayController.instance._multiPlayerInstances[0].progress, 4);
 			Assert.Equal(3, UnityEngine.Object.FindObjectsOfType(typeof(ProgressBar)).Length);
+			// The floor won, the local racer stands at the end and has finished first.
+			self = GameplayMultiPlayController.instance._multiPlayerInstances[0];
+			for (int round = 0; round < 20 && Game.runtimeData.inGamePlay; round++)
+			{
+				BattleTests.Board(bigCombos);
+				BattleTests.Drag(5, 4);
+			}
+			Assert.Equal((1f, 100), (self.progress, self.winRank));
 			Assert.Empty(Engine.errors);
 		}
 		finally
