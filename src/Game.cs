@@ -317,6 +317,12 @@ public class Game
 		runtimeData.fullScreenAdsUrl = data.fullScreenAdsUrl;
 		runtimeData.fullScreenAdsText = data.fullScreenAdsText;
 		getSevenDaysMessage = data.sevenDays;
+		if (data.preferenceMenu != null)
+		{
+			Core.Config.preferenceMenuUrls = data.preferenceMenu.Select(m => new PreferenceMenuItem(m)).ToList();
+		}
+		Core.Config.heartbeatQQUrl = data.heartbeatQQUrl ?? Core.Config.heartbeatQQUrl;
+		Core.Config.heartbeatWXUrl = data.heartbeatWXUrl ?? Core.Config.heartbeatWXUrl;
 		lastDailyUpdate = DateTime.Today;
 	}
 

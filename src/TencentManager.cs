@@ -759,6 +759,13 @@ public class TencentManager : MonoBehaviour {
                 {"name", string.Empty}
             };
 
+            // The wallet heartbeat runs from the first successful sign-in on.
+            if (!StartHeartBeat)
+            {
+                StartHeartBeat = true;
+                CallStartHeartBeat();
+            }
+
             loginType = PlatformKeyToLoginType(Game.runtimeData.registrationType);
             if (TC_LoginSuccessEvent != null)
                 TC_LoginSuccessEvent(loginType, resultDict);

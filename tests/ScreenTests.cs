@@ -245,7 +245,12 @@ public class ScreenTests : IDisposable
 		pick(spare);
 		Tap("RightButton");
 		Idle(ViewIndex.TEAM_TAB_TEAM);
-		Assert.Equal(new[] { team[0], team[1], spare, team[3], team[4] }, user.currentTeam.cards.Values);
+		// The team tab shows and sends the changed team; the user comes back from the server with it.
+		Assert.Equal(spare.cardId, GameObject.Find("TeamCard2").GetComponent<CardIcon>().card.cardId);
+		Assert.True(Engine.RunUntil(() => Game.runtimeData.user != user, 5f));
+		user = Game.runtimeData.user;
+		Assert.Equal(new[] { team[0], team[1], spare, team[3], team[4] }.Select(c => c.cardId), user.currentTeam.cards.Values.Select(c => c.cardId));
+		team = team.Select(c => user.inventory.GetCard(c.cardId)).ToArray();
 
 		// Over the team cost a card cannot be picked: a tap shows it instead. Back leaves the team as it was.
 		user.teamSize = user.currentTeam.cards.Values.Sum(c => c.size) - 1;
@@ -284,9 +289,8 @@ public class ScreenTests : IDisposable
 		Assert.True(Social.localUser.authenticated);
 
 		// The server's menu: a sub-menu, and a partner link opened with the Tencent identity.
-		Core.Config.preferenceMenuUrls.Add(new PreferenceMenuItem(BaseJson.Parse<GameJSON.MenuItem>("{\"name\":\"Help\",\"subMenu\":[{\"name\":\"Guides\",\"subMenu\":[{\"name\":\"Forum\",\"url\":\"http://bangbang.qq.com/tos\"}]},{\"name\":\"Site\",\"url\":\"http://example.com/\"}]}")));
 		var data = new View.ViewData();
-		data.setParamObject(Preferences_GenericMenu_View.KEY_MENUITEMS, Core.Config.preferenceMenuUrls[0]);
+		data.setParamObject(Preferences_GenericMenu_View.KEY_MENUITEMS, new PreferenceMenuItem(BaseJson.Parse<GameJSON.MenuItem>("{\"name\":\"Help\",\"subMenu\":[{\"name\":\"Guides\",\"subMenu\":[{\"name\":\"Forum\",\"url\":\"http://bangbang.qq.com/tos\"}]},{\"name\":\"Site\",\"url\":\"http://example.com/\"}]}")));
 		Open(ViewIndex.PREFERENCES_GENERIC_MENU, data);
 		Assert.Equal("Help", Title());
 		Tap("ListItem0");
@@ -295,7 +299,6 @@ public class ScreenTests : IDisposable
 		Tap("ListItem0");
 		Assert.StartsWith("http://bangbang.qq.com/tos?", Application.lastOpenedURL);
 		Assert.Contains("openid=player1", Application.lastOpenedURL);
-		Core.Config.preferenceMenuUrls.Clear();
 
 		// Without items the menu cannot open.
 		ViewController.SwitchView(ViewIndex.PREFERENCES_GENERIC_MENU);

@@ -25,6 +25,8 @@ namespace GameJSON
 			public SevenDaysListData sevenDays;
 			public int[] bookmarkCards, viewedCards;
 			public string dailyMessage, stageMessage, stageMessageCustom, luckyDrawMessage, fullScreenAdsUrl, fullScreenAdsText;
+			public MenuItem[] preferenceMenu;
+			public string heartbeatQQUrl, heartbeatWXUrl;
 		}
 
 		public class ZoneState

@@ -41,6 +41,8 @@ public static class Program
 		var server = new GameServer(AppContext.BaseDirectory, "http://127.0.0.1:" + port + "/");
 		app.MapPost("/{**path}", async (HttpContext context, string path) =>
 			Results.Text(server.Handle(path, await context.Request.ReadFormAsync()), "application/json"));
+		app.MapPost("/{platform}/heartbeatCall.php", (HttpContext context, string platform) => Results.Text(server.Beat(platform, context.Request.Query["uid"]), "application/json"));
+		app.MapGet("/ads/{width:int}x{height:int}.png", (int width, int height) => Results.Bytes(GameServer.Png(width, height), "image/png"));
 		app.StartAsync().GetAwaiter().GetResult();
 		return new Running(app);
 	}
@@ -71,7 +73,7 @@ class GameServer
 
 	class Player
 	{
-		public int loginDays, uid, level = 1, exp, coin, diamond, friendPoint, stamina, inventorySize, friendRoom, helperCardId, nextCardId = 1, entered, helperUid, drawCount, lastLogin;
+		public int beats, loginDays, uid, level = 1, exp, coin, diamond, friendPoint, stamina, inventorySize, friendRoom, helperCardId, nextCardId = 1, entered, helperUid, drawCount, lastLogin;
 		public string key, name, type, hash;
 		public bool notify;
 		public DateTime lastDaily;
@@ -296,6 +298,47 @@ class GameServer
 		throw new Refused(404, "Unknown call " + path + ".");
 	}
 
+	// The wallet heartbeat of a signed-in player (uid in the query), counted per player.
+	public string Beat(string platform, string uid)
+	{
+		lock (players)
+		{
+			Player p = players.Values.FirstOrDefault(x => x.uid.ToString() == uid);
+			if (p == null) return JsonSerializer.Serialize(new { errorCode = 1, data = new { error_message = "Unknown account." } }, options);
+			Console.WriteLine("heartbeat " + platform + " uid " + p.uid + ": " + ++p.beats);
+			return JsonSerializer.Serialize(new { errorCode = 0, data = new { p.beats } }, options);
+		}
+	}
+
+	// A blank grey PNG of the asked size: the lucky draw's ads banner.
+	public static byte[] Png(int width, int height)
+	{
+		var raw = new MemoryStream();
+		for (int y = 0; y < height; y++) { raw.WriteByte(0); raw.Write(Enumerable.Repeat((byte)128, width).ToArray()); }
+		var z = new MemoryStream();
+		using (var zs = new System.IO.Compression.ZLibStream(z, System.IO.Compression.CompressionLevel.Optimal, true)) raw.WriteTo(zs);
+		var png = new MemoryStream();
+		png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+		byte[] Be(int v) => new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
+		void Chunk(string type, byte[] data)
+		{
+			byte[] body = Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+			uint crc = 0xFFFFFFFF;
+			foreach (byte b in body)
+			{
+				crc ^= b;
+				for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+			}
+			png.Write(Be(data.Length));
+			png.Write(body);
+			png.Write(Be((int)~crc));
+		}
+		Chunk("IHDR", Be(width).Concat(Be(height)).Concat(new byte[] { 8, 0, 0, 0, 0 }).ToArray());
+		Chunk("IDAT", z.ToArray());
+		Chunk("IEND", new byte[0]);
+		return png.ToArray();
+	}
+
 	// ---- accounts ----
 
 	static string Key(string type, string socialId) =>
@@ -397,6 +440,10 @@ class GameServer
 	{
 		user = UserJson(p), uniqueKey = p.key, recoverStaminaInfos = seed["recoverStaminaInfos"], dailyMessage = (string)seed["dailyMessage"], messages = seed["messages"],
 		bookmarkCards = p.bookmarks, viewedCards = p.viewed,
+		// The settings menu tree, the wallet heartbeat and the lucky draw's ads banner, at this server's address.
+		preferenceMenu = JsonNode.Parse(seed["menu"].ToJsonString().Replace("{base}", baseUrl)),
+		heartbeatQQUrl = baseUrl + "qq/heartbeatCall.php", heartbeatWXUrl = baseUrl + "wx/heartbeatCall.php",
+		luckyDrawAds = new { url = baseUrl + "ads/" + seed["luckyDrawAds"]["size"] + ".png", desc1 = (string)seed["luckyDrawAds"]["desc1"], desc2 = (string)seed["luckyDrawAds"]["desc2"], drawMonsterIds = seed["luckyDrawAds"]["drawMonsterIds"] },
 		// The seven-day calendar runs over a player's first seven days of play.
 		sevenDays = p.loginDays is > 0 and <= 7 ? new { data = new { heading = (string)seed["sevenDays"]["heading"], currentDay = p.loginDays, rewards = seed["sevenDays"]["rewards"] } } : null,
 		zones = world.Where(z => z["stages"] != null).Select(z => (id: (int)z["zoneId"], story: (string)z["type"] == "STORY", floors: z["stages"].AsArray().SelectMany(s => s["floors"].AsArray()).Select(f => (int)f["floorId"]).ToList()))
