@@ -99,6 +99,7 @@ public class Inventory_Selection_View : View
 			icon.transform.localPosition = new Vector3(_scrollAreaRect.x + cell * (i % COLUMNS), -_scrollAreaRect.y - cell * (i / COLUMNS), 0);
 			gridPrefab.Add(data, icon);
 			OnItemInit(data, icon);
+			icon.cardIcon.name = "GridCard" + i;
 			i++;
 		}
 		gridPrefab.container.localPosition = new Vector3(0, GetStoredPosition(), 0);

@@ -13,17 +13,17 @@ public class Register_Name_View : ListView
 	{
 		base.Setup(data);
 		_titleName = Locale.t("MENU_NAME");
-		_rightBtnName = Locale.t("LABEL_OK");
 		_name = Game.runtimeData.user != null ? Game.runtimeData.user.name
 			: !string.IsNullOrEmpty(Game.runtimeData.registrationSocialName) ? Game.runtimeData.registrationSocialName : Game.runtimeData.registrationSocialUID;
 
 		ListViewAdapter adapter = new ListViewAdapter();
 		adapter.Add(new ScrollMenuOptionBasic.Content(_name), null);
+		adapter.Add(new ScrollMenuOptionBasic.Content(Locale.t("LABEL_OK")), _Confirm);
 		listPrefab = ListPrefab.Create(transform, null);
 		listPrefab.Setup(adapter, Core.globalPrefab.ScrollMenuOptionBasic, 0);
 	}
 
-	public override void RightPressed()
+	void _Confirm()
 	{
 		AudioController.sfx.Play(SfxId.MENUOPTION_CLICK);
 		Game.runtimeData.registrationSocialName = _name;

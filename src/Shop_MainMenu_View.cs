@@ -49,12 +49,17 @@ public class Shop_MainMenu_View : ListView
 	{
 		AudioController.sfx.Play(SfxId.MENUOPTION_CLICK);
 		TencentManager.outsideNum = DRAW_COUNT;
+		// The continuations are dropped once used, so a later share or state does not draw again.
 		TencentManager.successAction = () => {
+			TencentManager.successAction = TencentManager.cancelAction = null;
 			Game.runtimeData.luckyDrawType = type;
 			Game.runtimeData.afterLuckyDrawView = viewIdentifier;
 			ViewController.SwitchView(ViewIndex.DRAWCARD_FRIEND_DRAW);
 		};
-		TencentManager.cancelAction = refuse;
+		TencentManager.cancelAction = () => {
+			TencentManager.successAction = TencentManager.cancelAction = null;
+			refuse();
+		};
 		TencentManager.GetInstance().TC_RefreshToken(Game.runtimeData.registrationType, state);
 	}
 

@@ -74,6 +74,13 @@ public class LastPartsTests
 			StartTests.UntilView(ViewIndex.WORLDMAP_WORLD_MAP);
 			StartTests.Until(() => GameObject.Find("PopUpDialog")?.transform.Find("Message").GetComponent<TextMesh>().text == Locale.t("TUTORIAL_TC_7"));
 			Assert.Equal(TutorialController.Step.PHASE2_SELECT_TOWER, TutorialController.currentStep);
+			// Next: the name input, whose OK leads back to the world map at the next step.
+			StartTests.Tap("DialogButton0");
+			StartTests.UntilView(ViewIndex.REGISTER_NAMEINPUT);
+			StartTests.Tap("ListItem1");
+			StartTests.UntilView(ViewIndex.WORLDMAP_WORLD_MAP);
+			StartTests.Answer("TUTORIAL_63", 0);
+			Assert.Equal(TutorialController.Step.PHASE2_GAMEPLAY, TutorialController.currentStep);
 			Assert.Empty(Engine.errors);
 		}
 		finally

@@ -270,6 +270,67 @@ public class ScreenTests : IDisposable
 
 	static string Title() => ViewController.titleBar.title_TM.text;
 
+	static string[] Rows() => GameObject.FindObjectsOfType(typeof(ScrollMenuOption)).Cast<ScrollMenuOption>().OrderBy(r => r.name).Select(r => r.title_TM.text).ToArray();
+
+	[Fact]
+	public void ShopTab()
+	{
+		User user = Boot();
+		Tap("Tab_Shop");
+		Idle(ViewIndex.SHOP_MENU);
+		// The server's lucky draw banner, from the server stand-in.
+		Assert.True(Engine.RunUntil(() => GameObject.Find("AdsBanner_Prefab").transform.localScale.x > 0, 5f));
+
+		// A diamond draw: the draw view reveals the cards, the result lists them and comes back here.
+		Tap("ListItem1");
+		Idle(ViewIndex.DRAWCARD_FRIEND_DRAW);
+		Assert.True(Engine.RunUntil(() => { if (Shown("TapDetection")) Tap("TapDetection"); return ViewController.currentViewIndex == ViewIndex.SHOP_DRAWCARDS_RESULT; }, 20f));
+		Idle(ViewIndex.SHOP_DRAWCARDS_RESULT);
+		Assert.Equal(Shop_MainMenu_View.DRAW_COUNT, GameObject.Find("Cards").GetComponentsInChildren<MenuIcon>().Length);
+		Assert.Equal(user.diamond - 10, Game.runtimeData.user.diamond);
+		ViewController.RightPressed();
+		Idle(ViewIndex.SHOP_MENU);
+
+		// Too few diamonds are left: the game offers the diamond shop instead.
+		Tap("ListItem1");
+		Assert.True(Engine.RunUntil(() => Dialog() == "You need more diamonds. Buy some?|", 5f));
+		Tap("DialogButton1");
+		Idle(ViewIndex.SHOP_MENU);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void SocialTab()
+	{
+		Boot();
+		// The world map's bottle opens the first page of the server's menu.
+		Tap("WorldMapBottle_Prefab");
+		Assert.StartsWith(Core.Config.API_Base_URL + "help/forum?", Application.lastOpenedURL);
+		Tap("Tab_Social");
+		Idle(ViewIndex.SOCIAL_MENU);
+		Assert.Equal(new[] { "Quests", "Settings", "Help", "News" }, Rows());
+
+		// The settings lead to the manual and Game Center.
+		Tap("ListItem1");
+		Idle(ViewIndex.PREFERENCES_MAINMENU);
+		Assert.Equal(new[] { "Game manual", "Game Center" }, Rows());
+		Tap("ListItem1");
+		Idle(ViewIndex.PREFERENCES_GAMECENTER);
+		Tap("BackButton");
+		Idle(ViewIndex.PREFERENCES_MAINMENU);
+		Tap("BackButton");
+		Idle(ViewIndex.SOCIAL_MENU);
+
+		// A server menu and back.
+		Tap("ListItem3");
+		Idle(ViewIndex.PREFERENCES_GENERIC_MENU);
+		Assert.Equal("News", Title());
+		Assert.Equal(new[] { "Events", "Updates" }, Rows());
+		Tap("BackButton");
+		Idle(ViewIndex.SOCIAL_MENU);
+		Assert.Empty(Engine.errors);
+	}
+
 	[Fact]
 	public void Preferences()
 	{
@@ -333,15 +394,15 @@ public class ScreenTests : IDisposable
 		Call(done => Game.TencentShareScreenShot(done, TencentManager.ShareType.TC_NORMAL_SHARE, "Tower"));
 		Assert.True(Engine.RunUntil(() => Shared() > shared, 5f));
 
-		// The heartbeat tells the QQ service who plays, signed with the session hash.
+		// The heartbeat, started by the sign-in at the login reply's address, tells the QQ service who plays, signed
+		// with the session hash.
+		Assert.StartsWith(Core.Config.API_Base_URL, Core.Config.heartbeatQQUrl);
 		var listener = new System.Net.HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + FreePort() + "/");
 		listener.Start();
 		var beat = listener.GetContextAsync();
 		Core.Config.heartbeatQQUrl = listener.Prefixes.First() + "heartbeatCall.php";
-		tencent.StartHeartBeat = true;
-		tencent.CallStartHeartBeat();
-		Assert.True(Engine.RunUntil(() => beat.IsCompleted, 5f));
+		Assert.True(Engine.RunUntil(() => beat.IsCompleted, Core.Config.heartBeatInterval + 5));
 		tencent.StopHeartBeat();
 		listener.Stop();
 		Assert.Contains("uid=" + user.uid, beat.Result.Request.Url.Query);

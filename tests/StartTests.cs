@@ -110,6 +110,25 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
+	public void SignInCancelledThenNameConfirmed()
+	{
+		UntilView(ViewIndex.LANDING_START);
+		Tap("TouchToStart");
+		Tap("QQ");
+		// Cancel (enabled after its countdown) leaves the name input, showing the sign-in; its OK registers.
+		Until(() => DialogTitle() == Locale.t("DIALOG_312"));
+		Engine.RunUntil(() => false, 11f);
+		Tap("DialogButton1");
+		UntilView(ViewIndex.REGISTER_NAMEINPUT);
+		Assert.Equal("player1", GameObject.Find("ListItem0").GetComponent<ScrollMenuOption>().title_TM.text);
+		Tap("ListItem1");
+		UntilView(ViewIndex.WORLDMAP_WORLD_MAP);
+		Assert.Equal("player1", Game.runtimeData.user.name);
+		Assert.NotEmpty(Game.UniqueKey);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void WorldMapZonesAndZoneTap()
 	{
 		SignIn("QQ");
