@@ -40,7 +40,7 @@ public class Shop_MainMenu_View : ListView
 			AdsBanner banner = ResourcesManager.PrefabLoader.Load<AdsBanner>(ResourcesManager.PrefabLoader.ID.AdsBanner_Prefab);
 			banner.Setup(Game.runtimeData.luckyDrawAds.url);
 			banner.SetOnClick();
-			banner.SetParentAndPosition(transform, new Vector3(50, -400, -10));
+			banner.SetParentAndPosition(transform, new Vector3(50, -650, -10));
 		}
 	}
 
