@@ -77,11 +77,12 @@ public static class TouchScreen
 {
 	const float Frame = 1 / 30f;
 
-	// What a touch at the object's place reaches: the object itself, unless a collider of another object lies in
-	// front of it there (the tutorial's mask, a dialog's background).
+	// What a touch on the object (its box's middle, else its place) reaches: the object itself, unless a collider of
+	// another object lies in front of it there (the tutorial's mask, a dialog's background).
 	public static GameObject TopmostAt(GameObject target)
 	{
-		Vector3 p = target.transform.position;
+		BoxCollider box = target.GetComponent<BoxCollider>();
+		Vector3 p = box != null ? target.transform.TransformPoint(box.center) : target.transform.position;
 		RaycastHit hit;
 		if (Physics.Raycast(new Ray(new Vector3(p.x, p.y, p.z - 100000), Vector3.forward), out hit, 100000, -1)
 			&& !hit.transform.IsChildOf(target.transform) && !target.transform.IsChildOf(hit.transform))

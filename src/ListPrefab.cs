@@ -9,6 +9,8 @@ using UnityEngine;
 public class ListPrefab : MonoBehaviour
 {
 	public const float ROW_HEIGHT = 110f;
+	// The first row's middle, below the title bar (view coordinates from the top left).
+	const float TOP = 150f;
 
 	ListView _view;
 	Action<float> _onScroll;
@@ -35,7 +37,7 @@ public class ListPrefab : MonoBehaviour
 			ScrollMenuOption row = ((GameObject)Instantiate(template)).GetComponent<ScrollMenuOption>();
 			row.name = "ListItem" + _rows.Count;
 			row.transform.parent = transform;
-			row.transform.localPosition = new Vector3(0, -ROW_HEIGHT * _rows.Count, 0);
+			row.transform.localPosition = new Vector3(320, -TOP - ROW_HEIGHT * _rows.Count, 0);
 			row.Init(item.Key);
 			KeyValuePair<object, Action> entry = item;
 			row.onTap = () => {
