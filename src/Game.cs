@@ -520,6 +520,7 @@ public class Game
 		{
 			runtimeData.currentFloor.waves = reply.data.waves.Select(w => new Wave(w)).ToList();
 			runtimeData.currentFloorHash = reply.data.hash;
+			GameplayMultiPlayData.instance = reply.data.racers.Length > 0 ? new GameplayMultiPlayData(reply.data.racers) : null;
 			SetUser(reply.data.user);
 			floorDataReady = true;
 			onSuccess();

@@ -125,6 +125,67 @@ public class StartTests : IDisposable
 		Assert.Empty(Engine.errors);
 	}
 
+	static string Message() => GameObject.Find("PopUpDialog")?.transform.Find("Message").GetComponent<TextMesh>().text;
+
+	/// <summary>The zone's stage list, the stage's floor list, and a floor's row tapped.</summary>
+	internal static void EnterFromList(int stageRow, int floorRow)
+	{
+		Tap("Zone_1");
+		UntilView(ViewIndex.WORLDMAP_STAGE);
+		Tap("ListItem" + stageRow);
+		UntilView(ViewIndex.WORLDMAP_FLOOR);
+		Tap("ListItem" + floorRow);
+	}
+
+	[Fact]
+	public void FloorEnteredFromTheStageList()
+	{
+		SignIn("QQ");
+		int stamina = Game.runtimeData.user.currentStamina;
+		// The second floor is locked for a new player: the server's message, the list stays, no stamina is spent.
+		EnterFromList(0, 1);
+		Until(() => Message() == "This floor is locked.");
+		Tap("DialogButton0");
+		Assert.Equal((ViewIndex.WORLDMAP_FLOOR, stamina), (ViewController.currentViewIndex, Game.runtimeData.user.currentStamina));
+		// The first is entered with the player's team and no helper, for its stamina.
+		Tap("ListItem0");
+		Until(() => Game.runtimeData.inGamePlay && BattleTests.Ready());
+		Assert.Equal((101, stamina - 3), (Game.runtimeData.currentFloor.floorId, Game.runtimeData.user.currentStamina));
+		Assert.Equal(new[] { 1, 4, 7, 10, 13 }, Labyrinth.LevelPlayerMonster.Select(m => m.mData.mData.monsterId));
+		Assert.Null(GameplayMultiPlayData.instance);
+		BattleTests.Leave();
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void RaceFloorStartsWithTheRacersTheServerNames()
+	{
+		SignIn("QQ");
+		// The floors before it are cleared with the server.
+		foreach (int id in new[] { 101, 102 })
+		{
+			Game.runtimeData.currentFloor = Game.database.floors[id];
+			bool done = false;
+			Game.EnterCurrentFloor(() => Game.ClearCurrentFloor(() => done = true), null);
+			Until(() => done);
+		}
+		try
+		{
+			EnterFromList(0, 2);
+			Until(() => Game.runtimeData.inGamePlay && BattleTests.Ready());
+			// The player and the two friends race, each with a bar.
+			int[] racers = { Game.runtimeData.user.uid, 2, 3 };
+			Assert.Equal(racers, GameplayMultiPlayController.instance._multiPlayerInstances.Select(p => p.uid));
+			Assert.Equal(3, UnityEngine.Object.FindObjectsOfType(typeof(ProgressBar)).Length);
+			Assert.Empty(Engine.errors);
+		}
+		finally
+		{
+			GameplayMultiPlayData.instance = null;
+			BattleTests.Leave();
+		}
+	}
+
 	[Fact]
 	public void NavigationThroughViewsKeysAndDialogs()
 	{

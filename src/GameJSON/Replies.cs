@@ -50,7 +50,8 @@ namespace GameJSON
 	}
 
 	/// <summary>
-	/// The waves of the entered floor with their loot, and the hash that clearing it must send back.
+	/// The waves of the entered floor with their loot, and the hash that clearing it must send back;
+	/// on a race floor the racers' uids, the player's first.
 	/// </summary>
 	public class FloorEnter : BaseJson
 	{
@@ -60,6 +61,7 @@ namespace GameJSON
 		{
 			public string hash;
 			public Enemy[][] waves;
+			public int[] racers = new int[0];
 			public global::User user;
 		}
 	}

@@ -199,7 +199,9 @@ class GameServer
 				p.entered = id;
 				p.hash = Convert.ToHexString(RandomNumberGenerator.GetBytes(8));
 				p.helperUid = Int("helperUid");
-				return new { p.hash, waves = floor["waves"], user = UserJson(p) };
+				// A race floor is raced by the player and the player's friends.
+				int[] racers = (bool?)floor["race"] == true ? p.friends.Prepend(p.uid).ToArray() : new int[0];
+				return new { p.hash, waves = floor["waves"], racers, user = UserJson(p) };
 			}
 			case "floor/clear":
 				Entered(p, arg);
