@@ -149,7 +149,7 @@ public class StartTests : IDisposable
 		Assert.Equal((ViewIndex.WORLDMAP_FLOOR, stamina), (ViewController.currentViewIndex, Game.runtimeData.user.currentStamina));
 		// The first is entered with the player's team and no helper, for its stamina.
 		Tap("ListItem0");
-		Until(() => Game.runtimeData.inGamePlay && BattleTests.Ready());
+		Until(() => Game.runtimeData.inGamePlay && TouchScreen.Ready());
 		Assert.Equal((101, stamina - 3), (Game.runtimeData.currentFloor.floorId, Game.runtimeData.user.currentStamina));
 		Assert.Equal(new[] { 1, 4, 7, 10, 13 }, Labyrinth.LevelPlayerMonster.Select(m => m.mData.mData.monsterId));
 		Assert.Null(GameplayMultiPlayData.instance);
@@ -172,7 +172,7 @@ public class StartTests : IDisposable
 		try
 		{
 			EnterFromList(0, 2);
-			Until(() => Game.runtimeData.inGamePlay && BattleTests.Ready());
+			Until(() => Game.runtimeData.inGamePlay && TouchScreen.Ready());
 			// The player and the two friends race, each with a bar.
 			int[] racers = { Game.runtimeData.user.uid, 2, 3 };
 			Assert.Equal(racers, GameplayMultiPlayController.instance._multiPlayerInstances.Select(p => p.uid));
