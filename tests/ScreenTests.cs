@@ -245,7 +245,12 @@ public class ScreenTests : IDisposable
 		pick(spare);
 		Tap("RightButton");
 		Idle(ViewIndex.TEAM_TAB_TEAM);
-		Assert.Equal(new[] { team[0], team[1], spare, team[3], team[4] }, user.currentTeam.cards.Values);
+		// The team tab shows and sends the changed team; the user comes back from the server with it.
+		Assert.Equal(spare.cardId, GameObject.Find("TeamCard2").GetComponent<CardIcon>().card.cardId);
+		Assert.True(Engine.RunUntil(() => Game.runtimeData.user != user, 5f));
+		user = Game.runtimeData.user;
+		Assert.Equal(new[] { team[0], team[1], spare, team[3], team[4] }.Select(c => c.cardId), user.currentTeam.cards.Values.Select(c => c.cardId));
+		team = team.Select(c => user.inventory.GetCard(c.cardId)).ToArray();
 
 		// Over the team cost a card cannot be picked: a tap shows it instead. Back leaves the team as it was.
 		user.teamSize = user.currentTeam.cards.Values.Sum(c => c.size) - 1;
@@ -264,6 +269,67 @@ public class ScreenTests : IDisposable
 	}
 
 	static string Title() => ViewController.titleBar.title_TM.text;
+
+	static string[] Rows() => GameObject.FindObjectsOfType(typeof(ScrollMenuOption)).Cast<ScrollMenuOption>().OrderBy(r => r.name).Select(r => r.title_TM.text).ToArray();
+
+	[Fact]
+	public void ShopTab()
+	{
+		User user = Boot();
+		Tap("Tab_Shop");
+		Idle(ViewIndex.SHOP_MENU);
+		// The server's lucky draw banner, from the server stand-in.
+		Assert.True(Engine.RunUntil(() => GameObject.Find("AdsBanner_Prefab").transform.localScale.x > 0, 5f));
+
+		// A diamond draw: the draw view reveals the cards, the result lists them and comes back here.
+		Tap("ListItem1");
+		Idle(ViewIndex.DRAWCARD_FRIEND_DRAW);
+		Assert.True(Engine.RunUntil(() => { if (Shown("TapDetection")) Tap("TapDetection"); return ViewController.currentViewIndex == ViewIndex.SHOP_DRAWCARDS_RESULT; }, 20f));
+		Idle(ViewIndex.SHOP_DRAWCARDS_RESULT);
+		Assert.Equal(Shop_MainMenu_View.DRAW_COUNT, GameObject.Find("Cards").GetComponentsInChildren<MenuIcon>().Length);
+		Assert.Equal(user.diamond - 10, Game.runtimeData.user.diamond);
+		ViewController.RightPressed();
+		Idle(ViewIndex.SHOP_MENU);
+
+		// Too few diamonds are left: the game offers the diamond shop instead.
+		Tap("ListItem1");
+		Assert.True(Engine.RunUntil(() => Dialog() == "You need more diamonds. Buy some?|", 5f));
+		Tap("DialogButton1");
+		Idle(ViewIndex.SHOP_MENU);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void SocialTab()
+	{
+		Boot();
+		// The world map's bottle opens the first page of the server's menu.
+		Tap("WorldMapBottle_Prefab");
+		Assert.StartsWith(Core.Config.API_Base_URL + "help/forum?", Application.lastOpenedURL);
+		Tap("Tab_Social");
+		Idle(ViewIndex.SOCIAL_MENU);
+		Assert.Equal(new[] { "Quests", "Settings", "Help", "News" }, Rows());
+
+		// The settings lead to the manual and Game Center.
+		Tap("ListItem1");
+		Idle(ViewIndex.PREFERENCES_MAINMENU);
+		Assert.Equal(new[] { "Game manual", "Game Center" }, Rows());
+		Tap("ListItem1");
+		Idle(ViewIndex.PREFERENCES_GAMECENTER);
+		Tap("BackButton");
+		Idle(ViewIndex.PREFERENCES_MAINMENU);
+		Tap("BackButton");
+		Idle(ViewIndex.SOCIAL_MENU);
+
+		// A server menu and back.
+		Tap("ListItem3");
+		Idle(ViewIndex.PREFERENCES_GENERIC_MENU);
+		Assert.Equal("News", Title());
+		Assert.Equal(new[] { "Events", "Updates" }, Rows());
+		Tap("BackButton");
+		Idle(ViewIndex.SOCIAL_MENU);
+		Assert.Empty(Engine.errors);
+	}
 
 	[Fact]
 	public void Preferences()
@@ -284,9 +350,8 @@ public class ScreenTests : IDisposable
 		Assert.True(Social.localUser.authenticated);
 
 		// The server's menu: a sub-menu, and a partner link opened with the Tencent identity.
-		Core.Config.preferenceMenuUrls.Add(new PreferenceMenuItem(BaseJson.Parse<GameJSON.MenuItem>("{\"name\":\"Help\",\"subMenu\":[{\"name\":\"Guides\",\"subMenu\":[{\"name\":\"Forum\",\"url\":\"http://bangbang.qq.com/tos\"}]},{\"name\":\"Site\",\"url\":\"http://example.com/\"}]}")));
 		var data = new View.ViewData();
-		data.setParamObject(Preferences_GenericMenu_View.KEY_MENUITEMS, Core.Config.preferenceMenuUrls[0]);
+		data.setParamObject(Preferences_GenericMenu_View.KEY_MENUITEMS, new PreferenceMenuItem(BaseJson.Parse<GameJSON.MenuItem>("{\"name\":\"Help\",\"subMenu\":[{\"name\":\"Guides\",\"subMenu\":[{\"name\":\"Forum\",\"url\":\"http://bangbang.qq.com/tos\"}]},{\"name\":\"Site\",\"url\":\"http://example.com/\"}]}")));
 		Open(ViewIndex.PREFERENCES_GENERIC_MENU, data);
 		Assert.Equal("Help", Title());
 		Tap("ListItem0");
@@ -295,7 +360,6 @@ public class ScreenTests : IDisposable
 		Tap("ListItem0");
 		Assert.StartsWith("http://bangbang.qq.com/tos?", Application.lastOpenedURL);
 		Assert.Contains("openid=player1", Application.lastOpenedURL);
-		Core.Config.preferenceMenuUrls.Clear();
 
 		// Without items the menu cannot open.
 		ViewController.SwitchView(ViewIndex.PREFERENCES_GENERIC_MENU);
@@ -330,15 +394,15 @@ public class ScreenTests : IDisposable
 		Call(done => Game.TencentShareScreenShot(done, TencentManager.ShareType.TC_NORMAL_SHARE, "Tower"));
 		Assert.True(Engine.RunUntil(() => Shared() > shared, 5f));
 
-		// The heartbeat tells the QQ service who plays, signed with the session hash.
+		// The heartbeat, started by the sign-in at the login reply's address, tells the QQ service who plays, signed
+		// with the session hash.
+		Assert.StartsWith(Core.Config.API_Base_URL, Core.Config.heartbeatQQUrl);
 		var listener = new System.Net.HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + FreePort() + "/");
 		listener.Start();
 		var beat = listener.GetContextAsync();
 		Core.Config.heartbeatQQUrl = listener.Prefixes.First() + "heartbeatCall.php";
-		tencent.StartHeartBeat = true;
-		tencent.CallStartHeartBeat();
-		Assert.True(Engine.RunUntil(() => beat.IsCompleted, 5f));
+		Assert.True(Engine.RunUntil(() => beat.IsCompleted, Core.Config.heartBeatInterval + 5));
 		tencent.StopHeartBeat();
 		listener.Stop();
 		Assert.Contains("uid=" + user.uid, beat.Result.Request.Url.Query);
