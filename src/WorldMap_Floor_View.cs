@@ -1,8 +1,9 @@
 using TOS;
 
 /// <summary>
-/// The current stage's floors with their stamina, the player's stamina in the title. A row enters the floor with the current team
-/// and no helper; a floor the server refuses shows its message and the list stays.
+/// The current stage's floors with their stamina, the player's stamina in the title. A row enters
+/// the floor with the current team and no helper; a floor the server refuses shows its message and
+/// the list stays.
 /// </summary>
 public class WorldMap_Floor_View : ListView
 {
@@ -19,7 +20,7 @@ public class WorldMap_Floor_View : ListView
 		listPrefab.Setup(adapter, Core.globalPrefab.ScrollMenuOptionBasic, 0);
 	}
 
-	/// <summary>Enters the floor as the first-commit code does: the sign-in's STATE_ENTER_CURRENT_FLOOR, then Core.GamePlayEnter.</summary>
+	/// <summary>The sign-in's STATE_ENTER_CURRENT_FLOOR enters the floor with the server, then Core.GamePlayEnter.</summary>
 	public static void Enter(Floor floor)
 	{
 		AudioController.sfx.Play(SfxId.MENUOPTION_CLICK);
