@@ -1,7 +1,4 @@
 // Stand-in for Unity's Standard Assets image effect MotionBlur (a camera effect); nothing is drawn.
 using UnityEngine;
 
-public class MotionBlur : MonoBehaviour
-{
-	public float blurAmount = 0.8f;
-}
+public class MotionBlur : MonoBehaviour { }

@@ -30,8 +30,6 @@ namespace UnityEngine
 			}
 			set { shared = value; instanced = true; }
 		}
-		public Material[] materials { get => new[] { material }; set => material = value.FirstOrDefault(); }
-
 		public Bounds bounds
 		{
 			get
@@ -47,7 +45,7 @@ namespace UnityEngine
 		}
 	}
 	public class MeshRenderer : Renderer { }
-	public class TrailRenderer : Renderer { public float time; }
+	public class TrailRenderer : Renderer { }
 
 	public class Collider : Component
 	{
@@ -79,23 +77,21 @@ namespace UnityEngine
 	public class Mesh : Object
 	{
 		public Vector3[] vertices = new Vector3[0];
-		public Vector3[] normals = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
 		public Color[] colors = new Color[0];
 		public int[] triangles = new int[0];
 		public int vertexCount => vertices.Length;
-		public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
 		public void RecalculateBounds() { }
-		public void RecalculateNormals() { normals = vertices.Select(v => Vector3.back).ToArray(); }
-		internal Mesh Copy() => new Mesh { name = name, vertices = (Vector3[])vertices.Clone(), normals = (Vector3[])normals.Clone(), uv = (Vector2[])uv.Clone(), colors = (Color[])colors.Clone(), triangles = (int[])triangles.Clone() };
+		public void RecalculateNormals() { }
+		internal Mesh Copy() => new Mesh { name = name, vertices = (Vector3[])vertices.Clone(), uv = (Vector2[])uv.Clone(), colors = (Color[])colors.Clone(), triangles = (int[])triangles.Clone() };
 	}
 
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5, fieldOfView = 60, depth, nearClipPlane = 0.3f, farClipPlane = 1000;
+		public float orthographicSize = 5, fieldOfView = 60, depth, farClipPlane = 1000;
+		public float far { get => farClipPlane; set => farClipPlane = value; }
 		public bool orthographic = true;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public float far { get => farClipPlane; set => farClipPlane = value; }
 		public float aspect => (float)Screen.width / Screen.height;
 		public static Camera main => Engine.AllComponents().OfType<Camera>().FirstOrDefault(c => c.isActiveAndEnabled && c.tag == "MainCamera")
 			?? Engine.AllComponents().OfType<Camera>().FirstOrDefault(c => c.isActiveAndEnabled);
@@ -116,7 +112,7 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public string name;
-		public float speed = 1, time, length, weight = 1;
+		public float speed = 1;
 		public bool enabled;
 	}
 
@@ -124,31 +120,25 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public string clip = "Default";
-		public bool isPlaying => states.Values.Any(s => s.enabled);
 		public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState { name = name };
 		public bool Play() => Play(clip);
-		public bool Play(string name) { foreach (var s in states.Values) s.enabled = false; var st = this[name]; st.enabled = true; st.time = 0; return true; }
-		public void Stop() { foreach (var s in states.Values) s.enabled = false; }
+		public bool Play(string name) { foreach (var s in states.Values) s.enabled = false; var st = this[name]; st.enabled = true; return true; }
 		public void Stop(string name) => this[name].enabled = false;
 	}
 
 	public class ParticleSystem : Component
 	{
-		public bool playOnAwake = true, loop = true, isPlaying;
+		public bool playOnAwake = true, isPlaying;
 		public Color startColor = Color.white;
-		public float startDelay, startSize = 1, startSpeed = 5, startLifetime = 5, duration = 5, emissionRate = 10;
-		public int particleCount;
+		public float startDelay, startSize = 1;
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
-		public void Pause() => isPlaying = false;
-		public void Clear() => particleCount = 0;
+		public void Clear() { }
 	}
 
 	public struct Particle
 	{
-		public Vector3 position, velocity;
-		public Color color;
-		public float size, energy;
+		public Vector3 velocity;
 	}
 
 	public class ParticleEmitter : Component
@@ -162,7 +152,7 @@ namespace UnityEngine
 		public string text = "";
 		public TextAnchor anchor;
 		public TextAlignment alignment;
-		public float characterSize = 1, offsetZ, lineSpacing = 1;
+		public float characterSize = 1, lineSpacing = 1;
 		public int fontSize;
 		public Color color = Color.white;
 
@@ -197,8 +187,8 @@ namespace UnityEngine
 
 		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-		public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
-		public Vector2 mainTextureScale { get => Get("_MainTex_Scale", Vector2.one); set => props["_MainTex_Scale"] = value; }
+		public Vector2 mainTextureOffset { set => SetTextureOffset("_MainTex", value); }
+		public Vector2 mainTextureScale { set => props["_MainTex_Scale"] = value; }
 
 		T Get<T>(string key, T fallback) => props.TryGetValue(key, out var v) ? (T)v : fallback;
 		public Color GetColor(string name) => Get(name, Color.white);
@@ -207,7 +197,6 @@ namespace UnityEngine
 		public void SetFloat(string name, float f) => props[name] = f;
 		public Texture GetTexture(string name) => Get<Texture>(name, null);
 		public void SetTexture(string name, Texture t) => props[name] = t;
-		public Vector2 GetTextureOffset(string name) => Get(name + "_Offset", Vector2.zero);
 		public void SetTextureOffset(string name, Vector2 offset) => props[name + "_Offset"] = offset;
 		public void SetMatrix(string name, Matrix4x4 m) => props[name] = m;
 	}
@@ -220,13 +209,11 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		Color[] pixels;
-		public TextureFormat format;
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 			this.width = width;
 			this.height = height;
-			this.format = format;
 			pixels = new Color[width * height];
 		}
 
@@ -315,11 +302,7 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text;
-		public byte[] bytes;
 	}
 
-	public class AudioClip : Object
-	{
-		public float length;
-	}
+	public class AudioClip : Object { }
 }

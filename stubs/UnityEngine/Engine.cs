@@ -241,7 +241,6 @@ namespace UnityEngine
 		/// <summary>Runs one frame of dt seconds (scaled by Time.timeScale).</summary>
 		public static void Step(float dt)
 		{
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += dt;
@@ -392,7 +391,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time, deltaTime, unscaledDeltaTime, realtimeSinceStartup;
+		public static float time, deltaTime, realtimeSinceStartup;
 		public static float timeScale = 1;
 		public static int frameCount;
 	}

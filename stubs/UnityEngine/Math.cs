@@ -9,15 +9,7 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
 		public static Vector2 one => new Vector2(1, 1);
-		public float magnitude => Mathf.Sqrt(x * x + y * y);
-		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
-		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-		public static Vector2 operator *(float d, Vector2 a) => a * d;
 		public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-		public static bool operator ==(Vector2 a, Vector2 b) => (a - b).magnitude < 1e-5f;
-		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public override bool Equals(object o) => o is Vector2 v && x == v.x && y == v.y;
@@ -132,7 +124,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color red => new Color(1, 0, 0);
 		public static Color green => new Color(0, 1, 0);
-		public static Color blue => new Color(0, 0, 1);
 		public static Color white => new Color(1, 1, 1);
 		public static Color black => new Color(0, 0, 0);
 		public static Color yellow => new Color(1, 0.92f, 0.016f);
@@ -141,13 +132,8 @@ namespace UnityEngine
 		public static Color Lerp(Color a, Color b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Color operator +(Color a, Color b) => new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
 		public static Color operator -(Color a, Color b) => new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
-		public static Color operator *(Color a, Color b) => new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
 		public static Color operator *(Color a, float d) => new Color(a.r * d, a.g * d, a.b * d, a.a * d);
-		public static Color operator *(float d, Color a) => a * d;
-		public static Color operator /(Color a, float d) => new Color(a.r / d, a.g / d, a.b / d, a.a / d);
-		public static bool operator ==(Color a, Color b) => a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;
-		public static bool operator !=(Color a, Color b) => !(a == b);
-		public override bool Equals(object o) => o is Color c && this == c;
+		public override bool Equals(object o) => o is Color c && r == c.r && g == c.g && b == c.b && a == c.a;
 		public override int GetHashCode() => HashCode.Combine(r, g, b, a);
 		public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
 	}
@@ -162,12 +148,11 @@ namespace UnityEngine
 		public float xMax => x + width;
 		public float yMax => y + height;
 		public Vector2 center => new Vector2(x + width / 2, y + height / 2);
-		public bool Contains(Vector2 p) => p.x >= x && p.x < xMax && p.y >= y && p.y < yMax;
 	}
 
 	public struct Matrix4x4
 	{
-		public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
+		public float m00, m03, m11, m13, m22, m23, m33;
 		public static Matrix4x4 identity => new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
 	}
 
@@ -191,7 +176,6 @@ namespace UnityEngine
 	{
 		public Keyframe[] keys;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-		public int length => keys.Length;
 
 		// Hermite interpolation between the two keys around t; clamped outside them.
 		public float Evaluate(float t)
@@ -225,19 +209,15 @@ namespace UnityEngine
 		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Tan(float f) => (float)Math.Tan(f);
 		public static float Asin(float f) => (float)Math.Asin(f);
-		public static float Acos(float f) => (float)Math.Acos(f);
 		public static float Atan(float f) => (float)Math.Atan(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-		public static float Log(float f) => (float)Math.Log(f);
 		public static float Ceil(float f) => (float)Math.Ceiling(f);
 		public static float Floor(float f) => (float)Math.Floor(f);
-		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
-		public static float Sign(float f) => f >= 0 ? 1 : -1;
 		public static float Min(float a, float b) => a < b ? a : b;
 		public static int Min(int a, int b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
@@ -249,14 +229,12 @@ namespace UnityEngine
 		public static float Repeat(float t, float length) => t - Floor(t / length) * length;
 		public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Abs(t - length); }
 		public static float SmoothStep(float from, float to, float t) { t = Clamp01(t); t = -2 * t * t * t + 3 * t * t; return to * t + from * (1 - t); }
-		public static float MoveTowards(float current, float target, float maxDelta) => Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
 	}
 
 	public static class Random
 	{
 		static System.Random rng = new System.Random(0);
-		static int _seed;
-		public static int seed { get => _seed; set { _seed = value; rng = new System.Random(value); } }
+		public static int seed { set { rng = new System.Random(value); } }
 		public static float value => (float)rng.NextDouble();
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);

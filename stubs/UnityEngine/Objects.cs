@@ -29,7 +29,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj) => Engine.Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
 		public static void DestroyObject(Object obj) => Engine.Destroy(obj, 0);
-		public static void DestroyObject(Object obj, float t) => Engine.Destroy(obj, t);
 		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -99,20 +98,15 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
 		public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
-		public Component GetComponent(string type) => GetComponent(Engine.FindType(type));
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 		public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>() => transform.GetComponentsInChildren<T>(false);
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => transform.GetComponentsInChildren<T>(includeInactive);
 
 		public Renderer renderer => GetComponent<Renderer>();
-		public Collider collider => GetComponent<Collider>();
-		public Camera camera => GetComponent<Camera>();
 		public Animation animation => GetComponent<Animation>();
 		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
 
 		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -148,7 +142,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public Component GetComponent(Type type) => go.GetComponent(type);
-		public Component GetComponent(string type) => go.GetComponent(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>() => transform.GetComponentsInChildren<T>(false);
@@ -161,7 +154,6 @@ namespace UnityEngine
 		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
 
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
 	}
 
@@ -230,7 +222,6 @@ namespace UnityEngine
 		public void Translate(Vector3 v) => Translate(v, Space.Self);
 		public void Translate(Vector3 v, Space relativeTo) => position += relativeTo == Space.Self ? rotation * v : v;
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-		public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
 		public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
 		public void Rotate(Vector3 euler, Space relativeTo)
 		{

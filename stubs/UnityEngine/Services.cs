@@ -21,7 +21,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress => isDone ? 1 : 0;
 	}
 
 	public static class Application
@@ -30,7 +29,6 @@ namespace UnityEngine
 		public static string persistentDataPath => Directory.CreateDirectory(Setting("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-data"))).FullName;
 		public static string temporaryCachePath => Directory.CreateDirectory(Path.Combine(persistentDataPath, "cache")).FullName;
 		public static RuntimePlatform platform => RuntimePlatform.Android;
-		public static string loadedLevelName { get; private set; } = "";
 		static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 
 		/// <summary>The last URL the game asked the device to open.</summary>
@@ -56,7 +54,6 @@ namespace UnityEngine
 			string file = Path.Combine(Resources.root, "Scenes", name + ".json");
 			if (File.Exists(file)) Description.BuildScene(JsonDocument.Parse(File.ReadAllText(file)).RootElement);
 			else Debug.LogError("Level '" + name + "' couldn't be loaded: no " + file);
-			loadedLevelName = name;
 			foreach (var op in loads) op.isDone = true;
 			loads.Clear();
 		}
@@ -90,7 +87,7 @@ namespace UnityEngine
 					if (File.Exists(file + ext))
 					{
 						byte[] bytes = File.ReadAllBytes(file + ext);
-						return new TextAsset { name = Path.GetFileName(path), bytes = bytes, text = Encoding.UTF8.GetString(bytes) };
+						return new TextAsset { name = Path.GetFileName(path), text = Encoding.UTF8.GetString(bytes) };
 					}
 			if (type == typeof(TextAsset)) return null;
 			return Placeholder(path, type);
@@ -245,9 +242,7 @@ namespace UnityEngine
 		static string Get(string key, char kind) => Values.TryGetValue(key, out var v) && v[0] == kind ? v.Substring(2) : null;
 		static void Set(string key, char kind, string value) { Values[key] = kind + ":" + value; Save(); }
 
-		public static float GetFloat(string key, float defaultValue = 0) => Get(key, 'f') is string s ? float.Parse(s, System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
-		public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
 		public static void SetString(string key, string value) => Set(key, 's', value);
 		public static bool HasKey(string key) => Values.ContainsKey(key);
 		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
@@ -276,8 +271,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId, tapCount;
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public TouchPhase phase;
 	}
 
@@ -311,7 +305,6 @@ namespace UnityEngine
 		public string url { get; }
 		public byte[] bytes { get; private set; } = new byte[0];
 		public string error { get; private set; }
-		public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
 
 		public WWW(string url) : this(url, (byte[])null, null) { }
 		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
@@ -347,7 +340,6 @@ namespace UnityEngine
 					foreach (var h in headers.Where(h => h.Key != "Content-Type")) request.Headers.TryAddWithoutValidation(h.Key, h.Value);
 				using var response = await http.SendAsync(request);
 				bytes = await response.Content.ReadAsByteArrayAsync();
-				foreach (var h in response.Headers.Concat(response.Content.Headers)) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
 				if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
 			}
 			catch (Exception e) { error = e.Message; }
@@ -355,7 +347,6 @@ namespace UnityEngine
 		}
 
 		public bool isDone => done;
-		public float progress => done ? 1 : 0;
 		public string text => Encoding.UTF8.GetString(bytes);
 		public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
 		public void Dispose() { }
@@ -408,16 +399,14 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static bool fog;
-		public static Color fogColor, ambientLight;
-		public static float fogStartDistance, fogEndDistance, fogDensity;
+		public static Color fogColor;
+		public static float fogStartDistance, fogEndDistance;
 	}
 
 	public struct RaycastHit
 	{
 		public Transform transform;
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics
@@ -443,11 +432,10 @@ namespace UnityEngine
 				}
 				if (miss || near > best) continue;
 				best = near;
-				hit = new RaycastHit { transform = c.transform, collider = c, point = ray.GetPoint(near), distance = near };
+				hit = new RaycastHit { transform = c.transform, collider = c };
 			}
 			return hit.collider != null;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, Mathf.Infinity, -1);
 	}
 
 	/// <summary>The device's description; here, the machine's.</summary>

@@ -8,7 +8,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeInSine, easeInExpo, easeOutExpo, easeOutCirc, easeOutBack, easeInOutBack }
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	Hashtable args;
 	string type;

@@ -22,8 +22,8 @@ public class tk2dBaseSprite : MonoBehaviour
 	}
 	public Color color { get => _color; set { _color = value; Build(); } }
 	public Vector3 scale { get => _scale; set { _scale = value; Build(); } }
-	public bool FlipX { get => _scale.x < 0; set => scale = new Vector3(value ? -Mathf.Abs(_scale.x) : Mathf.Abs(_scale.x), _scale.y, _scale.z); }
-	public bool FlipY { get => _scale.y < 0; set => scale = new Vector3(_scale.x, value ? -Mathf.Abs(_scale.y) : Mathf.Abs(_scale.y), _scale.z); }
+	public bool FlipX { set => scale = new Vector3(value ? -Mathf.Abs(_scale.x) : Mathf.Abs(_scale.x), _scale.y, _scale.z); }
+	public bool FlipY { set => scale = new Vector3(_scale.x, value ? -Mathf.Abs(_scale.y) : Mathf.Abs(_scale.y), _scale.z); }
 
 	protected tk2dSpriteDefinition CurrentSprite =>
 		collection != null && _spriteId >= 0 && _spriteId < collection.spriteDefinitions.Length ? collection.spriteDefinitions[_spriteId] : null;
