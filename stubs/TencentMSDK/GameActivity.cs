@@ -3,8 +3,7 @@
 // answers by UnitySendMessage to the "TencentManager" object, with '|'-separated URL-escaped fields.
 // Sign-in is local: the identity comes from the setting TENCENT_OPENID (default "player1"); QQ and WeChat count
 // as installed unless TENCENT_APPS_INSTALLED lists otherwise (e.g. "qq"), and one not installed refuses the sign-in;
-// app id and key come from TENCENT_APP_ID and TENCENT_APP_KEY. Purchase answers unpaid (result "1") unless a test
-// sets PurchaseResult.
+// app id and key come from TENCENT_APP_ID and TENCENT_APP_KEY. Purchase always answers unpaid (result "1").
 using System;
 using System.IO;
 using System.Linq;
@@ -18,9 +17,6 @@ public static class GameActivity
 	const string Receiver = "TencentManager";
 	static string[] login;
 	static string platform = "";
-
-	/// <summary>The result code the next purchase answers with; only a test sets it. "1" is a failure: unpaid.</summary>
-	public static string PurchaseResult = "1";
 
 	static string Setting(string name, string fallback) => Environment.GetEnvironmentVariable(name) is string v && v != "" ? v : fallback;
 	static string Pack(params string[] fields) => string.Join("|", fields.Select(WWW.EscapeURL));
@@ -64,7 +60,7 @@ public static class GameActivity
 	public static void Unity_SetPaymentEnvironment(bool testing) { }
 
 	public static void Unity_Purchase(int amount, int userLevel, string loginType, string state) =>
-		Send("PurchaseResultCallBack", Pack(PurchaseResult, amount.ToString(), state));
+		Send("PurchaseResultCallBack", Pack("1", amount.ToString(), state));
 
 	// A share is reported as done ("1").
 	public static void Unity_ShareToTencent(string title, string desc, string url, string imgPath, int imgLength, int type, string loginType, string state) =>
