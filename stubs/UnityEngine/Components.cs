@@ -128,11 +128,11 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool playOnAwake = true, isPlaying;
+		public bool playOnAwake = true;
 		public Color startColor = Color.white;
 		public float startDelay, startSize = 1;
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
+		public void Play() { }
+		public void Stop() { }
 		public void Clear() { }
 	}
 
@@ -144,7 +144,6 @@ namespace UnityEngine
 	public class ParticleEmitter : Component
 	{
 		public Particle[] particles = new Particle[0];
-		public int particleCount => particles.Length;
 	}
 
 	public class TextMesh : Component
@@ -193,7 +192,6 @@ namespace UnityEngine
 		T Get<T>(string key, T fallback) => props.TryGetValue(key, out var v) ? (T)v : fallback;
 		public Color GetColor(string name) => Get(name, Color.white);
 		public void SetColor(string name, Color c) => props[name] = c;
-		public float GetFloat(string name) => Get(name, 0f);
 		public void SetFloat(string name, float f) => props[name] = f;
 		public Texture GetTexture(string name) => Get<Texture>(name, null);
 		public void SetTexture(string name, Texture t) => props[name] = t;

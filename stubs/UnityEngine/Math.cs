@@ -244,6 +244,5 @@ namespace UnityEngine
 	{
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float d) => origin + direction * d;
 	}
 }
