@@ -63,7 +63,6 @@ public class PlayerMonsterInstance : MonoBehaviour
 		// An on/off skill marks the member while it is on.
 		if (activeSkill.activeSkillType == 1)
 			((OnOffActiveSkill)activeSkill).CreateIcon(this);
-		ShowCD();
 	}
 
 	static ActiveSkill MakeSkill(int skillId)
@@ -131,7 +130,6 @@ public class PlayerMonsterInstance : MonoBehaviour
 		mData.currentActiveSkillRound = mData.totalActiveSkillRound;
 		mData.skillState = false;
 		borderEffectGO.SetActive(false);
-		ShowCD();
 	}
 
 	/// <summary>
@@ -144,16 +142,10 @@ public class PlayerMonsterInstance : MonoBehaviour
 		mData.currentActiveSkillRound--;
 		if (mData.currentActiveSkillRound == 0)
 			ReadyTheSkill();
-		ShowCD();
 	}
 
-	// Skills and the tutorial set the cooldown directly: the number shown follows it.
+	// Skills and the tutorial set the cooldown directly: the number shown follows it every frame.
 	void Update()
-	{
-		ShowCD();
-	}
-
-	void ShowCD()
 	{
 		cdText.text = mData.currentActiveSkillRound > 0 ? mData.currentActiveSkillRound.ToString() : string.Empty;
 	}
@@ -162,7 +154,6 @@ public class PlayerMonsterInstance : MonoBehaviour
 	{
 		mData.skillState = true;
 		borderEffectGO.SetActive(true);
-		ShowCD();
 	}
 
 	public void MakeCDZeroWithEffect()
@@ -237,7 +228,6 @@ public class PlayerMonsterInstance : MonoBehaviour
 			mData.skillState = false;
 			borderEffectGO.SetActive(false);
 		}
-		ShowCD();
 	}
 
 	public void Destroy()

@@ -99,10 +99,7 @@ public class GameTests
 	[Fact]
 	public void ServerRoundTrips()
 	{
-		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
+		int port = StartTests.FreePort();
 		using (Program.Start(port))
 		{
 			Engine.Reset();

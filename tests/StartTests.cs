@@ -15,13 +15,20 @@ public class StartTests : IDisposable
 		server = Start();
 	}
 
-	/// <summary>A fresh server stand-in, data folder and engine, and the first scene loaded; disposing it ends the run.</summary>
-	internal static IDisposable Start()
+	/// <summary>A port on 127.0.0.1 that nothing listens on, for a server stand-in of the test's own.</summary>
+	internal static int FreePort()
 	{
 		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
 		listener.Start();
 		int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
 		listener.Stop();
+		return port;
+	}
+
+	/// <summary>A fresh server stand-in, data folder and engine, and the first scene loaded; disposing it ends the run.</summary>
+	internal static IDisposable Start()
+	{
+		int port = FreePort();
 		IDisposable server = Program.Start(port);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "start-tests", Guid.NewGuid().ToString("N")));
 		Environment.SetEnvironmentVariable("TENCENT_APPS_INSTALLED", null);

@@ -312,34 +312,8 @@ class GameServer
 		}
 	}
 
-	// A blank grey PNG of the asked size: the lucky draw's ads banner.
-	public static byte[] Png(int width, int height)
-	{
-		var raw = new MemoryStream();
-		for (int y = 0; y < height; y++) { raw.WriteByte(0); raw.Write(Enumerable.Repeat((byte)128, width).ToArray()); }
-		var z = new MemoryStream();
-		using (var zs = new System.IO.Compression.ZLibStream(z, System.IO.Compression.CompressionLevel.Optimal, true)) raw.WriteTo(zs);
-		var png = new MemoryStream();
-		png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
-		byte[] Be(int v) => new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
-		void Chunk(string type, byte[] data)
-		{
-			byte[] body = Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
-			uint crc = 0xFFFFFFFF;
-			foreach (byte b in body)
-			{
-				crc ^= b;
-				for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
-			}
-			png.Write(Be(data.Length));
-			png.Write(body);
-			png.Write(Be((int)~crc));
-		}
-		Chunk("IHDR", Be(width).Concat(Be(height)).Concat(new byte[] { 8, 0, 0, 0, 0 }).ToArray());
-		Chunk("IDAT", z.ToArray());
-		Chunk("IEND", new byte[0]);
-		return png.ToArray();
-	}
+	// A blank PNG of the asked size (the engine stand-in's encoder): the lucky draw's ads banner.
+	public static byte[] Png(int width, int height) => new UnityEngine.Texture2D(width, height).EncodeToPNG();
 
 	// ---- accounts ----
 
