@@ -555,7 +555,7 @@ public class Game
 
 	/// <summary>
 	/// Reports the won floor with the battle's figures; clearFloorData and the user then hold the
-	/// gains.
+	/// gains, and the result offers to share the waves the team made it through.
 	/// </summary>
 	public static void ClearCurrentFloor(Action onDone, bool useLoginData = false, TencentLoginData loginData = null)
 	{
@@ -563,6 +563,8 @@ public class Game
 		Request<GameJSON.FloorClear>("floor/clear", reply =>
 		{
 			data.clearFloorData = reply;
+			data.shouldShare = true;
+			data.gameShareWaveNum = data.currentFloor.waves.Count;
 			SetUser(reply.data.user);
 			EndBattle();
 			onDone();
@@ -820,13 +822,13 @@ public class Game
 		Share(onDone, TencentManager.ShareType.TC_FRIEND_ZONE_SHARE, card.name, qZoneObject);
 	}
 
-	// The server gives the link the shared picture points to.
+	// The server gives the link the shared picture points to; onDone runs when the share reports done.
 	static void Share(Action onDone, TencentManager.ShareType type, string title, GameObject qZoneObject)
 	{
 		Request<GameJSON.Url>("social/share", reply =>
 		{
+			TencentManager.successAction = onDone;
 			TencentManager.GetInstance().TC_ShareImageToTencent(title, Locale.t("SHARE_DESC"), reply.data.url, 0, runtimeData.registrationType, type, TencentManager.STATE_SHARE_IMAGE, qZoneObject);
-			onDone();
 		}, null, "type", type, "title", title);
 	}
 

@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The battle result: Core.GamePlayVictory reports a won floor and its result steps run on taps, ending on the world map.
+// The battle result: Core.GamePlayVictory reports a won floor and its result steps run on taps (the share offer among
+// them), ending on the world map.
 public class ResultTests
 {
 	static string Text(string name, string child = null)
@@ -47,8 +48,11 @@ public class ResultTests
 			Assert.Equal(("2", "10 / 100", "+60"), (Text("Level"), Text("Exp"), Text("ExpGain")));
 			Assert.Equal(("50 Coins", "Evolve Elemental Lv1", "Water Sprite Lv1"), (Text("Loot0"), Text("Loot1"), Text("Loot2")));
 
+			// The share offer tells the waves the team made it through; its Cancel goes on.
 			Assert.True(tapUntil("TouchHandler", () => GameObject.Find("PopUpDialog") != null));
-			Assert.Equal("You earned 5 friend points.", Text("PopUpDialog", "Title"));
+			Assert.Equal("I made it through 3 waves!", Text("PopUpDialog", "Message"));
+			GameObject.Find("DialogButton2").SendMessage("OnTap");
+			Assert.True(Engine.RunUntil(() => GameObject.Find("PopUpDialog") != null && Text("PopUpDialog", "Title") == "You earned 5 friend points.", 20f));
 			GameObject.Find("DialogButton0").SendMessage("OnTap");
 			Assert.True(Engine.RunUntil(() => ViewController.currentViewIndex == ViewIndex.WORLDMAP_WORLD_MAP, 20f));
 			Assert.Empty(Engine.errors);

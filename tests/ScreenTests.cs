@@ -172,12 +172,14 @@ public class ScreenTests : IDisposable
 		Assert.Equal(Game.runtimeData.lastLuckyDrawCards.Select(c => c.cardId), grid.GetComponentsInChildren<CardIcon>().Select(c => c.card.cardId));
 		Assert.Equal(fresh, cardViews);
 
-		// The share offer: the QQ zone share shows the share page, and the screenshot goes to the SDK.
+		// The share offer: the QQ zone share shows the share page, the screenshot goes to the SDK, and the page
+		// closes once the share reports done.
 		Tap("LeftButton");
 		DateTime shared = Shared();
 		Tap("DialogButton1");
-		Assert.True(Engine.RunUntil(() => Shared() > shared, 10f));
-		Assert.Null(GameObject.Find("LuckyDrawTen_Prefab"));
+		Assert.True(Engine.RunUntil(() => Shared() > shared || !Shown("LuckyDrawTen_Prefab"), 10f));
+		Assert.True(Shared() > shared);
+		Assert.True(Engine.RunUntil(() => !Shown("LuckyDrawTen_Prefab"), 5f));
 		Tap("RightButton");
 		Idle(ViewIndex.TEAM_TAB_TEAM);
 		Assert.Empty(Engine.errors);
