@@ -84,11 +84,16 @@ public class View : MonoBehaviour
 
 	public virtual bool ShouldExitScene() { return true; }
 
-	/// <summary>The shared bars go away as soon as the exit starts, so they take no taps meanwhile.</summary>
+	/// <summary>
+	/// The shared bars go away as soon as the exit starts, so they take no taps meanwhile; the parts
+	/// the view put on the title bar (the team size) go with the view.
+	/// </summary>
 	public virtual void WillExit()
 	{
 		foreach (MonoBehaviour bar in new MonoBehaviour[] { titleBar, backBtn, menuBtn_L, menuBtn_R })
 			if (bar != null && bar.transform.IsChildOf(transform)) bar.gameObject.SetActive(false);
+		if (titleBar != null && titleBar.transform.IsChildOf(transform))
+			foreach (MenuTitleBarSize part in titleBar.GetComponentsInChildren<MenuTitleBarSize>(true)) Destroy(part.gameObject);
 	}
 
 	public virtual float OnExit() { return Core.Config.AnimDuration.VIEW_OUT; }

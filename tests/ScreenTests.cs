@@ -278,6 +278,25 @@ public class ScreenTests : IDisposable
 		Assert.Empty(Engine.errors);
 	}
 
+	[Fact]
+	public void TeamSizeBar()
+	{
+		Boot();
+		// The team edit shows its size bar once on each visit and takes it along when it leaves.
+		Tap("Tab_Team");
+		Idle(ViewIndex.TEAM_TAB_TEAM);
+		for (int visit = 0; visit < 2; visit++) {
+			Tap("ListItem0");
+			Idle(ViewIndex.TEAM_SELECTION_MULTI);
+			Assert.Single(GameObject.FindObjectsOfType(typeof(MenuTitleBarSize)));
+			Tap("BackButton");
+			Idle(ViewIndex.TEAM_TAB_TEAM);
+		}
+		Tap("Tab_Shop");
+		Idle(ViewIndex.SHOP_MENU);
+		Assert.Empty(GameObject.FindObjectsOfType(typeof(MenuTitleBarSize)));
+	}
+
 	static string Title() => ViewController.titleBar.title_TM.text;
 
 	static string[] Rows() => GameObject.FindObjectsOfType(typeof(ScrollMenuOption)).Cast<ScrollMenuOption>().OrderBy(r => r.name).Select(r => r.title_TM.text).ToArray();
