@@ -310,10 +310,8 @@ public class ScreenTests : IDisposable
 		// The server's lucky draw banner, from the server stand-in.
 		Assert.True(Engine.RunUntil(() => GameObject.Find("AdsBanner_Prefab").transform.localScale.x > 0, 5f));
 
-		// A diamond draw: the draw view reveals the cards, the result lists them and comes back here.
+		// A diamond draw goes straight on to the result, which lists the cards (and reveals them) and comes back here.
 		Tap("ListItem1");
-		Idle(ViewIndex.DRAWCARD_FRIEND_DRAW);
-		Assert.True(Engine.RunUntil(() => { if (Shown("TapDetection")) Tap("TapDetection"); return ViewController.currentViewIndex == ViewIndex.SHOP_DRAWCARDS_RESULT; }, 20f));
 		Idle(ViewIndex.SHOP_DRAWCARDS_RESULT);
 		Assert.Equal(Shop_MainMenu_View.DRAW_COUNT, GameObject.Find("Cards").GetComponentsInChildren<MenuIcon>().Length);
 		Assert.Equal(user.diamond - 10, Game.runtimeData.user.diamond);
