@@ -280,6 +280,25 @@ public class ScreenTests : IDisposable
 		Assert.Empty(Engine.errors);
 	}
 
+	[Fact]
+	public void TeamSizeBar()
+	{
+		Boot();
+		// The team edit shows its size bar once on each visit and takes it along when it leaves.
+		Tap("Tab_Team");
+		Idle(ViewIndex.TEAM_TAB_TEAM);
+		for (int visit = 0; visit < 2; visit++) {
+			Tap("ListItem0");
+			Idle(ViewIndex.TEAM_SELECTION_MULTI);
+			Assert.Single(GameObject.FindObjectsOfType(typeof(MenuTitleBarSize)));
+			Tap("BackButton");
+			Idle(ViewIndex.TEAM_TAB_TEAM);
+		}
+		Tap("Tab_Shop");
+		Idle(ViewIndex.SHOP_MENU);
+		Assert.Empty(GameObject.FindObjectsOfType(typeof(MenuTitleBarSize)));
+	}
+
 	static string Title() => ViewController.titleBar.title_TM.text;
 
 	static string[] Rows() => GameObject.FindObjectsOfType(typeof(ScrollMenuOption)).Cast<ScrollMenuOption>().OrderBy(r => r.name).Select(r => r.title_TM.text).ToArray();
@@ -293,10 +312,8 @@ public class ScreenTests : IDisposable
 		// The server's lucky draw banner, from the server stand-in.
 		Assert.True(Engine.RunUntil(() => GameObject.Find("AdsBanner_Prefab").transform.localScale.x > 0, 5f));
 
-		// A diamond draw: the draw view reveals the cards, the result lists them and comes back here.
+		// A diamond draw goes straight on to the result, which lists the cards (and reveals them) and comes back here.
 		Tap("ListItem1");
-		Idle(ViewIndex.DRAWCARD_FRIEND_DRAW);
-		Assert.True(Engine.RunUntil(() => { if (Shown("TapDetection")) Tap("TapDetection"); return ViewController.currentViewIndex == ViewIndex.SHOP_DRAWCARDS_RESULT; }, 20f));
 		Idle(ViewIndex.SHOP_DRAWCARDS_RESULT);
 		Assert.Equal(Shop_MainMenu_View.DRAW_COUNT, GameObject.Find("Cards").GetComponentsInChildren<MenuIcon>().Length);
 		Assert.Equal(user.diamond - 10, Game.runtimeData.user.diamond);
