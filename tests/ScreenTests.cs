@@ -349,10 +349,10 @@ public class ScreenTests : IDisposable
 		Open(ViewIndex.PREFERENCES_GAME_MANUAL);
 		Tap("ListItem1");
 		Idle(ViewIndex.PREFERENCES_GAME_MANUAL_SUB);
-		Assert.Equal(("HELP_2", "HELP_2_5"), (Title(), GameObject.Find("ListItem4").GetComponent<ScrollMenuOption>().title_TM.text));
+		Assert.Equal((Locale.t("HELP_2"), Locale.t("HELP_2_5")), (Title(), GameObject.Find("ListItem4").GetComponent<ScrollMenuOption>().title_TM.text));
 		Tap("ListItem0");
 		Idle(ViewIndex.PREFERENCES_GAME_MANUAL_CONTENT);
-		Assert.Equal(("HELP_2_1", "HELP_2_1_1"), (Title(), ((ScrollMessage)GameObject.FindObjectOfType(typeof(ScrollMessage))).text_TC.Text));
+		Assert.Equal((Locale.t("HELP_2_1"), Locale.t("HELP_2_1_1")), (Title(), ((ScrollMessage)GameObject.FindObjectOfType(typeof(ScrollMessage))).text_TC.Text));
 
 		// Game Center rows sign in to the platform's service first.
 		Open(ViewIndex.PREFERENCES_GAMECENTER);
