@@ -537,7 +537,8 @@ public class Game
 	// ---- floors ----
 
 	/// <summary>
-	/// Takes the floor's waves (with the loot the server rolled) and its hash, and pays stamina.
+	/// Takes the floor's waves (with the loot the server rolled) and its hash, and pays stamina; the
+	/// battle starts fresh (one kept before, such as the tutorial's that is never reported, is not restored).
 	/// </summary>
 	public static void EnterCurrentFloor(Action onSuccess, TencentLoginData loginData)
 	{
@@ -546,6 +547,7 @@ public class Game
 		{
 			runtimeData.currentFloor.waves = reply.data.waves.Select(w => new Wave(w)).ToList();
 			runtimeData.currentFloorHash = reply.data.hash;
+			restoreOnResume = false;
 			GameplayMultiPlayData.instance = reply.data.racers.Length > 0 ? new GameplayMultiPlayData(reply.data.racers) : null;
 			SetUser(reply.data.user);
 			floorDataReady = true;

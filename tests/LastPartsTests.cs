@@ -82,6 +82,12 @@ public class LastPartsTests
 			StartTests.Answer("TUTORIAL_63", 0);
 			Assert.Equal(TutorialController.Step.PHASE2_GAMEPLAY, TutorialController.currentStep);
 			Assert.Empty(Engine.errors);
+			// The story floor entered from its list is a fresh battle, not the tutorial's kept one (a floor hash error).
+			StartTests.Tap("Zone_6");
+			StartTests.UntilView(ViewIndex.WORLDMAP_STORYLIST);
+			StartTests.Tap("ListItem0");
+			StartTests.Answer("TUTORIAL_TC_27", 0);
+			Assert.Equal(0, RestoreGameplay.protectedData.errorCode);
 		}
 		finally
 		{
