@@ -3,7 +3,7 @@
 // reaches it only where no collider lies over it), "drag <cell> <cell> ..." (a finger along board cells 0-29, row by
 // row from the top left, then frames until the round has played out), "key back" (the device's back key),
 // "wait <seconds>" (runs frames), "dump" (prints the active objects and their texts, and the board during a battle:
-// the renderer's stand-in) and "quit".
+// the renderer's stand-in) and "quit". Application.Quit ends the run.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -17,7 +17,7 @@ static class Program
 		Application.LoadLevel(args.Length > 0 ? args[0] : "BootLoader");
 		Engine.Step(Frame);
 		string line;
-		while ((line = Console.ReadLine()) != null)
+		while (!Application.hasQuit && (line = Console.ReadLine()) != null)
 		{
 			string[] words = line.Trim().Split(' ', 2);
 			switch (words[0])

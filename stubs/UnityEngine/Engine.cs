@@ -241,6 +241,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame of dt seconds (scaled by Time.timeScale).</summary>
 		public static void Step(float dt)
 		{
+			if (Application.hasQuit) return;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += dt;
@@ -303,6 +304,7 @@ namespace UnityEngine
 			errors.Clear();
 			Resources.cache.Clear();
 			pendingLevel = null;
+			Application.hasQuit = false;
 			Time.time = Time.deltaTime = 0;
 			Time.timeScale = 1;
 			Time.frameCount = 0;

@@ -34,6 +34,9 @@ namespace UnityEngine
 		/// <summary>The last URL the game asked the device to open.</summary>
 		public static string lastOpenedURL;
 
+		/// <summary>Set by Quit: the device closes the app, and no frame runs after it.</summary>
+		public static bool hasQuit;
+
 		public static void LoadLevel(string name) => Queue(name, false);
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) => Queue(name, true);
 
@@ -59,7 +62,7 @@ namespace UnityEngine
 		}
 
 		public static void OpenURL(string url) { lastOpenedURL = url; Debug.Log("OpenURL " + url); }
-		public static void Quit() => Debug.Log("Application.Quit");
+		public static void Quit() { hasQuit = true; Debug.Log("Application.Quit"); }
 	}
 
 	public static class Resources
