@@ -1,9 +1,10 @@
 // The engine's part: loads the first scene (BootLoader) and runs frames. For the touch screen it reads lines from
 // standard input: "tap <object name>" and "longtap <object name>" (a touch on the active object of that name, which
 // reaches it only where no collider lies over it), "drag <cell> <cell> ..." (a finger along board cells 0-29, row by
-// row from the top left, then frames until the round has played out), "key back" (the device's back key),
-// "wait <seconds>" (runs frames), "dump" (prints the active objects and their texts, and the board during a battle:
-// the renderer's stand-in) and "quit". Application.Quit ends the run.
+// row from the top left, then frames until the round has played out), "key back" (the device's back key), "key home"
+// (the device's home key: the game is paused, and the next line but "quit" resumes it), "wait <seconds>" (runs frames),
+// "dump" (prints the active objects and their texts, and the board during a battle: the renderer's stand-in) and
+// "quit". Application.Quit ends the run.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -17,9 +18,11 @@ static class Program
 		Application.LoadLevel(args.Length > 0 ? args[0] : "BootLoader");
 		Engine.Step(Frame);
 		string line;
+		bool paused = false;
 		while (!Application.hasQuit && (line = Console.ReadLine()) != null)
 		{
 			string[] words = line.Trim().Split(' ', 2);
+			if (paused && words[0] != "quit") Engine.ApplicationPause(paused = false);
 			switch (words[0])
 			{
 				case "wait":
@@ -36,6 +39,11 @@ static class Program
 					if (!TouchScreen.Drag(words[1].Split(' ').Select(int.Parse).ToArray())) Console.WriteLine("host: the round has not ended");
 					break;
 				case "key":
+					if (words[1] == "home")
+					{
+						Engine.ApplicationPause(paused = true);
+						break;
+					}
 					if (words[1] == "back") Input.PressKey(KeyCode.Escape);
 					Engine.Step(Frame);
 					break;
