@@ -1,10 +1,10 @@
 // The engine's part: loads the first scene (BootLoader) and runs frames. For the touch screen it reads lines from
 // standard input: "tap <object name>" and "longtap <object name>" (a touch on the active object of that name, which
 // reaches it only where no collider lies over it), "drag <cell> <cell> ..." (a finger along board cells 0-29, row by
-// row from the top left, then frames until the round has played out), "key back" (the device's back key), "key home"
-// (the device's home key: the game is paused, and the next line but "quit" resumes it), "wait <seconds>" (runs frames),
-// "dump" (prints the active objects and their texts, and the board during a battle: the renderer's stand-in) and
-// "quit". Application.Quit ends the run.
+// row from the top left, then frames until the round has played out and the screen shows it, or until the battle's end
+// has moved on), "key back" (the device's back key), "key home" (the device's home key: the game is paused, and the
+// next line but "quit" resumes it), "wait <seconds>" (runs frames), "dump" (prints the active objects and their texts,
+// and the board during a battle: the renderer's stand-in) and "quit". Application.Quit ends the run.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -37,6 +37,9 @@ static class Program
 					break;
 				case "drag":
 					if (!TouchScreen.Drag(words[1].Split(' ').Select(int.Parse).ToArray())) Console.WriteLine("host: the round has not ended");
+					// Where the round ended the battle, until the defeat or victory has moved on to its view (the floor list, the result).
+					else if (!Game.runtimeData.inGamePlay) Engine.RunUntil(() => ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY
+						&& ViewController.currentViewIndex != ViewIndex.None && ViewController.currentViewIndex != ViewIndex.EMPTY_VIEW, 30, Frame);
 					break;
 				case "key":
 					if (words[1] == "home")
@@ -100,7 +103,8 @@ public static class TouchScreen
 
 	// The finger goes down on the first cell, along the others and up on the last, as the touch screen hands it over
 	// (the board fills the screen's width at its bottom); then frames run until the round has played out, with watch
-	// called on each. False when it has not within 30 seconds.
+	// called on each, and one more, in which the screen shows it (texts are set in Update). False when it has not
+	// within 30 seconds.
 	public static bool Drag(int[] path, Action watch = null)
 	{
 		float size = Screen.width / 6f;
@@ -115,12 +119,14 @@ public static class TouchScreen
 		Engine.Step(Frame);
 		Input.touches = new Touch[0];
 		Engine.RunUntil(() => Puzzle.duringPuzzleRound, 1, Frame);
-		return Engine.RunUntil(() => { watch?.Invoke(); return Ready(); }, 30, Frame);
+		bool ready = Engine.RunUntil(() => { watch?.Invoke(); return Ready(); }, 30, Frame);
+		Engine.Step(Frame);
+		return ready;
 	}
 
-	// The team can move gems again on a field with enemies standing, or the battle is over.
+	// The team, with HP left, can move gems again on a field with enemies standing, or the battle is over.
 	public static bool Ready()
 	{
-		return Labyrinth.isDuringBattlePhase && !Puzzle.duringPuzzleRound && Labyrinth.BattleZoneEnemy.Any(e => !e.isDead) || !Game.runtimeData.inGamePlay;
+		return Labyrinth.isDuringBattlePhase && !Puzzle.duringPuzzleRound && PlayerData.mCurrentHP > 0 && Labyrinth.BattleZoneEnemy.Any(e => !e.isDead) || !Game.runtimeData.inGamePlay;
 	}
 }
