@@ -11,12 +11,10 @@ using UnityEngine;
 
 static class Program
 {
-	const float Frame = 1 / 30f;
-
-	public static void Main(string[] args)
+	public static void Main()
 	{
-		Application.LoadLevel(args.Length > 0 ? args[0] : "BootLoader");
-		Engine.Step(Frame);
+		Application.LoadLevel("BootLoader");
+		Engine.Step(TouchScreen.Frame);
 		string line;
 		bool paused = false;
 		while (!Application.hasQuit && (line = Console.ReadLine()) != null)
@@ -26,20 +24,20 @@ static class Program
 			switch (words[0])
 			{
 				case "wait":
-					Engine.RunUntil(() => false, float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), Frame);
+					Engine.RunUntil(() => false, float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), TouchScreen.Frame);
 					break;
 				case "tap":
 				case "longtap":
 					GameObject target = GameObject.Find(words[1]);
 					if (target == null) Console.WriteLine("host: no active object " + words[1]);
 					else TouchScreen.TopmostAt(target).SendMessage(words[0] == "tap" ? "OnTap" : "OnLongTap", null, SendMessageOptions.DontRequireReceiver);
-					Engine.Step(Frame);
+					Engine.Step(TouchScreen.Frame);
 					break;
 				case "drag":
 					if (!TouchScreen.Drag(words[1].Split(' ').Select(int.Parse).ToArray())) Console.WriteLine("host: the round has not ended");
 					// Where the round ended the battle, until the defeat or victory has moved on to its view (the floor list, the result).
 					else if (!Game.runtimeData.inGamePlay) Engine.RunUntil(() => ViewController.switchFlowStep == ViewController.SwitchFlowStep.STAND_BY
-						&& ViewController.currentViewIndex != ViewIndex.None && ViewController.currentViewIndex != ViewIndex.EMPTY_VIEW, 30, Frame);
+						&& ViewController.currentViewIndex != ViewIndex.None && ViewController.currentViewIndex != ViewIndex.EMPTY_VIEW, 30, TouchScreen.Frame);
 					break;
 				case "key":
 					if (words[1] == "home")
@@ -48,7 +46,7 @@ static class Program
 						break;
 					}
 					if (words[1] == "back") Input.PressKey(KeyCode.Escape);
-					Engine.Step(Frame);
+					Engine.Step(TouchScreen.Frame);
 					break;
 				case "dump":
 					Dump();
@@ -86,7 +84,7 @@ static class Program
 // The touch screen as the device hands it to the game; the host and the tests touch through it.
 public static class TouchScreen
 {
-	const float Frame = 1 / 30f;
+	internal const float Frame = 1 / 30f;
 
 	// What a touch on the object (its box's middle, else its place) reaches: the object itself, unless a collider of
 	// another object lies in front of it there (the tutorial's mask, a dialog's background).
@@ -102,10 +100,9 @@ public static class TouchScreen
 	}
 
 	// The finger goes down on the first cell, along the others and up on the last, as the touch screen hands it over
-	// (the board fills the screen's width at its bottom); then frames run until the round has played out, with watch
-	// called on each, and one more, in which the screen shows it (texts are set in Update). False when it has not
-	// within 30 seconds.
-	public static bool Drag(int[] path, Action watch = null)
+	// (the board fills the screen's width at its bottom); then frames run until the round has played out, and one
+	// more, in which the screen shows it (texts are set in Update). False when it has not within 30 seconds.
+	public static bool Drag(int[] path)
 	{
 		float size = Screen.width / 6f;
 		Vector2 at = Vector2.zero;
@@ -119,7 +116,7 @@ public static class TouchScreen
 		Engine.Step(Frame);
 		Input.touches = new Touch[0];
 		Engine.RunUntil(() => Puzzle.duringPuzzleRound, 1, Frame);
-		bool ready = Engine.RunUntil(() => { watch?.Invoke(); return Ready(); }, 30, Frame);
+		bool ready = Engine.RunUntil(Ready, 30, Frame);
 		Engine.Step(Frame);
 		return ready;
 	}

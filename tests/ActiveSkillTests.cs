@@ -13,23 +13,17 @@ public class ActiveSkillTests
 		return Labyrinth.BattleZoneEnemy.Where(e => e != null && !e.isDead).ToArray();
 	}
 
-	static bool Ready()
-	{
-		return Labyrinth.isDuringBattlePhase && !Puzzle.duringPuzzleRound && Enemies().Length > 0;
-	}
-
 	// The team's skills are these entries with this cooldown; the enemies get HP to outlast every skill.
 	static void Enter(int cooldown, params int[] skills)
 	{
 		// A fresh saved-data folder: no battle saved by an earlier test is restored.
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "active-skill-tests", Guid.NewGuid().ToString("N")));
-		PlayerPrefs.Reload();
 		BattleTests.Enter(101, 1, null, skills.Select((skill, i) => new Card(new[] { 4, 1, 7, 10, 13 }[i], 10)
 		{
 			leaderSkill = new LeaderSkill(0),
 			normalSkill = new NormalSkill(new[] { skill.ToString(), cooldown.ToString(), cooldown.ToString(), "1" })
 		}).ToArray());
-		Assert.True(Engine.RunUntil(Ready, 20));
+		Assert.True(Engine.RunUntil(() => Game.runtimeData.inGamePlay && TouchScreen.Ready(), 20));
 		Engine.RunUntil(() => false, 0.5f);
 		foreach (EnemyInstance e in Enemies())
 			e.mData.mMaxHP = e.mData.mCurrentHP = 1000000;
@@ -46,15 +40,7 @@ public class ActiveSkillTests
 	{
 		for (int i = 0; i < 30; i++)
 			Puzzle.instance.puzzleGems[i].element = 1 + (i % 6 + 2 * (i / 6)) % 5;
-		float size = Screen.width / 6f;
-		foreach (var (phase, cell) in new[] { (TouchPhase.Began, 5), (TouchPhase.Moved, 4), (TouchPhase.Ended, 4) })
-		{
-			Input.touches = new[] { new Touch { phase = phase, position = new Vector2((cell % 6 + 0.5f) * size, (4 - cell / 6 + 0.5f) * size) } };
-			Engine.Step(1 / 30f);
-		}
-		Input.touches = new Touch[0];
-		Engine.RunUntil(() => Puzzle.duringPuzzleRound, 1);
-		Assert.True(Engine.RunUntil(Ready, 30));
+		Assert.True(TouchScreen.Drag(new[] { 5, 4 }));
 	}
 
 	// What an enemy's hit of 1000 takes from the team after the damage skills.
@@ -112,7 +98,7 @@ public class ActiveSkillTests
 		Assert.True(Engine.RunUntil(() => !Game.runtimeData.inGamePlay, 5));
 		Game.floorDataReady = false;
 		RestoreGameplay.StartGame();
-		Assert.True(Engine.RunUntil(Ready, 20));
+		Assert.True(Engine.RunUntil(() => Game.runtimeData.inGamePlay && TouchScreen.Ready(), 20));
 		Assert.IsType<ReducePlayerDamageTakenStatus>(Labyrinth.status[0]);
 		Assert.Equal((31, 2, -500f), (Labyrinth.status[0].id, Labyrinth.status[0].turnLeft, HitOf1000()));
 		Round();
@@ -164,7 +150,7 @@ public class ActiveSkillTests
 		foreach (EnemyInstance e in Enemies())
 			e.mData.mCurrentHP = 1;
 		Tap(0);
-		Assert.True(Engine.RunUntil(() => Game.runtimeData.currentWaveIndex == 1 && Ready(), 20));
+		Assert.True(Engine.RunUntil(() => Game.runtimeData.currentWaveIndex == 1 && TouchScreen.Ready(), 20));
 		Assert.Empty(Engine.errors);
 	}
 

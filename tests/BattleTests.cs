@@ -75,10 +75,18 @@ public partial class BattleTests
 	// Checked on every frame of the rounds played by Drag.
 	internal static Action watch;
 
+	class Watcher : MonoBehaviour
+	{
+		void Update() => watch?.Invoke();
+	}
+
 	// The finger along the cells as the host's drag line hands it over; the round is played out.
 	internal static void Drag(params int[] path)
 	{
-		Assert.True(TouchScreen.Drag(path, watch));
+		GameObject watcher = new GameObject("Watcher");
+		watcher.AddComponent<Watcher>();
+		Assert.True(TouchScreen.Drag(path));
+		UnityEngine.Object.Destroy(watcher);
 	}
 
 	[Fact]
@@ -185,7 +193,7 @@ public partial class BattleTests
 		Assert.IsType<TopOfTower>(MyTerrain.instance);
 		// Below a fifth of its HP the team's screen flashes red.
 		Labyrinth.instance.ApplyEffectToPlayer(-0.9f * PlayerData.mMaxHP);
-		Assert.True(((FlashPlan)UnityEngine.Object.FindObjectOfType(typeof(FlashPlan))).enabled);
+		Assert.True(((FlashPlan)UnityEngine.Object.FindObjectsOfType(typeof(FlashPlan)).FirstOrDefault()).enabled);
 		Labyrinth.instance.ApplyEffectToPlayer(PlayerData.mMaxHP);
 		var seen = new System.Collections.Generic.HashSet<string>();
 		Func<string, GameObject> find = GameObject.Find;
@@ -194,7 +202,7 @@ public partial class BattleTests
 			if (BattleText.instance.comboText.renderer.enabled && BattleText.instance.comboText.text_tktm.text == "3") seen.Add("combo text");
 			if (UnityEngine.Object.FindObjectsOfType(typeof(MagicBall)).Length > 0) seen.Add("magic balls");
 			if (Labyrinth.playerHealingDisplayHandler.myR.enabled && Labyrinth.playerHealingDisplayHandler.gameObject.activeInHierarchy) seen.Add("heal shown");
-			if ((UnityEngine.Object.FindObjectOfType(typeof(PlayerGetDamageDisplay)) as PlayerGetDamageDisplay)?.myR.enabled == true) seen.Add("damage shown");
+			if ((UnityEngine.Object.FindObjectsOfType(typeof(PlayerGetDamageDisplay)).FirstOrDefault() as PlayerGetDamageDisplay)?.myR.enabled == true) seen.Add("damage shown");
 			if (find("BossBattleAlert(Clone)") != null) seen.Add("boss alert");
 			if (find("Explosion(Clone)") != null) seen.Add("explosion");
 		};

@@ -183,7 +183,7 @@ public class LastPartsTests
 			dragon.mData.currentActiveSkillRound = 0;
 			dragon.SendMessage("OnTap");
 			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(CutInGroup)).Length == 5, 1));
-			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType(typeof(CutInChangeToIconEffect)) != null, 10));
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(CutInChangeToIconEffect)).FirstOrDefault() != null, 10));
 			Assert.True(Engine.RunUntil(() => dragon == null && knight == null && MixMonstersAnimation.instance == null, 5));
 			Assert.Equal(new[] { 3, 4, 7 }, Labyrinth.LevelPlayerMonster.Select(pm => pm.mData.mData.monsterId));
 			Assert.True(Labyrinth.LevelPlayerMonster.All(pm => pm.playerMonsterR.enabled) && GUILibObject._enableGUIButtonCounter >= 0);

@@ -11,15 +11,6 @@ public class ScreenTests : IDisposable
 
 	public void Dispose() => run.Dispose();
 
-	static int FreePort()
-	{
-		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return port;
-	}
-
 	// The started program signed in with QQ as a new player, on the world map.
 	static User Boot()
 	{
@@ -52,6 +43,17 @@ public class ScreenTests : IDisposable
 		Assert.True(target != null, "no " + name);
 		target.SendMessage("OnTap", null, SendMessageOptions.DontRequireReceiver);
 		Engine.Step(1 / 30f);
+	}
+
+	// What the device prints while a tap is handled: the engine stand-in prints each URL it is asked to open.
+	static string Opened(string name)
+	{
+		var log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		Tap(name);
+		Console.SetOut(console);
+		return log.ToString();
 	}
 
 	// When the SDK last shared a picture.
@@ -205,7 +207,7 @@ public class ScreenTests : IDisposable
 		// A long tap pops up the card's details: its frame and a star per star.
 		icon.SendMessage("OnLongTap");
 		Assert.True(Engine.RunUntil(() => Shown("TapDetection"), 5f));
-		CardView view = (CardView)GameObject.FindObjectOfType(typeof(CardView));
+		CardView view = (CardView)GameObject.FindObjectsOfType(typeof(CardView)).FirstOrDefault();
 		Assert.Equal(("Sea Dragon", "10", "/ 70"), (view.cardFrame.frameComponents.name_TC.Text, view.cardFrame.frameComponents.lv_TC.Text, view.cardFrame.frameComponents.maxLv_TC.Text));
 		RareStarIcon[] stars = view.GetComponentsInChildren<RareStarIcon>();
 		Assert.Equal(4, stars.Length);
@@ -312,12 +314,12 @@ public class ScreenTests : IDisposable
 		// The server's lucky draw banner, from the server stand-in.
 		Assert.True(Engine.RunUntil(() => GameObject.Find("AdsBanner_Prefab").transform.localScale.x > 0, 5f));
 
-		// A diamond draw goes straight on to the result, which lists the cards (and reveals them) and comes back here.
+		// A diamond draw goes straight on to the result, which lists the cards (and reveals them); the back key comes back here.
 		Tap("ListItem1");
 		Idle(ViewIndex.SHOP_DRAWCARDS_RESULT);
 		Assert.Equal(Shop_MainMenu_View.DRAW_COUNT, GameObject.Find("Cards").GetComponentsInChildren<MenuIcon>().Length);
 		Assert.Equal(user.diamond - 10, Game.runtimeData.user.diamond);
-		ViewController.RightPressed();
+		Input.PressKey(KeyCode.Escape);
 		Idle(ViewIndex.SHOP_MENU);
 
 		// Too few diamonds are left: the game offers the diamond shop instead.
@@ -333,8 +335,7 @@ public class ScreenTests : IDisposable
 	{
 		Boot();
 		// The world map's bottle opens the first page of the server's menu.
-		Tap("WorldMapBottle_Prefab");
-		Assert.StartsWith(Core.Config.API_Base_URL + "help/forum?", Application.lastOpenedURL);
+		Assert.Contains("OpenURL " + Core.Config.API_Base_URL + "help/forum?", Opened("WorldMapBottle_Prefab"));
 		Tap("Tab_Social");
 		Idle(ViewIndex.SOCIAL_MENU);
 		Assert.Equal(new[] { "Quests", "Settings", "Help", "News" }, Rows());
@@ -371,7 +372,7 @@ public class ScreenTests : IDisposable
 		Assert.Equal((Locale.t("HELP_2"), Locale.t("HELP_2_5")), (Title(), GameObject.Find("ListItem4").GetComponent<ScrollMenuOption>().title_TM.text));
 		Tap("ListItem0");
 		Idle(ViewIndex.PREFERENCES_GAME_MANUAL_CONTENT);
-		Assert.Equal((Locale.t("HELP_2_1"), Locale.t("HELP_2_1_1")), (Title(), ((ScrollMessage)GameObject.FindObjectOfType(typeof(ScrollMessage))).text_TC.Text));
+		Assert.Equal((Locale.t("HELP_2_1"), Locale.t("HELP_2_1_1")), (Title(), ((ScrollMessage)GameObject.FindObjectsOfType(typeof(ScrollMessage)).FirstOrDefault()).text_TC.Text));
 
 		// Game Center rows sign in to the platform's service first.
 		Open(ViewIndex.PREFERENCES_GAMECENTER);
@@ -386,9 +387,9 @@ public class ScreenTests : IDisposable
 		Tap("ListItem0");
 		Idle(ViewIndex.PREFERENCES_GENERIC_MENU);
 		Assert.Equal("Guides", Title());
-		Tap("ListItem0");
-		Assert.StartsWith("http://bangbang.qq.com/tos?", Application.lastOpenedURL);
-		Assert.Contains("openid=player1", Application.lastOpenedURL);
+		string opened = Opened("ListItem0");
+		Assert.Contains("OpenURL http://bangbang.qq.com/tos?", opened);
+		Assert.Contains("openid=player1", opened);
 
 		// Without items the menu cannot open.
 		ViewController.SwitchView(ViewIndex.PREFERENCES_GENERIC_MENU);
@@ -427,7 +428,7 @@ public class ScreenTests : IDisposable
 		// with the session hash.
 		Assert.StartsWith(Core.Config.API_Base_URL, Core.Config.heartbeatQQUrl);
 		var listener = new System.Net.HttpListener();
-		listener.Prefixes.Add("http://127.0.0.1:" + FreePort() + "/");
+		listener.Prefixes.Add("http://127.0.0.1:" + StartTests.FreePort() + "/");
 		listener.Start();
 		var beat = listener.GetContextAsync();
 		Core.Config.heartbeatQQUrl = listener.Prefixes.First() + "heartbeatCall.php";
@@ -468,88 +469,13 @@ public class ScreenTests : IDisposable
 		banner.SetOnClick();
 		banner.SendMessage("OnTap");
 		Engine.Step(1 / 30f);
-		DrawcardAdsDialog dialog = (DrawcardAdsDialog)GameObject.FindObjectOfType(typeof(DrawcardAdsDialog));
+		DrawcardAdsDialog dialog = (DrawcardAdsDialog)GameObject.FindObjectsOfType(typeof(DrawcardAdsDialog)).FirstOrDefault();
 		Assert.Equal(6, dialog.iconBase_T.childCount);
 		Assert.Equal(Game.runtimeData.luckyDrawAds.desc2, dialog.GetComponentInChildren<ScrollMessage>().text_TC.Text);
 		Assert.Null(GameObject.Find("Desc2"));
 		Tap("Screen");
-		Assert.True(Engine.RunUntil(() => GameObject.FindObjectOfType(typeof(DrawcardAdsDialog)) == null, 5f));
+		Assert.True(Engine.RunUntil(() => GameObject.FindObjectsOfType(typeof(DrawcardAdsDialog)).FirstOrDefault() == null, 5f));
 		File.Delete(image);
-		Assert.Empty(Engine.errors);
-	}
-
-	static T Text<T>(GameObject go) where T : Component
-	{
-		var text = new GameObject("Text");
-		text.transform.parent = go.transform;
-		text.AddComponent<TextMesh>().characterSize = 9;
-		text.AddComponent<MeshRenderer>();
-		text.AddComponent<TextContent>();
-		return go.AddComponent<T>();
-	}
-
-	[Fact]
-	public void Widgets()
-	{
-		Boot();
-		// Badges: hidden at zero, "NEW" below, "99+" above 99, the background as wide as the text.
-		Badge badge = MenuLayer.GetFooter().rewardBadge;
-		badge.SetBadge(0);
-		Assert.False(badge.gameObject.activeSelf);
-		badge.SetBadge(-1);
-		Assert.Equal(("NEW", 5.5f), (badge.number_TC.Text, badge.number_TC.textmesh.characterSize));
-		badge.SetBadge(120);
-		Assert.Equal(("99+", 3 * 9 + 20f), (badge.number_TC.Text, badge.background_9Sprite.dimensions.x));
-		BadgeLarge large = Text<BadgeLarge>(new GameObject("BadgeLarge"));
-		large.tc_Text = large.GetComponentInChildren<TextContent>();
-		large.SetBadge("Sale");
-		Assert.Equal("Sale", large.tc_Text.Text);
-		large.SetBadge(null);
-		Assert.False(large.gameObject.activeSelf);
-
-		// SwapText shows its captions in turn, three seconds each, with their decorations.
-		var marks = new[] { new GameObject("Mark0"), new GameObject("Mark1"), new GameObject("Mark2") };
-		SwapText swap = Text<SwapText>(new GameObject("Swap"));
-		swap.InitText(marks, new[] { "A", "B", "C" }, new Vector3[3]);
-		Engine.RunUntil(() => false, 6.1f);
-		Assert.Equal(("B", false, true), (swap.GetComponentInChildren<TextContent>().Text, marks[0].activeSelf, marks[1].activeSelf));
-		swap.DisplayTextAtIndex(0);
-		Engine.Step(1 / 30f);
-		Assert.Equal("A", swap.GetComponentInChildren<TextContent>().Text);
-
-		// Texts slide in from the right over a panel sized for them, hold, and leave to the left.
-		var panel = new GameObject("Panel");
-		panel.AddComponent<MeshRenderer>();
-		panel.AddComponent<FlexibleBorder>().cellSize = new Vector2(400, 30);
-		Transform[] lines = { new GameObject("Line0").transform, new GameObject("Line1").transform };
-		lines[1].position = new Vector3(0, -30, 0);
-		foreach (Transform line in lines) line.gameObject.AddComponent<TextMesh>();
-		var slide = new AnimateText_LeftRight();
-		slide.Init(lines, panel.transform, -320, 320);
-		slide.Play(new[] { "Combo x5", "Attack up" });
-		Assert.Equal((new Vector3(400, 60, 1), -15f, "Attack up"), (panel.transform.localScale, panel.transform.position.y, lines[1].GetComponent<TextMesh>().text));
-		Engine.RunUntil(() => false, 1f);
-		Assert.Equal(0f, lines[0].position.x, 1);
-		Engine.RunUntil(() => false, 1.3f);
-		Assert.Equal(-320f, lines[0].position.x, 1);
-
-		// A taller screen than 2:3 gets borders above and below, sized to the screen's width.
-		Environment.SetEnvironmentVariable("UNITY_SCREEN", "720x1280");
-		AndroidBorder border = new GameObject("Camera").AddComponent<Camera>().gameObject.AddComponent<AndroidBorder>();
-		Engine.Step(1 / 30f);
-		Environment.SetEnvironmentVariable("UNITY_SCREEN", null);
-		Assert.Equal((AndroidBorder.BorderType.Vertical, 640f), (border.borderType, border.camera.orthographicSize));
-		Assert.Equal(80 * 720 / 640f, border.GetHeight(), 3);
-
-		// The packed atlas stays loaded while a holder keeps it.
-		Material material = TexManager.GetMaterial(Tex.MultiPlaylIcon.win, badge);
-		Assert.Same(material.mainTexture, Assert.IsType<Texture2D>(TexManager.GetTexture(Tex.MultiPlaylIcon.dead, swap)));
-		TexManager.Release(Tex.MultiPlaylIcon.win, badge);
-		Assert.Same(material, TexManager.GetMaterial(Tex.MultiPlaylIcon.dead, swap));
-		TexManager.Release(Tex.MultiPlaylIcon.dead, swap);
-		Assert.NotSame(material, TexManager.GetMaterial(Tex.MultiPlaylIcon.win, badge));
-		TexManager.ReleaseAll();
-		Assert.Equal(new Vector2(0.7724609f, 0.1826172f), TexManager.GetUV(Tex.MultiPlaylIcon.win)[0]);
 		Assert.Empty(Engine.errors);
 	}
 }

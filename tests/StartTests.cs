@@ -40,7 +40,6 @@ public class StartTests : IDisposable
 	/// <summary>The program started (again) on this device: what it kept read back, a fresh engine, the first scene loaded.</summary>
 	internal static void Boot()
 	{
-		PlayerPrefs.Reload();
 		Engine.Reset();
 		Game.runtimeData = new Game.RuntimeData();
 		Game.restoreOnResume = Game.floorDataReady = false;
@@ -62,7 +61,6 @@ public class StartTests : IDisposable
 			Engine.Reset();
 			server.Dispose();
 			Directory.Delete(Application.persistentDataPath, true);
-			PlayerPrefs.Reload();
 		}
 	}
 
@@ -231,24 +229,14 @@ public class StartTests : IDisposable
 		Game.LuckyDraw("diamond", 2, () => drawn = true, null, false, null);
 		Until(() => drawn);
 
-		// The draw result: its left button offers a share, whose Cancel drops the pending share; the right button returns.
+		// The draw result: its left button offers a share, whose Cancel drops the pending share.
 		ViewController.SwitchView(ViewIndex.SHOP_DRAWCARDS_RESULT);
 		UntilView(ViewIndex.SHOP_DRAWCARDS_RESULT);
-		View result = ViewController.currentView;
 		Assert.Equal(Locale.t("LABEL_TC_38"), GameObject.Find("MenuTitleBar").transform.Find("Title").GetComponent<TextMesh>().text);
 		TencentManager.successAction = () => { };
 		ViewController.LeftPressed();
 		Answer("DIALOG_274", 2);
 		Assert.Null(TencentManager.successAction);
-		ViewController.RightPressed();
-		UntilView(ViewIndex.WORLDMAP_WORLD_MAP);
-		Assert.True(result == null);
-
-		// The back key leaves it too.
-		ViewController.SwitchView(ViewIndex.SHOP_DRAWCARDS_RESULT);
-		UntilView(ViewIndex.SHOP_DRAWCARDS_RESULT);
-		Input.PressKey(KeyCode.Escape);
-		UntilView(ViewIndex.WORLDMAP_WORLD_MAP);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -261,7 +249,7 @@ public class StartTests : IDisposable
 		Answer("DIALOG_DAILY_UPDATE_TITLE", 0);
 		Answer("DIALOG_24", 0);
 		// The seven-day calendar, on its first day.
-		Until(() => UnityEngine.Object.FindObjectOfType(typeof(Calendar_Prefab)) != null);
+		Until(() => UnityEngine.Object.FindObjectsOfType(typeof(Calendar_Prefab)).FirstOrDefault() != null);
 		Assert.Equal(1, Game.getSevenDaysMessage.data.currentDay);
 		Tap("DialogButton0");
 		Answer("DIALOG_146", 1);

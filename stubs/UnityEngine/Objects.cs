@@ -45,7 +45,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static Object FindObjectOfType(Type type) => Engine.AllComponents().FirstOrDefault(type.IsInstanceOfType);
 		public static Object[] FindObjectsOfType(Type type) => Engine.AllComponents().Where(type.IsInstanceOfType).ToArray();
 	}
 

@@ -31,9 +31,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 
-		/// <summary>The last URL the game asked the device to open.</summary>
-		public static string lastOpenedURL;
-
 		/// <summary>Set by Quit: the device closes the app, and no frame runs after it.</summary>
 		public static bool hasQuit;
 
@@ -61,7 +58,7 @@ namespace UnityEngine
 			loads.Clear();
 		}
 
-		public static void OpenURL(string url) { lastOpenedURL = url; Debug.Log("OpenURL " + url); }
+		public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
 		public static void Quit() { hasQuit = true; Debug.Log("Application.Quit"); }
 	}
 
@@ -238,21 +235,19 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, string> values;
+		// Read from the file on each call and written at each change, as the device's storage holds it.
 		static string File => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
-		static Dictionary<string, string> Values => values ??= System.IO.File.Exists(File) ? JsonSerializer.Deserialize<Dictionary<string, string>>(System.IO.File.ReadAllText(File)) : new Dictionary<string, string>();
+		static Dictionary<string, string> Values => System.IO.File.Exists(File) ? JsonSerializer.Deserialize<Dictionary<string, string>>(System.IO.File.ReadAllText(File)) : new Dictionary<string, string>();
 
 		static string Get(string key, char kind) => Values.TryGetValue(key, out var v) && v[0] == kind ? v.Substring(2) : null;
-		static void Set(string key, char kind, string value) { Values[key] = kind + ":" + value; Save(); }
+		static void Set(string key, char kind, string value) { var values = Values; values[key] = kind + ":" + value; Write(values); }
+		static void Write(Dictionary<string, string> values) => System.IO.File.WriteAllText(File, JsonSerializer.Serialize(values));
 
 		public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
 		public static void SetString(string key, string value) => Set(key, 's', value);
 		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void Save() => System.IO.File.WriteAllText(File, JsonSerializer.Serialize(Values));
-
-		/// <summary>Forgets what was read, so that the file is read again (a new start of the program).</summary>
-		public static void Reload() => values = null;
+		public static void DeleteKey(string key) { var values = Values; values.Remove(key); Write(values); }
+		public static void Save() { }
 	}
 
 	public static class Screen
