@@ -304,7 +304,6 @@ namespace UnityEngine
 			errors.Clear();
 			Resources.cache.Clear();
 			pendingLevel = null;
-			Application.hasQuit = false;
 			Time.time = Time.deltaTime = 0;
 			Time.timeScale = 1;
 			Time.frameCount = 0;
