@@ -28,9 +28,17 @@ public class ExtraInfoHandler : MonoBehaviour
 			GUILib.endGUILayer();
 			t.parent = transform;
 			line = GUILibObject.tmpTextMesh;
+			// The line goes with the battle's HUD: once the battle has ended it is not shown.
+			transform.parent = RestoreGameplay.gameObjectDisableEachGameT;
 		}
 		line.text = sample;
 		UnDisplayText();
+	}
+
+	void OnDisable()
+	{
+		if (line != null)
+			UnDisplayText();
 	}
 
 	public void DisplayText(string text)

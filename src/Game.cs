@@ -570,7 +570,13 @@ public class Game
 			SetUser(reply.data.user);
 			EndBattle();
 			onDone();
-		}, null, "floorId", data.currentFloor.floorId, "hash", data.currentFloorHash, "errorCode", data.gamePlayError, "maxCombo", data.maxCombo, "maxAttack", data.maxAttack, "time", data.gameplayTime, "openId", OpenId(useLoginData, loginData));
+		}, (code, error) =>
+		{
+			// A refused clear ends the battle as an accepted one does; one that got no answer keeps it.
+			if (code > 0)
+				EndBattle();
+			ShowError(code, error);
+		}, "floorId", data.currentFloor.floorId, "hash", data.currentFloorHash, "errorCode", data.gamePlayError, "maxCombo", data.maxCombo, "maxAttack", data.maxAttack, "time", data.gameplayTime, "openId", OpenId(useLoginData, loginData));
 	}
 
 	public static void FailCurrentFloor(string openId)

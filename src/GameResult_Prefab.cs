@@ -11,7 +11,9 @@ public class GameResult_Prefab : MonoBehaviour
 	public void Setup(GameJSON.FloorClear floorClearData, Action onClose)
 	{
 		GameJSON.FloorClear.Data data = floorClearData.data;
-		result_TM.text = Game.runtimeData.dataBeforeGamePlay.floor.name + "\n+" + data.coinGain + " " + Locale.t("LABEL_112") + "\n+" + data.expGain + " EXP";
+		// The result's animation takes each level's part off data.expGain; its panel shows the whole gain.
+		int expGain = ((WorldMap_GamePlayResult_Panel_Result)FindObjectsOfType(typeof(WorldMap_GamePlayResult_Panel_Result))[0]).expGain;
+		result_TM.text = Game.runtimeData.dataBeforeGamePlay.floor.name + "\n+" + data.coinGain + " " + Locale.t("LABEL_112") + "\n+" + expGain + " EXP";
 		close_Btn.onTap = onClose;
 		gameObject.SetActive(false);
 	}

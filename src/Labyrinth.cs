@@ -60,6 +60,7 @@ public class Labyrinth : MonoBehaviour
 	static Transform[] statusIconT = new Transform[20];
 	float healPower;
 	int attacksInFlight;
+	bool duringEnemyRound;
 
 	void Awake()
 	{
@@ -130,6 +131,7 @@ public class Labyrinth : MonoBehaviour
 		lockedEnemy = null;
 		recoverDisplayTime = 0;
 		attacksInFlight = 0;
+		duringEnemyRound = false;
 		GameOverT = null;
 		money_JText.text = "0";
 		itemAmount_JText.text = "0";
@@ -962,6 +964,7 @@ public class Labyrinth : MonoBehaviour
 
 	IEnumerator EnemyRound()
 	{
+		duringEnemyRound = true;
 		SkillInstance.StartProcessEnemyRoundEvent();
 		waitToPerformEnemyAttackTime = -1;
 		SkillInstance.PerformEnemyAttackEvent();
@@ -975,6 +978,9 @@ public class Labyrinth : MonoBehaviour
 			while (attacksInFlight > 0)
 				yield return null;
 		}
+		// The damage number counts the enemies' attacks of the round together, then rises.
+		duringEnemyRound = false;
+		playerDamageDisplayHandler.EndAllDamage();
 		SkillInstance.AfterEnemyAttackEvent();
 		yield return StartCoroutine(EndWholeRound());
 	}
@@ -1048,7 +1054,8 @@ public class Labyrinth : MonoBehaviour
 		if (wave >= 0 && taken > RestoreGameplay.maxEnemyAttackPerWave[wave])
 			RestoreGameplay.maxEnemyAttackPerWave[wave] = taken;
 		playerDamageDisplayHandler.GainDamage(-taken);
-		playerDamageDisplayHandler.EndAllDamage();
+		if (!duringEnemyRound)
+			playerDamageDisplayHandler.EndAllDamage();
 		LabyrinthCamera.Shake();
 		ApplyEffectToPlayer(damage);
 	}

@@ -127,10 +127,15 @@ public partial class BattleTests
 		try
 		{
 			Enter(101, 1, 16);
+			var damage = (PlayerGetDamageDisplay)UnityEngine.Object.FindObjectsOfType(typeof(PlayerGetDamageDisplay))[0];
 			for (int round = 0; round < 30 && Game.runtimeData.inGamePlay; round++)
 			{
+				float before = PlayerData.mCurrentHP;
 				Board();
 				Drag(5, 4);
+				// The damage number counts the hits of the enemies' round together (both enemies hit in some rounds).
+				if (PlayerData.mCurrentHP < before && PlayerData.mCurrentHP > 0)
+					Assert.Equal(PlayerData.mCurrentHP - before, damage.aimDisplay);
 			}
 			Assert.Equal(0, PlayerData.mCurrentHP);
 			Assert.True(Engine.RunUntil(() => log.ToString().Contains("Enter Gameplay defat"), 10));

@@ -151,17 +151,13 @@ class GameServer
 		switch (path)
 		{
 			case "user/login":
+				// The first login of a new day counts it (an account made today has its first login then).
+				if (DateTimeOffset.FromUnixTimeSeconds(p.lastLogin).LocalDateTime < DateTime.Today)
+					CountDay(p);
 				p.lastLogin = Now();
 				return Session(p);
 			case "user/daily":
-				if (p.lastDaily < DateTime.Today)
-				{
-					p.lastDaily = DateTime.Today;
-					p.loginDays++;
-					Reward daily = seed["dailyReward"].Deserialize<Reward>(options);
-					daily.rewardId = p.rewards.Max(r => r.rewardId) + 1;
-					p.rewards.Add(daily);
-				}
+				CountDay(p);
 				return Session(p);
 			case "user/info":
 				if (arg("team") != "") p.team = Ids("team").Select(id => CardOf(p, id) != null ? id : 0).ToList();
@@ -325,6 +321,19 @@ class GameServer
 	{
 		Player before = previousKey != uniqueKey && players.TryGetValue(previousKey, out Player b) ? b : null;
 		return new { exists = players.ContainsKey(uniqueKey), user = before == null ? null : Summary(before, 0), uniqueKey = before?.key ?? "" };
+	}
+
+	// A day of play is counted once, with its daily reward.
+	void CountDay(Player p)
+	{
+		if (p.lastDaily < DateTime.Today)
+		{
+			p.lastDaily = DateTime.Today;
+			p.loginDays++;
+			Reward daily = seed["dailyReward"].Deserialize<Reward>(options);
+			daily.rewardId = p.rewards.Max(r => r.rewardId) + 1;
+			p.rewards.Add(daily);
+		}
 	}
 
 	// A social identity registers once; registering it again gives its account.
