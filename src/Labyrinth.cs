@@ -453,7 +453,10 @@ public class Labyrinth : MonoBehaviour
 		float comboMultiplier = combo < belowThisComboUseOtherComboMultiplier ? comboMultiplierIfBelowCombo : Puzzle.protectedData.comboDamageMultiplier;
 		float multiplier = 1 + Mathf.Max(combo - 1, 0) * comboMultiplier;
 		UpdateComboRecords(combo, multiplier);
-		healPower *= 1 + Mathf.Max(combo - 1, 0) * Puzzle.protectedData.comboHeartMultiplier;
+		float comboHeal = healPower * Mathf.Max(combo - 1, 0) * Puzzle.protectedData.comboHeartMultiplier;
+		healPower += comboHeal;
+		if (comboHeal > 0)
+			playerHealingDisplayHandler.GetHeal(comboHeal);
 		for (int i = 0; i < LevelPlayerMonster.Count; i++)
 		{
 			PlayerMonsterData d = LevelPlayerMonster[i].mData;

@@ -201,6 +201,8 @@ public partial class BattleTests
 		Assert.True(((FlashPlan)UnityEngine.Object.FindObjectsOfType(typeof(FlashPlan)).FirstOrDefault()).enabled);
 		Labyrinth.instance.ApplyEffectToPlayer(PlayerData.mMaxHP);
 		var seen = new System.Collections.Generic.HashSet<string>();
+		float healed = 0, healShown = 0;
+		SkillInstance.getAlterPlayerHPEvent += change => { if (change > 0) (healed, healShown) = (change, Labyrinth.playerHealingDisplayHandler.aimDisplay); };
 		Func<string, GameObject> find = GameObject.Find;
 		watch = () =>
 		{
@@ -219,6 +221,8 @@ public partial class BattleTests
 		Engine.RunUntil(() => { watch(); return false; }, 2);
 		watch = null;
 		Assert.Equal(new[] { "boss alert", "combo text", "damage shown", "explosion", "heal shown", "magic balls" }, seen.OrderBy(x => x));
+		// The heal number ends on the heal that the hearts give with the combo bonus.
+		Assert.True(healed > 0 && healed == (int)healShown, healed + " healed, " + healShown + " shown");
 		Assert.Empty(Engine.errors);
 	}
 }
