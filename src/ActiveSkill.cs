@@ -422,7 +422,7 @@ public abstract class ActiveSkill : SkillInstance
 		new ActiveSkillDelegate(() => new DropHeartToDropOtherAS(4, 3, 216)),
 		new ActiveSkillDelegate(() => new DropHeartToDropOtherAS(4, 4, 217)),
 		new ActiveSkillDelegate(() => new DropHeartToDropOtherAS(4, 5, 218)),
-		new ActiveSkillDelegate(() => new DropHeartToDropOtherAS(4, 2, 219)),
+		new ActiveSkillDelegate(() => new DropHeartToDropOtherAS(5, 2, 219)),
 		new ActiveSkillDelegate(() => new DropHeartToDropOtherAS(5, 3, 220)),
 		new ActiveSkillDelegate(() => new DropHeartToDropOtherAS(5, 4, 221)),
 		new ActiveSkillDelegate(() => new DropHeartToDropOtherAS(5, 5, 222)),
@@ -1846,7 +1846,7 @@ public abstract class ActiveSkill : SkillInstance
 		{
 			3
 		})),
-		new ActiveSkillDelegate(() => new ExtraAttackAS(IconIndex.ICON055, 1, 1, 699, null, new int[1]
+		new ActiveSkillDelegate(() => new ExtraAttackAS(IconIndex.ICON055, 1, 1, 698, null, new int[1]
 		{
 			4
 		})),
