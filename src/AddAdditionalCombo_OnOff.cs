@@ -24,18 +24,24 @@ public class AddAdditionalCombo_OnOff : OnOffActiveSkill
 
     protected override void ActivateToOn(PlayerMonsterInstance playerMonster)
     {
+        SkillInstance.startProcessPlayerRoundEvent += StartProcessPlayerRoundFunc;
         SkillInstance.eatComboEvent += EatComboFunc;
     }
 
     protected override void ActivateToOff()
     {
+        SkillInstance.startProcessPlayerRoundEvent -= StartProcessPlayerRoundFunc;
         SkillInstance.eatComboEvent -= EatComboFunc;
+    }
+
+    void StartProcessPlayerRoundFunc()
+    {
+        numCombo = 0;
     }
 
     void EatComboFunc(int numEaten, int numEatenLv2, int element, Vector3 pos, PuzzleGem[] eatenGem, ref float percent, ref float additonalPercentToMagnitude)
     {
-        // numCombo is not reset when the skill is switched on or off, so the count carries across
-        // rounds and activations.
+        // numCombo is reset at the start of each player round, so only that round's combos count.
         numCombo++;
        
         if ( numCombo <= _overThisNumStartCount)
