@@ -52,7 +52,8 @@ public class AddDropSpecificElementChanceAndAttack : PassiveSkill2
     }
     public override void DeActivate(PlayerMonsterInstance caster)
     {
-        CoroutineControl.instance.StartCoroutine(Activate2());
+        if (Puzzle.protectedData.canOnlyHaveThisElement.Length >= 6)
+            Puzzle.protectedData.canOnlyHaveThisElement.Set(new int[] { 1, 2, 3, 4, 5, 6 });
         SkillInstance.performPlayerAttackEvent -= PerformPlayerAttackFunc;
     }
 
