@@ -59,7 +59,7 @@ public class AddElementAttackEachTurn_PS : PassiveSkill2
         {
             for (int i = 0; i < Labyrinth.LevelPlayerMonster.Count; i++)
             {
-                if (Labyrinth.LevelPlayerMonster[i].mData.mElement == 1
+                if (Labyrinth.LevelPlayerMonster[i].mData.mElement == _element
                     && Labyrinth.LevelPlayerMonster[i].mData.mAimPower > 0.1f)
                 {
                     Labyrinth.LevelPlayerMonster[i].mData.mAimPower *= currentAttackRate;

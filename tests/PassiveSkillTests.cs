@@ -64,6 +64,17 @@ public class PassiveSkillTests : IDisposable
 		TwoCombos();
 		Assert.Equal(woodEnemy.mData.mMaxHP - BattleTests.Hit(fire, woodEnemy, 2), woodEnemy.mData.mCurrentHP, 1);
 		Assert.Empty(Engine.errors);
+
+		// Leader 324 raises the attack of fire monsters by 0.2 for each round in a row that clears fire gems.
+		BattleTests.Enter(201, 2, Lead(1, 0), Lead(4, 324));
+		fire = Labyrinth.LevelPlayerMonster[0];
+		PlayerMonsterInstance water = Labyrinth.LevelPlayerMonster[1];
+		fireEnemy = Labyrinth.BattleZoneEnemy[0];
+		woodEnemy = Labyrinth.BattleZoneEnemy[1];
+		TwoCombos();
+		Assert.Equal(woodEnemy.mData.mMaxHP - BattleTests.Hit(fire, woodEnemy, 1.25f * 1.2f), woodEnemy.mData.mCurrentHP, 1);
+		Assert.Equal(fireEnemy.mData.mMaxHP - BattleTests.Hit(water, fireEnemy, 1.25f), fireEnemy.mData.mCurrentHP, 1);
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
