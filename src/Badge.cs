@@ -9,6 +9,9 @@ public class Badge : iMonoBehaviour {
 
     private bool _isset = false;
 
+    private Vector3 _baseTextScale;
+    private bool _baseTextScaleSet = false;
+
     private float padding = 10;		//this is bind to `renderer.bounds` of `background_9Sprite` AND the dimensions, so can't simply iterate the padding in the update loop
 
     /// <summary>
@@ -21,6 +24,7 @@ public class Badge : iMonoBehaviour {
 		// The text size is reset on every call so the 5.5 size used for "NEW" does not carry over
 		// to a later number.
 		number_TC.textmesh.characterSize = 9;
+		number_TC.transform.localScale = _GetBaseTextScale();
 		
         //--
         if (number == 0 || Game.tutorialMode) {
@@ -61,10 +65,11 @@ public class Badge : iMonoBehaviour {
         _Enable();
         number_TC.Text = displayMsg;
 
-		// The scale is multiplied rather than assigned, so the shrink compounds: two calls leave
-		// the text at 0.49 of its scale.
+		// The scale is assigned from the original text scale, so repeated calls do not compound.
 		if (setScale)
-			number_TC.transform.localScale *= 0.7f;
+			number_TC.transform.localScale = _GetBaseTextScale() * 0.7f;
+		else
+			number_TC.transform.localScale = _GetBaseTextScale();
 
         _SetBackgroundWidth();
 	}
@@ -88,6 +93,14 @@ public class Badge : iMonoBehaviour {
 
     private void _Disable() {
         gameObject.SetActive(false);
+    }
+
+    private Vector3 _GetBaseTextScale() {
+        if (!_baseTextScaleSet) {
+            _baseTextScale = number_TC.transform.localScale;
+            _baseTextScaleSet = true;
+        }
+        return _baseTextScale;
     }
 
     private void _Enable() {
