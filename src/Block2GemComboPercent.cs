@@ -12,6 +12,7 @@ public class Block2GemComboPercent : SkillOutcome
 	/// Shared count of active instances; the block holds while any instance is active.
 	/// </summary>
 	private static int counter = 0;
+	private int ownCount = 0;
 	public static bool block2GemComboPercent
 	{
 		get 
@@ -23,20 +24,26 @@ public class Block2GemComboPercent : SkillOutcome
 	protected override void _Activate()
 	{
 		counter++;
+		ownCount++;
 		
 		SkillInstance.reInitEvent += ReInitFunc;
 	}
 	
 	protected override void _DeActivate()
 	{
-		counter--;
+		if (ownCount > 0)
+		{
+			counter--;
+			ownCount--;
+		}
 
 		SkillInstance.reInitEvent -= ReInitFunc;
 	}
 
 	private void ReInitFunc()
 	{
-		// Re-initialisation clears the count outright, since a deactivation may never arrive.
-		counter = 0;
+		// Re-initialisation clears this instance's share of the count, since a deactivation may never arrive.
+		counter -= ownCount;
+		ownCount = 0;
 	}
 }
