@@ -13,7 +13,7 @@ public class BombGemV2EA : BombGemParent
 	{
 		get
 		{
-			// GetNumGemWithBomb counts gems carrying any append icon. For id 232 with 4 such gems:
+			// GetNumGemWithBomb counts gems carrying this enemy's bomb icon. For id 232 with 4 such gems:
 			// 3000 + 4 * 5000 = 23000.
 			return firstGemEnemyAttackDamage + GetNumGemWithBomb() * additionalGemEnemyAttackDamage;
 		}
@@ -1220,7 +1220,7 @@ public class BombGemV2EA : BombGemParent
 		int i = Puzzle.numOfPuzzleGem - 1;
 		for(int j = 0; j < 30; j ++)
 		{
-			if(Puzzle.protectedInstance.puzzleGems[i].HaveAppendIcon())
+			if(Puzzle.protectedInstance.puzzleGems[i].HaveThisAppendIcon(index))
 			{
 				result +=1;
 			}
