@@ -651,7 +651,7 @@ public class Card : Monster
 	{
 		get
 		{
-			return !this.inDeck || Game.runtimeData.user.helperCardId != this.cardId;
+			return !this.inUse;
 		}
 	}
 
