@@ -90,6 +90,9 @@ public class CardView_CardFrame : MonoBehaviour
 	/// </summary>
 	private Monster.RareType _rare {
         set {
+            foreach (Transform oldStar in frameComponents.rareStarContainer_T) {
+                Destroy(oldStar.gameObject);
+            }
             for (int i = 0; i < _star; i++) {
                 RareStarIcon starIcon = ResourcesManager.PrefabLoader.Load<RareStarIcon>(ResourcesManager.PrefabLoader.ID.CardViewRareStar_Prefab);
                 starIcon.transform.parent = frameComponents.rareStarContainer_T;
