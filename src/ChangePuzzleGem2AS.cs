@@ -122,7 +122,7 @@ public class ChangePuzzleGem2AS : ChangeGemElementActiveSkillParent
 
 		}
 
-		round = _maxNumChangeGem;
+		round = finalPoolCounter;
 		// The picked indices are filtered through GetPuzzleGemIndex before conversion, so fewer
 		// gems than the maximum may change.
 		finalPool = ArraySetLib.Intersection(GetPuzzleGemIndex(), ArrayLib.RemoveRange(finalPool, round));
