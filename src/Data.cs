@@ -370,7 +370,7 @@ public class PlayerData {
 	public void ReadyTeam(Card[] cards, int[] overridePic = null)
 	{
 		// Element values index a six-entry array, so they must lie in 0 to 5.
-		for(int i = 1; i < 6; i++)
+		for(int i = 0; i < 6; i++)
 			HaveElementMonsters[i] = false;
 
 		// The team holds at most five members, so cards may not have more than five entries.
