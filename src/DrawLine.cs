@@ -51,9 +51,9 @@ public class DrawLine
     /// </summary>
     public static Transform Draw(Vector3[] pos, float arrowHalfWidth)
     {
-        // More than two points become one slanted strip built from the first and last points only;
-        // the inner points are ignored.
-        if (pos.Length > 2)
+        // More than two points whose first and last points differ in height become one slanted strip
+        // built from the first and last points only; the inner points are ignored.
+        if (pos.Length > 2 && pos[0].y != pos[pos.Length - 1].y)
         {
             Material material = new Material(ShaderLib.instance.tex_A_Shader);
             material.mainTexture = Resources.Load("BossResources/hpBarLine") as Texture;
@@ -222,7 +222,7 @@ public class DrawLine
             else
             {
                 // The final point gets an end piece facing along the last segment.
-                obj = CreateRect.Create(arrowHalfWidth, mat, pos[pos.Length - 2].x == pos[pos.Length - 1].x ? vert : hori);
+                obj = CreateRect.Create(arrowHalfWidth, mat, pos.Length > 1 && pos[pos.Length - 2].x == pos[pos.Length - 1].x ? vert : hori);
                 obj.layer = 8;//=UI
                 t = obj.transform;
                 t.position = pos[i];
