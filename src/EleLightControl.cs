@@ -35,10 +35,10 @@ public class EleLightControl : MonoBehaviour {
 			}
 		}
 
-		// current starts at 0 and only advances while negative, so the object is destroyed once an
-		// order-0 part finishes.
+		// current starts at 0 and advances until it reaches the highest order, so the object is
+		// destroyed once a part of the last step finishes.
 		if(next == true){
-			if(current < 0){
+			if(current < Mathf.Max(order)){
 				current ++;
 				next = false;
 			}else{
