@@ -13,6 +13,7 @@ public class Element1AlsoActAsElement2 : PassiveSkill2
     private readonly int _countForActualErased;
     private Element1AlsoActAsElementTotal Total;
     private SkillCondition _skillCondition;
+    private bool _added;
 
     /// <summary>
     /// Taking a FloatInterface lets the percent be read when the skill activates. The float
@@ -71,10 +72,13 @@ public class Element1AlsoActAsElement2 : PassiveSkill2
                 Element1AlsoActAsElementTotal.instance.SetValue(_element[i], _element2[j], _extraElementPercent.Value, _countForActualErased);
             }
         }
+        _added = true;
     }
 
     public override void DeActivate(PlayerMonsterInstance caster)
     {
+        if (!_added) return;
+        _added = false;
         for (var i = 0; i < _element.Length; i++)
         {
             for (var j = 0; j < _element2.Length; j++)
