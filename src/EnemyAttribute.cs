@@ -48,6 +48,7 @@ public abstract class EnemyAttribute
             {
                 blockedEnemeyAttributeType.RemoveAt(i);
                 blockedEnemeyAttributeRate.RemoveAt(i);
+                break;
             }
         }
     }
@@ -93,7 +94,7 @@ public abstract class EnemyAttribute
         {
             // The unused tail starts at counter and runs for Length minus counter slots; in the
             // example above that is start 2, length 1.
-            ArrayLib.RemoveRange(blockRate, counter, blockRate.Length - counter);
+            blockRate = ArrayLib.RemoveRange(blockRate, counter, blockRate.Length - counter);
             return true;
         }
         // With no match the caller still receives a new array as long as the whole list, holding
