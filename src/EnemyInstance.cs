@@ -1924,6 +1924,7 @@ public class EnemyInstance : MonoBehaviour
 
 				}
 				myStatusCounter--;
+				i--;
 			}
 		}
 		if (myStatusCounter < myStatus.Length)
