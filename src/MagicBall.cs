@@ -119,7 +119,7 @@ public class MagicBall : MonoBehaviour
 							EndEnemyAttackEnemy);
 		}						   
 		
-		return null;
+		return this;
 	}
 	
 	public MagicBall InitPlayerAttackEnemy(Vector3 aimPos, Vector3 startPos, float power, int element, EnemyInstance aimEnemy, PlayerMonsterInstance fromMonster,
@@ -338,7 +338,7 @@ public class MagicBall : MonoBehaviour
 		mT = transform;
 
 		mPower = healPower;
-		aimFlyingTime = 0.6f;
+		aimFlyingTime = time;
 
 		AniLib.Position_AniCurve(mT,
 			new Keyframe[]{new Keyframe(0,startPos.x),
