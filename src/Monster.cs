@@ -564,7 +564,7 @@ public class Monster
 		}
 		if (monsterData.Length > 50)
 		{
-			footerDescription = string.Empty;
+			footerDescription = monsterData[50];
 		}
 		// This is the same suggestTeam parsing as in the database constructor.
 		string[] array = suggestTeam.Split(',');
