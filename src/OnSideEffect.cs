@@ -53,7 +53,7 @@ public class LessHpCanUse : MonoBehaviour
 		{
 			base.gameObject.GetComponent<MeshFilter>().mesh.uv = MathLib.RotateUV(base.gameObject.GetComponent<MeshFilter>().mesh.uv, -15f * Time.deltaTime);
 		}
-		if (isDestory)
+		if (isDestory && (isLeft ? time >= 1f : time <= 0f))
 		{
 			Object.Destroy(base.gameObject);
 		}
