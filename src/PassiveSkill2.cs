@@ -37,6 +37,10 @@ public abstract class PassiveSkill2: SkillInstance
     /// ReActivatePassiveSkill call.
     /// </summary>
     public static int deActivatePassiveSkillCounter = 0;
+    /// <summary>
+    /// The skill that the last ConflictHandler.ActivatePassiveSkill call left inactive, or null.
+    /// </summary>
+    private static PassiveSkill2 droppedPassiveSkill = null;
     public static void DeactivatePassiveSkill()
     {
         // Only the outermost call switches the skills off. Example: two nested pauses raise the
@@ -47,14 +51,16 @@ public abstract class PassiveSkill2: SkillInstance
             return;
         if (Labyrinth.leaderPassiveSkill != null)
         {
-            Labyrinth.leaderPassiveSkill.DeActivate(Labyrinth.playerLeader);
+            if (Labyrinth.leaderPassiveSkill != droppedPassiveSkill)
+                Labyrinth.leaderPassiveSkill.DeActivate(Labyrinth.playerLeader);
 			UnDisplayPlayerFaceHint(Labyrinth.playerLeader);
         }
 
 
         if (Labyrinth.helperPassiveSkill != null)
         {
-            Labyrinth.helperPassiveSkill.DeActivate(Labyrinth.playerHelper);
+            if (Labyrinth.helperPassiveSkill != droppedPassiveSkill)
+                Labyrinth.helperPassiveSkill.DeActivate(Labyrinth.playerHelper);
 			UnDisplayPlayerFaceHint(Labyrinth.playerHelper);
         }
         // Runs after both skills are switched off, so max HP is rebuilt without their effects. It
@@ -68,18 +74,8 @@ public abstract class PassiveSkill2: SkillInstance
         deActivatePassiveSkillCounter--;
         if (deActivatePassiveSkillCounter>0)
             return;
-        // This path calls Activate directly: leader first, then helper, with no priority ordering
-        // and no group clash check.
-        if (Labyrinth.leaderPassiveSkill != null)
-        {
-            Labyrinth.leaderPassiveSkill.Activate(Labyrinth.playerLeader);
-        }
-
-
-        if (Labyrinth.helperPassiveSkill != null)
-        {
-            Labyrinth.helperPassiveSkill.Activate(Labyrinth.playerHelper);
-        }
+        // This path goes through ConflictHandler, with its priority ordering and group clash check.
+        ConflictHandler.ActivatePassiveSkill(Labyrinth.leaderPassiveSkill, Labyrinth.helperPassiveSkill, Labyrinth.playerLeader, Labyrinth.playerHelper);
         // Rebuilt again once both skills are back on, for the same reason as in
         // DeactivatePassiveSkill.
         PlayerData.ReInitMaxHP();
@@ -1012,6 +1008,7 @@ public abstract class PassiveSkill2: SkillInstance
         /// </summary>
         public static void ActivatePassiveSkill(PassiveSkill2 leaderPassiveSkill, PassiveSkill2 helperPassiveSkill, PlayerMonsterInstance playerLeader, PlayerMonsterInstance playerHelper)
         {
+            droppedPassiveSkill = null;
             if (leaderPassiveSkill != null && helperPassiveSkill != null)
             {
 				// Checked before the pair table, so a shared twoGemCanComboThreePiece always keeps
@@ -1020,14 +1017,17 @@ public abstract class PassiveSkill2: SkillInstance
 				if (leaderPassiveSkill.groupId != GroupId.Default && IsIDToBeSkippedCompletely(leaderPassiveSkill.groupId) == true && leaderPassiveSkill.groupId == helperPassiveSkill.groupId
 					)
 				{
+					droppedPassiveSkill = helperPassiveSkill;
 					helperPassiveSkill = null;
 				}
 				else if (canOnlyActivateFirstPriority.Contains(leaderPassiveSkill.groupId, helperPassiveSkill.groupId))
 				{
+					droppedPassiveSkill = helperPassiveSkill;
 					helperPassiveSkill = null;
 				}
 				else if (canOnlyActivateFirstPriority.Contains(helperPassiveSkill.groupId, leaderPassiveSkill.groupId))
 				{
+					droppedPassiveSkill = leaderPassiveSkill;
 					leaderPassiveSkill = null;
 				}
             }

@@ -87,6 +87,12 @@ public class PassiveSkillTests : IDisposable
 		BattleTests.Drag(5, 4);
 		Assert.True(Puzzle.protectedData.comboTextCounter > 0);
 		Assert.Equal((4, 4), (gems[24].element, gems[25].element));
+		// Switched off and on again (as while an enemy that disables passives lives), the helper's stays out.
+		PassiveSkill2.DeactivatePassiveSkill();
+		PassiveSkill2.ReActivatePassiveSkill();
+		gems = BattleTests.Board((18, 1), (19, 1), (25, 4));
+		BattleTests.Drag(5, 4);
+		Assert.Equal((4, 4), (gems[24].element, gems[25].element));
 		Assert.Empty(Engine.errors);
 
 		// Leader 445 adds 200 to the recovery of race 4; helper 443 (priority -1000, so it runs after the leader
