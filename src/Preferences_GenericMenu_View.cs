@@ -126,7 +126,7 @@ public class Preferences_GenericMenu_View : ListView
 		{
 			return false;
 		}
-		return uri.Scheme == Uri.UriSchemeHttp
+		return uri.Scheme == Uri.UriSchemeHttps
 			&& String.Equals(uri.Host, "bangbang.qq.com", StringComparison.OrdinalIgnoreCase);
 	}
 

@@ -381,14 +381,14 @@ public class ScreenTests : IDisposable
 
 		// The server's menu: a sub-menu, and a partner link opened with the Tencent identity.
 		var data = new View.ViewData();
-		data.setParamObject(Preferences_GenericMenu_View.KEY_MENUITEMS, new PreferenceMenuItem(BaseJson.Parse<GameJSON.MenuItem>("{\"name\":\"Help\",\"subMenu\":[{\"name\":\"Guides\",\"subMenu\":[{\"name\":\"Forum\",\"url\":\"http://bangbang.qq.com/tos\"}]},{\"name\":\"Site\",\"url\":\"http://example.com/\"}]}")));
+		data.setParamObject(Preferences_GenericMenu_View.KEY_MENUITEMS, new PreferenceMenuItem(BaseJson.Parse<GameJSON.MenuItem>("{\"name\":\"Help\",\"subMenu\":[{\"name\":\"Guides\",\"subMenu\":[{\"name\":\"Forum\",\"url\":\"https://bangbang.qq.com/tos\"}]},{\"name\":\"Site\",\"url\":\"http://example.com/\"}]}")));
 		Open(ViewIndex.PREFERENCES_GENERIC_MENU, data);
 		Assert.Equal("Help", Title());
 		Tap("ListItem0");
 		Idle(ViewIndex.PREFERENCES_GENERIC_MENU);
 		Assert.Equal("Guides", Title());
 		string opened = Opened("ListItem0");
-		Assert.Contains("OpenURL http://bangbang.qq.com/tos?", opened);
+		Assert.Contains("OpenURL https://bangbang.qq.com/tos?", opened);
 		Assert.Contains("openid=player1", opened);
 
 		// Without items the menu cannot open.
