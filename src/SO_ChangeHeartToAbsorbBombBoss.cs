@@ -28,6 +28,9 @@ public class SO_ChangeHeartToAbsorbBombBoss : SkillOutcome
 
     protected override void _DeActivate()
     {
+        if (bossSkill == null)
+            return;
+
         SkillInstance.startProcessEnemyRoundEvent -= new VoidDelegate(StartProcessEnemyRoundFunc);
         bossSkill.erasedBombEvent -= new VoidDelegateBool(ErasedBombFunc);
         SkillInstance.endWholeRoundEvent -= new VoidDelegate(EndWholeRoundFunc);
