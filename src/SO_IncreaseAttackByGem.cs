@@ -40,8 +40,8 @@ public class SO_IncreaseAttackByGem : SkillOutcome {
 	
 	void EatComboFunc(int numEaten, int numEatenLv2, int element, Vector3 pos, PuzzleGem[] eatenGem, ref float percent, ref float additonalPercentToMagnitude)
 	{
-		// Only matches made before new gems first move down are counted.
-		if (_onlyCountFirstDetect && duringFirstDetect)
+		// When onlyCountFirstDetect is set, only matches made before new gems first move down are counted.
+		if (!_onlyCountFirstDetect || duringFirstDetect)
 		{
 			_attackPercent += numEaten*_attackPercentLeft;
 		}
