@@ -40,7 +40,7 @@ public class SO_IncreaseDamageToEnemy : SkillOutcome {
 			// The break after the first match applies the bonus at most once, even if _args lists
 			// an element twice.
 			for (int i = 0 ; i < _args.Length; ++i){
-				if(_enemyInstance.mData.mElement == _args[i]){
+				if(enemyInstance.mData.mElement == _args[i]){
 					// A null attacker never gets the bonus. The caster filter is checked only
 					// after the enemy matches.
 					if(attacker != null && SkillInstance.IsPlayerMonsterOfThisType(attacker, playerType, _argsForPlayer)){
@@ -52,7 +52,7 @@ public class SO_IncreaseDamageToEnemy : SkillOutcome {
 			break;
 		case Type.baseOnRace:
 			for (int i = 0 ; i < _args.Length; ++i){
-				if((int)_enemyInstance.mData.mData.type == _args[i]){
+				if((int)enemyInstance.mData.mData.type == _args[i]){
 					if(attacker != null && SkillInstance.IsPlayerMonsterOfThisType(attacker, playerType, _argsForPlayer)){
 						damage = damage * _damagePercent;
 					}
