@@ -972,9 +972,10 @@ public abstract class SkillInstance
 		if(keyOfTopPartBlock.IndexOf(key) == -1)
 			return;
 		keyOfTopPartBlock.Remove(key);
-        // The block is destroyed on any key's removal. Because Unity's equality check treats a
+        // The block is destroyed once no key remains. Because Unity's equality check treats a
         // destroyed object as null, the next AddTopPartBlock builds a new one.
-        Object.Destroy(topPartBlockGO);
+        if(keyOfTopPartBlock.Count == 0)
+            Object.Destroy(topPartBlockGO);
     }
 	
 	
