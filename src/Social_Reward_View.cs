@@ -324,6 +324,9 @@ public class Social_Reward_View : ListView
 						} else if(_reward.rewardType == Reward.Type.INVENTORY){
 							CutsceneAnimationController.CreateInventory(null);
 							_ClaimedReward();
+						} else if(_reward.rewardType == Reward.Type.RENTAL_HELPER){
+							CutsceneAnimationController.CreateTCHelper(null);
+							_ClaimedReward();
 						}
 					});
 
