@@ -84,7 +84,10 @@ public class SwapText : MonoBehaviour
         // text.Length entries.
         for (int i = 1; i < go.Length; ++i)
         {
-            go[i].SetActive(false);
+            if (go[i] != null)
+            {
+                go[i].SetActive(false);
+            }
         }
         _go = go;
         _textOffset = textOffset;
@@ -135,7 +138,11 @@ public class SwapText : MonoBehaviour
         rotateTextIndex = index;
         _maxLength = maxLength;
         textContent.textmesh.anchor = TextAnchor.MiddleLeft;
-        oriPos = myT.localPosition;
+        // Once InitText has stored oriPos, localPosition already carries a caption offset.
+        if (!enabled)
+        {
+            oriPos = myT.localPosition;
+        }
 
         textContent.Text = _text[index];
         float currentTextWidth = myR.bounds.size.x;
