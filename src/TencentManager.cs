@@ -717,12 +717,12 @@ public class TencentManager : MonoBehaviour {
         // callback, including failures and states that return early.
         Game.NetworkCompleted(null);
 
-        // An empty openId outside STATE_LOGIN re-issues the login with the same state, and
-        // execution still falls through to the state branches below, so a handler may run once
-        // with an empty openId and again on the next callback.
+        // An empty openId outside STATE_LOGIN re-issues the login with the same state and
+        // returns, so the state branches below run only on the next callback.
         if (loginData == null || (string.IsNullOrEmpty(loginData.openId) && state != STATE_LOGIN))
         {
             TC_Login(PlatformKeyToLoginType(Game.runtimeData.registrationType), state);
+            return;
         }
 
         Dictionary<string, string> resultDict;
@@ -1123,7 +1123,7 @@ public class TencentManager : MonoBehaviour {
 					getOpenIDAndOpenKey.TryGetValue ("uid", out TC_OpenID);
 					getOpenIDAndOpenKey.TryGetValue ("token", out TC_AccessToken);
 					if (TC_LoginSuccessEvent != null)
-						TC_LoginSuccessEvent ((TC_LoginType)Enum.Parse (typeof(TC_LoginType), openID), getOpenIDAndOpenKey);
+						TC_LoginSuccessEvent (PlatformKeyToLoginType(Game.runtimeData.registrationType), getOpenIDAndOpenKey);
 				} else {
 					ShowDialog ("STATE_LOGIN Login Data is Empty!!!!");
 				}
@@ -1307,7 +1307,7 @@ public class TencentManager : MonoBehaviour {
         }
 
         // The caller's array is rewritten in place to cache paths. The copies keep the original
-        // entries and are passed as the second list.
+        // entries and are passed as the download list.
         string[] tempUrl= new string[url.Length];
 
 
@@ -1322,7 +1322,7 @@ public class TencentManager : MonoBehaviour {
         }
 
 
-        BatchDownloadImage(url, tempUrl);
+        BatchDownloadImage(tempUrl, url);
     }
 
     public void BatchDownloadImage(string[] url, string[] fileName)
