@@ -76,7 +76,7 @@ public class TexManager {
 	static Material[] mat = new Material[1];
 	
 	/// <summary>
-	/// Builds the material once per atlas. When it already exists, key is not added to the holders.
+	/// Builds the material once per atlas. When it already exists, key is still added to the holders.
 	/// </summary>
 	public static Material GetMaterial(int id, object key){
 		int texId = id >> 16;
@@ -85,6 +85,8 @@ public class TexManager {
 			mat[texId] = new Material(Shader.Find("ShaderDevA/alphaMap_A"));
 			mat [texId].mainTexture = GetTexture (id, key);
 			mat[texId].SetTexture("_AlphaTex", GetAlphaTexture(id, key));
+		} else if (!keys [texId].Contains (key)) {
+			keys[texId].Add(key);
 		}
 		return mat [texId];
 	}
