@@ -38,7 +38,7 @@ public class AddDropSpecificElementChanceAndAttack : PassiveSkill2
             // The list is replaced only when it holds at least 6 entries.
             if (Puzzle.protectedData.canOnlyHaveThisElement.Length >= 6)
             {
-                var cast = (AddDropSpecificElementChanceAndAttack)(object)Labyrinth.leaderPassiveSkill;
+                var cast = (AddDropSpecificElementChanceAndAttack)Labyrinth.leaderPassiveSkill;
                 // 24 base entries plus 3 of each skill's element, 30 in all; if both elements
                 // match, that element has 10 of 30.
                 Puzzle.protectedData.canOnlyHaveThisElement.Set(new int[] { 1, 2, 3, 4, 5, 6, 1, 2, 3, 4, 5, 6, 1, 2, 3, 4, 5, 6, 1, 2, 3, 4, 5, 6, element, element, element, cast.element, cast.element, cast.element });

@@ -572,7 +572,7 @@ public class Card : Monster
 	{
 		get
 		{
-			return !(Game.runtimeData.user == null) && this.cardId == Game.runtimeData.user.helperCardId;
+			return Game.runtimeData.user != null && this.cardId == Game.runtimeData.user.helperCardId;
 		}
 	}
 

@@ -9,7 +9,7 @@ public class DisneyTerrain : RepeatTerrain
 
 	public override void Create()
 	{
-		MyTerrain.myT = base.transform;
+		MyTerrain.myT = transform;
 		// Base speed for the run; oMoveSpeed keeps it for the slowdown rate and the later reset.
 		MyTerrain.moveSpeed = 6.25f;
 		MyTerrain.oMoveSpeed = MyTerrain.moveSpeed;
@@ -44,7 +44,7 @@ public class DisneyTerrain : RepeatTerrain
 				// Speed is restored before unsubscribing so the next corridor run starts at full
 				// pace.
 				MyTerrain.moveSpeed = MyTerrain.oMoveSpeed;
-				UpdateControl.myEvent -= new VoidDelegate(this._UpdateMove);
+				UpdateControl.myEvent -= _UpdateMove;
 				Labyrinth.instance.EnterBattleZone(true);
 				return;
 			}

@@ -26,7 +26,7 @@ public class LessHpCanUse : MonoBehaviour
 				addition = false;
 				if (isDestory && isLeft)
 				{
-					Object.Destroy(base.gameObject);
+					Object.Destroy(gameObject);
 				}
 			}
 		}
@@ -39,7 +39,7 @@ public class LessHpCanUse : MonoBehaviour
 				addition = true;
 				if (isDestory && !isLeft)
 				{
-					Object.Destroy(base.gameObject);
+					Object.Destroy(gameObject);
 				}
 			}
 		}
@@ -47,15 +47,15 @@ public class LessHpCanUse : MonoBehaviour
 		{
 			// Reading mesh.uv returns a copy, so the rotated array must be assigned back to take
 			// effect; the sign sets the spin direction at 15 per second.
-			base.gameObject.GetComponent<MeshFilter>().mesh.uv = MathLib.RotateUV(base.gameObject.GetComponent<MeshFilter>().mesh.uv, 15f * Time.deltaTime);
+			gameObject.GetComponent<MeshFilter>().mesh.uv = MathLib.RotateUV(gameObject.GetComponent<MeshFilter>().mesh.uv, 15f * Time.deltaTime);
 		}
 		else
 		{
-			base.gameObject.GetComponent<MeshFilter>().mesh.uv = MathLib.RotateUV(base.gameObject.GetComponent<MeshFilter>().mesh.uv, -15f * Time.deltaTime);
+			gameObject.GetComponent<MeshFilter>().mesh.uv = MathLib.RotateUV(gameObject.GetComponent<MeshFilter>().mesh.uv, -15f * Time.deltaTime);
 		}
 		if (isDestory && (isLeft ? time >= 1f : time <= 0f))
 		{
-			Object.Destroy(base.gameObject);
+			Object.Destroy(gameObject);
 		}
 	}
 }
@@ -97,6 +97,6 @@ public class LightEffectControl : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.33f);
 		// The beam appears 0.33 s after Start and is destroyed 0.8 s after it spawns.
-		Object.Destroy(Object.Instantiate(lightBeam, base.transform.position, Quaternion.identity) as GameObject, 0.8f);
+		Object.Destroy(Object.Instantiate(lightBeam, transform.position, Quaternion.identity) as GameObject, 0.8f);
 	}
 }

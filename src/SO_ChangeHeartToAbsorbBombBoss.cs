@@ -20,10 +20,10 @@ public class SO_ChangeHeartToAbsorbBombBoss : SkillOutcome
         if (bossSkill == null)
             return;
 
-        SkillInstance.startProcessEnemyRoundEvent += new VoidDelegate(StartProcessEnemyRoundFunc);
-        bossSkill.erasedBombEvent += new VoidDelegateBool(ErasedBombFunc);
-        SkillInstance.endWholeRoundEvent += new VoidDelegate(EndWholeRoundFunc);
-        _enemyInstance.dieEvent += new VoidDelegateEI(DieFunc);
+        SkillInstance.startProcessEnemyRoundEvent += StartProcessEnemyRoundFunc;
+        bossSkill.erasedBombEvent += ErasedBombFunc;
+        SkillInstance.endWholeRoundEvent += EndWholeRoundFunc;
+        _enemyInstance.dieEvent += DieFunc;
     }
 
     protected override void _DeActivate()
@@ -31,9 +31,9 @@ public class SO_ChangeHeartToAbsorbBombBoss : SkillOutcome
         if (bossSkill == null)
             return;
 
-        SkillInstance.startProcessEnemyRoundEvent -= new VoidDelegate(StartProcessEnemyRoundFunc);
-        bossSkill.erasedBombEvent -= new VoidDelegateBool(ErasedBombFunc);
-        SkillInstance.endWholeRoundEvent -= new VoidDelegate(EndWholeRoundFunc);
+        SkillInstance.startProcessEnemyRoundEvent -= StartProcessEnemyRoundFunc;
+        bossSkill.erasedBombEvent -= ErasedBombFunc;
+        SkillInstance.endWholeRoundEvent -= EndWholeRoundFunc;
     }
 
     private void StartProcessEnemyRoundFunc()

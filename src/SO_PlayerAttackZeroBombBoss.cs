@@ -5,12 +5,12 @@ public class SO_PlayerAttackZeroBombBoss : SO_HaveErasedBombGemBoss
     protected override void _FreezeAction()
     {
         // Hooked only while the freeze is active, so charged power is wiped only during that time.
-        SkillInstance.performPlayerAttack2Event += new VoidDelegate(PerformPlayerAttack2Func);
+        SkillInstance.performPlayerAttack2Event += PerformPlayerAttack2Func;
     }
 
     protected override void _UnFreezeAction()
     {
-        SkillInstance.performPlayerAttack2Event -= new VoidDelegate(PerformPlayerAttack2Func);
+        SkillInstance.performPlayerAttack2Event -= PerformPlayerAttack2Func;
     }
 
     private void PerformPlayerAttack2Func()

@@ -22,14 +22,14 @@ public class SO_PlayerNotReduceCDBombBoss : SO_HaveErasedBombGemBoss
                 bossSkill.CreateBomb(1);
             }
         }
-        SkillInstance.startProcessEnemyRoundEvent += new VoidDelegate(StartProcessEnemyFunc);
+        SkillInstance.startProcessEnemyRoundEvent += StartProcessEnemyFunc;
     }
 
     protected override void _DeActivate()
     {
         base._DeActivate();
 
-        SkillInstance.startProcessEnemyRoundEvent -= new VoidDelegate(StartProcessEnemyFunc);
+        SkillInstance.startProcessEnemyRoundEvent -= StartProcessEnemyFunc;
     }
 
     protected override void _FreezeAction()
