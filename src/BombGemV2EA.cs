@@ -503,10 +503,8 @@ public class BombGemV2EA : BombGemParent
 			
 			if(additionalSeparateTime < 0.7f)	additionalSeparateTime = 0.7f;
 			
-			float num1 = enemyAttackValue;
-			
 			// The damage is only raised here, never lowered below a value another handler set.
-			if(overrideDamage < num1)	overrideDamage = num1;
+			if(overrideDamage < enemyAttackValue)	overrideDamage = enemyAttackValue;
 		}
 		else
 		{

@@ -847,9 +847,7 @@ public class Core : MonoBehaviour
                 dialog.SetScrollText(Common.ReplaceMessage(Game.runtimeData.fullScreenAdsText), true);
 				dialog.AddButton(Locale.t("MENU_77"), ()=>
                 {
-					// num is passed to OpenUrl unchanged.
-					int num = 3;
-                    NativePlugins.OpenUrl(Game.runtimeData.fullScreenAdsUrl, onComplete, Core.Config.WEBVIEW_CLOSE_BUTTON_DELAY, num);
+                    NativePlugins.OpenUrl(Game.runtimeData.fullScreenAdsUrl, onComplete, Core.Config.WEBVIEW_CLOSE_BUTTON_DELAY, 3);
                 }, true, true);
                 
                 if (triggerByPreferenceView)

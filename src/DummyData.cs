@@ -82,26 +82,17 @@ public abstract class DummyData{	//dummyData provides the default set (you can t
     /// </summary>
     public bool haveMoved{get{return GetHaveMoved() == 1;} 
         set{ 
-            int num;
-            if(value) num = 1;
-            else num = 0;
-            SetHaveMoved(num);
+            SetHaveMoved(value ? 1 : 0);
         }
     }
     public bool timeBarStarted{get{return GetTimeBarStarted() == 1;}
         set{ 
-            int num;
-            if(value) num = 1;
-            else num = 0;
-            SetTimeBarStarted(num);
+            SetTimeBarStarted(value ? 1 : 0);
         }
     }
 	public bool isFreeToMoveWithinTime{get{return GetIsFreeToMoveWithinTime() == 1;}
         set{ 
-            int num;
-            if(value) num = 1;
-            else num = 0;
-            SetIsFreeToMoveWithinTime(num);
+            SetIsFreeToMoveWithinTime(value ? 1 : 0);
         }
     }
     public int numGemAteCounter{get{return GetNumGemAteCounter();} set{SetNumGemAteCounter(value);} }

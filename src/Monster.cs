@@ -339,8 +339,7 @@ public class Monster
 		// footerDescription copied above.
 		if (array.Length % 2 == 1)
 		{
-			string footerDescription = array[array.Length - 1];
-			this.footerDescription = footerDescription;
+			this.footerDescription = array[array.Length - 1];
 		}
 	}
 
@@ -443,8 +442,7 @@ public class Monster
 		}
 		if (array.Length % 2 == 1)
 		{
-			string footerDescription = array[array.Length - 1];
-			this.footerDescription = footerDescription;
+			this.footerDescription = array[array.Length - 1];
 		}
 	}
 
@@ -590,8 +588,7 @@ public class Monster
 		}
 		if (array.Length % 2 == 1)
 		{
-			string footerDescription = array[array.Length - 1];
-			this.footerDescription = footerDescription;
+			this.footerDescription = array[array.Length - 1];
 		}
 	}
 
