@@ -156,8 +156,8 @@ public class Card : Monster
 		// exp is capped at the max level's exp, and level is always recomputed from it.
 		set
 		{
-			int num = this.LevelToExp(this.maxLevel);
-			this._exp = ((value <= num) ? value : num);
+			int maxExp = this.LevelToExp(this.maxLevel);
+			this._exp = ((value <= maxExp) ? value : maxExp);
 			this.level = this.ExpToLevel(this._exp);
 		}
 	}
@@ -457,8 +457,7 @@ public class Card : Monster
 	{
 		get
 		{
-			float num = this.mergeExpRatio * (float)this.mergeExp;
-			return (int)num;
+			return (int)(this.mergeExpRatio * this.mergeExp);
 		}
 	}
 
@@ -470,21 +469,20 @@ public class Card : Monster
 	{
 		get
 		{
-			float num = 1f;
-			Card monsterUpgradeTarget = Game.runtimeData.monsterUpgradeTarget;
-			if (monsterUpgradeTarget == null)
+			float ratio = 1f;
+			if (Game.runtimeData.monsterUpgradeTarget == null)
 			{
-				return num;
+				return ratio;
 			}
 			if (this.isSameAttributeBonus)
 			{
-				num *= Core.Config.UPGRADE_BONUS_SAME_TYPE;
+				ratio *= Core.Config.UPGRADE_BONUS_SAME_TYPE;
 			}
 			if (this.isSameGroupBonus)
 			{
-				num *= Core.Config.UPGRADE_BONUS_SAME_GROUP;
+				ratio *= Core.Config.UPGRADE_BONUS_SAME_GROUP;
 			}
-			return num;
+			return ratio;
 		}
 	}
 
@@ -617,26 +615,26 @@ public class Card : Monster
 			{
 				return this._readyForEvolution;
 			}
-			System.Collections.Generic.Dictionary<int, int> dictionary = new System.Collections.Generic.Dictionary<int, int>();
-			foreach (int current in this.evolutionRule)
+			System.Collections.Generic.Dictionary<int, int> neededCount = new System.Collections.Generic.Dictionary<int, int>();
+			foreach (int materialId in this.evolutionRule)
 			{
-				if (dictionary.ContainsKey(current))
+				if (neededCount.ContainsKey(materialId))
 				{
-					dictionary[current]++;
+					neededCount[materialId]++;
 				}
 				else
 				{
-					dictionary.Add(current, 1);
+					neededCount.Add(materialId, 1);
 				}
 			}
-			foreach (int current2 in this.evolutionRule)
+			foreach (int materialId in this.evolutionRule)
 			{
-				if (!Game.runtimeData.materialMonstersCount.ContainsKey(current2))
+				if (!Game.runtimeData.materialMonstersCount.ContainsKey(materialId))
 				{
 					this._readyForEvolution = false;
 					break;
 				}
-				this._readyForEvolution = (Game.runtimeData.materialMonstersCount[current2] >= dictionary[current2]);
+				this._readyForEvolution = (Game.runtimeData.materialMonstersCount[materialId] >= neededCount[materialId]);
 				if (!this._readyForEvolution)
 				{
 					break;
@@ -694,8 +692,8 @@ public class Card : Monster
 	/// </summary>
 	public static int ExpToLevel(Card card, int exp)
 	{
-		int num = UnityEngine.Mathf.FloorToInt(UnityEngine.Mathf.Sqrt((float)exp / ((float)card.expType * 52.06164f))) + 1;
-		return (num <= card.maxLevel) ? num : card.maxLevel;
+		int level = UnityEngine.Mathf.FloorToInt(UnityEngine.Mathf.Sqrt(exp / (card.expType * 52.06164f))) + 1;
+		return (level <= card.maxLevel) ? level : card.maxLevel;
 	}
 
 	public int LevelToExp(int level)

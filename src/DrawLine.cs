@@ -57,17 +57,17 @@ public class DrawLine
         {
             Material material = new Material(ShaderLib.instance.tex_A_Shader);
             material.mainTexture = Resources.Load("BossResources/hpBarLine") as Texture;
-            Vector3 vector = pos[pos.Length - 1];
-            Vector3 vector2 = pos[0];
-            float t_Angle = Mathf.Atan((vector.y - vector2.y) / Mathf.Abs(vector.x - vector2.x));
+            Vector3 last = pos[pos.Length - 1];
+            Vector3 first = pos[0];
+            float t_Angle = Mathf.Atan((last.y - first.y) / Mathf.Abs(last.x - first.x));
             // Horizontal offset that gives the strip a width of twice arrowHalfWidth across its
             // slant: at 30 degrees and arrowHalfWidth 1 this is 2.
             float t_Length = arrowHalfWidth / Mathf.Sin(t_Angle);
             return CreateRect.Create(new Vector3[] {
-                vector2 + new Vector3(-t_Length, 0, 0),
-                vector + new Vector3(-t_Length, 0, 0),
-                vector + new Vector3(t_Length, 0, 0),
-                vector2 + new Vector3(t_Length, 0, 0)
+                first + new Vector3(-t_Length, 0, 0),
+                last + new Vector3(-t_Length, 0, 0),
+                last + new Vector3(t_Length, 0, 0),
+                first + new Vector3(t_Length, 0, 0)
             }, material,new Vector2[]
             {
             new Vector2(0f, 0f),
