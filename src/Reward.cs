@@ -76,16 +76,16 @@ public class Reward
 		this.isLocked = json.isLocked;
 		this.lockedCurrent = json.lockedCurrent;
 		this.lockedTarget = json.lockedTarget;
-		// num is seconds left. The countdown shows only when both timestamps are non-zero and at
+		// The countdown shows only when both timestamps are non-zero and at
 		// most 604800 seconds (7 days) remain.
-		int num = json.endTimestamp - Common.getTimeStamp();
-		if (json.endTimestamp == 0 || json.startTimestamp == 0 || num > 604800)
+		int secondsLeft = json.endTimestamp - Common.getTimeStamp();
+		if (json.endTimestamp == 0 || json.startTimestamp == 0 || secondsLeft > 604800)
 		{
 			this.remainTimeString = string.Empty;
 		}
 		else
 		{
-			this.remainTimeString = Common.GetRemainingTimeString(num, true);
+			this.remainTimeString = Common.GetRemainingTimeString(secondsLeft, true);
 		}
 		// RANDOM_CARDS is folded into CARD with value 0, so rewardCard then builds a card for
 		// monster id 0.
