@@ -600,21 +600,19 @@ public class Monster
 	public SuggestTeamData CreateTeamData(string idList, string nameList, string intro)
 	{
 		SuggestTeamData suggestTeamData = new SuggestTeamData();
-		string[] array = idList.Split('-');
-		List<int> list = new List<int>();
-		string[] array2 = array;
-		foreach (string value in array2)
+		List<int> teamId = new List<int>();
+		foreach (string value in idList.Split('-'))
 		{
-			string value2 = value;
-			int num = MParser.ParseToInt(ref value2);
-			if (num != 0)
+			string id = value;
+			int monsterId = MParser.ParseToInt(ref id);
+			if (monsterId != 0)
 			{
-				list.Add(num);
+				teamId.Add(monsterId);
 			}
 		}
-		if (list.Count > 0)
+		if (teamId.Count > 0)
 		{
-			suggestTeamData.teamId = list;
+			suggestTeamData.teamId = teamId;
 		}
 		suggestTeamData.monsterIntro = intro;
 		return suggestTeamData;
