@@ -331,7 +331,7 @@ public class Monster
 			// A pair whose ids all parse to zero gives an empty teamId and is skipped.
 			if (suggestTeamData.teamId.Count > 0)
 			{
-				global::UnityEngine.Debug.LogWarning("getTeamData.teamId.Count = " + suggestTeamData.teamId.Count);
+				Debug.LogWarning("getTeamData.teamId.Count = " + suggestTeamData.teamId.Count);
 				this.suggestTeamData.Add(suggestTeamData);
 			}
 		}
@@ -436,7 +436,7 @@ public class Monster
 			SuggestTeamData suggestTeamData = CreateTeamData(idList, text, intro);
 			if (suggestTeamData.teamId.Count > 0)
 			{
-				global::UnityEngine.Debug.LogWarning("getTeamData.teamId.Count = " + suggestTeamData.teamId.Count);
+				Debug.LogWarning("getTeamData.teamId.Count = " + suggestTeamData.teamId.Count);
 				this.suggestTeamData.Add(suggestTeamData);
 			}
 		}
@@ -582,7 +582,7 @@ public class Monster
 			SuggestTeamData suggestTeamData = CreateTeamData(idList, text, intro);
 			if (suggestTeamData.teamId.Count > 0)
 			{
-				global::UnityEngine.Debug.LogWarning("getTeamData.teamId.Count = " + suggestTeamData.teamId.Count);
+				Debug.LogWarning("getTeamData.teamId.Count = " + suggestTeamData.teamId.Count);
 				this.suggestTeamData.Add(suggestTeamData);
 			}
 		}
