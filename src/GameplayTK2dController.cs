@@ -41,10 +41,10 @@ public class GameplayTK2dController : MonoBehaviour {
     }
 
 
-    string[] spriteName = new string[0];
+    string[] spriteName = new string[] { "batch1", "batch2", "batch3", "batch4", "goldCup" };
 
 
-    int[] collectionIndex = new int[0];
+    int[] collectionIndex = new int[] { 0, 0, 0, 0, 0 };
 
 #endregion
 
