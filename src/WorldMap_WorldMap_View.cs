@@ -248,13 +248,13 @@ public class WorldMap_WorldMap_View : View {
 				story_Sprite.renderer.enabled = zone.isAvailable ? true : false;
 				storyParticle.SetActive(zone.isAvailable ? true : false);
 			}
+		}
 
-			if (!Game.runtimeData.isUserNameValid) {
-				PresetDialog.Create.UserNameInvalid(() => {
-					Preferences_ChangeName_View.autoPopUpKeyboard = true;
-					ViewController.SwitchView(ViewIndex.PREFERENCES_CHANGE_NAME);
-				});
-			}
+		if (!Game.runtimeData.isUserNameValid) {
+			PresetDialog.Create.UserNameInvalid(() => {
+				Preferences_ChangeName_View.autoPopUpKeyboard = true;
+				ViewController.SwitchView(ViewIndex.PREFERENCES_CHANGE_NAME);
+			});
 		}
 
 		if (cloudController != null) {
