@@ -234,7 +234,7 @@ public class TopOfTower : RepeatTerrain
 		for (int i = 0; i < Labyrinth.LevelPlayerMonster.Count; i ++) {
 			Labyrinth.LevelPlayerMonster [i].myT.position = Vector3.Lerp (Labyrinth.LevelPlayerMonster [i].myT.position,
 			                                                             new Vector3 (Labyrinth.LevelPlayerMonster [i].myT.position.x,
-			             playerMonsterY [i], playerMonsterZ + 5),
+			             playerMonsterY [i], playerMonsterZ),
 			                                                             Time.deltaTime * speedByIcon);
 			
 			if (Labyrinth.LevelPlayerMonster [i].myT.position.y >= playerMonsterY [i]-0.01f) {
